@@ -1,0 +1,146 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Drawing.Design;
+using C1.Win.C1ChartBase;
+
+namespace C1.Win.C1Chart
+{
+	/// <summary>
+	/// A collection of <see cref="VisualEffectsStyle"/> objects.<br/>
+	/// </summary>
+	[Editor(typeof(VisualEffectsStyleCollection.Editor), typeof(UITypeEditor))]
+	public class VisualEffectsStyleCollection : ReadOnlyCollectionBase
+	{
+		/// <summary>
+		/// The owning effects object whose painter and chart the editor uses.
+		/// </summary>
+		VisualEffects ve;
+
+		internal VisualEffectsStyleCollection(VisualEffects visualEffects)
+		{
+			ve = visualEffects;
+		}
+
+		internal int Add(VisualEffectsStyle style)
+		{
+			return InnerList.Add(style);
+		}
+
+		/// <summary>
+		/// Gets an indexer (in C#) or default property (in Visual Basic).<br/>
+		/// </summary>
+		[C1.Util.Localization.LocalizationText("Gets style by the specified index.")]
+		public VisualEffectsStyle this [int i]
+		{
+			get 
+			{ 
+				return (VisualEffectsStyle) InnerList[i]; 
+			}
+		}
+		
+		/// <summary>
+		/// Gets style by the specified name.
+		/// </summary>
+		[C1.Util.Localization.LocalizationText("Gets style by the specified name.")]
+		public VisualEffectsStyle this[string name]
+		{
+			get
+			{
+				foreach (VisualEffectsStyle v in InnerList)
+					if (v.Name == name)
+						return v;
+				// A name not in the list throws instead of returning null.
+				throw new ArgumentException();
+			}
+		}
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public class Editor : c1PreorderedReadOnlyCollectionEditor
+		{
+			VisualEffectsStyleCollection vc = null;
+			/// <summary>
+			/// Saved configuration text used to restore the styles on cancel and, for web charts,
+			/// after the dialog closes.
+			/// </summary>
+			string ConfigurationBeforeModifing ="";
+			C1Chart m_chart = null;
+
+			/// <summary>
+			/// Constructor
+			/// </summary>
+			public Editor(System.Type type) : base(type)
+			{
+			}
+			public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+			{
+				if (value is VisualEffectsStyleCollection)
+				{
+					vc = (value	as VisualEffectsStyleCollection);	
+					if (vc != null)
+					{
+						if (vc.ve != null)
+						{
+							ConfigurationBeforeModifing = vc.ve.SaveToString();
+							m_chart = vc.ve.chart;
+							if (m_chart != null)
+							{
+								// A web chart is redrawn on each painter change, while other
+								// charts have their events suppressed for the whole edit; the
+								// matching undo runs after the dialog.
+								if (m_chart.m_isWeb)
+									vc.ve.Painter.Changed += new EventHandler(OnChartChanged);
+								else
+									m_chart.DisableEvents++;
+							}
+						}	
+					}			
+				}
+				object obj = base.EditValue (context, provider, value);
+				if (m_chart != null)
+				{
+					if (m_chart.m_isWeb)
+					{
+						if (vc != null)
+						{
+							if (vc.ve != null)
+							{
+								// For a web chart the saved text is reloaded after the dialog in
+								// every case; OK first replaces it with the accepted state, so
+								// only a cancelled edit is rolled back.
+								if (ConfigurationBeforeModifing != null)
+									vc.ve.LoadFromString(ConfigurationBeforeModifing);
+								vc.ve.Painter.Changed -= new EventHandler(OnChartChanged);
+							}
+						}
+					}
+					else
+						m_chart.DisableEvents--;
+				}
+				return obj; 
+			}
+			private void OnChartChanged(object sender, EventArgs e)
+			{
+				if (m_chart != null)
+					m_chart.OnChartChanged();
+			}
+
+			protected override void OnOkButtonClick(object sender, EventArgs e)
+			{
+				// Runs the base handler first, then records the accepted state for web charts.
+				base.OnOkButtonClick(sender, e);
+				if (m_chart != null && m_chart.m_isWeb)
+					ConfigurationBeforeModifing = vc.ve.SaveToString();
+			}
+			protected override void OnCancelButtonClick(object sender, EventArgs e)
+			{
+				base.OnCancelButtonClick(sender, e);
+				if (vc != null && vc.ve != null)
+				{
+					if (ConfigurationBeforeModifing != null)
+						vc.ve.LoadFromString(ConfigurationBeforeModifing);
+				}
+			}
+		}
+	}
+}

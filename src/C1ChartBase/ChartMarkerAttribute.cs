@@ -1,0 +1,13 @@
+using System;
+using System.Xml.XPath;
+using System.Drawing.Design;
+using System.ComponentModel.Design;
+using C1.Win.C1ChartBase.Modeless;
+
+namespace C1.Win.C1ChartBase
+{
+	/// <summary>
+	/// Marker attribute with no members.
+	/// </summary>
+	internal class ChartMarkerAttribute : System.Attribute {}
+}
