@@ -292,7 +292,7 @@ namespace C1.Win.C1Chart
 									}
 									else
 									{
-										PointStyle pointStyle = data.PointStylesList.a(seriesIndex);
+										PointStyle pointStyle = data.PointStylesList.GetActiveStyle(seriesIndex);
 										if (pointStyle != null)
 										{
 											pen = pointStyle.LineStyle._createPen();
@@ -437,7 +437,7 @@ namespace C1.Win.C1Chart
 													FitLineEffect lineEffect = new FitLineEffect(pen.Color, linePath, akq.f(pen.Width), graphics.Clip);
 													// The flag marks plain lines, or runs shorter than 4
 													// points, which are drawn without a curve.
-													lineEffect.b = fitType == FitTypeEnum.Line || screenPoints.Length < 4;
+													lineEffect.Closed = fitType == FitTypeEnum.Line || screenPoints.Length < 4;
 													effects.Add(lineEffect);
 												}
 												else
@@ -464,7 +464,7 @@ namespace C1.Win.C1Chart
 													{
 														if (!outOfRange[k])
 														{
-															PointStyle style = pointIndexes != null ? data.PointStylesList.a(data.SeriesList.IndexOf(series), pointIndexes[k]) : null;
+															PointStyle style = pointIndexes != null ? data.PointStylesList.SelectStyle(data.SeriesList.IndexOf(series), pointIndexes[k]) : null;
 															if (style != null)
 															{
 																if (effects != null)
@@ -473,7 +473,7 @@ namespace C1.Win.C1Chart
 																}
 																else
 																{
-																	style.a(graphics, screenPoints[k]);
+																	style.DrawSymbol(graphics, screenPoints[k]);
 																}
 															}
 															else
@@ -585,7 +585,7 @@ namespace C1.Win.C1Chart
 						valueIndex.AccumulateGroups();
 						radarCache.SetCategoryMap(valueIndex);
 					}
-					int groupCount = valueIndex.GroupCount();
+					int groupCount = valueIndex.GroupCount;
 					// Categories are spread evenly around the circle. For example, 4 groups over
 					// 360 degrees give a step of pi/2.
 					double angleStep = angleAxis.GetCircular().b(angleAxis.GetCircularMax() / (double)groupCount);
@@ -646,7 +646,7 @@ namespace C1.Win.C1Chart
 								}
 								else
 								{
-									PointStyle pointStyle = data.PointStylesList.a(seriesIndex);
+									PointStyle pointStyle = data.PointStylesList.GetActiveStyle(seriesIndex);
 									if (pointStyle != null)
 									{
 										pen = pointStyle.LineStyle._createPen();
@@ -665,7 +665,7 @@ namespace C1.Win.C1Chart
 									}
 									else
 									{
-										fillBrush = series.FillStyle.a(this.d);
+										fillBrush = series.FillStyle.GetBrush(this.d);
 									}
 								}
 								C1.Win.C1ChartBase.SymbolRenderer symbol = null;
@@ -866,7 +866,7 @@ namespace C1.Win.C1Chart
 												else
 												{
 													FitLineEffect lineEffect = new FitLineEffect(pen.Color, path, akq.f(pen.Width), graphics.Clip);
-													lineEffect.b = fitType == FitTypeEnum.Line || screenPoints.Length < 4;
+													lineEffect.Closed = fitType == FitTypeEnum.Line || screenPoints.Length < 4;
 													effects.Add(lineEffect);
 												}
 											}
@@ -900,7 +900,7 @@ namespace C1.Win.C1Chart
 													}
 													else
 													{
-														style = data.PointStylesList.a(seriesIndex, pointIndexes[pointPos]);
+														style = data.PointStylesList.SelectStyle(seriesIndex, pointIndexes[pointPos]);
 													}
 													if (effects != null)
 													{
@@ -908,7 +908,7 @@ namespace C1.Win.C1Chart
 													}
 													else if (style != null)
 													{
-														style.a(graphics, screenPoint);
+														style.DrawSymbol(graphics, screenPoint);
 													}
 													else if (symbol != null)
 													{
@@ -956,7 +956,7 @@ namespace C1.Win.C1Chart
 											}
 											else
 											{
-												firstStyle = data.PointStylesList.a(seriesIndex, 0);
+												firstStyle = data.PointStylesList.SelectStyle(seriesIndex, 0);
 											}
 											if (effects != null)
 											{
@@ -964,7 +964,7 @@ namespace C1.Win.C1Chart
 											}
 											else if (firstStyle != null)
 											{
-												firstStyle.a(graphics, firstScreen);
+												firstStyle.DrawSymbol(graphics, firstScreen);
 											}
 											else if (symbol != null)
 											{
@@ -983,7 +983,7 @@ namespace C1.Win.C1Chart
 												// The last point's style is looked up with
 												// valueCount - 1, which counts every category that
 												// has a value.
-												lastStyle = data.PointStylesList.a(seriesIndex, valueCount - 1);
+												lastStyle = data.PointStylesList.SelectStyle(seriesIndex, valueCount - 1);
 											}
 											if (effects != null)
 											{
@@ -991,7 +991,7 @@ namespace C1.Win.C1Chart
 											}
 											else if (lastStyle != null)
 											{
-												lastStyle.a(graphics, lastScreen);
+												lastStyle.DrawSymbol(graphics, lastScreen);
 											}
 											else if (symbol != null)
 											{

@@ -49,7 +49,7 @@ namespace C1.Win.C1Chart
 				ChartData data = owner.ChartData;	
 				ChartAxis xBase = this.Axes.AxisX;
 				ChartAxis yBase;
-				if (this.owner.DrawingOrder == DrawingOrderEnum.SeriesGroup)
+				if (this.owner.DrawingOrder == 0)
 					yBase = this.Axes.AxisY;
 				else
 					yBase = this.Axes.AxisY2;
@@ -96,7 +96,7 @@ namespace C1.Win.C1Chart
 
 					pcache.ValueIndex = gd;
 
-					int nx = gd.GroupCount();
+					int nx = gd.GroupCount;
 					double x_d_w = gd.MinimumValueStep(); // full interval
 					double width = x_d_w * this.GetClusterWidth(); // outer width
 					double total_width = width;
@@ -123,7 +123,7 @@ namespace C1.Win.C1Chart
 					if (sh3D)
 					{
 						rev_order = _win.view3D.IsReverseOrder;
-						rev_order_wrk = _win.view3D.IsReversedAxis(yBase);
+						rev_order_wrk = _win.view3D.IsReversedFor(yBase);
 					}
 
 					bool[] isseries = new bool[ns];
@@ -327,7 +327,7 @@ namespace C1.Win.C1Chart
 										sdwBrush = _eDDS.Brush;
 									else
 									{
-										PointStyle fs = data.PointStylesList.GetPointStyle(views[p].SeriesIndex, views[p].PointIndex);
+										PointStyle fs = data.PointStylesList.SelectStyle(views[p].SeriesIndex, views[p].PointIndex);
 										if (fs != null)
 											_fs = fs.FillStyle;
 										sdwBrush = _fs.GetBrush(_bounds);
@@ -335,7 +335,7 @@ namespace C1.Win.C1Chart
 								}
 								else
 								{
-									PointStyle fs = data.PointStylesList.GetPointStyle(views[p].SeriesIndex, views[p].PointIndex);
+									PointStyle fs = data.PointStylesList.SelectStyle(views[p].SeriesIndex, views[p].PointIndex);
 									if (fs != null)
 										_fs = fs.FillStyle;
 									sdwBrush = _fs.GetBrush(_bounds);
@@ -400,7 +400,7 @@ namespace C1.Win.C1Chart
 									{
 										if (owner.Bar.Appearance == BarAppearanceEnum.Cylinder)
 										{
-											vs = _win.view3D.DrawCylinder(g, null, null, _bounds, del);
+											vs = _win.view3D.DrawQuadrantFaces(g, null, null, _bounds, del);
 											GraphicsPath gr_p = vs[0].GetPath();
 											progressiveVisualEffects.Add(new PathEffect(_fs.AlphaColor1, gr_p));
 											gr_p = vs[1].GetPath();
@@ -408,7 +408,7 @@ namespace C1.Win.C1Chart
 										}
 										else if (sh3D_col)
 										{
-											vs = _win.view3D.DrawCone(g, null, null, _bounds, del, left_dx, right_dx, (owner.Bar.Appearance == BarAppearanceEnum.Pyramid), yBase.IsReversed());
+											vs = _win.view3D.DrawShadedBox(g, null, null, _bounds, del, left_dx, right_dx, (owner.Bar.Appearance == BarAppearanceEnum.Pyramid), yBase.IsReversed());
 											if (vs != null)
 												for(int ej = 0; ej < vs.Length; ej ++)
 												{
@@ -418,7 +418,7 @@ namespace C1.Win.C1Chart
 										}
 										else
 										{
-											vs = _win.view3D.DrawBox(g, null, null, _bounds, _first, del);
+											vs = _win.view3D.DrawBoxFaces(g, null, null, _bounds, _first, del);
 											for(int ej = 0; ej < vs.Length; ej ++)
 											{
 												GraphicsPath gr_p = new GraphicsPath();
@@ -432,20 +432,20 @@ namespace C1.Win.C1Chart
 										SolidBrush sh = new SolidBrush(_fs.AlphaColor1);
 										if (owner.Bar.Appearance == BarAppearanceEnum.Cylinder)
 										{
-											vs = _win.view3D.DrawCylinder(g, pen, sh, _bounds, del);
+											vs = _win.view3D.DrawQuadrantFaces(g, pen, sh, _bounds, del);
 											if (vs != null)
 												foreach(PathFace ax in vs)
 													ax.Draw();
 										}
 										else if (sh3D_col)
 										{
-											vs = _win.view3D.DrawCone(g, pen, sh, _bounds, del, left_dx, right_dx, (owner.Bar.Appearance == BarAppearanceEnum.Pyramid), yBase.IsReversed());
+											vs = _win.view3D.DrawShadedBox(g, pen, sh, _bounds, del, left_dx, right_dx, (owner.Bar.Appearance == BarAppearanceEnum.Pyramid), yBase.IsReversed());
 											if (vs != null)
 												foreach(PathFace ax in vs)
 													ax.Draw();
 										}
 										else
-											vs = _win.view3D.DrawBox(g, pen, sh, _bounds, _first, del);
+											vs = _win.view3D.DrawBoxFaces(g, pen, sh, _bounds, _first, del);
 										sh.Dispose();
 									}
 

@@ -9,7 +9,6 @@ namespace C1.Win.C1Chart
 	using System.Drawing.Drawing2D;
 	using System.Resources;
 	using System.Xml.Serialization;
-	using C1.Util.Win;
 	using C1.Util.Localization;
 	using System.Reflection;
 	using System.ComponentModel.Design;
@@ -17,13 +16,8 @@ namespace C1.Win.C1Chart
 	using System.Windows.Forms.Design;
 	using System.Drawing.Printing;
 	using Microsoft.Win32;
-	using C1.Win.C1Chart.Interaction;
 	using C1.Win.C1Chart.Designer;
-	using C1.Win.C1Chart.Design;
-	using C1.Win.C1Chart.Docking;
 	using C1.Win.C1ChartBase;
-	using XmlCompression;
-	using C1.Win.C1Chart.Layout;
 	using System.Timers;
 	
 	/// <include file='doc\Annotation.uex' path='docs/doc[@for="Axis"]/*' />
@@ -995,5 +989,189 @@ namespace C1.Win.C1Chart
 			// and asks GetProperties for its members.
 			return true;
 		} 
+	}
+
+	/// <summary>
+	/// C1Chart
+	/// </summary>
+	public class C1Chart : C1.Win.C1ChartBase.baseChart
+	{
+		internal PlotAxesArea _chartarea
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		internal void ApplyDefaultStyle()
+		{
+			throw new NotImplementedException();
+		}
+
+		public Area ChartArea
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		internal ChartGroups ChartGroups
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		internal ChartLabels ChartLabels
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		internal ChartRegionEnum ChartRegionFromCoord(int p0, int p1)
+		{
+			throw new NotImplementedException();
+		}
+
+		internal ChartWizard chartWizard
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		internal void ClearDataFields()
+		{
+			throw new NotImplementedException();
+		}
+
+		internal object DataSource
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+		}
+
+		internal ChartDesigner designer
+		{
+			get { throw new NotImplementedException(); }
+			set { throw new NotImplementedException(); }
+		}
+
+		internal bool HasDrawDataSeries
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		internal bool HasDrawLegendEntry
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		internal bool HasPaintPlotArea
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		internal void LoadChartFromFile(string p0)
+		{
+			throw new NotImplementedException();
+		}
+
+		public override void LoadChartFromString(string p0)
+		{
+			throw new NotImplementedException();
+		}
+
+		internal int m_convert;
+
+		internal System.ComponentModel.IComponent m_webChart
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		internal void OnAfterChartTypeChange()
+		{
+			throw new NotImplementedException();
+		}
+
+		internal void OnBeforeChartTypeChange()
+		{
+			throw new NotImplementedException();
+		}
+
+		internal void OnDrawDataSeries(ChartDataSeries p0, DrawDataSeriesEventArgs p1)
+		{
+			throw new NotImplementedException();
+		}
+
+		internal void OnDrawLegendEntry(DataSeriesLegend p0, DrawLegendEntryEventArgs p1)
+		{
+			throw new NotImplementedException();
+		}
+
+		internal void PaintChart()
+		{
+			throw new NotImplementedException();
+		}
+
+		internal C1.Util.Styles.Style PropBag2(string p0, C1.Util.Styles.Style p1)
+		{
+			throw new NotImplementedException();
+		}
+
+		internal void RaiseHighlightChanged(DataHighlight p0, HighlightChangedEventArgs p1)
+		{
+			throw new NotImplementedException();
+		}
+
+		internal void RaisePaintPlotArea(object p0, System.Windows.Forms.PaintEventArgs p1)
+		{
+			throw new NotImplementedException();
+		}
+
+		internal void RaiseShowTooltip(object p0, ShowTooltipEventArgs p1)
+		{
+			throw new NotImplementedException();
+		}
+
+		internal C1Chart.RuntimeFlag runtime;
+
+		internal void SaveChartToFile(string p0)
+		{
+			throw new NotImplementedException();
+		}
+
+		public override string SaveChartToString()
+		{
+			throw new NotImplementedException();
+		}
+
+		internal System.Windows.Forms.DialogResult ShowDataBindingForm(object[] p0)
+		{
+			throw new NotImplementedException();
+		}
+
+		internal C1.Util.VisualEffects.EffectsEngine SmartPainterEngine
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+
+		internal iNotifyChanges vf
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		internal VisualEffects VisualEffects
+		{
+			get { throw new NotImplementedException(); }
+		}
+
+		internal void WaitOnPaint()
+		{
+			throw new NotImplementedException();
+		}
+
+		/// <summary>
+		/// The kind of run the control is in.
+		/// </summary>
+		internal class RuntimeFlag
+		{
+			internal bool a()
+			{
+				throw new NotImplementedException();
+			}
+		}
 	}
 }

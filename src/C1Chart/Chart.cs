@@ -119,7 +119,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		public void ApplyTo(C1Chart chart)
 		{
-			chart.x();
+			chart.BeginUpdate();
 			chart.ChartGroups[0].ChartType = this.chartType;
 			chart.ChartGroups[0].Stacked = this.stacked;
 			chart.ChartArea.Inverted = this.inverted;
@@ -218,7 +218,7 @@ namespace C1.Win.C1Chart
 			{
 				chart.ChartGroups.Group0.Use3D = false;
 			}
-			chart.w();
+			chart.EndUpdate();
 		}
 
 		/// <summary>
@@ -581,7 +581,7 @@ namespace C1.Win.C1Chart
 			{
 				this.notifyChanges = false;
 				chart.Reset();
-				chart.ChartGroups.Group0.e();
+				chart.ChartGroups.Group0.ApplyDataChanges();
 				this.RefreshDesigner();
 				this.notifyChanges = true;
 			}

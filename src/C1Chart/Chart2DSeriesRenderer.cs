@@ -345,7 +345,7 @@ namespace C1.Win.C1Chart
 										}
 										else
 										{
-											PointStyle psCustom = chartData.PointStylesList._get(j);
+											PointStyle psCustom = chartData.PointStylesList.GetActiveStyle(j);
 											if(psCustom != null)
 												pen = psCustom.LineStyle._createPen();
 											else
@@ -460,15 +460,15 @@ namespace C1.Win.C1Chart
 														int[] bkPointIndices = lineData.GetIndexes(drawData);
 														PointStyle[] psa = null;
 														if(curPtsInds != null)
-															psa = chartData.PointStylesList._getSeriesStyles(j,
+															psa = chartData.PointStylesList.GetVisibleStyles(j,
 																curPtsInds[bkPointIndices[0]],curPtsInds[bkPointIndices[bkPointIndices.Length-1]]);
 														else
-															psa = chartData.PointStylesList._getSeriesStyles(j,
+															psa = chartData.PointStylesList.GetVisibleStyles(j,
 																bkPointIndices[0],bkPointIndices[bkPointIndices.Length-1]);
 														// Per-point styles that are wired to a series only
 														// match when at least one exists; otherwise -1
 														// disables the series test.
-														int serIndex = chartData.PointStylesList._pwCount != 0?j:-1;
+														int serIndex = chartData.PointStylesList.wiredCount != 0?j:-1;
 														if(line3D)
 															_draw3DPolyline(g,pen,coord2D,serIndex, drawData, bkPointIndices,psa,curPtsInds);
 														else if(psa != null)
@@ -570,7 +570,7 @@ namespace C1.Win.C1Chart
 															{
 																PointStyle ps = null;
 																if(checkSymbols)
-																	ps = chartData.PointStylesList._get(j, k);
+																	ps = chartData.PointStylesList.SelectStyle(j, k);
 																if(ps != null && ps.SymbolStyle.Shape != SymbolShapeEnum.None)
 																{
 																	C1.Win.C1ChartBase.SymbolRenderer bubbleSymbol = new C1.Win.C1ChartBase.SymbolRenderer(
@@ -653,10 +653,10 @@ namespace C1.Win.C1Chart
 																		inds = curPtsInds[bkPointIndicesWOS[k]];
 
 																	if(inds != -1)
-																		ps = chartData.PointStylesList._get(j,inds);
+																		ps = chartData.PointStylesList.SelectStyle(j,inds);
 																}
 																else
-																	ps = chartData.PointStylesList._get(j, bkPointIndicesWOS[k]);
+																	ps = chartData.PointStylesList.SelectStyle(j, bkPointIndicesWOS[k]);
 															}
 															if(ps != null)
 															{
@@ -665,7 +665,7 @@ namespace C1.Win.C1Chart
 																	rgm.Add(new SymbolEffect(ps.SymbolStyle.Color,P[k],ps.SymbolStyle.Shape,_effectsRenderer.ToPixels((float)ps.SymbolStyle.Size)));
 																}
 																else
-																	ps._draw(g, P[k]);
+																	ps.DrawSymbol(g, P[k]);
 															}
 															else
 															{
@@ -785,7 +785,7 @@ namespace C1.Win.C1Chart
 										brush = drawDataArgs.Brush;
 									else
 									{
-										PointStyle ps = chartData.PointStylesList._get(idx);
+										PointStyle ps = chartData.PointStylesList.GetActiveStyle(idx);
 										if(ps != null)
 											pointBrush.Color = ps.LineStyle.Color;
 										brush = pointBrush;
@@ -867,7 +867,7 @@ namespace C1.Win.C1Chart
 				{
 					if(psa[i].Selection == PointStyleSelectionEnum.Custom &&
 						psa[i].LineStyle.Pattern != LinePatternEnum.None &&
-						psa[i]._iswired && psa[i]._ispointseries(plotSeriesIndex, bkPointIndex))
+						psa[i]._iswired && psa[i].IsSelectedAt(plotSeriesIndex, bkPointIndex))
 						return i;
 				}
 			}

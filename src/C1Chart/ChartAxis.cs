@@ -321,7 +321,7 @@ namespace C1.Win.C1Chart
 
 			this.symbolFont = A_0.symbolFont;
 
-			this.valueLabels.a(A_0.valueLabels);
+			this.valueLabels.copyItems(A_0.valueLabels);
 			this.annotationMethod = A_0.annotationMethod;
 			this.isLogScale = A_0.isLogScale;
 
@@ -2925,7 +2925,7 @@ namespace C1.Win.C1Chart
 
 			if (A_0.Gantt.AxisLabelsSource == AxisLabelsSourceEnum.None)
 			{
-				this.valueLabels.a();
+				this.valueLabels.ClearInnerList();
 				return true;
 			}
 
@@ -2937,7 +2937,7 @@ namespace C1.Win.C1Chart
 					if (series.Display == SeriesDisplayEnum.Exclude)
 						continue;
 
-					this.valueLabels.a((i++), series.Label);
+					this.valueLabels.set_3DVectorText((i++), series.Label);
 				}
 			}
 
@@ -2967,9 +2967,9 @@ namespace C1.Win.C1Chart
 			if (this.annotationMethod.Equals(AnnotationMethodEnum.ValueLabels))
 			{
 				if (this.scrollBar != null && this.scrollBar.IsVisible && this.scrollBar.Min != this.scrollBar.Max)
-					values = this.valueLabels.a(this.scrollBar.Min, this.scrollBar.Max);
+					values = this.valueLabels.Chart_Axis_ApplyValueLabelsFilter(this.scrollBar.Min, this.scrollBar.Max);
 				else
-					values = this.valueLabels.a(this.minimum, this.maximum);
+					values = this.valueLabels.Chart_Axis_ApplyValueLabelsFilter(this.minimum, this.maximum);
 
 				// A radar X axis goes on to compute spoke values even when value labels are used.
 				if (!this.IsRadar() || !this.IsXAxis())
@@ -2986,7 +2986,7 @@ namespace C1.Win.C1Chart
 					ganttLabels = this.ApplyGanttLabels(this.GetChartGroups()[(1)]);
 
 				if (ganttLabels)
-					return this.valueLabels.a(this.minimum, this.maximum);
+					return this.valueLabels.Chart_Axis_ApplyValueLabelsFilter(this.minimum, this.maximum);
 			}
 
 			// build the list of places to draw tick marks, grid lines or annotations:
@@ -3000,7 +3000,7 @@ namespace C1.Win.C1Chart
 			else if (this.IsRadar() && this.IsXAxis())
 			{
 				var index = new SeriesValueIndex(this.GetChartGroup().ChartData);
-				var count = index.GroupCount();
+				var count = index.GroupCount;
 
 				values = new double[count];
 
@@ -3464,7 +3464,7 @@ namespace C1.Win.C1Chart
 
 			A_0.DrawString(text, font, A_2, data.rf.Location);
 			// The drawn label rectangle is stored on the label for mouse hit tests.
-			A_3.f = (Rectangle.Round(data.rf));
+			A_3.m_rect = (Rectangle.Round(data.rf));
 
 			A_0.Restore(state);
 			data.Dispose();
@@ -3535,7 +3535,7 @@ namespace C1.Win.C1Chart
 
 						if (this.UsesValueLabels())
 						{
-							labelBounds = this.GetLabelBounds(A_0, this.valueLabels.a(i), tickRect);
+							labelBounds = this.GetLabelBounds(A_0, this.valueLabels.Chart_Axis_GetVectorTextAt(i), tickRect);
 						}
 						else if (percent && this.GetAnnotationFormat() == FormatEnum.NumericGeneral)
 						{
@@ -3886,7 +3886,7 @@ namespace C1.Win.C1Chart
 							size = A_0.MeasureString(this.annotation.getAnnoFormatString(value), this.Style.Font);
 							break;
 						case AnnotationMethodEnum.ValueLabels:
-							size = A_0.MeasureString(this.valueLabels.a(i), this.Style.Font);
+							size = A_0.MeasureString(this.valueLabels.Chart_Axis_GetVectorTextAt(i), this.Style.Font);
 							break;
 					}
 
@@ -4017,7 +4017,7 @@ namespace C1.Win.C1Chart
 			if (this.annotationMethod.Equals(AnnotationMethodEnum.ValueLabels))
 			{
 				numerator = 0;
-				ValueLabel label = this.valueLabels.a(A_3, false);
+				ValueLabel label = this.valueLabels.FindLabel(A_3, false);
 
 				if (label != null)
 				{
@@ -4309,7 +4309,7 @@ namespace C1.Win.C1Chart
 			{
 				if (this.annotationMethod.Equals(AnnotationMethodEnum.ValueLabels))
 				{
-					ValueLabel valueLabel = this.valueLabels.a(A_4, false);
+					ValueLabel valueLabel = this.valueLabels.FindLabel(A_4, false);
 					if (valueLabel != null)
 					{
 						Color color = valueLabel.Color;
@@ -5272,7 +5272,7 @@ namespace C1.Win.C1Chart
 					location.Y = (int)(A_1 - markerSize / 2);
 					break;
 			}
-			A_0.g = new Rectangle(location, size);
+			A_0.m_rectMarker = new Rectangle(location, size);
 		}
 
 		private PointF[] GetTriangleMarker(ValueLabel A_0, float A_1)
@@ -5289,7 +5289,7 @@ namespace C1.Win.C1Chart
 					array[2].X = A_1 - (float)markerSize;
 					array[2].Y = array[1].Y;
 					// Marker bounds are stored on the label for hit testing while dragging.
-					A_0.g = new Rectangle((int)array[2].X, (int)array[0].Y, 2 * markerSize, markerSize);
+					A_0.m_rectMarker = new Rectangle((int)array[2].X, (int)array[0].Y, 2 * markerSize, markerSize);
 					break;
 				case CompassEnum.North:
 					array[0].X = A_1;
@@ -5298,7 +5298,7 @@ namespace C1.Win.C1Chart
 					array[1].Y = array[0].Y - (float)markerSize;
 					array[2].X = A_1 - (float)markerSize;
 					array[2].Y = array[1].Y;
-					A_0.g = new Rectangle((int)array[2].X, (int)array[2].Y, 2 * markerSize, markerSize);
+					A_0.m_rectMarker = new Rectangle((int)array[2].X, (int)array[2].Y, 2 * markerSize, markerSize);
 					break;
 				case CompassEnum.West:
 					array[0].X = (float)plotRect.Left;
@@ -5307,7 +5307,7 @@ namespace C1.Win.C1Chart
 					array[1].Y = A_1 + (float)markerSize;
 					array[2].X = array[1].X;
 					array[2].Y = A_1 - (float)markerSize;
-					A_0.g = new Rectangle((int)array[2].X, (int)array[2].Y, markerSize, 2 * markerSize);
+					A_0.m_rectMarker = new Rectangle((int)array[2].X, (int)array[2].Y, markerSize, 2 * markerSize);
 					break;
 				case CompassEnum.East:
 					array[0].X = (float)plotRect.Right;
@@ -5316,7 +5316,7 @@ namespace C1.Win.C1Chart
 					array[1].Y = A_1 + (float)markerSize;
 					array[2].X = array[1].X;
 					array[2].Y = A_1 - (float)markerSize;
-					A_0.g = new Rectangle((int)array[0].X, (int)array[2].Y, markerSize, 2 * markerSize);
+					A_0.m_rectMarker = new Rectangle((int)array[0].X, (int)array[2].Y, markerSize, 2 * markerSize);
 					break;
 			}
 			array[3] = array[0];
@@ -5347,7 +5347,7 @@ namespace C1.Win.C1Chart
 					array[6].X = array[5].X - quarter;
 					array[6].Y = array[5].Y;
 					array[7] = array[0];
-					A_0.g = new Rectangle((int)array[6].X, (int)array[0].Y, markerSize, markerSize);
+					A_0.m_rectMarker = new Rectangle((int)array[6].X, (int)array[0].Y, markerSize, markerSize);
 					break;
 				case CompassEnum.North:
 					array[0].X = A_1;
@@ -5365,7 +5365,7 @@ namespace C1.Win.C1Chart
 					array[6].X = array[5].X - quarter;
 					array[6].Y = array[5].Y;
 					array[7] = array[0];
-					A_0.g = new Rectangle((int)(array[0].X - half), (int)array[0].Y - markerSize, markerSize, markerSize);
+					A_0.m_rectMarker = new Rectangle((int)(array[0].X - half), (int)array[0].Y - markerSize, markerSize, markerSize);
 					break;
 				case CompassEnum.West:
 					array[0].X = (float)plotRect.Left;
@@ -5383,7 +5383,7 @@ namespace C1.Win.C1Chart
 					array[6].X = array[5].X;
 					array[6].Y = array[5].Y - quarter;
 					array[7] = array[0];
-					A_0.g = new Rectangle((int)(array[0].X - (float)markerSize), (int)(array[0].Y - half), markerSize, markerSize);
+					A_0.m_rectMarker = new Rectangle((int)(array[0].X - (float)markerSize), (int)(array[0].Y - half), markerSize, markerSize);
 					break;
 				case CompassEnum.East:
 					array[0].X = (float)plotRect.Right;
@@ -5401,7 +5401,7 @@ namespace C1.Win.C1Chart
 					array[6].X = array[5].X;
 					array[6].Y = array[5].Y - quarter;
 					array[7] = array[0];
-					A_0.g = new Rectangle((int)array[0].X, (int)(array[0].Y - half), markerSize, markerSize);
+					A_0.m_rectMarker = new Rectangle((int)array[0].X, (int)(array[0].Y - half), markerSize, markerSize);
 					break;
 			}
 			return array;
@@ -5413,7 +5413,7 @@ namespace C1.Win.C1Chart
 			{
 				this.SetCustomMarkerRect(A_2, A_3);
 				PaintEventArgs e = new PaintEventArgs(A_0, A_2.MarkerRectangle);
-				A_2.a(this, e);
+				A_2.OnDrawMarker(this, e);
 				return;
 			}
 			PointF[] array = this.GetMarkerPoints(A_2, A_3);
@@ -5437,7 +5437,7 @@ namespace C1.Win.C1Chart
 					array[2].X = A_3 - (float)markerSize;
 					array[2].Y = array[1].Y;
 					array[3] = array[0];
-					A_2.g = new Rectangle((int)array[2].X, (int)array[0].Y, 2 * markerSize, markerSize);
+					A_2.m_rectMarker = new Rectangle((int)array[2].X, (int)array[0].Y, 2 * markerSize, markerSize);
 					break;
 				case CompassEnum.North:
 					array[0].X = A_3;
@@ -5447,7 +5447,7 @@ namespace C1.Win.C1Chart
 					array[2].X = A_3 - (float)markerSize;
 					array[2].Y = array[1].Y;
 					array[3] = array[0];
-					A_2.g = new Rectangle((int)array[2].X, (int)array[2].Y, 2 * markerSize, markerSize);
+					A_2.m_rectMarker = new Rectangle((int)array[2].X, (int)array[2].Y, 2 * markerSize, markerSize);
 					break;
 				case CompassEnum.West:
 					array[0].X = (float)plotRect.Left;
@@ -5457,7 +5457,7 @@ namespace C1.Win.C1Chart
 					array[2].X = array[1].X;
 					array[2].Y = A_3 - (float)markerSize;
 					array[3] = array[0];
-					A_2.g = new Rectangle((int)array[2].X, (int)array[2].Y, markerSize, 2 * markerSize);
+					A_2.m_rectMarker = new Rectangle((int)array[2].X, (int)array[2].Y, markerSize, 2 * markerSize);
 					break;
 				case CompassEnum.East:
 					array[0].X = (float)plotRect.Right;
@@ -5467,7 +5467,7 @@ namespace C1.Win.C1Chart
 					array[2].X = array[1].X;
 					array[2].Y = A_3 - (float)markerSize;
 					array[3] = array[0];
-					A_2.g = new Rectangle((int)array[0].X, (int)array[2].Y, markerSize, 2 * markerSize);
+					A_2.m_rectMarker = new Rectangle((int)array[0].X, (int)array[2].Y, markerSize, 2 * markerSize);
 					break;
 				default:
 					return;
@@ -5643,7 +5643,7 @@ namespace C1.Win.C1Chart
 
 						System.Windows.Forms.Cursor.Position = this.GetChart().PointToScreen(p);
 						this.draggedLabel = vl;
-						this.GetChart().x();
+						this.GetChart().BeginUpdate();
 						break;
 					}
 				}
@@ -5696,7 +5696,7 @@ namespace C1.Win.C1Chart
 				// The drag is cleared before the value is set, so redraws caused by the change do
 				// not see a drag in progress.
 				this.draggedLabel = null;
-				this.GetChart().w();
+				this.GetChart().EndUpdate();
 				vl.Value = value;
 			}
 		}

@@ -126,37 +126,37 @@ namespace C1.Win.C1Chart
                 {
                     labelFormatter.Clear();
                 }
-                labelFormatter.a("#TEXT", this.Label);
-                labelFormatter.a("#ISERIES", seriesIndex);
+                labelFormatter["#TEXT"] = this.Label;
+                labelFormatter["#ISERIES"] = seriesIndex;
                 for (int i = 0; i < PointData.Length; i++)
                 {
                     // Only every Filter-th point gets a label, counting from point 0. With Filter
                     // 3, points 0, 3, 6 and so on are labelled.
                     if (i % DataLabelValue.Filter == 0)
                     {
-                        labelFormatter.a("#IPOINT", i);
+                        labelFormatter["#IPOINT"] = i;
                         // The index is checked against each array's own length, because the arrays
                         // can differ in size from PointData. A token whose array is too short
                         // keeps the value it had for an earlier point.
                         if (i < X.Length)
                         {
-                            labelFormatter.a("#XVAL", X[i]);
+                            labelFormatter["#XVAL"] = X[i];
                         }
                         if (i < Y.Length)
                         {
-                            labelFormatter.a("#YVAL", Y[i]);
+                            labelFormatter["#YVAL"] = Y[i];
                         }
                         if (i < Y1.Length)
                         {
-                            labelFormatter.a("#Y1VAL", Y1[i]);
+                            labelFormatter["#Y1VAL"] = Y1[i];
                         }
                         if (i < Y2.Length)
                         {
-                            labelFormatter.a("#Y2VAL", Y2[i]);
+                            labelFormatter["#Y2VAL"] = Y2[i];
                         }
                         if (i < Y3.Length)
                         {
-                            labelFormatter.a("#Y3VAL", Y3[i]);
+                            labelFormatter["#Y3VAL"] = Y3[i];
                         }
                         label.m_text = labelFormatter.FormatTemplate(DataLabelValue.Text);
                         label.AttachMethodData.PointIndex = i;
@@ -546,9 +546,9 @@ namespace C1.Win.C1Chart
         internal bool RaiseDraw(DrawSeriesEventArgs e)
         {
             C1Chart chart = _group._chart;
-            chart.x();
+            chart.BeginUpdate();
             drawHandler(this, e);
-            ((C1.Win.C1ChartBase.baseChart)chart).m--;
+            ((C1.Win.C1ChartBase.baseChart)chart).UpdateDepth--;
             // Returns true when the handler cancelled the default drawing of the series.
             return e.Cancel;
         }
@@ -560,9 +560,9 @@ namespace C1.Win.C1Chart
         internal void RaisePostDraw(PostDrawSeriesEventArgs e)
         {
             C1Chart chart = _group._chart;
-            chart.x();
+            chart.BeginUpdate();
             postDrawHandler(this, e);
-            ((C1.Win.C1ChartBase.baseChart)chart).m--;
+            ((C1.Win.C1ChartBase.baseChart)chart).UpdateDepth--;
         }
 
         [Browsable(false)]
@@ -995,7 +995,7 @@ namespace C1.Win.C1Chart
         internal System.Windows.Forms.Form CreateDataEditor()
         {
             C1.Win.C1Chart.DataEditor.Chart2dDataEditor editor = new C1.Win.C1Chart.DataEditor.Chart2dDataEditor();
-            C1.Win.C1Chart.DataEditor.Chart2dDataTypeEditor.b(this, editor);
+            C1.Win.C1Chart.DataEditor.Chart2dDataTypeEditor.LoadSeriesData(this, editor);
             return editor;
         }
 
@@ -1008,7 +1008,7 @@ namespace C1.Win.C1Chart
             C1.Win.C1Chart.DataEditor.Chart2dDataEditor editor = form as C1.Win.C1Chart.DataEditor.Chart2dDataEditor;
             if (editor != null)
             {
-                C1.Win.C1Chart.DataEditor.Chart2dDataTypeEditor.a(this, editor);
+                C1.Win.C1Chart.DataEditor.Chart2dDataTypeEditor.SaveSeriesData(this, editor);
             }
             C1Chart chart = _group._chart;
             if (chart != null && chart.chartWizard != null)

@@ -153,7 +153,7 @@ namespace C1.Win.C1Chart
 				_chart.Dirty = true;
 				// refresh labels info if chart labels exist
 				if(_chart.ChartLabels != null)
-					_chart.ChartLabels.OnGroupPropertiesChanged();
+					_chart.ChartLabels.ResetArrangement();
 				_chart.Invalidate();
 			}
 		}
@@ -393,7 +393,7 @@ namespace C1.Win.C1Chart
 						// and the chart is marked dirty.
 						chart.OnBeforeChartTypeChange();
 						if(chart.ChartLabels != null)
-							chart.ChartLabels.OnGroupPropertiesChanged();
+							chart.ChartLabels.ResetArrangement();
 					}
 
 					_ReleaseRenderObject();
@@ -784,9 +784,9 @@ namespace C1.Win.C1Chart
                 // The pixel outputs have already been written at this point. On a log axis a value
                 // of zero or less has no position, so the method returns false but leaves those
                 // pixels in place.
-                if (XDataCoord <= 0 && context.xAxis != null && context.xAxis.IsLogScale())
+                if (XDataCoord <= 0 && context.xAxis != null && context.xAxis.GetLogScale())
                     return false;
-                if (YDataCoord <= 0 && context.yAxis != null && context.yAxis.IsLogScale())
+                if (YDataCoord <= 0 && context.yAxis != null && context.yAxis.GetLogScale())
                     return false;
             }
 			
@@ -825,9 +825,9 @@ namespace C1.Win.C1Chart
                 // These log-scale checks run before any conversion. If they fail, the pixel
                 // outputs keep whatever the caller passed in, unlike the NaN case, which sets them
                 // to -1.
-                if (XDataCoord <= 0 && context.xAxis != null && context.xAxis.IsLogScale())
+                if (XDataCoord <= 0 && context.xAxis != null && context.xAxis.GetLogScale())
                     return false;
-                if (YDataCoord <= 0 && context.yAxis != null && context.yAxis.IsLogScale())
+                if (YDataCoord <= 0 && context.yAxis != null && context.yAxis.GetLogScale())
                     return false;
 
                 // A plot context gives sub-pixel results. Any other cache only gives whole-pixel

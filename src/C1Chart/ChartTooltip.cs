@@ -496,37 +496,37 @@ namespace C1.Win.C1Chart
 			// Clearing first stops values from a previous point or series being substituted into
 			// this template.
 			_fmtHelper.Clear();
-			_fmtHelper.AddPair("#TEXT", cds.Label);
-			_fmtHelper.AddPair("#ISERIES", iSeries);
+			_fmtHelper["#TEXT"] = cds.Label;
+			_fmtHelper["#ISERIES"] = iSeries;
 		}
 
 		private void UpdateArgs(ChartDataSeries cds, int iSeries, int iPoint)
 		{
 			_fmtHelper.Clear();
-			_fmtHelper.AddPair("#TEXT", cds.Label);
-			_fmtHelper.AddPair("#ISERIES", iSeries);
-			_fmtHelper.AddPair("#IPOINT", iPoint);
+			_fmtHelper["#TEXT"] = cds.Label;
+			_fmtHelper["#ISERIES"] = iSeries;
+			_fmtHelper["#IPOINT"] = iPoint;
 			// The point index may run past shorter value arrays. Only the arrays long enough get a
 			// pair.
 			if (iPoint < cds.X.Length)
-				_fmtHelper.AddPair("#XVAL", cds.X[iPoint]);
+				_fmtHelper["#XVAL"] = cds.X[iPoint];
 			if (iPoint < cds.Y.Length)
-				_fmtHelper.AddPair("#YVAL", cds.Y[iPoint]);
+				_fmtHelper["#YVAL"] = cds.Y[iPoint];
 			if (iPoint < cds.Y1.Length)
-				_fmtHelper.AddPair("#Y1VAL", cds.Y1[iPoint]);
+				_fmtHelper["#Y1VAL"] = cds.Y1[iPoint];
 			if (iPoint < cds.Y2.Length)
-				_fmtHelper.AddPair("#Y2VAL", cds.Y2[iPoint]);
+				_fmtHelper["#Y2VAL"] = cds.Y2[iPoint];
 			if (iPoint < cds.Y3.Length)
-				_fmtHelper.AddPair("#Y3VAL", cds.Y3[iPoint]);
+				_fmtHelper["#Y3VAL"] = cds.Y3[iPoint];
 		}
 
 		private void UpdateArgs(Label label)
 		{
-			_fmtHelper.AddPair("#TEXT", label.Text);
-			_fmtHelper.AddPair("#XVAL", label.AttachMethodData.X);
-			_fmtHelper.AddPair("#YVAL", label.AttachMethodData.Y);
-			_fmtHelper.AddPair("#ISERIES", label.AttachMethodData.SeriesIndex);
-			_fmtHelper.AddPair("#IPOINT", label.AttachMethodData.PointIndex);
+			_fmtHelper["#TEXT"] = label.Text;
+			_fmtHelper["#XVAL"] = label.AttachMethodData.X;
+			_fmtHelper["#YVAL"] = label.AttachMethodData.Y;
+			_fmtHelper["#ISERIES"] = label.AttachMethodData.SeriesIndex;
+			_fmtHelper["#IPOINT"] = label.AttachMethodData.PointIndex;
 		}
 
 	}

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Drawing.Design;
-using C1.Util.Licensing;
 using C1.Util;
 using C1.Win.C1ChartBase;
 using System.Drawing.Drawing2D;

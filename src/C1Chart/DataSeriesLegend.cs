@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using C1.Win.C1ChartBase;
-using C1.Util.Licensing;
 using C1.Util;
 using C1.Util.VisualEffects;
 
@@ -50,7 +49,7 @@ namespace C1.Win.C1Chart
 			return (SeriesInfoList)GetSeriesInfo();
 		}
 
-		private ChartElement GetObject(string label)
+		private global::ChartElement GetObject(string label)
 		{
 			SeriesInfoList gsi = this.GetGroupSeriesInfo();
             // A unique label has the form "label\0hashcode", as built by GetLabelsUnique; a plain
@@ -71,7 +70,7 @@ namespace C1.Win.C1Chart
 			return null;
 		}
 
-		private ChartElement GetObject(string label, out int group, out int index)
+		private global::ChartElement GetObject(string label, out int group, out int index)
 		{
 			SeriesInfoList gsi = this.GetGroupSeriesInfo();
 
@@ -169,7 +168,7 @@ namespace C1.Win.C1Chart
 			int tag)
 		{
 		    int group, index;
-            ChartElement o = this.GetObject(label, out group, out index);
+            global::ChartElement o = this.GetObject(label, out group, out index);
             ChartDataSeries cd = o as ChartDataSeries;
 		    
             // The label may name a trend line, function or point style, or match nothing;
@@ -222,7 +221,7 @@ namespace C1.Win.C1Chart
 
                     int dist = 3;  //ancho del marco
                     Pen ppen = null;
-					PointStyle point = cd._group.ChartData.PointStylesList.GetPointStyle(index);
+					PointStyle point = cd._group.ChartData.PointStylesList.GetActiveStyle(index);
                     // Pen priority: a brush from the event first, then the point style at this
                     // index, then the series line style.
                     if (e.Brush != null)
@@ -290,7 +289,7 @@ namespace C1.Win.C1Chart
 
                     if (smart)
                     {
-						PointStyle fillPoint = cd._group.ChartData.PointStylesList.GetPointStyle(index);
+						PointStyle fillPoint = cd._group.ChartData.PointStylesList.GetActiveStyle(index);
 						Color pc = (fillPoint != null) ? fillPoint.FillStyle.Color1 :cd.FillStyle.Color1;
 						spe.DrawColorRectangle(g, pc, fr, 1, 1, false);
                     }
@@ -301,7 +300,7 @@ namespace C1.Win.C1Chart
                             br = e.Brush;
                         else
                         {
-							PointStyle fillPoint = cd._group.ChartData.PointStylesList.GetPointStyle(index);
+							PointStyle fillPoint = cd._group.ChartData.PointStylesList.GetActiveStyle(index);
 							if (fillPoint != null)
 								br = fillPoint.FillStyle.GetBrush(fr);
  							else
@@ -327,7 +326,7 @@ namespace C1.Win.C1Chart
 
                     Brush brush_hilo = null;
                     SolidBrush brush2_hilo = null;
-					PointStyle point_hilo = cd._group.ChartData.PointStylesList.GetPointStyle(index);
+					PointStyle point_hilo = cd._group.ChartData.PointStylesList.GetActiveStyle(index);
 
                     if (smart)
                     {
@@ -369,7 +368,7 @@ namespace C1.Win.C1Chart
 
                     dist = 3;  //ancho del marco
                     Pen pen_candle = null;
-					PointStyle point_candle = cd._group.ChartData.PointStylesList.GetPointStyle(index);
+					PointStyle point_candle = cd._group.ChartData.PointStylesList.GetActiveStyle(index);
                     if (e.Brush != null)
                         pen_candle = new Pen(e.Brush, (float)dist);
                     else if (point_candle != null)
@@ -478,7 +477,7 @@ namespace C1.Win.C1Chart
         /// Draws the sample for a legend entry that is not a data series: a plain line for trend
         /// lines and functions, and for a point style the look of its group's chart type.
         /// </summary>
-        private void DrawOtherImage(System.Drawing.Graphics g, System.Drawing.Rectangle r, ChartElement serieConfObj)
+        private void DrawOtherImage(System.Drawing.Graphics g, System.Drawing.Rectangle r, global::ChartElement serieConfObj)
         {
             int dist = 3;  //ancho del marco
             if (serieConfObj is TrendLine)
@@ -745,7 +744,7 @@ namespace C1.Win.C1Chart
                 string[] labels = (string[])Array.CreateInstance(typeof(string), size);
                 for (int i = 0; i < size; i++)
                 {
-                    ChartElement s = ((LegendEntry)this[i]).item;
+                    global::ChartElement s = ((LegendEntry)this[i]).item;
                     labels[i] = s.Label;
                 }
                 return labels;
@@ -761,7 +760,7 @@ namespace C1.Win.C1Chart
                 string[] labels = (string[])Array.CreateInstance(typeof(string), size);
                 for (int i = 0; i < size; i++)
                 {
-                    ChartElement s = ((LegendEntry)this[i]).item;
+                    global::ChartElement s = ((LegendEntry)this[i]).item;
                     // Joins label and hash code with a NUL character; GetObject splits on it to
                     // tell apart entries that have the same label text.
                     labels[i] = s.Label + '\0' + s.GetHashCode().ToString();
@@ -803,14 +802,14 @@ namespace C1.Win.C1Chart
                 /// </summary>
                 internal int groupIndex = -1;
                 internal int itemIndex = -1;
-                internal ChartElement item = null;
+                internal global::ChartElement item = null;
                 /// <summary>
                 /// Set by SetSeriesRect during legend layout and read by HitTestSeries; until then
                 /// it stays empty.
                 /// </summary>
                 internal System.Drawing.Rectangle rect = System.Drawing.Rectangle.Empty;
 
-                internal LegendEntry(int group, int index, ChartElement dataSeries)
+                internal LegendEntry(int group, int index, global::ChartElement dataSeries)
                 {
                     this.groupIndex = group;
                     this.itemIndex = index;

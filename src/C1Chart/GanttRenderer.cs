@@ -94,7 +94,7 @@ namespace C1.Win.C1Chart
 			ChartAxis xAxis = GetAxes().AxisX();
 			ChartAxis yAxis;
 			// With SeriesFirst the bars go on the primary Y axis; otherwise they use Y2.
-			if (_ctl.DrawingOrder == DrawingOrderEnum.SeriesFirst)
+			if (_ctl.DrawingOrder == 0)
 				yAxis = GetAxes().AxisY();
 			else
 				yAxis = GetAxes().AxisY2();
@@ -148,7 +148,7 @@ namespace C1.Win.C1Chart
 					plotCache.Shapes.Clear();
 				}
 				is_reverse_order = _view.view3D.IsReverseOrder;
-				is_yy = _view.view3D.OnYY(yAxis);
+				is_yy = _view.view3D.IsReversedFor(yAxis);
 			}
 
 			ChartDataSeries series = null;
@@ -283,7 +283,7 @@ namespace C1.Win.C1Chart
 							SegmentEntry[] tps = null;
 							if (eff != null)
 							{
-								tps = _view.view3D._bar3d(g, null, null, box, true, 1);
+								tps = _view.view3D.DrawBoxFaces(g, null, null, box, true, 1);
 								for (int ind = 0; ind < tps.Length; ind++)
 								{
 									GraphicsPath gp = new GraphicsPath();
@@ -300,7 +300,7 @@ namespace C1.Win.C1Chart
 								int ngroups = _view.view3D.Num3DGroups;
 								int deltag = ngroups - groupIndex - 1;
 								box.Offset(deltag * _view.view3D.DeltaXG, deltag * _view.view3D.DeltaYG);
-								tps = _view.view3D._bar3d(g, pen, bb, box, true, 1);
+								tps = _view.view3D.DrawBoxFaces(g, pen, bb, box, true, 1);
 								bb.Dispose();
 							}
 							// The shapes are tagged with series and point so 3D hit tests can map

@@ -8,7 +8,7 @@ namespace C1.Win.C1Chart
 	internal class HeaderFooterTitle : baseChartTitle
 	{
 		public HeaderFooterTitle(baseChartStyle c1Style, iChartRect ctrl, CompassEnum compass)
-			: base(c1Style, ctrl, compass)
+			: base(c1Style, ctrl, (C1.Win.C1ChartBase.CompassEnum)compass)
 		{
 		}
 	
@@ -27,12 +27,12 @@ namespace C1.Win.C1Chart
                 string rootKey = this.Style.u().StartsWith("Header") ? "Header" : "Footer";
 
                 PaintPreset pb = chart.SmartPainterEngine.d(rootKey);
-                bool bVisualStyle = (pb != null) ? pb.Enabled() : false;
+                bool bVisualStyle = (pb != null) ? pb.Enabled : false;
 
                 string textKey = rootKey + ".Text";
 
                 PaintPreset pt = chart.SmartPainterEngine.d(rootKey + ".Text");
-                bool bVisualStyleText = (pt != null) ? pt.Enabled() : false;
+                bool bVisualStyleText = (pt != null) ? pt.Enabled : false;
 
                 // With neither preset enabled, the base title drawing (including any rich text) is
                 // used unchanged.

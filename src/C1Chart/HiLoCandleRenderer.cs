@@ -230,7 +230,7 @@ namespace C1.Win.C1Chart
 										// per-point pen is disposed.
 										Pen pen0 = pen;
 
-										PointStyle pointStyle = cd.PointStylesList.GetPointStyle(cd.SeriesList.IndexOf(cds), j);
+										PointStyle pointStyle = cd.PointStylesList.SelectStyle(cd.SeriesList.IndexOf(cds), j);
 										if (pointStyle != null)
 										{ pen = pointStyle.LineStyle._createPen(); }
 

@@ -576,7 +576,7 @@ namespace C1.Win.C1Chart
 			oldcolor = m_brush.Color;
 			// The brush colour is changed while drawing the faces and put back at the end, because
 			// the caller's brush is shared.
-			m_brush.Color = view3D.ShadeColor(oldcolor,ColorRole.TopFace);
+			m_brush.Color = view3D.ShadeColor(oldcolor,FaceKind.TopFace);
 			g.FillPolygon (m_brush,rp);
 			g.DrawPolygon (m_pen,rp);
 			//left one
@@ -585,7 +585,7 @@ namespace C1.Win.C1Chart
 			rp[1].Y = y;
 			rp[2].X= x + w - dx;
 			rp[2].Y= y - dy;
-			m_brush.Color = view3D.ShadeColor(oldcolor,ColorRole.SideFace);
+			m_brush.Color = view3D.ShadeColor(oldcolor,FaceKind.SideFace);
 			g.FillPolygon (m_brush,rp);
 			g.DrawPolygon (m_pen,rp);
 			//right one
@@ -735,7 +735,7 @@ namespace C1.Win.C1Chart
 					g.SetClip(s,System.Drawing.Drawing2D.CombineMode.Replace);
 					t.Dispose();
 				}
-				else if (m_ChartStyle.Border.BorderStyle != BorderStyleEnum.None)
+				else if (m_ChartStyle.Border.BorderStyle != C1.Win.C1ChartBase.BorderStyleEnum.None)
 				{
 					// Inflating by one pixel keeps the border from overlapping the outermost
 					// plotted pixels.
@@ -792,13 +792,13 @@ namespace C1.Win.C1Chart
 								{
 									if (!nc.FillStyle.Color1.Equals(Color.Transparent))
 									{
-										br = nc.FillStyle.CreateBrush((System.Drawing.RectangleF)cr);
+										br = nc.FillStyle.GetBrush((System.Drawing.RectangleF)cr);
 									}
 								}
 								// orientation is 0 or 1 depending on inversion, plus 2 when the
 								// group's Y axis (Axes()[1 + index]) is reversed.
 								int orientation = GetChart()._chartarea.IsInverted() ? 1 : 0;
-								if (plt._isHistogram && GetChart()._chartarea.Axes()[1 + index].Reversed)
+								if (plt._isHistogram && GetChart()._chartarea.Axes()[1 + index].IsReversed())
 								{
 									orientation += 2;
 								}
@@ -856,7 +856,7 @@ namespace C1.Win.C1Chart
 				Rectangle body = this.GetChart()._chartarea._rect;
 				for (int j =0;j < sers.Count;j++)
 				{
-					sers[j].DrawSeries(g,body,i,j,asd,asd1);
+					sers[j].DrawLabels(g,body,i,j,asd,asd1);
 				}
 			}
 			if (g.SmoothingMode != mode)

@@ -159,7 +159,7 @@ namespace C1.Win.C1Chart
 			if ( is3d )
 			{
 				eg = new SliceList();
-				this.PlotArea.view3D.ResetChartArea();
+				this.PlotArea.view3D.ResetDelta();
 			}
 
 			// make up drawing area used by plot: cut a few pixels away
@@ -192,7 +192,7 @@ namespace C1.Win.C1Chart
 					}
 				}
 			}
-			int psro = cd.PointStylesList.Offset;
+			int psro = cd.PointStylesList.GetMaxOffset();
 			if ( psro > otherOffset )
 				otherOffset = psro;
 
@@ -307,7 +307,7 @@ namespace C1.Win.C1Chart
 
 								Rectangle pieDeepRect = pieRect;
 								// A per-point style overrides the series offset.
-								PointStyle ps = cd.PointStylesList[ includedSeriesCount, c1 ];
+								PointStyle ps = cd.PointStylesList.SelectStyle( includedSeriesCount, c1 );
 								int aoffset = ( ps != null ? ps.Offset : cds.Offset );
 								// offset slices are moved away from the pie center
 								if ( aoffset > 0 )
@@ -357,9 +357,9 @@ namespace C1.Win.C1Chart
 									if ( dddsea != null && dddsea.Brush != null )
 										fill = dddsea.Brush;
 									else if ( ps != null )
-										fill = ps.FillStyle.MakeBrush( drawRect );
+										fill = ps.FillStyle.GetBrush( drawRect );
 									else
-										fill = cds.FillStyle.MakeBrush( drawRect );
+										fill = cds.FillStyle.GetBrush( drawRect );
 
 									// Without forced borders, the border is painted with the fill
 									// brush, so slices show no visible outline.
@@ -494,7 +494,7 @@ namespace C1.Win.C1Chart
 						// replace fill at the top: darker fill to make visible border
 						if ( ! p.EdgeColor.IsEmpty && animate == null )
 						{
-							Color borderColor = PlotArea.view3D.GetFaceColor( p.EdgeColor, FaceKind.TopFace );
+							Color borderColor = PlotArea.view3D.ShadeColor( p.EdgeColor, FaceKind.TopFace );
 							p.SetTopColor( borderColor );
 							if ( !this.ForceBorders && p.Border != null )
 								p.Border.Color = borderColor;

@@ -68,7 +68,7 @@ namespace C1.Win.C1Chart
 				{
 					chart = cd._chart;
 					if (!chart.m_isWeb)
-						chart.updateLockCount++;
+						chart.UpdateDepth++;
 				}
 			}
 			//Commit the changes
@@ -76,7 +76,7 @@ namespace C1.Win.C1Chart
 			object edited = base.EditValue (context, provider, value);
 			//restore the state of refresh
 			if (chart != null && !chart.m_isWeb)
-				chart.updateLockCount--;
+				chart.UpdateDepth--;
 			return edited;
 		}
 

@@ -288,7 +288,7 @@ namespace C1.Win.C1Chart
 			ChartData cd = ChartGroup.ChartData;
 			ChartAxis x, y;
 			x = GetAxes().GetAxisX();
-			if (ChartGroup.DrawingOrder == DrawingOrderEnum.SeriesFirst)
+			if (ChartGroup.DrawingOrder == 0)
 			{
 				y = GetAxes().GetAxisY();
 			}
@@ -997,7 +997,7 @@ namespace C1.Win.C1Chart
 											g.DrawLine(pen, points[0], points[1]);
 									}
 								}
-								sb.Color = Plot.view3D.LightCombine(cds.FillStyle.AlphaColor1, ColorRole.SideFace);
+								sb.Color = Plot.view3D.ShadeColor(cds.FillStyle.AlphaColor1, FaceKind.SideFace);
 								if (border)
 								{
 									if (enoughForHistograms && pen != null)
@@ -1067,7 +1067,7 @@ namespace C1.Win.C1Chart
 										points2[2].X = points2[1].X;
 										points2[3].X = points2[0].X;
 									}
-									sb.Color = Plot.view3D.LightCombine(cds.FillStyle.AlphaColor1, ColorRole.TopFace);
+									sb.Color = Plot.view3D.ShadeColor(cds.FillStyle.AlphaColor1, FaceKind.TopFace);
 									g.FillPolygon(sb, points2);
 									if (pen != null)
 									{

@@ -315,16 +315,16 @@ namespace C1.Win.C1Chart
 			else if (_chart != null)
 			{
 				// Hide some properties for charts which don't have a multi-group concept
-				if (!_chart.ChartGroups.HasType(Chart2DTypeEnum.Pie))
+				if (!_chart.ChartGroups.HasChartType(Chart2DTypeEnum.Pie))
 					al.Add("GroupElements");
 				// Hide some properties for charts which don't have a rounding concept
-				if (!_chart.ChartGroups.HasType(Chart2DTypeEnum.Bar) && !_chart.ChartGroups.HasType(Chart2DTypeEnum.Gantt))
+				if (!_chart.ChartGroups.HasChartType(Chart2DTypeEnum.Bar) && !_chart.ChartGroups.HasChartType(Chart2DTypeEnum.Gantt))
 					al.Add("Rounding");
 				// Hide some properties for charts which don't have a scalable concept
-				if (!_chart.ChartGroups.HasType(Chart2DTypeEnum.Candle) && !_chart.ChartGroups.HasType(Chart2DTypeEnum.HiLo) &&
-					!_chart.ChartGroups.HasType(Chart2DTypeEnum.HiLoOpenClose) && !_chart.ChartGroups.HasType(Chart2DTypeEnum.Polar) &&
-					!_chart.ChartGroups.HasType(Chart2DTypeEnum.Radar) && !_chart.ChartGroups.HasType(Chart2DTypeEnum.Step) &&
-					!_chart.ChartGroups.HasType(Chart2DTypeEnum.XYPlot))
+				if (!_chart.ChartGroups.HasChartType(Chart2DTypeEnum.Candle) && !_chart.ChartGroups.HasChartType(Chart2DTypeEnum.HiLo) &&
+					!_chart.ChartGroups.HasChartType(Chart2DTypeEnum.HiLoOpenClose) && !_chart.ChartGroups.HasChartType(Chart2DTypeEnum.Polar) &&
+					!_chart.ChartGroups.HasChartType(Chart2DTypeEnum.Radar) && !_chart.ChartGroups.HasChartType(Chart2DTypeEnum.Step) &&
+					!_chart.ChartGroups.HasChartType(Chart2DTypeEnum.XYPlot))
 				{
 					al.Add("Scalable");
 					al.Add("ScaleEffect");

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.ComponentModel;
 
-using C1.Util.Design;
 using C1.Util.Styles;
 using C1.Util.Localization;
 using C1.Win.C1ChartBase;

@@ -79,14 +79,14 @@ namespace C1.Win.C1Chart
 						c = ax.GetChart();
 
 					if( c != null )
-						c.SuspendDrawing();
+						c.BeginUpdate();
 
 					ValueChanged( this, System.EventArgs.Empty );
 				}
 				finally
 				{
 					if (c != null)
-						c.ResumeDrawing();
+						c.EndUpdate();
 				}
 			}
 		}

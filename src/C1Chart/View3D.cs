@@ -106,6 +106,18 @@ namespace C1.Win.C1Chart
 			return deltaY > 0;
 		}
 		
+		/// <summary>
+		/// True when the faces of a 3D plot are shaded by the direction they face, so a 3D XY
+		/// plot is drawn as shaded ribbons and listed in the legend like an area.
+		/// </summary>
+		internal bool NormalVectorShading
+		{
+			get
+			{
+				return shading != ShadingEnum.None;
+			}
+		}
+
 		internal float DeltaX
 		{
 			get
@@ -217,7 +229,7 @@ namespace C1.Win.C1Chart
 				C1Chart c = chart.GetChart();
 				if (c.ChartLabels != null)
 				{
-					c.ChartLabels.RecalculatePositions();
+					c.ChartLabels.ResetArrangement();
 				}
 				chart.GetContainer().NotifyChanges();
 				c.vf.NotifyChanges();

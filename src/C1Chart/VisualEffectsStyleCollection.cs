@@ -89,7 +89,7 @@ namespace C1.Win.C1Chart
 								// charts have their events suppressed for the whole edit; the
 								// matching undo runs after the dialog.
 								if (m_chart.m_isWeb)
-									vc.ve.Painter.Changed += new EventHandler(OnChartChanged);
+									vc.ve.Core.Changed += new EventHandler(OnChartChanged);
 								else
 									m_chart.DisableEvents++;
 							}
@@ -110,7 +110,7 @@ namespace C1.Win.C1Chart
 								// only a cancelled edit is rolled back.
 								if (ConfigurationBeforeModifing != null)
 									vc.ve.LoadFromString(ConfigurationBeforeModifing);
-								vc.ve.Painter.Changed -= new EventHandler(OnChartChanged);
+								vc.ve.Core.Changed -= new EventHandler(OnChartChanged);
 							}
 						}
 					}

@@ -2,7 +2,6 @@ using System;
 using System.Xml.XPath;
 using System.Drawing.Design;
 using System.ComponentModel.Design;
-using C1.Win.C1ChartBase.Modeless;
 
 namespace C1.Win.C1ChartBase
 {

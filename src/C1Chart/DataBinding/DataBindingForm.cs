@@ -229,7 +229,7 @@ namespace C1.Win.C1Chart.DataBinding {
 				// so the editor previews fields before OK.
 				members = C1.Win.C1Chart.DataBinding.DataBindingHelper.GetBindableColumns(chart, selObject);
 			}
-			this.dataBindingEditor1.SetDataMembers(members);
+			this.dataBindingEditor1.SetAvailableMembers(members);
 		}
 
 		private void DataBindingForm_Load(object sender, System.EventArgs e) {

@@ -275,7 +275,7 @@ namespace C1.Win.C1Chart.Designer {
                 // also passes.
                 case Chart2DTypeEnum.XYPlot:
                     {
-                        if (group.Use3D && group._chart._chartarea.c().c())
+                        if (group.Use3D && group._chart._chartarea.Chart3D.NormalVectorShading)
                         {
                             result = true;
                             break;
@@ -296,7 +296,7 @@ namespace C1.Win.C1Chart.Designer {
             {
                 // The brush is created from the full bounds before they are shrunk, so any
                 // gradient spans the whole cell.
-                System.Drawing.Brush brush = series.FillStyle.a(bounds);
+                System.Drawing.Brush brush = series.FillStyle.GetBrush(bounds);
                 // Shrinking by one fifth of each size on every side leaves the middle 60 percent.
                 // For example, a 20x10 cell becomes a 12x6 box offset by (4,2).
                 bounds.Inflate(-bounds.Width / 5, -bounds.Height / 5);
@@ -325,18 +325,18 @@ namespace C1.Win.C1Chart.Designer {
                     // An empty outline colour keeps the renderer's default border.
                     if (!series.SymbolStyle.OutlineColor.IsEmpty)
                     {
-                        drawer.set_BorderColor(series.SymbolStyle.OutlineColor);
-                        drawer.set_BorderWidth(series.SymbolStyle.OutlineWidth);
+                        drawer.BorderColor = series.SymbolStyle.OutlineColor;
+                        drawer.BorderWidth = series.SymbolStyle.OutlineWidth;
                     }
                     // Size and border width are capped at 12 and 2 so large markers still fit
                     // inside a small legend cell.
-                    if (drawer.get_Size() > 12)
+                    if (drawer.Size > 12)
                     {
-                        drawer.set_Size(12);
+                        drawer.Size = 12;
                     }
-                    if (drawer.get_BorderWidth() > 2)
+                    if (drawer.BorderWidth > 2)
                     {
-                        drawer.set_BorderWidth(2);
+                        drawer.BorderWidth = 2;
                     }
                     // Two markers are placed at one third and two thirds of the width. For a
                     // 30-pixel cell they sit at x=10 and x=20.

@@ -1,0 +1,21 @@
+namespace C1.Util.Styles
+{
+	using System;
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Drawing.Drawing2D;
+	using System.Windows.Forms;
+
+	/// <summary>
+	/// AlignImageEnum
+	/// </summary>
+	internal enum AlignImageEnum
+	{
+		Center,
+		Left,
+		Scale,
+		Stretch,
+		Tile
+	}
+}

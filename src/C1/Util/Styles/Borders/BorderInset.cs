@@ -1,0 +1,20 @@
+namespace C1.Util.Styles.Borders
+{
+	using System;
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Drawing.Drawing2D;
+	using System.Windows.Forms;
+	using C1.Util.Localization;
+
+	/// <summary>
+	/// BorderInset
+	/// </summary>
+	internal class BorderInset : C1.Util.Styles.Borders.Border
+	{
+		internal BorderInset(Color p0, int p1)
+		{
+		}
+	}
+}

@@ -1,0 +1,24 @@
+namespace C1.Util.Styles.Borders
+{
+	using System;
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Drawing.Drawing2D;
+	using System.Windows.Forms;
+	using C1.Util.Localization;
+
+	/// <summary>
+	/// BorderInsetBevel
+	/// </summary>
+	internal class BorderInsetBevel : C1.Util.Styles.Borders.Border
+	{
+		public BorderInsetBevel()
+		{
+		}
+
+		internal BorderInsetBevel(Color p0, int p1)
+		{
+		}
+	}
+}

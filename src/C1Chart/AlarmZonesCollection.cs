@@ -1,0 +1,27 @@
+namespace C1.Win.C1Chart
+{
+	using System;
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Drawing.Drawing2D;
+	using System.Windows.Forms;
+	using C1.Win.C1ChartBase;
+	using C1.Util.Localization;
+	using C1.Util.VisualEffects;
+
+	/// <summary>
+	/// AlarmZonesCollection
+	/// </summary>
+	internal class AlarmZonesCollection : System.Collections.CollectionBase
+	{
+		internal AlarmZonesCollection(PlotRect p0)
+		{
+		}
+
+		internal AlarmZone this[int p0]
+		{
+			get { throw new NotImplementedException(); }
+		}
+	}
+}

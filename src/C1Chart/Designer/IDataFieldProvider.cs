@@ -1,0 +1,19 @@
+namespace C1.Win.C1Chart.Designer
+{
+	using System;
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Drawing.Drawing2D;
+	using System.Windows.Forms;
+	using C1.Win.C1Chart;
+	using C1.Win.C1ChartBase;
+
+	/// <summary>
+	/// IDataFieldProvider
+	/// </summary>
+	internal interface IDataFieldProvider
+	{
+		string[] GetFieldNames(object p0);
+	}
+}

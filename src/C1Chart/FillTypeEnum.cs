@@ -1,0 +1,23 @@
+namespace C1.Win.C1Chart
+{
+	using System;
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Drawing.Drawing2D;
+	using System.Windows.Forms;
+	using C1.Win.C1ChartBase;
+	using C1.Util.Localization;
+	using C1.Util.VisualEffects;
+
+	/// <summary>
+	/// FillTypeEnum
+	/// </summary>
+	public enum FillTypeEnum
+	{
+		Gradient,
+		Hatch,
+		Solid,
+		Texture
+	}
+}

@@ -1,0 +1,24 @@
+namespace C1.Win.C1Chart
+{
+	using System;
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Drawing.Drawing2D;
+	using System.Windows.Forms;
+	using C1.Win.C1ChartBase;
+	using C1.Util.Localization;
+	using C1.Util.VisualEffects;
+
+	/// <summary>
+	/// ICustomTrendLine
+	/// </summary>
+	public interface ICustomTrendLine
+	{
+		void Calculate(TrendLine p0, double[] p1, double[] p2);
+		double[] GetXValues();
+		double GetY(double p0);
+		double[] GetYValues();
+		string Text { get; }
+	}
+}

@@ -1,0 +1,37 @@
+namespace C1.Win.C1Chart
+{
+	using System;
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Drawing.Drawing2D;
+	using System.Windows.Forms;
+	using C1.Win.C1ChartBase;
+	using C1.Util.Localization;
+	using C1.Util.VisualEffects;
+
+	/// <summary>
+	/// ShadedBrush
+	/// </summary>
+	internal class ShadedBrush
+	{
+		internal ShadedBrush(Brush p0)
+		{
+		}
+
+		internal void a()
+		{
+			throw new NotImplementedException();
+		}
+
+		internal Brush a(float p0)
+		{
+			throw new NotImplementedException();
+		}
+
+		internal Brush b()
+		{
+			throw new NotImplementedException();
+		}
+	}
+}

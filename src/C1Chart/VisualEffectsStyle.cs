@@ -1,0 +1,27 @@
+namespace C1.Win.C1Chart
+{
+	using System;
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Drawing.Drawing2D;
+	using System.Windows.Forms;
+	using C1.Win.C1ChartBase;
+	using C1.Util.Localization;
+	using C1.Util.VisualEffects;
+
+	/// <summary>
+	/// VisualEffectsStyle
+	/// </summary>
+	public class VisualEffectsStyle
+	{
+		internal VisualEffectsStyle(VisualEffects p0, string p1)
+		{
+		}
+
+		internal string Name
+		{
+			get { throw new NotImplementedException(); }
+		}
+	}
+}

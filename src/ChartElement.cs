@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using C1.Win.C1Chart;
+using C1.Win.C1ChartBase;
+
+/// <summary>
+/// ChartElement
+/// </summary>
+internal interface ChartElement
+{
+	string Label { get; }
+}
