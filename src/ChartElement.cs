@@ -1,16 +1,11 @@
-using System;
-using System.Collections;
-using System.ComponentModel;
-using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Windows.Forms;
-using C1.Win.C1Chart;
-using C1.Win.C1ChartBase;
-
 /// <summary>
-/// ChartElement
+/// An item that has an entry in the chart legend (a series, trend line, point style or
+/// function); the legend shows its Label.
 /// </summary>
 internal interface ChartElement
 {
+	/// <summary>
+	/// The text of the legend entry.
+	/// </summary>
 	string Label { get; }
 }

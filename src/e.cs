@@ -8,19 +8,27 @@ using C1.Win.C1Chart;
 using C1.Win.C1ChartBase;
 
 /// <summary>
-/// e
+/// The data extremes of the plot area's axes, gathered once per layout over all chart groups
+/// (ChartAxis.GetDataExtreme keeps it in PlotAxesArea.layout). A maximum starts at
+/// double.MinValue and a minimum at double.MaxValue, the marks of an axis without data.
 /// </summary>
 internal class e
 {
-	internal double a;
+	/// <summary>Smallest X value.</summary>
+	internal double a = double.MaxValue;
 
-	internal double b;
+	/// <summary>Largest X value.</summary>
+	internal double b = double.MinValue;
 
-	internal double c;
+	/// <summary>Smallest Y value of the first group.</summary>
+	internal double c = double.MaxValue;
 
-	internal double d;
+	/// <summary>Largest Y value of the first group.</summary>
+	internal double d = double.MinValue;
 
-	internal double f;
+	/// <summary>Largest Y value of the second group (Y2 axis).</summary>
+	internal double f = double.MinValue;
 
-	internal double wg;
+	/// <summary>Smallest Y value of the second group (Y2 axis).</summary>
+	internal double wg = double.MaxValue;
 }

@@ -8,32 +8,50 @@ using C1.Win.C1Chart;
 using C1.Win.C1ChartBase;
 
 /// <summary>
-/// fp
+/// The points a plot cache tracks for hit tests (HighlightTracker.aak): the stacked values
+/// drawn for each series. The list and its items are of this one type; an item holds the
+/// series index (awk), the X value (b) and the drawn Y value (c).
 /// </summary>
 internal class fp
 {
-	internal fp a(int p0)
+	private ArrayList items;
+
+	/// <summary>The series index of an item.</summary>
+	internal int awk;
+
+	/// <summary>The X value of an item.</summary>
+	internal double b;
+
+	/// <summary>The Y value of an item, as drawn.</summary>
+	internal double c;
+
+	/// <summary>
+	/// Adds an item for a point of a series.
+	/// </summary>
+	internal void Add(int seriesIndex, double x, double y)
 	{
-		throw new NotImplementedException();
+		if (items == null)
+			items = new ArrayList();
+		fp item = new fp();
+		item.awk = seriesIndex;
+		item.b = x;
+		item.c = y;
+		items.Add(item);
 	}
 
-	internal int awk
+	/// <summary>
+	/// The item at the given position.
+	/// </summary>
+	internal fp a(int index)
 	{
-		get { throw new NotImplementedException(); }
+		return (fp)items[index];
 	}
 
-	internal int b
-	{
-		get { throw new NotImplementedException(); }
-	}
-
-	internal int c
-	{
-		get { throw new NotImplementedException(); }
-	}
-
+	/// <summary>
+	/// The number of items.
+	/// </summary>
 	internal int Count
 	{
-		get { throw new NotImplementedException(); }
+		get { return items == null ? 0 : items.Count; }
 	}
 }

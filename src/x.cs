@@ -8,17 +8,58 @@ using C1.Win.C1Chart;
 using C1.Win.C1ChartBase;
 
 /// <summary>
-/// x
+/// The polygons (u items) drawn for the slices of one 3D pie, kept by PieSliceGrid to hit test
+/// the sides of exploded slices.
 /// </summary>
 internal class x : System.Collections.ArrayList
 {
-	internal u a(int p0)
+	/// <summary>
+	/// The polygon at the given position.
+	/// </summary>
+	internal u a(int index)
 	{
-		throw new NotImplementedException();
+		return (u)this[index];
 	}
 
-	internal bool a(double p0, double p1, double p2, out int p3, out int p4, out double p5)
+	/// <summary>
+	/// Finds the polygon nearest the pixel (px, py): 0 inside it, else the distance to its
+	/// outline. Returns true with its series (u.d().X) and point (u.d().Y) when that distance is
+	/// below maxDistance.
+	/// </summary>
+	internal bool a(double px, double py, double maxDistance, out int seriesIndex, out int pointIndex, out double distance)
 	{
-		throw new NotImplementedException();
+		seriesIndex = -1;
+		pointIndex = -1;
+		distance = maxDistance;
+		bool found = false;
+		for (int i = 0; i < Count; i++)
+		{
+			PointF[] points = a(i).b();
+			if (points == null || points.Length < 2)
+				continue;
+			double d = double.MaxValue;
+			if (points.Length > 2 && ChartMath.a(points.Length, points, (float)px, (float)py))
+			{
+				d = 0;
+			}
+			else
+			{
+				for (int j = 0; j < points.Length; j++)
+				{
+					PointF p1 = points[j];
+					PointF p2 = points[(j + 1) % points.Length];
+					d = Math.Min(d, ChartMath.a(p1.X, p1.Y, p2.X, p2.Y, (int)Math.Round(px), (int)Math.Round(py)));
+				}
+			}
+			if (d < distance)
+			{
+				distance = d;
+				Point index = a(i).d();
+				seriesIndex = index.X;
+				pointIndex = index.Y;
+				found = true;
+			}
+		}
+		return found;
 	}
 }

@@ -18,18 +18,18 @@ namespace C1.Win.C1Chart
 		[System.Runtime.CompilerServices.SpecialName]
 		internal Chart2DTypeEnum GetChartType()
 		{
-			return ako.ChartType;
+			return ChartGroup.ChartType;
 		}
-		public override void DrawAlarmZones(Graphics graphics, Rectangle bounds)
+		public override void DrawForeground(Graphics graphics, Rectangle bounds)
 		{
-			ChartAxis angleAxis = this.m().m();
+			ChartAxis angleAxis = this.GetAxes().AxisX();
 			if (angleAxis.IsPolar())
 			{
-				AlarmZonesCollection zones = akn.AlarmZones();
+				AlarmZonesCollection zones = PlotArea.AlarmZones();
 				int zoneCount = zones.Count;
 				if (zoneCount > 0)
 				{
-					ChartAxis radiusAxis = this.m().n();
+					ChartAxis radiusAxis = this.GetAxes().AxisY();
 					double radiusMin = radiusAxis.GetMinimum();
 					double radiusMax = radiusAxis.GetMaximum();
 					double angleMin = angleAxis.GetMinimum();
@@ -69,47 +69,47 @@ namespace C1.Win.C1Chart
 								// An all-zero angle range means the zone spans the whole angle
 								// axis; otherwise a reversed range is swapped so start is below
 								// end.
-								if (extents.e() == 0.0 && extents.g() == 0.0)
+								if (extents.Left == 0.0 && extents.Width == 0.0)
 								{
-									extents.d(angleMin);
-									extents.abv(angleMax);
+									extents.Left = angleMin;
+									extents.Width = angleMax;
 								}
 								else
 								{
-									if (extents.e() > extents.g())
+									if (extents.Left > extents.Width)
 									{
-										swap = extents.g();
-										extents.abv(extents.n());
-										extents.d(swap);
+										swap = extents.Width;
+										extents.Width = extents.Left;
+										extents.Left = swap;
 									}
 								}
-								// From here the g() slot holds the sweep (end minus start), not
+								// From here the Width slot holds the sweep (end minus start), not
 								// the end angle, and the later arc code reads it that way.
-								extents.abv(extents.g() - extents.n());
+								extents.Width = extents.Width - extents.Left;
 								// An all-zero radius range covers the whole radius axis; a
 								// reversed range is swapped so the low bound comes first.
-								if (extents.h() == 0.0 && extents.l() == 0.0)
+								if (extents.Top == 0.0 && extents.Height == 0.0)
 								{
-									extents.c(radiusMin);
-									extents.a(radiusMax);
+									extents.Top = radiusMin;
+									extents.Height = radiusMax;
 								}
 								else
 								{
-									if (extents.h() > extents.l())
+									if (extents.Top > extents.Height)
 									{
-										swap = extents.l();
-										extents.a(extents.m());
-										extents.c(swap);
+										swap = extents.Height;
+										extents.Height = extents.Top;
+										extents.Top = swap;
 									}
 								}
-								double startAngle = extents.n() + angleAxis.GetCircularStart();
-								double sweepAngle = extents.g();
+								double startAngle = extents.Left + angleAxis.GetCircularStart();
+								double sweepAngle = extents.Width;
 								// GDI+ arcs take degrees, so radian axes are converted for both
 								// the start and the sweep.
 								if (!angleAxis.IsDegrees())
 								{
-									startAngle = angleAxis.GetCircular().a(startAngle);
-									sweepAngle = angleAxis.GetCircular().a(sweepAngle);
+									startAngle = angleAxis.GetCircular().RadiansToDegrees(startAngle);
+									sweepAngle = angleAxis.GetCircular().RadiansToDegrees(sweepAngle);
 								}
 								double outerRadius = 0.0;
 								double innerRadius = 0.0;
@@ -118,28 +118,28 @@ namespace C1.Win.C1Chart
 								// gives the outer one.
 								if (radiusReversed)
 								{
-									innerRadius = (radiusMax - extents.l()) * radiusScale;
+									innerRadius = (radiusMax - extents.Height) * radiusScale;
 									outerRadius = radiusScale;
 									// A lower bound below the axis minimum is treated as the
 									// minimum, so the ring reaches the outer edge of the plot.
-									if (extents.m() < radiusMin)
+									if (extents.Top < radiusMin)
 									{
 										outerRadius *= radiusMax - radiusMin;
 									}
 									else
 									{
-										outerRadius *= radiusMax - extents.m();
+										outerRadius *= radiusMax - extents.Top;
 									}
 								}
 								else
 								{
-									outerRadius = (extents.l() - radiusAxis.GetMinimum()) * radiusScale;
+									outerRadius = (extents.Height - radiusAxis.GetMinimum()) * radiusScale;
 									innerRadius = 0.0;
 									// A lower bound below the axis minimum leaves the inner radius
 									// at zero, which draws a full pie slice instead of a ring.
-									if (extents.m() >= radiusMin)
+									if (extents.Top >= radiusMin)
 									{
-										innerRadius = (extents.m() - radiusMin) * radiusScale;
+										innerRadius = (extents.Top - radiusMin) * radiusScale;
 									}
 								}
 								// Zones that lie wholly outside the radius range come out with a
@@ -150,20 +150,20 @@ namespace C1.Win.C1Chart
 									// circle: width and height are both 2 * outerRadius, centred
 									// on the axis centre. For example, a radius of 50 around (200,
 									// 150) gives the square (150, 100, 100, 100).
-									extents.abv(outerRadius * 2.0);
-									extents.a(extents.g());
+									extents.Width = outerRadius * 2.0;
+									extents.Height = extents.Width;
 									Point centerX = angleAxis.GetCenterPoint();
-									extents.d(centerX.X - extents.g() / 2.0);
+									extents.Left = centerX.X - extents.Width / 2.0;
 									Point centerY = angleAxis.GetCenterPoint();
-									extents.c(centerY.Y - extents.g() / 2.0);
+									extents.Top = centerY.Y - extents.Width / 2.0;
 									path = new GraphicsPath();
 									path.StartFigure();
 									// direction is -1 unless the angle axis is reversed, because
 									// GDI+ angles run clockwise while chart angles run
 									// counter-clockwise.
-									path.AddArc(extents.f(), (float)(direction * startAngle), (float)(direction * sweepAngle));
+									path.AddArc(extents.ToRectangleF(), (float)(direction * startAngle), (float)(direction * sweepAngle));
 									startAngle += sweepAngle;
-									double endAngle = angleAxis.GetCircular().c(startAngle);
+									double endAngle = angleAxis.GetCircular().DegreesToRadians(startAngle);
 									double x1 = outerRadius * System.Math.Cos(endAngle);
 									double y1 = direction * outerRadius * System.Math.Sin(endAngle);
 									// Scaling the outer end point by innerRadius / outerRadius
@@ -183,11 +183,11 @@ namespace C1.Win.C1Chart
 									{
 										double inset = outerRadius - innerRadius;
 										double insetTwice = inset * 2.0;
-										extents.d(extents.n() + inset);
-										extents.c(extents.m() + inset);
-										extents.abv(extents.g() - insetTwice);
-										extents.a(extents.l() - insetTwice);
-										path.AddArc(extents.f(), (float)(direction * startAngle), (float)(-direction * sweepAngle));
+										extents.Left = extents.Left + inset;
+										extents.Top = extents.Top + inset;
+										extents.Width = extents.Width - insetTwice;
+										extents.Height = extents.Height - insetTwice;
+										path.AddArc(extents.ToRectangleF(), (float)(direction * startAngle), (float)(-direction * sweepAngle));
 									}
 									path.CloseFigure();
 									graphics.FillPath(brush, path);
@@ -209,15 +209,15 @@ namespace C1.Win.C1Chart
 				}
 			}
 		}
-		public override void DrawSeries(Graphics graphics, Rectangle bounds)
+		public override void Draw(Graphics graphics, Rectangle bounds)
 		{
 			// The plot cache is cleared first so a hidden group never leaves behind points from an
 			// earlier paint.
-			ako._plotCache = null;
-			if (akn.Visible)
+			ChartGroup._plotCache = null;
+			if (PlotArea.Visible)
 			{
-				ChartAxis angleAxis = this.m().m();
-				ChartAxis radiusAxis = this.m().n();
+				ChartAxis angleAxis = this.GetAxes().AxisX();
+				ChartAxis radiusAxis = this.GetAxes().AxisY();
 				// Without circular angle data there is nothing to map, and the method returns
 				// before the graphics state is saved.
 				if (angleAxis.GetCircular() == null)
@@ -225,7 +225,7 @@ namespace C1.Win.C1Chart
 					return;
 				}
 				GraphicsState state = graphics.Save();
-				ChartData data = ako.ChartData;
+				ChartData data = ChartGroup.ChartData;
 				// Point styles or highlighting need the index of each point, so index lists are
 				// built only when one of them is active.
 				bool hasPointStyles = data.PointStylesList.Count > 0 || data.HighLight.Enabled;
@@ -234,8 +234,8 @@ namespace C1.Win.C1Chart
 				graphics.SetClip(clipPath);
 				clipPath.Dispose();
 				clipPath = null;
-				PolarSeriesBase plotCache = new PolarSeriesBase(akn, ako);
-				ako._plotCache = plotCache;
+				PolarSeriesBase plotCache = new PolarSeriesBase(PlotArea, ChartGroup);
+				ChartGroup._plotCache = plotCache;
 				int seriesCount = data.SeriesList.Count;
 				if (seriesCount > 0)
 				{
@@ -243,9 +243,9 @@ namespace C1.Win.C1Chart
 					double radiusScale = radiusAxis.GetScale();
 					double angleOffset = angleAxis.GetOffset();
 					double radiusOffset = radiusAxis.GetOffset();
-					CoordinateMapper mapper = this.a(angleScale, radiusScale, angleOffset, radiusOffset, false);
+					CoordinateMapper mapper = this.CalcTransform(angleScale, radiusScale, angleOffset, radiusOffset, false);
 					CurveFitter stacker = null;
-					if (ako.Stacked)
+					if (ChartGroup.Stacked)
 					{
 						stacker = new CurveFitter();
 					}
@@ -254,7 +254,7 @@ namespace C1.Win.C1Chart
 					double radiusMin = radiusAxis.GetMinimum();
 					bool angleReversed = angleAxis.IsReversed();
 					bool radiusReversed = radiusAxis.IsReversed();
-					EffectCollection effects = akp ? new EffectCollection() : null;
+					EffectCollection effects = HasVisualEffects ? new EffectCollection() : null;
 					IEnumerator enumerator = data.SeriesList.GetEnumerator();
 					while (enumerator.MoveNext())
 					{
@@ -276,8 +276,8 @@ namespace C1.Win.C1Chart
 									Pen pen = null;
 									bool ownsPen = true;
 									FitTypeEnum fitType = series.FitType;
-									DrawDataSeriesEventArgs drawArgs = new DrawDataSeriesEventArgs(this.c, seriesIndex, this.d);
-									this.i().OnDrawDataSeries(series, drawArgs);
+									DrawDataSeriesEventArgs drawArgs = new DrawDataSeriesEventArgs(this.PlotArea, seriesIndex, this.PlotBounds);
+									this.GetChart().OnDrawDataSeries(series, drawArgs);
 									// A brush from the handler becomes the line pen at the series
 									// thickness. A pen from the handler belongs to the caller and
 									// is never disposed here.
@@ -313,7 +313,7 @@ namespace C1.Win.C1Chart
 											symbol.BorderWidth = series.SymbolStyle.OutlineWidth;
 										}
 									}
-									ChartElementList segments = new ChartElementList(data.Hole, series.PointData.j());
+									ChartElementList segments = new ChartElementList(data.Hole, series.GetPoints());
 									segments.SetSkipNaN(series.Display == SeriesDisplayEnum.ExcludeHoles);
 									segments.SetIndexLists(hasPointStyles);
 									bool skipNaN;
@@ -326,8 +326,8 @@ namespace C1.Win.C1Chart
 										segments.SetFlagLists(true);
 										segments.RebuildSegments();
 										skipNaN = segments.SkipNaN();
-										stacker.a(segments.GetRow(0), false, segments.GetFlags(0));
-										segments = new ChartElementList(data.Hole, stacker.f());
+										stacker.AddSeries(segments.GetRow(0), false, segments.GetFlags(0));
+										segments = new ChartElementList(data.Hole, stacker.GetStackedPoints());
 										segments.SetSkipNaN(skipNaN);
 										segments.SetIndexLists(hasPointStyles);
 									}
@@ -339,47 +339,47 @@ namespace C1.Win.C1Chart
 											int pointCount = points.Length;
 											if (stacker != null)
 											{
-												bool[] stackedFlags = stacker.c();
+												bool[] stackedFlags = stacker.GetVisibleFlags();
 												for (int k = 0; k < pointCount; k++)
 												{
 													// Only stacked points flagged as valid are recorded
 													// in the plot cache.
 													if (stackedFlags[k])
 													{
-														plotCache.a(seriesIndex, points[k]);
+														plotCache.Add(seriesIndex, points[k]);
 													}
 												}
 											}
 											bool[] outOfRange = new bool[pointCount];
 											for (int k = 0; k < pointCount; k++)
 											{
-												double angle = points[k].j() + angleAxis.GetCircularStart();
+												double angle = points[k].X + angleAxis.GetCircularStart();
 												double radius;
 												if (radiusReversed)
 												{
 													// On a reversed radius axis the distance from the
 													// centre is measured down from the maximum.
-													radius = radiusMax - points[k].i();
+													radius = radiusMax - points[k].Y;
 												}
 												else
 												{
-													radius = points[k].i() - radiusMin;
+													radius = points[k].Y - radiusMin;
 												}
-												angle = ako.Polar.b(angle);
+												angle = ChartGroup.Polar.DisplayToRadians(angle);
 												// The out-of-range test compares absolute values
 												// with the axis range; points that fail it are still
 												// joined by lines but get no symbol.
-												outOfRange[k] = System.Math.Abs(points[k].i()) > radiusMax || System.Math.Abs(points[k].i()) < radiusMin;
-												points[k].b(radius * System.Math.Cos(angle));
-												points[k].a(-(radius * System.Math.Sin(angle)));
+												outOfRange[k] = System.Math.Abs(points[k].Y) > radiusMax || System.Math.Abs(points[k].Y) < radiusMin;
+												points[k].X = radius * System.Math.Cos(angle);
+												points[k].Y = -(radius * System.Math.Sin(angle));
 												if (angleReversed)
 												{
 													// A reversed angle axis mirrors the point across the
 													// horizontal axis.
-													points[k].a(-points[k].i());
+													points[k].Y = -points[k].Y;
 												}
 											}
-											PointF[] screenPoints = mapper.b(points);
+											PointF[] screenPoints = mapper.GetPoints(points);
 											int count = points.Length;
 											if (count > 1 && pen != null)
 											{
@@ -402,7 +402,7 @@ namespace C1.Win.C1Chart
 													// curve. For example, 9 points use 7 for curves (2
 													// curves), and the last 3 are joined with lines
 													// starting from the shared end point.
-													int bezierCount = this.a(total - 4, 3) * 3 + 4;
+													int bezierCount = this.IntDivide(total - 4, 3) * 3 + 4;
 													int rest = total - bezierCount;
 													if (bezierCount > 0)
 													{
@@ -434,7 +434,7 @@ namespace C1.Win.C1Chart
 												}
 												if (effects != null)
 												{
-													FitLineEffect lineEffect = new FitLineEffect(pen.Color, linePath, akq.f(pen.Width), graphics.Clip);
+													FitLineEffect lineEffect = new FitLineEffect(pen.Color, linePath, EffectsPainter.f(pen.Width), graphics.Clip);
 													// The flag marks plain lines, or runs shorter than 4
 													// points, which are drawn without a curve.
 													lineEffect.Closed = fitType == FitTypeEnum.Line || screenPoints.Length < 4;
@@ -451,11 +451,11 @@ namespace C1.Win.C1Chart
 												Region oldClip = graphics.Clip;
 												// Symbols are clipped to the plot rectangle, not the
 												// ellipse, so symbols near the rim are not cut off.
-												graphics.SetClip(akn._rect);
+												graphics.SetClip(PlotArea._rect);
 												bool[] visibleFlags = null;
 												if (stacker != null)
 												{
-													visibleFlags = stacker.c();
+													visibleFlags = stacker.GetVisibleFlags();
 												}
 												int[] pointIndexes = hasPointStyles ? segments.GetIndexes(points) : null;
 												for (int k = 0; k < pointCount; k++)
@@ -469,7 +469,7 @@ namespace C1.Win.C1Chart
 															{
 																if (effects != null)
 																{
-																	effects.Add(new SymbolEffect(style.SymbolStyle.Color, screenPoints[k], style.SymbolStyle.Shape, akq.f((float)style.SymbolStyle.Size)));
+																	effects.Add(new SymbolEffect(style.SymbolStyle.Color, screenPoints[k], style.SymbolStyle.Shape, EffectsPainter.f((float)style.SymbolStyle.Size)));
 																}
 																else
 																{
@@ -482,7 +482,7 @@ namespace C1.Win.C1Chart
 																{
 																	if (effects != null)
 																	{
-																		effects.Add(new SymbolEffect(symbol.Color, screenPoints[k], series.SymbolStyle.Shape, akq.f((float)symbol.Size)));
+																		effects.Add(new SymbolEffect(symbol.Color, screenPoints[k], series.SymbolStyle.Shape, EffectsPainter.f((float)symbol.Size)));
 																	}
 																	else
 																	{
@@ -510,7 +510,7 @@ namespace C1.Win.C1Chart
 											pen.Dispose();
 										}
 									}
-									drawArgs.a();
+									drawArgs.Release();
 								}
 							}
 							if (series.HasPostDraw && !handled)
@@ -522,10 +522,10 @@ namespace C1.Win.C1Chart
 					// Queued effects are rendered in one pass after every series has been drawn.
 					if (effects != null)
 					{
-						akq.a(graphics, effects);
+						EffectsPainter.a(graphics, effects);
 						effects.Dispose();
 					}
-					mapper.a();
+					mapper.Dispose();
 				}
 				graphics.Restore(state);
 			}
@@ -541,29 +541,29 @@ namespace C1.Win.C1Chart
 		[System.Runtime.CompilerServices.SpecialName]
 		internal Chart2DTypeEnum GetChartType()
 		{
-			return ako.ChartType;
+			return ChartGroup.ChartType;
 		}
-		public override void DrawSeries(Graphics graphics, Rectangle bounds)
+		public override void Draw(Graphics graphics, Rectangle bounds)
 		{
-			ako._plotCache = null;
-			if (akn.Visible)
+			ChartGroup._plotCache = null;
+			if (PlotArea.Visible)
 			{
-				ChartAxis angleAxis = this.m().m();
-				ChartAxis radiusAxis = this.m().n();
+				ChartAxis angleAxis = this.GetAxes().AxisX();
+				ChartAxis radiusAxis = this.GetAxes().AxisY();
 				if (angleAxis.GetCircular() == null)
 				{
 					return;
 				}
 				GraphicsState state = graphics.Save();
-				ChartData data = ako.ChartData;
+				ChartData data = ChartGroup.ChartData;
 				bool hasPointStyles = data.PointStylesList.Count > 0 || data.HighLight.Enabled;
 				GraphicsPath clipPath = new GraphicsPath();
 				clipPath.AddEllipse(angleAxis.GetPlotRect());
 				graphics.SetClip(clipPath);
 				clipPath.Dispose();
 				clipPath = null;
-				RadarSeries radarCache = new RadarSeries(akn, ako);
-				ako._plotCache = radarCache;
+				RadarSeries radarCache = new RadarSeries(PlotArea, ChartGroup);
+				ChartGroup._plotCache = radarCache;
 				int seriesCount = data.SeriesList.Count;
 				if (seriesCount > 0)
 				{
@@ -571,16 +571,16 @@ namespace C1.Win.C1Chart
 					double radiusScale = radiusAxis.GetScale();
 					double angleOffset = angleAxis.GetOffset();
 					double radiusOffset = radiusAxis.GetOffset();
-					CoordinateMapper mapper = this.a(angleScale, radiusScale, angleOffset, radiusOffset, false);
+					CoordinateMapper mapper = this.CalcTransform(angleScale, radiusScale, angleOffset, radiusOffset, false);
 					double radiusMax = radiusAxis.GetMaximum();
 					double radiusMin = radiusAxis.GetMinimum();
 					bool angleReversed = angleAxis.IsReversed();
 					bool radiusReversed = radiusAxis.IsReversed();
-					bool filled = ako.Radar.Filled;
+					bool filled = ChartGroup.Radar.Filled;
 					SeriesValueIndex valueIndex = new SeriesValueIndex(data);
 					// Stacking adds up the values of each category across series, and the cache
 					// keeps the category map for hit testing.
-					if (ako.Stacked)
+					if (ChartGroup.Stacked)
 					{
 						valueIndex.AccumulateGroups();
 						radarCache.SetCategoryMap(valueIndex);
@@ -588,17 +588,17 @@ namespace C1.Win.C1Chart
 					int groupCount = valueIndex.GroupCount;
 					// Categories are spread evenly around the circle. For example, 4 groups over
 					// 360 degrees give a step of pi/2.
-					double angleStep = angleAxis.GetCircular().b(angleAxis.GetCircularMax() / (double)groupCount);
+					double angleStep = angleAxis.GetCircular().DisplayToRadians(angleAxis.GetCircularMax() / (double)groupCount);
 					// Adding pi/2 puts the first category at the top of the chart.
 					double startAngle = angleAxis.GetCircular().GetStartRadians() + 1.5707963267948966;
 					DataPoint[] values = new DataPoint[groupCount];
 					if (filled)
 					{
-						radarCache.aan = new ArrayList();
+						radarCache.Points = new ArrayList();
 					}
-					bool hasDrawHandler = this.i().HasDrawDataSeries;
+					bool hasDrawHandler = this.GetChart().HasDrawDataSeries;
 					EffectCollection effects;
-					if (akp)
+					if (HasVisualEffects)
 					{
 						effects = new EffectCollection();
 					}
@@ -624,16 +624,16 @@ namespace C1.Win.C1Chart
 								DrawDataSeriesEventArgs drawArgs = null;
 								if (hasDrawHandler)
 								{
-									drawArgs = new DrawDataSeriesEventArgs(this.c, seriesIndex, this.d);
-									this.i().OnDrawDataSeries(series, drawArgs);
+									drawArgs = new DrawDataSeriesEventArgs(this.PlotArea, seriesIndex, this.PlotBounds);
+									this.GetChart().OnDrawDataSeries(series, drawArgs);
 								}
 								bool ownsPen = true;
 								Pen pen;
 								// A filled radar uses the element's own outline colour when one is
 								// set; handler pens apply only to unfilled radars.
-								if (filled && this.l())
+								if (filled && this.HasBorders())
 								{
-									pen = new Pen(this.k());
+									pen = new Pen(this.GetBorderColor());
 								}
 								else if (!filled && drawArgs != null && drawArgs.Brush != null)
 								{
@@ -665,7 +665,7 @@ namespace C1.Win.C1Chart
 									}
 									else
 									{
-										fillBrush = series.FillStyle.GetBrush(this.d);
+										fillBrush = series.FillStyle.GetBrush(this.PlotBounds);
 									}
 								}
 								C1.Win.C1ChartBase.SymbolRenderer symbol = null;
@@ -692,23 +692,23 @@ namespace C1.Win.C1Chart
 									}
 									else
 									{
-										values[k].b(k * angleStep);
+										values[k].X = k * angleStep;
 										// When filled, hole values sit at the centre so the area
 										// stays closed, unless holes are excluded.
 										if (filled && series.Display != SeriesDisplayEnum.ExcludeHoles && series.IsHole(entry.Amount))
 										{
 											if (radiusReversed)
 											{
-												values[k].a(radiusMax);
+												values[k].Y = radiusMax;
 											}
 											else
 											{
-												values[k].a(radiusMin);
+												values[k].Y = radiusMin;
 											}
 										}
 										else
 										{
-											values[k].a(entry.Amount);
+											values[k].Y = entry.Amount;
 										}
 										valueCount++;
 									}
@@ -717,10 +717,10 @@ namespace C1.Win.C1Chart
 								int pointCount = 0;
 								for (int k = 0; k < groupCount; k++)
 								{
-									if (!double.IsNaN(values[k].j()))
+									if (!double.IsNaN(values[k].X))
 									{
-										points[pointCount].b(values[k].j());
-										points[pointCount].a(values[k].i());
+										points[pointCount].X = values[k].X;
+										points[pointCount].Y = values[k].Y;
 										pointCount++;
 									}
 								}
@@ -730,9 +730,9 @@ namespace C1.Win.C1Chart
 								{
 									for (int k = 0; k < points.Length; k++)
 									{
-										if (points[k].j() == 0.0)
+										if (points[k].X == 0.0)
 										{
-											points[k].b(double.Epsilon);
+											points[k].X = double.Epsilon;
 										}
 									}
 								}
@@ -753,43 +753,43 @@ namespace C1.Win.C1Chart
 										bool[] outOfRange = new bool[segmentLength];
 										for (int k = 0; k < segmentLength; k++)
 										{
-											double angle = segment[k].j() + startAngle;
+											double angle = segment[k].X + startAngle;
 											double radius;
 											if (radiusReversed)
 											{
-												radius = radiusMax - segment[k].i();
+												radius = radiusMax - segment[k].Y;
 											}
 											else
 											{
-												radius = segment[k].i() - radiusMin;
+												radius = segment[k].Y - radiusMin;
 											}
-											outOfRange[k] = segment[k].i() > radiusMax || segment[k].i() < radiusMin;
-											segment[k].b(radius * System.Math.Cos(angle));
+											outOfRange[k] = segment[k].Y > radiusMax || segment[k].Y < radiusMin;
+											segment[k].X = radius * System.Math.Cos(angle);
 											if (angleReversed)
 											{
-												segment[k].b(-segment[k].j());
+												segment[k].X = -segment[k].X;
 											}
-											segment[k].a(-(radius * System.Math.Sin(angle)));
+											segment[k].Y = -(radius * System.Math.Sin(angle));
 										}
 										// For unfilled outlines, the first point of the first
 										// multi-point segment and the last point of the last one
 										// are kept for the closing segment.
-										if (segmentLength > 1 && double.IsNaN(firstPoint.j()) && !filled)
+										if (segmentLength > 1 && double.IsNaN(firstPoint.X) && !filled)
 										{
-											firstPoint.b(segment[0].j());
-											firstPoint.a(segment[0].i());
+											firstPoint.X = segment[0].X;
+											firstPoint.Y = segment[0].Y;
 											firstOutOfRange = outOfRange[0];
 										}
 										if (segmentLength > 1 && !filled)
 										{
-											lastPoint.b(segment[segmentLength - 1].j());
-											lastPoint.a(segment[segmentLength - 1].i());
+											lastPoint.X = segment[segmentLength - 1].X;
+											lastPoint.Y = segment[segmentLength - 1].Y;
 											lastOutOfRange = outOfRange[segmentLength - 1];
 										}
-										PointF[] screenPoints = mapper.b(segment);
-										if (radarCache.aan != null)
+										PointF[] screenPoints = mapper.GetPoints(segment);
+										if (radarCache.Points != null)
 										{
-											radarCache.aan.Add(new SeriesChartDrawer.PlotPointSet(ako.ChartData.SeriesList.IndexOf(series), segmentIndex, screenPoints, false));
+											radarCache.Points.Add(new SeriesChartDrawer.PlotPointSet(ChartGroup.ChartData.SeriesList.IndexOf(series), segmentIndex, screenPoints, false));
 										}
 										segmentIndex++;
 										int screenCount = screenPoints.Length;
@@ -808,7 +808,7 @@ namespace C1.Win.C1Chart
 											else if (fitType == FitTypeEnum.Beziers && !filled)
 											{
 												int total = screenPoints.Length;
-												int bezierCount = this.a(total - 4, 3) * 3 + 4;
+												int bezierCount = this.IntDivide(total - 4, 3) * 3 + 4;
 												int rest = total - bezierCount;
 												if (bezierCount > 0)
 												{
@@ -865,7 +865,7 @@ namespace C1.Win.C1Chart
 												}
 												else
 												{
-													FitLineEffect lineEffect = new FitLineEffect(pen.Color, path, akq.f(pen.Width), graphics.Clip);
+													FitLineEffect lineEffect = new FitLineEffect(pen.Color, path, EffectsPainter.f(pen.Width), graphics.Clip);
 													lineEffect.Closed = fitType == FitTypeEnum.Line || screenPoints.Length < 4;
 													effects.Add(lineEffect);
 												}
@@ -888,7 +888,7 @@ namespace C1.Win.C1Chart
 										{
 											int pointPos = 0;
 											Region oldClip = graphics.Clip;
-											graphics.SetClip(akn._rect);
+											graphics.SetClip(PlotArea._rect);
 											foreach (PointF screenPoint in screenPoints)
 											{
 												if (!outOfRange[pointPos])
@@ -904,7 +904,7 @@ namespace C1.Win.C1Chart
 													}
 													if (effects != null)
 													{
-														this.a(effects, symbol, style, screenPoint);
+														this.Layer(effects, symbol, style, screenPoint);
 													}
 													else if (style != null)
 													{
@@ -925,17 +925,17 @@ namespace C1.Win.C1Chart
 								// The closing segment joins the last point back to the first. It
 								// is skipped when the two points are equal, and it is drawn
 								// straight only for line fits.
-								if (!filled && !double.IsNaN(firstPoint.j()) && !firstPoint.d(lastPoint))
+								if (!filled && !double.IsNaN(firstPoint.X) && !firstPoint.d(lastPoint))
 								{
-									PointF firstScreen = mapper.a(firstPoint);
-									PointF lastScreen = mapper.a(lastPoint);
+									PointF firstScreen = mapper.GetPoint(firstPoint);
+									PointF lastScreen = mapper.GetPoint(lastPoint);
 									if (fitType == FitTypeEnum.Line)
 									{
 										GraphicsPath closingPath = new GraphicsPath();
 										closingPath.AddLine(firstScreen, lastScreen);
 										if (effects != null)
 										{
-											effects.Add(new FitLineEffect(pen.Color, closingPath, akq.f(pen.Width), graphics.Clip));
+											effects.Add(new FitLineEffect(pen.Color, closingPath, EffectsPainter.f(pen.Width), graphics.Clip));
 										}
 										else
 										{
@@ -946,7 +946,7 @@ namespace C1.Win.C1Chart
 									if (symbol != null)
 									{
 										Region oldClip = graphics.Clip;
-										graphics.SetClip(akn._rect);
+										graphics.SetClip(PlotArea._rect);
 										if (!firstOutOfRange)
 										{
 											PointStyle firstStyle;
@@ -960,7 +960,7 @@ namespace C1.Win.C1Chart
 											}
 											if (effects != null)
 											{
-												this.a(effects, symbol, firstStyle, firstScreen);
+												this.Layer(effects, symbol, firstStyle, firstScreen);
 											}
 											else if (firstStyle != null)
 											{
@@ -987,7 +987,7 @@ namespace C1.Win.C1Chart
 											}
 											if (effects != null)
 											{
-												this.a(effects, symbol, lastStyle, lastScreen);
+												this.Layer(effects, symbol, lastStyle, lastScreen);
 											}
 											else if (lastStyle != null)
 											{
@@ -1009,7 +1009,7 @@ namespace C1.Win.C1Chart
 								}
 								if (drawArgs != null)
 								{
-									drawArgs.a();
+									drawArgs.Release();
 								}
 								// Only pens created here are disposed; a pen from a handler stays
 								// with its owner.
@@ -1026,10 +1026,10 @@ namespace C1.Win.C1Chart
 					}
 					if (effects != null)
 					{
-						akq.a(graphics, effects);
+						EffectsPainter.a(graphics, effects);
 						effects.Dispose();
 					}
-					mapper.a();
+					mapper.Dispose();
 				}
 				graphics.Restore(state);
 			}

@@ -227,7 +227,7 @@ namespace C1.Win.C1Chart
                 if (!string.Equals(this.m_name, value))
                 {
                     if (!this.nameIsUnique(value))
-                        throw new ArgumentException(ControlLocalizer.ir("Alarm zones must have unique names."));
+                        throw new ArgumentException(ControlLocalizer.GetString("Alarm zones must have unique names."));
 
                     this.m_name = value;
                 }
@@ -296,7 +296,7 @@ namespace C1.Win.C1Chart
             for (int i = 0; i < vertices.Length; i++)
             {
                 // A vertex is dropped when either coordinate is a hole value.
-                if (chartData.IsHole(vertices[i].j()) || chartData.IsHole(vertices[i].i()))
+                if (chartData.IsHole(vertices[i].X) || chartData.IsHole(vertices[i].Y))
                     holes++;
             }
 
@@ -311,7 +311,7 @@ namespace C1.Win.C1Chart
                 int count = 0;
                 for (int i = 0; i < vertices.Length; i++)
                 {
-                    if (!chartData.IsHole(vertices[i].j()) && !chartData.IsHole(vertices[i].i()))
+                    if (!chartData.IsHole(vertices[i].X) && !chartData.IsHole(vertices[i].Y))
                         valid[count++] = vertices[i];
                 }
                 vertices = valid;
@@ -419,11 +419,11 @@ namespace C1.Win.C1Chart
         {
             get
             {
-                return m_extents.n();
+                return m_extents.Left;
             }
             set
             {
-                m_extents.d(value);
+                m_extents.Left = value;
                 this.NotifyChanges();
             }
         }
@@ -437,11 +437,11 @@ namespace C1.Win.C1Chart
         {
             get
             {
-                return m_extents.g();
+                return m_extents.Width;
             }
             set
             {
-                m_extents.abv(value);
+                m_extents.Width = value;
                 this.NotifyChanges();
             }
         }
@@ -455,11 +455,11 @@ namespace C1.Win.C1Chart
         {
             get
             {
-                return m_extents.m();
+                return m_extents.Top;
             }
             set
             {
-                m_extents.c(value);
+                m_extents.Top = value;
                 this.NotifyChanges();
             }
         }
@@ -473,11 +473,11 @@ namespace C1.Win.C1Chart
         {
             get
             {
-                return m_extents.l();
+                return m_extents.Height;
             }
             set
             {
-                m_extents.a(value);
+                m_extents.Height = value;
                 this.NotifyChanges();
             }
         }
@@ -599,7 +599,7 @@ namespace C1.Win.C1Chart
             {
                 RectangleF rectF = RectangleF.Empty;
                 if (this.m_shapeInfo is CandleBox)
-                    rectF = ((CandleBox)this.m_shapeInfo).f();
+                    rectF = ((CandleBox)this.m_shapeInfo).ToRectangleF();
                 else if (this.m_shapeInfo is RectangleF)
                     rectF = (RectangleF)this.m_shapeInfo;
 
@@ -977,7 +977,7 @@ namespace C1.Win.C1Chart
                         if (cdsc != null && this.seriesIndex < cdsc.Count)
                         {
                             C1.Win.C1Chart.ChartDataSeries cds = cdsc[this.seriesIndex];
-                            return cds.PointData.j();
+                            return cds.GetPoints();
                         }
                     }
                 }

@@ -1,22 +1,14 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// AlignHorzEnum
+	/// Horizontal alignment of a style's content; same values as C1.Util.Styles.AlignHorzEnum.
 	/// </summary>
 	public enum AlignHorzEnum
 	{
-		Center,
-		Far,
-		Near
+		/// <summary>Left edge (StringAlignment.Near).</summary>
+		Near = 0,
+		Center = 1,
+		/// <summary>Right edge (StringAlignment.Far).</summary>
+		Far = 2
 	}
 }

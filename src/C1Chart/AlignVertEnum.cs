@@ -1,22 +1,12 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// AlignVertEnum
+	/// Vertical alignment of a style's content; same values as C1.Util.Styles.AlignVertEnum.
 	/// </summary>
 	public enum AlignVertEnum
 	{
-		Bottom,
-		Center,
-		Top
+		Top = 0,
+		Center = 1,
+		Bottom = 2
 	}
 }

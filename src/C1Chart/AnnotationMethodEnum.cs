@@ -1,22 +1,15 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// AnnotationMethodEnum
+	/// What an axis writes at its ticks.
 	/// </summary>
 	public enum AnnotationMethodEnum
 	{
-		Mixed,
-		ValueLabels,
-		Values
+		/// <summary>The axis values, formatted by AnnoFormat.</summary>
+		Values = 0,
+		/// <summary>The axis' ValueLabels instead of values.</summary>
+		ValueLabels = 1,
+		/// <summary>Values, with the ValueLabels drawn as well.</summary>
+		Mixed = 2
 	}
 }

@@ -1,20 +1,15 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// AttachMethodEnum
+	/// How a chart label is anchored.
 	/// </summary>
 	public enum AttachMethodEnum
 	{
-		DataIndex
+		/// <summary>At a pixel position on the chart.</summary>
+		Coordinate = 0,
+		/// <summary>At a point given in data coordinates of a chart group.</summary>
+		DataCoordinate = 1,
+		/// <summary>At a data point given by group, series and point index.</summary>
+		DataIndex = 2
 	}
 }

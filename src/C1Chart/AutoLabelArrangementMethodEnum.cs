@@ -1,20 +1,11 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// AutoLabelArrangementMethodEnum
+	/// Method of the automatic label arrangement; same values as C1.Win.C1ChartBase.ArrangementMethod.
 	/// </summary>
 	public enum AutoLabelArrangementMethodEnum
 	{
-		Position
+		/// <summary>Labels are moved to other positions around their anchor.</summary>
+		Position = 0
 	}
 }

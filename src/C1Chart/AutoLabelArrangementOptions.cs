@@ -1,22 +1,15 @@
 namespace C1.Win.C1Chart
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// AutoLabelArrangementOptions
+	/// Options of the automatic label arrangement; same values as C1.Win.C1ChartBase.ArrangementOptionFlags.
 	/// </summary>
 	[Flags]
 	public enum AutoLabelArrangementOptions
 	{
-		None,
-		DataPoints
+		None = 0,
+		/// <summary>Labels also keep clear of the data points.</summary>
+		DataPoints = 1
 	}
 }

@@ -1,22 +1,13 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// AxisIdEnum
+	/// Identifies one of the three axes of the chart area.
 	/// </summary>
 	internal enum AxisIdEnum
 	{
-		X,
-		Y,
-		Y2
+		X = 0,
+		Y = 1,
+		/// <summary>The second Y axis.</summary>
+		Y2 = 2
 	}
 }

@@ -22,7 +22,7 @@ namespace C1.Win.C1Chart
         internal int ClusterWidthValue = 50;
         internal int ClusterOverlapValue = 0;
 
-        internal BarAppearanceEnum AppearanceValue = BarAppearanceEnum.Default;
+        internal BarAppearanceEnum AppearanceValue = BarAppearanceEnum.Bar;
 
         internal Bar()
             : base()
@@ -38,7 +38,7 @@ namespace C1.Win.C1Chart
         /// <summary>
         /// Gets or sets the appearance of bar chart.
         /// </summary>
-        [DefaultValue(BarAppearanceEnum.Default),
+        [DefaultValue(BarAppearanceEnum.Bar),
 		LocalizationText("Gets or sets the appearance of bar chart.")]
         public BarAppearanceEnum Appearance
         {
@@ -124,7 +124,7 @@ namespace C1.Win.C1Chart
         {
             get
             {
-                return this.ClusterWidthValue == 50 && this.ClusterOverlapValue == 0 && this.AppearanceValue == BarAppearanceEnum.Default;
+                return this.ClusterWidthValue == 50 && this.ClusterOverlapValue == 0 && this.AppearanceValue == BarAppearanceEnum.Bar;
             }
         }
         #endregion

@@ -1,25 +1,14 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// BarAppearanceEnum
+	/// Shape of the bars of a bar chart; the solid shapes are drawn in 3D views.
 	/// </summary>
 	public enum BarAppearanceEnum
 	{
-		Default,
-		Normal,
-		Bar,
-		Cone,
-		Cylinder,
-		Pyramid
+		/// <summary>Plain rectangular bars.</summary>
+		Bar = 0,
+		Cylinder = 1,
+		Cone = 2,
+		Pyramid = 3
 	}
 }

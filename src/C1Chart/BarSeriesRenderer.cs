@@ -19,44 +19,44 @@ namespace C1.Win.C1Chart
 
 		private float GetClusterWidth()
 		{
-			return owner.Bar.ClusterWidth / 100.0f;
+			return ChartGroup.Bar.ClusterWidth / 100.0f;
 		}
 
 		private float GetClusterOverlap()
 		{
-			return owner.Bar.ClusterOverlap / 100.0f;
+			return ChartGroup.Bar.ClusterOverlap / 100.0f;
 		}
 		
-		public override void DrawBars(System.Drawing.Graphics g, System.Drawing.Rectangle chartRect)
+		public override void Draw(System.Drawing.Graphics g, System.Drawing.Rectangle chartRect)
 		{
 			// drop plotting cache:
-			owner._plotCache = null;
+			ChartGroup._plotCache = null;
 
-			bool stacked = this.owner.Stacked;
-			bool is100 = stacked && this.owner.Is100Percent;
+			bool stacked = ChartGroup.Stacked;
+			bool is100 = stacked && ChartGroup.Is100Percent;
 
-			if(_win.Visible)
+			if(PlotArea.Visible)
 			{
 				// save context of graphics (for following clipping):
 				GraphicsState st = g.Save();
 
 				// set clipping:
-				Rectangle clipRect = _win._rect;
+				Rectangle clipRect = PlotArea._rect;
 				clipRect.Inflate(1, 1);
 				g.SetClip(clipRect);
 
 				// get series:
-				ChartData data = owner.ChartData;	
-				ChartAxis xBase = this.Axes.AxisX;
+				ChartData data = ChartGroup.ChartData;	
+				ChartAxis xBase = GetAxes().AxisX();
 				ChartAxis yBase;
-				if (this.owner.DrawingOrder == 0)
-					yBase = this.Axes.AxisY;
+				if (ChartGroup.DrawingOrder == 0)
+					yBase = GetAxes().AxisY();
 				else
-					yBase = this.Axes.AxisY2;
+					yBase = GetAxes().AxisY2();
 
 				// save chart data and scaling (necessary for other classes):
-				LineClipper pcache = new LineClipper(_win, owner);
-				owner._plotCache = pcache;
+				LineClipper pcache = new LineClipper(PlotArea, ChartGroup);
+				ChartGroup._plotCache = pcache;
 				int ns = data.SeriesList.Count;
 				
 				double _x = xBase.GetScale();
@@ -64,29 +64,29 @@ namespace C1.Win.C1Chart
 				double x = xBase.GetOffset();
 				double y = yBase.GetOffset();
 
-				((ChartPlotContext)pcache).SetScale(RotatedChart, _x, _y, x, y);
+				((ChartPlotContext)pcache).SetScale(IsTransposed, _x, _y, x, y);
 				
 				// draw background functions:
 				data.FunctionsList.Draw(g,false);
 
-				bool adjust = owner.Bar.MultiRow;
+				bool adjust = ChartGroup.Bar.MultiRow;
 
 				if(ns > 0)
 				{
 					// drawing trend's lines:
-					data.TrendsList.Draw(g, owner, false);
+					data.TrendsList.Draw(g, ChartGroup, false);
 
 					// create transforamtion matrix:
-					CoordinateMapper transform = getTransform(_x, _y, x, y);
+					CoordinateMapper transform = CalcTransform(_x, _y, x, y, IsTransposed);
 		
 					// create pen:
-					Pen pen = new Pen(this.BorderColor);
+					Pen pen = new Pen(GetBorderColor());
 					
 					// shadow brush:
 					Brush sdwBrush = null;
 
 					// difining: 
-					bool sh3D = (_win.view3D.Is3D && owner.Use3D) ? true : false;
+					bool sh3D = (PlotArea.view3D.Is3D && ChartGroup.Use3D) ? true : false;
 					adjust = adjust && sh3D && !stacked;
 					
 					SeriesValueIndex gd = new SeriesValueIndex(data);
@@ -114,7 +114,7 @@ namespace C1.Win.C1Chart
 					bool rev_order = false;
 					bool rev_order_wrk = false;
 
-					bool sh3D_col = (owner.Bar.Appearance == BarAppearanceEnum.Cone || owner.Bar.Appearance == BarAppearanceEnum.Pyramid);
+					bool sh3D_col = (ChartGroup.Bar.Appearance == BarAppearanceEnum.Cone || ChartGroup.Bar.Appearance == BarAppearanceEnum.Pyramid);
 					if (sh3D || sh3D_col)
 						if(pcache.Shapes == null)
 							pcache.Shapes = new ExtraShapeList();
@@ -122,8 +122,8 @@ namespace C1.Win.C1Chart
 							pcache.Shapes.Clear();
 					if (sh3D)
 					{
-						rev_order = _win.view3D.IsReverseOrder;
-						rev_order_wrk = _win.view3D.IsReversedFor(yBase);
+						rev_order = PlotArea.view3D.IsReverseOrder;
+						rev_order_wrk = PlotArea.view3D.IsReversedFor(yBase);
 					}
 
 					bool[] isseries = new bool[ns];
@@ -133,10 +133,10 @@ namespace C1.Win.C1Chart
 						else
 							isseries[i] = false;
 						
-					bool hasDDS = this.Group.HasDrawDataSeries;
+					bool hasDDS = GetChart().HasDrawDataSeries;
 
 					EffectCollection progressiveVisualEffects = 
-						_progressiveEffects ? new EffectCollection() : null;
+						HasVisualEffects ? new EffectCollection() : null;
 
 					float left_dx = 0;
 					float right_dx = 0;
@@ -224,12 +224,12 @@ namespace C1.Win.C1Chart
 									}
 									else
 									{
-										f.SetHeight(views[p].Amount / t);
+										f.Height = views[p].Amount / t;
 										// With a reversed value axis the first segment is pinned
 										// to zero since there is no previous total.
 										if (rev_order_wrk && p == 0)
 										{
-											f.SetY(0);
+											f.Top = 0;
 										}
 										else if (p > 0)
 										{
@@ -237,22 +237,22 @@ namespace C1.Win.C1Chart
 											// this total minus the previous one and it starts
 											// where the previous ended. E.g. totals 2, 5, 9 give
 											// segments 0-2, 2-5, 5-9.
-											f.SetHeight(f.GetHeight() - views[p - 1].Amount / t);
-											f.SetY(views[p - 1].Amount / t);
+											f.Height = f.Height - views[p - 1].Amount / t;
+											f.Top = views[p - 1].Amount / t;
 										}
 									}
 								}
 								else
 								{
-									f.SetHeight(views[p].Amount);
+									f.Height = views[p].Amount;
 									if (rev_order_wrk && p == 0)
 									{
-										f.SetY(0);
+										f.Top = 0;
 									}
 									else if (p > 0)
 									{
-										f.SetHeight(f.GetHeight() - views[p - 1].Amount);
-										f.SetY(views[p - 1].Amount);
+										f.Height = f.Height - views[p - 1].Amount;
+										f.Top = views[p - 1].Amount;
 									}
 								}
 							}
@@ -263,29 +263,29 @@ namespace C1.Win.C1Chart
 								if (!adjust)
 								{
 									if (rev_order)
-										f.SetX(f.GetX() - f.GetWidth() * (1 - ro));
+										f.Left = f.Left - f.Width * (1 - ro);
 									else
-										f.SetX(f.GetX() + f.GetWidth() * (1 - ro));
+										f.Left = f.Left + f.Width * (1 - ro);
 								}
-								f.SetHeight(views[p].Amount);
+								f.Height = views[p].Amount;
 							}
 
 							if (isserie)
 							{
 								DataPoint[] pts = new DataPoint[2];
-								pts[0] = new DataPoint(f.GetX(), f.GetY());
-								pts[1] = new DataPoint(f.GetX() + f.GetWidth(), f.GetY() + f.GetHeight());
+								pts[0] = new DataPoint(f.Left, f.Top);
+								pts[1] = new DataPoint(f.Left + f.Width, f.Top + f.Height);
 								// Clamp to the axis range before transforming so bars beyond the
 								// axis end at the plot edge rather than outside it.
-								pts[0].SetX(C1.Win.C1ChartBase.ChartMath.Clamp(pts[0].GetX(), xBase.GetMinimum(), xBase.GetMaximum()));
-								pts[0].SetY(C1.Win.C1ChartBase.ChartMath.Clamp(pts[0].GetY(), yBase.GetMinimum(), yBase.GetMaximum()));
-								pts[1].SetX(C1.Win.C1ChartBase.ChartMath.Clamp(pts[1].GetX(), xBase.GetMinimum(), xBase.GetMaximum()));
-								pts[1].SetY(C1.Win.C1ChartBase.ChartMath.Clamp(pts[1].GetY(), yBase.GetMinimum(), yBase.GetMaximum()));
+								pts[0].X = C1.Win.C1ChartBase.ChartMath.Clamp(pts[0].X, xBase.GetMinimum(), xBase.GetMaximum());
+								pts[0].Y = C1.Win.C1ChartBase.ChartMath.Clamp(pts[0].Y, yBase.GetMinimum(), yBase.GetMaximum());
+								pts[1].X = C1.Win.C1ChartBase.ChartMath.Clamp(pts[1].X, xBase.GetMinimum(), xBase.GetMaximum());
+								pts[1].Y = C1.Win.C1ChartBase.ChartMath.Clamp(pts[1].Y, yBase.GetMinimum(), yBase.GetMaximum());
 								// On log axes zero or negative base values cannot be mapped, so
 								// the points go through translateHoles before transforming.
 								if (log_x || log_y)
 								{
-									pts = translateHoles(pts,data.Hole,xBase,yBase);
+									pts = ApplyLogScale(pts,data.Hole,xBase,yBase);
 								}
 
 								pts = transform.Transform(pts);
@@ -293,20 +293,20 @@ namespace C1.Win.C1Chart
 								// Reversed or rotated axes can swap the corners after
 								// transforming; sort them so the box has a positive width and
 								// height.
-								if (pts[0].GetX() > pts[1].GetX())
+								if (pts[0].X > pts[1].X)
 								{
-									tmp = pts[0].GetX();
-									pts[0].SetX(pts[1].GetX());
-									pts[1].SetX(tmp);
+									tmp = pts[0].X;
+									pts[0].X = pts[1].X;
+									pts[1].X = tmp;
 								}
-								if (pts[0].GetY() > pts[1].GetY())
+								if (pts[0].Y > pts[1].Y)
 								{
-									tmp = pts[0].GetY();
-									pts[0].SetY(pts[1].GetY());
-									pts[1].SetY(tmp);
+									tmp = pts[0].Y;
+									pts[0].Y = pts[1].Y;
+									pts[1].Y = tmp;
 								}
 								// find lower and upper bounds
-								CandleBox rct = new CandleBox(pts[0].GetX(), pts[0].GetY(), pts[1].GetX() - pts[0].GetX(), pts[1].GetY() - pts[0].GetY());
+								CandleBox rct = new CandleBox(pts[0].X, pts[0].Y, pts[1].X - pts[0].X, pts[1].Y - pts[0].Y);
 
 								// adjust size of the views to the size of rect
 								RectangleF _bounds = rct.ToRectangleF();
@@ -321,8 +321,8 @@ namespace C1.Win.C1Chart
 								// this point overrides the series fill.
 								if(hasDDS)
 								{
-									_eDDS = new DrawDataSeriesEventArgs(this._gr, views[p].SeriesIndex, _bounds);
-									this.Group.OnDrawDataSeries(cds, _eDDS);
+									_eDDS = new DrawDataSeriesEventArgs(PlotArea, views[p].SeriesIndex, _bounds);
+									GetChart().OnDrawDataSeries(cds, _eDDS);
 									if(_eDDS.Brush != null)
 										sdwBrush = _eDDS.Brush;
 									else
@@ -343,7 +343,7 @@ namespace C1.Win.C1Chart
 
 								// Without gradient the border takes the fill's first colour, so
 								// later bars reuse the same pen with another colour.
-								if(!this.Gradient)
+								if(!HasBorders())
 									pen.Color = _fs.Color1;
 
 								if(sh3D_col)
@@ -357,10 +357,10 @@ namespace C1.Win.C1Chart
 											// maximum in 100% mode) and base are measured once in
 											// pixels and passed as left_dx/right_dx.
 											DataPoint _top = new DataPoint( 0, (is100 ? yBase.GetMaximum() : views[views.Length - 1].Amount) );
-											PointF mid = transform.Transform(_top);
+											PointF mid = transform.GetPoint(_top);
 											DataPoint _bot = new DataPoint(0, yBase.GetMinimum());
-											PointF _bott = transform.Transform(_bot);
-											if (this.RotatedChart)
+											PointF _bott = transform.GetPoint(_bot);
+											if (IsTransposed)
 											{
 												left_dx = mid.X;
 												right_dx = _bott.X;
@@ -377,30 +377,30 @@ namespace C1.Win.C1Chart
 								// Zero-size bounds are not drawn in 3D.
 								if (sh3D && _bounds.Width > 0 && _bounds.Height > 0)
 								{
-									int i3d = _win.threeDPlotCount;
-									int ir3d = _win.view3D.Num3DGroups;
+									int i3d = PlotArea.threeDPlotCount;
+									int ir3d = PlotArea.view3D.Num3DGroups;
 									// Depth slot of this group among the 3D groups; multi-row also
 									// moves each series into its own row within the slot.
 									float ir = ir3d - i3d - 1;
 									float del = adjust ? (GetClusterWidth() / (len - holes)) : 1f;
 									if (adjust)
 									{
-										if (_win.view3D.IsReverseOrder)
+										if (PlotArea.view3D.IsReverseOrder)
 											ir = i3d + (views.Length - 1f - j) / (len - holes) + 0.5f * (1 - this.GetClusterWidth()) * del;
 										else
 											ir = ir + (views.Length - 1f - j) / (len - holes) + 0.5f * (1 - this.GetClusterWidth()) * del;
 									}
 									// Shift the face into its depth row by the view's per-row
 									// offsets.
-									_bounds.Offset((float)(ir * _win.view3D.DeltaXG), (float)(ir * _win.view3D.DeltaYG));
+									_bounds.Offset((float)(ir * PlotArea.view3D.DeltaXG), (float)(ir * PlotArea.view3D.DeltaYG));
 									
 									SegmentEntry[] vs = null;
 									// create series:
 									if (progressiveVisualEffects != null)
 									{
-										if (owner.Bar.Appearance == BarAppearanceEnum.Cylinder)
+										if (ChartGroup.Bar.Appearance == BarAppearanceEnum.Cylinder)
 										{
-											vs = _win.view3D.DrawQuadrantFaces(g, null, null, _bounds, del);
+											vs = PlotArea.view3D.DrawQuadrantFaces(g, null, null, _bounds, del);
 											GraphicsPath gr_p = vs[0].GetPath();
 											progressiveVisualEffects.Add(new PathEffect(_fs.AlphaColor1, gr_p));
 											gr_p = vs[1].GetPath();
@@ -408,7 +408,7 @@ namespace C1.Win.C1Chart
 										}
 										else if (sh3D_col)
 										{
-											vs = _win.view3D.DrawShadedBox(g, null, null, _bounds, del, left_dx, right_dx, (owner.Bar.Appearance == BarAppearanceEnum.Pyramid), yBase.IsReversed());
+											vs = PlotArea.view3D.DrawShadedBox(g, null, null, _bounds, del, left_dx, right_dx, (ChartGroup.Bar.Appearance == BarAppearanceEnum.Pyramid), yBase.IsReversed());
 											if (vs != null)
 												for(int ej = 0; ej < vs.Length; ej ++)
 												{
@@ -418,7 +418,7 @@ namespace C1.Win.C1Chart
 										}
 										else
 										{
-											vs = _win.view3D.DrawBoxFaces(g, null, null, _bounds, _first, del);
+											vs = PlotArea.view3D.DrawBoxFaces(g, null, null, _bounds, _first, del);
 											for(int ej = 0; ej < vs.Length; ej ++)
 											{
 												GraphicsPath gr_p = new GraphicsPath();
@@ -430,22 +430,22 @@ namespace C1.Win.C1Chart
 									else
 									{
 										SolidBrush sh = new SolidBrush(_fs.AlphaColor1);
-										if (owner.Bar.Appearance == BarAppearanceEnum.Cylinder)
+										if (ChartGroup.Bar.Appearance == BarAppearanceEnum.Cylinder)
 										{
-											vs = _win.view3D.DrawQuadrantFaces(g, pen, sh, _bounds, del);
+											vs = PlotArea.view3D.DrawQuadrantFaces(g, pen, sh, _bounds, del);
 											if (vs != null)
 												foreach(PathFace ax in vs)
 													ax.Draw();
 										}
 										else if (sh3D_col)
 										{
-											vs = _win.view3D.DrawShadedBox(g, pen, sh, _bounds, del, left_dx, right_dx, (owner.Bar.Appearance == BarAppearanceEnum.Pyramid), yBase.IsReversed());
+											vs = PlotArea.view3D.DrawShadedBox(g, pen, sh, _bounds, del, left_dx, right_dx, (ChartGroup.Bar.Appearance == BarAppearanceEnum.Pyramid), yBase.IsReversed());
 											if (vs != null)
 												foreach(PathFace ax in vs)
 													ax.Draw();
 										}
 										else
-											vs = _win.view3D.DrawBoxFaces(g, pen, sh, _bounds, _first, del);
+											vs = PlotArea.view3D.DrawBoxFaces(g, pen, sh, _bounds, _first, del);
 										sh.Dispose();
 									}
 
@@ -458,9 +458,9 @@ namespace C1.Win.C1Chart
 											if (adjust)
 												vs[vi].Order = -(vs[vi].SeriesIndex * nx + vs[vi].PointIndex * (rev_order ? -1 : 1));
 										}
-										pcache.Shapes.AddSegments(vs);
+										pcache.Shapes.AddRange(vs);
 										// additional regions for 3D column chart
-										if (adjust && owner.Bar.Appearance == BarAppearanceEnum.Bar)
+										if (adjust && ChartGroup.Bar.Appearance == BarAppearanceEnum.Bar)
 										{
 											int i0 = views[p].SeriesIndex;
 											int i1 = views[p].PointIndex;
@@ -488,7 +488,7 @@ namespace C1.Win.C1Chart
 									{
 										if (sh3D)										// for default (Bar) sh3d
 										{
-											if (owner.Bar.Appearance == BarAppearanceEnum.Bar)
+											if (ChartGroup.Bar.Appearance == BarAppearanceEnum.Bar)
 											{
 												GraphicsPath gr_p = new GraphicsPath();
 												gr_p.AddRectangle(_bounds);
@@ -510,7 +510,7 @@ namespace C1.Win.C1Chart
 										else
 											progressiveVisualEffects.Add(new FillEffect(_fs.AlphaColor1, _bounds));
 									}
-									else if (!sh3D || owner.Bar.Appearance == BarAppearanceEnum.Bar)
+									else if (!sh3D || ChartGroup.Bar.Appearance == BarAppearanceEnum.Bar)
 									{
 										if (sh3D_col) // cone, pyramid
 										{
@@ -554,14 +554,14 @@ namespace C1.Win.C1Chart
 
 					// release unmanaged resources:
 					pen.Dispose();
-					transform.Release();
+					transform.Dispose();
 
 					if (progressiveVisualEffects != null)
 					{
 						if (sh3D)
-							this._ed.Render(g, progressiveVisualEffects, this._ed.GetRenderArea(), EffectsRenderMode.Layered);
+							EffectsPainter.Render(g, progressiveVisualEffects, EffectsPainter.GetRenderArea(), EffectsRenderMode.Layered);
 						else
-							this._ed.Render(g, progressiveVisualEffects);
+							EffectsPainter.Render(g, progressiveVisualEffects);
 						progressiveVisualEffects.Dispose();
 					}
 
@@ -572,11 +572,11 @@ namespace C1.Win.C1Chart
 				}
 				else
 				{
-					((ChartPlotContext)pcache).SetScale(RotatedChart, xBase.GetScale(), yBase.GetScale(), xBase.GetOffset(), yBase.GetOffset());
+					((ChartPlotContext)pcache).SetScale(IsTransposed, xBase.GetScale(), yBase.GetScale(), xBase.GetOffset(), yBase.GetOffset());
 				}
 		
 				// draw trends above series:
-				data.TrendsList.Draw(g, owner, true);
+				data.TrendsList.Draw(g, ChartGroup, true);
 
 				// draw functions above series:
 				data.FunctionsList.Draw(g,true);
@@ -596,7 +596,7 @@ namespace C1.Win.C1Chart
 			if (stacked)
 			{
 				curr_pts = new PointF[5];
-				if (RotatedChart)
+				if (IsTransposed)
 				{
 					float radY = 0.5f * bounds.Height;
 					float mY = bounds.Top + radY;
@@ -648,7 +648,7 @@ namespace C1.Win.C1Chart
 				// Not stacked: a triangle whose apex sits on the value end, direction set by
 				// rotation and axis reversal.
 				curr_pts = new PointF[4];
-				if (RotatedChart)
+				if (IsTransposed)
 				{
 					if (isReversed)
 					{

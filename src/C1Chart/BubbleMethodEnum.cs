@@ -1,20 +1,13 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// BubbleMethodEnum
+	/// How a bubble's Y1 value sets its size.
 	/// </summary>
 	public enum BubbleMethodEnum
 	{
-		Diameter
+		/// <summary>The value scales the diameter.</summary>
+		Diameter = 0,
+		/// <summary>The value scales the area.</summary>
+		Area = 1
 	}
 }

@@ -81,7 +81,7 @@ namespace C1.Win.C1Chart
 		/// <include file='doc\Appearance.uex' path='docs/doc[@for="Axis.ForeColor"]/*' />
 		[XmlAttribute]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		[C1Category("Appearance")]
+		[LocalizedCategory("Appearance")]
 		[RefreshProperties(RefreshProperties.Repaint)]
 		[LocalizationText("Gets or sets the forecolor.  Inherits from the ChartArea.")]
 		public System.Drawing.Color ForeColor
@@ -98,15 +98,15 @@ namespace C1.Win.C1Chart
 		/// <exclude/>
 		public bool ShouldSerializeForeColor()
 		{
-			return Core.Style.g();
+			return Core.Style.IsForeColorSet();
 		}
 		/// <exclude/>
 		public void ResetForeColor()
 		{
-			Core.Style.h();
+			Core.Style.ResetForeColor();
 		}
 		/// <include file='doc\Appearance.uex' path='docs/doc[@for="Axis.Font"]/*' />
-		[C1Category("Appearance")]
+		[LocalizedCategory("Appearance")]
 		[RefreshProperties(RefreshProperties.Repaint)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[LocalizationText("Gets or sets the font object.  Inherits from the ChartArea.")]
@@ -124,12 +124,12 @@ namespace C1.Win.C1Chart
 		/// <exclude/>
 		public bool ShouldSerializeFont()
 		{
-			return Core.Style.l();
+			return Core.Style.IsFontSet();
 		}
 		/// <exclude/>
 		public void ResetFont()
 		{
-			Core.Style.n();
+			Core.Style.ResetFont();
 		}
 		#endregion Appearance Properties
 
@@ -185,7 +185,7 @@ namespace C1.Win.C1Chart
 			}
 		}
 		/// <include file='doc\Axis.uex' path='docs/doc[@for="Axis.Text"]/*' />
-		[C1Category("Appearance")]
+		[LocalizedCategory("Appearance")]
 		[RefreshProperties(RefreshProperties.Repaint)]
 		[DefaultValue("")]
 		[LocalizationText("Gets or sets the textual caption of the axis")]
@@ -962,7 +962,7 @@ namespace C1.Win.C1Chart
 						// Interaction is hidden when the first check is true, or when the owning
 						// control's type is not exactly C1Chart. Type equality is exact, so a
 						// class derived from C1Chart also has the property hidden.
-						if(area._area.wt().runtime.a() || !area._area.wt().GetType().Equals(typeof(C1Chart)))
+						if(area._area.GetOwnerChart().runtime.a() || !area._area.GetOwnerChart().GetType().Equals(typeof(C1Chart)))
 						{
 							// A new collection is built instead of removing entries, because the
 							// collection returned by TypeDescriptor.GetProperties is read-only.
@@ -992,142 +992,515 @@ namespace C1.Win.C1Chart
 	}
 
 	/// <summary>
-	/// C1Chart
+	/// The chart control: a header and a footer, a legend, and a chart area whose plot draws
+	/// the data of two chart groups against the X, Y and Y2 axes.
 	/// </summary>
+	[Designer(typeof(ChartDesigner))]
 	public class C1Chart : C1.Win.C1ChartBase.baseChart
 	{
+		private LicenseChecker license;
+		private ChartGroups chartGroups;
+		private ChartLabels chartLabels;
+		private ChartToolTip toolTip;
+		private Title header, footer;
+		private Legend legend;
+		private Area area;
+		private Style style;
+		private C1.Util.VisualEffects.EffectsEngine effectsEngine;
+		private VisualEffects visualEffects;
+		private object dataSource;
+		private readonly object paintLock = new object();
+
+		/// <summary>
+		/// The wizard editing this chart while it is open, else null.
+		/// </summary>
+		internal ChartWizard chartWizard;
+
+		/// <summary>
+		/// The designer of this chart when it sits on a design surface, else null.
+		/// </summary>
+		internal ChartDesigner designer;
+
+		/// <summary>
+		/// The web control that wraps this chart, if any; its designer then supplies the data
+		/// fields and the old wizard may be used.
+		/// </summary>
+		internal IComponent m_webChart;
+
+		/// <summary>
+		/// Number of visual effects edits in progress on this chart.
+		/// </summary>
+		internal int m_convert;
+
+		/// <summary>
+		/// Answers whether the chart runs as a web chart.
+		/// </summary>
+		internal RuntimeFlag runtime;
+
+		/// <summary>
+		/// Creates a chart with empty titles, a hidden legend and two empty XY chart groups.
+		/// </summary>
+		public C1Chart() : base()
+		{
+			license = new LicenseChecker();
+			license.Validate(typeof(C1Chart), this);
+			runtime = new RuntimeFlag(this);
+			CreateParts();
+		}
+
+		/// <summary>
+		/// Makes the parts that hang off the styles baseChart has just made: the wrappers of the
+		/// header and footer, the legend, the chart area, the groups, labels and tooltip.
+		/// </summary>
+		private void CreateParts()
+		{
+			style = new Style(m_ctrlStyle);
+			header = new Title(m_header);
+			footer = new Title(m_footer);
+
+			DataSeriesLegend seriesLegend = new DataSeriesLegend(m_legendStyle, this);
+			LegendPart = seriesLegend;
+			legend = new Legend(seriesLegend);
+
+			chartGroups = new ChartGroups(this);
+			chartLabels = new ChartLabels(this);
+
+			PlotAxesArea plotAxesArea = new PlotAxesArea(m_areaStyle, this);
+			m_chartarea = plotAxesArea;
+			area = new Area(plotAxesArea);
+
+			toolTip = new ChartToolTip();
+			toolTip.chart = this;
+		}
+
+		/// <summary>
+		/// The header and footer are the titles that draw with the visual effects of the chart.
+		/// </summary>
+		protected override baseChartTitle createTitle(baseChartStyle style, C1.Win.C1ChartBase.CompassEnum compass)
+		{
+			return new HeaderFooterTitle(style, this, (CompassEnum)compass);
+		}
+
+		/// <summary>
+		/// Resets the chart to a new chart: styles, titles, legend, area, groups and labels.
+		/// </summary>
+		public override void Reset()
+		{
+			base.Reset();
+			toolTip.Dispose();
+			CreateParts();
+			Dirty = true;
+			Invalidate();
+		}
+
+		/// <summary>
+		/// Releases the tooltip and the licence.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				toolTip.Dispose();
+				license.ReleaseLicense();
+			}
+			base.Dispose(disposing);
+		}
+
+		#region Parts
+		/// <summary>
+		/// Gets the header, the title above the chart.
+		/// </summary>
+		[LocalizedCategory("Titles")]
+		[LocalizationText("Gets the header of the chart")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new Title Header
+		{
+			get { return header; }
+		}
+
+		/// <summary>
+		/// Gets the footer, the title below the chart.
+		/// </summary>
+		[LocalizedCategory("Titles")]
+		[LocalizationText("Gets the footer of the chart")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new Title Footer
+		{
+			get { return footer; }
+		}
+
+		/// <summary>
+		/// Gets the legend, with an entry for each series.
+		/// </summary>
+		[LocalizedCategory("Titles")]
+		[LocalizationText("Gets the legend of the chart")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new Legend Legend
+		{
+			get { return legend; }
+		}
+
+		/// <summary>
+		/// Gets the chart area: the axes and the plot area.
+		/// </summary>
+		[LocalizedCategory("Misc")]
+		[LocalizationText("Gets the chart area")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new Area ChartArea
+		{
+			get { return area; }
+		}
+
 		internal PlotAxesArea _chartarea
 		{
-			get { throw new NotImplementedException(); }
+			get { return (PlotAxesArea)m_chartarea; }
 		}
 
+		/// <summary>
+		/// Gets the style of the whole control; the other styles inherit from it.
+		/// </summary>
+		[LocalizedCategory("Appearance")]
+		[LocalizationText("Gets the style of the control")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public new Style Style
+		{
+			get { return style; }
+		}
+
+		/// <summary>
+		/// Gets the two chart groups, each with its chart type and data.
+		/// </summary>
+		[LocalizedCategory("Data")]
+		[LocalizationText("Gets the chart groups")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public ChartGroups ChartGroups
+		{
+			get { return chartGroups; }
+		}
+
+		/// <summary>
+		/// Gets the labels placed on the chart.
+		/// </summary>
+		[LocalizedCategory("Misc")]
+		[LocalizationText("Gets the chart labels")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public ChartLabels ChartLabels
+		{
+			get { return chartLabels; }
+		}
+
+		/// <summary>
+		/// Gets the tooltip shown over the chart elements.
+		/// </summary>
+		[LocalizedCategory("Misc")]
+		[LocalizationText("Gets the tooltip of the chart")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public ChartToolTip ToolTip
+		{
+			get { return toolTip; }
+		}
+
+		/// <summary>
+		/// Gets the visual effects (gradients, light, shadows) of the chart elements.
+		/// </summary>
+		[LocalizedCategory("Appearance")]
+		[LocalizationText("Gets the visual effects of the chart")]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		public VisualEffects VisualEffects
+		{
+			get
+			{
+				if (visualEffects == null)
+					visualEffects = new VisualEffects(SmartPainterEngine, this);
+				return visualEffects;
+			}
+		}
+
+		/// <summary>
+		/// The engine that paints the visual effects; made on first use.
+		/// </summary>
+		internal C1.Util.VisualEffects.EffectsEngine SmartPainterEngine
+		{
+			get
+			{
+				if (effectsEngine == null)
+				{
+					effectsEngine = new C1.Util.VisualEffects.EffectsEngine();
+					effectsEngine.AddChangedHandler(new EventHandler(OnEffectsChanged));
+				}
+				return effectsEngine;
+			}
+		}
+
+		private void OnEffectsChanged(object sender, EventArgs e)
+		{
+			Dirty = true;
+			Invalidate();
+		}
+
+		/// <summary>
+		/// Gets or sets the data source the series are bound to.
+		/// </summary>
+		[LocalizedCategory("Data")]
+		[LocalizationText("Gets or sets the data source of the chart")]
+		[DefaultValue(null)]
+		public object DataSource
+		{
+			get { return dataSource; }
+			set
+			{
+				if (dataSource != value)
+				{
+					dataSource = value;
+					Dirty = true;
+					Invalidate();
+				}
+			}
+		}
+		#endregion
+
+		#region Painting
+		/// <summary>
+		/// Draws the chart: titles, legend and area through baseChart, then the chart labels on
+		/// top, and the notice of an unlicensed copy.
+		/// </summary>
+		public override void Draw(Graphics g, Rectangle r)
+		{
+			lock (paintLock)
+			{
+				// The series queue their auto-arranged data labels while the plot is drawn.
+				chartLabels.extraArranged.Clear();
+				chartLabels.extraRectangles.Clear();
+				base.Draw(g, r);
+				if (HasLayoutLabels)
+					OnLayoutLabels(EventArgs.Empty);
+				chartLabels.DrawLabels(g, r);
+				if (!license.IsLicensed)
+					drawNagText(g, "Unlicensed copy", r.Size);
+			}
+		}
+
+		/// <summary>
+		/// Waits until a paint in progress on another thread has finished.
+		/// </summary>
+		internal void WaitOnPaint()
+		{
+			lock (paintLock)
+			{
+			}
+		}
+
+		/// <summary>
+		/// Repaints the chart at once.
+		/// </summary>
+		internal void PaintChart()
+		{
+			Refresh();
+		}
+
+		/// <summary>
+		/// Fills an empty first group with the sample data of a new chart: four series of five
+		/// points, each series taking the default style of its place.
+		/// </summary>
 		internal void ApplyDefaultStyle()
 		{
-			throw new NotImplementedException();
+			ChartDataSeriesCollection list = chartGroups[0].ChartData.SeriesList;
+			for (int i = 0; i < 4; i++)
+			{
+				double[] x = new double[5];
+				double[] y = new double[5];
+				for (int j = 0; j < 5; j++)
+				{
+					x[j] = j + 1;
+					y[j] = 5 + (i * 3 + j * 7) % 10;
+				}
+				ChartDataSeries series = list.AddNewSeries();
+				series.X.CopyDataIn(x);
+				series.Y.CopyDataIn(y);
+			}
 		}
+		#endregion
 
-		public Area ChartArea
+		#region Hit testing
+		/// <summary>
+		/// Gets the part of the chart under a point in client coordinates.
+		/// </summary>
+		public ChartRegionEnum ChartRegionFromCoord(int x, int y)
 		{
-			get { throw new NotImplementedException(); }
+			int labelIndex = -1;
+			if (chartLabels.LabelFromCoord(x, y, ref labelIndex))
+				return ChartRegionEnum.ChartLabel;
+			switch (GetRegionCode(x, y))
+			{
+				case 1: return ChartRegionEnum.Chart;
+				case 2: return ChartRegionEnum.Header;
+				case 3: return ChartRegionEnum.Footer;
+				case 4: return ChartRegionEnum.Legend;
+				case 5: return ChartRegionEnum.ChartArea;
+				case 6: return ChartRegionEnum.XAxis;
+				case 7: return ChartRegionEnum.YAxis;
+				case 8: return ChartRegionEnum.Y2Axis;
+				case 9: return ChartRegionEnum.PlotArea;
+				default: return ChartRegionEnum.Nowhere;
+			}
 		}
+		#endregion
 
-		internal ChartGroups ChartGroups
+		#region Events
+		private EventHandler<ShowTooltipEventArgs> showTooltip;
+		private EventHandler<HighlightChangedEventArgs> highlightChanged;
+		private PaintEventHandler paintPlotArea;
+		private EventHandler<DrawLegendEntryEventArgs> drawLegendEntry;
+		private EventHandler<DrawDataSeriesEventArgs> drawDataSeries;
+		private EventHandler beforeChartTypeChange;
+		private EventHandler afterChartTypeChange;
+
+		/// <summary>
+		/// Occurs before a tooltip is shown; the handler may change its text.
+		/// </summary>
+		[LocalizationText("Occurs before a tooltip is shown.")]
+		public event EventHandler<ShowTooltipEventArgs> ShowTooltip
 		{
-			get { throw new NotImplementedException(); }
+			add { showTooltip += value; }
+			remove { showTooltip -= value; }
 		}
 
-		internal ChartLabels ChartLabels
+		internal void RaiseShowTooltip(object sender, ShowTooltipEventArgs e)
 		{
-			get { throw new NotImplementedException(); }
+			if (showTooltip != null)
+				showTooltip(sender, e);
 		}
 
-		internal ChartRegionEnum ChartRegionFromCoord(int p0, int p1)
+		/// <summary>
+		/// Occurs when the highlighted series or point of a group changes.
+		/// </summary>
+		[LocalizationText("Occurs when the highlighted series or point changes.")]
+		public event EventHandler<HighlightChangedEventArgs> HighlightChanged
 		{
-			throw new NotImplementedException();
+			add { highlightChanged += value; }
+			remove { highlightChanged -= value; }
 		}
 
-		internal ChartWizard chartWizard
+		internal void RaiseHighlightChanged(DataHighlight sender, HighlightChangedEventArgs e)
 		{
-			get { throw new NotImplementedException(); }
+			if (highlightChanged != null)
+				highlightChanged(sender, e);
 		}
 
+		/// <summary>
+		/// Occurs after the plot area background is painted, before the data; the sender is the
+		/// PlotArea and the clip rectangle is the plot rectangle.
+		/// </summary>
+		[LocalizationText("Occurs after the plot area background is painted.")]
+		public event PaintEventHandler PaintPlotArea
+		{
+			add { paintPlotArea += value; }
+			remove { paintPlotArea -= value; }
+		}
+
+		internal bool HasPaintPlotArea
+		{
+			get { return paintPlotArea != null; }
+		}
+
+		internal void RaisePaintPlotArea(object sender, PaintEventArgs e)
+		{
+			paintPlotArea(sender, e);
+		}
+
+		/// <summary>
+		/// Occurs before a legend entry is drawn; the handler may change its text colour.
+		/// </summary>
+		[LocalizationText("Occurs before a legend entry is drawn.")]
+		public event EventHandler<DrawLegendEntryEventArgs> DrawLegendEntry
+		{
+			add { drawLegendEntry += value; }
+			remove { drawLegendEntry -= value; }
+		}
+
+		internal bool HasDrawLegendEntry
+		{
+			get { return drawLegendEntry != null; }
+		}
+
+		internal void OnDrawLegendEntry(DataSeriesLegend sender, DrawLegendEntryEventArgs e)
+		{
+			drawLegendEntry(legend, e);
+		}
+
+		/// <summary>
+		/// Occurs before a series (or its legend image) is drawn; the sender is the series and the
+		/// handler may give a brush or pen to draw it with.
+		/// </summary>
+		[LocalizationText("Occurs before a data series is drawn.")]
+		public event EventHandler<DrawDataSeriesEventArgs> DrawDataSeries
+		{
+			add { drawDataSeries += value; }
+			remove { drawDataSeries -= value; }
+		}
+
+		internal bool HasDrawDataSeries
+		{
+			get { return drawDataSeries != null; }
+		}
+
+		internal void OnDrawDataSeries(ChartDataSeries series, DrawDataSeriesEventArgs e)
+		{
+			if (drawDataSeries != null)
+				drawDataSeries(series, e);
+		}
+
+		/// <summary>
+		/// Occurs before the chart type of a group changes.
+		/// </summary>
+		[LocalizationText("Occurs before the chart type of a group changes.")]
+		public event EventHandler BeforeChartTypeChange
+		{
+			add { beforeChartTypeChange += value; }
+			remove { beforeChartTypeChange -= value; }
+		}
+
+		internal void OnBeforeChartTypeChange()
+		{
+			if (beforeChartTypeChange != null)
+				beforeChartTypeChange(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Occurs after the chart type of a group has changed.
+		/// </summary>
+		[LocalizationText("Occurs after the chart type of a group has changed.")]
+		public event EventHandler AfterChartTypeChange
+		{
+			add { afterChartTypeChange += value; }
+			remove { afterChartTypeChange -= value; }
+		}
+
+		internal void OnAfterChartTypeChange()
+		{
+			if (afterChartTypeChange != null)
+				afterChartTypeChange(this, EventArgs.Empty);
+			Invalidate();
+		}
+		#endregion
+
+		#region Files and data binding (owned by the files and binding issues)
 		internal void ClearDataFields()
 		{
 			throw new NotImplementedException();
 		}
 
-		internal object DataSource
-		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
-		}
-
-		internal ChartDesigner designer
-		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
-		}
-
-		internal bool HasDrawDataSeries
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal bool HasDrawLegendEntry
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal bool HasPaintPlotArea
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal void LoadChartFromFile(string p0)
+		internal void LoadChartFromFile(string fileName)
 		{
 			throw new NotImplementedException();
 		}
 
-		public override void LoadChartFromString(string p0)
+		public override void LoadChartFromString(string str)
 		{
 			throw new NotImplementedException();
 		}
 
-		internal int m_convert;
-
-		internal System.ComponentModel.IComponent m_webChart
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal void OnAfterChartTypeChange()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void OnBeforeChartTypeChange()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void OnDrawDataSeries(ChartDataSeries p0, DrawDataSeriesEventArgs p1)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void OnDrawLegendEntry(DataSeriesLegend p0, DrawLegendEntryEventArgs p1)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void PaintChart()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal C1.Util.Styles.Style PropBag2(string p0, C1.Util.Styles.Style p1)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void RaiseHighlightChanged(DataHighlight p0, HighlightChangedEventArgs p1)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void RaisePaintPlotArea(object p0, System.Windows.Forms.PaintEventArgs p1)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void RaiseShowTooltip(object p0, ShowTooltipEventArgs p1)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal C1Chart.RuntimeFlag runtime;
-
-		internal void SaveChartToFile(string p0)
+		internal void SaveChartToFile(string fileName)
 		{
 			throw new NotImplementedException();
 		}
@@ -1137,40 +1510,28 @@ namespace C1.Win.C1Chart
 			throw new NotImplementedException();
 		}
 
-		internal System.Windows.Forms.DialogResult ShowDataBindingForm(object[] p0)
+		internal DialogResult ShowDataBindingForm(object[] dataSources)
 		{
 			throw new NotImplementedException();
 		}
-
-		internal C1.Util.VisualEffects.EffectsEngine SmartPainterEngine
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-
-		internal iNotifyChanges vf
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal VisualEffects VisualEffects
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal void WaitOnPaint()
-		{
-			throw new NotImplementedException();
-		}
+		#endregion
 
 		/// <summary>
-		/// The kind of run the control is in.
+		/// Tells the property grid whether the chart runs as a web chart, which has no mouse
+		/// interaction.
 		/// </summary>
 		internal class RuntimeFlag
 		{
+			private C1Chart chart;
+
+			internal RuntimeFlag(C1Chart chart)
+			{
+				this.chart = chart;
+			}
+
 			internal bool a()
 			{
-				throw new NotImplementedException();
+				return chart.m_isWeb;
 			}
 		}
 	}

@@ -11,151 +11,81 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// CandleBox
+	/// A double-precision rectangle (left, top, width, height) used for bars, candles and zone
+	/// extents before and after they are mapped to pixels.
 	/// </summary>
 	internal class CandleBox
 	{
-		internal CandleBox(double p0, double p1, double p2, double p3)
+		private double left;
+		private double top;
+		private double width;
+		private double height;
+
+		internal CandleBox(double left, double top, double width, double height)
 		{
+			this.left = left;
+			this.top = top;
+			this.width = width;
+			this.height = height;
 		}
 
-		internal CandleBox(double p0, int p1, double p2, double p3)
-		{
-		}
-
-		internal void a(double p0)
-		{
-			throw new NotImplementedException();
-		}
-
+		/// <summary>
+		/// A box with all four values zero.
+		/// </summary>
 		internal static CandleBox a()
 		{
-			throw new NotImplementedException();
-		}
-
-		internal void abv(double p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void c(double p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal RectangleF CFullBounds
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal void d(double p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal double e()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal RectangleF f()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal double g()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal double GetHeight()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal float GetWidth()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal double GetX()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal double GetY()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal double h()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal int Height
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal double l()
-		{
-			throw new NotImplementedException();
+			return new CandleBox(0, 0, 0, 0);
 		}
 
 		internal double Left
 		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal double m()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal double n()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal RectangleF Rect
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal double Right
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal void SetHeight(double p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void SetX(double p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void SetY(double p0)
-		{
-			throw new NotImplementedException();
+			get { return left; }
+			set { left = value; }
 		}
 
 		internal double Top
 		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal RectangleF ToRectangleF()
-		{
-			throw new NotImplementedException();
+			get { return top; }
+			set { top = value; }
 		}
 
 		internal double Width
 		{
-			get { throw new NotImplementedException(); }
+			get { return width; }
+			set { width = value; }
+		}
+
+		internal double Height
+		{
+			get { return height; }
+			set { height = value; }
+		}
+
+		internal double Right
+		{
+			get { return left + width; }
+		}
+
+		/// <summary>
+		/// The box as a RectangleF, as it is (a negative width or height is kept).
+		/// </summary>
+		internal RectangleF ToRectangleF()
+		{
+			return new RectangleF((float)left, (float)top, (float)width, (float)height);
+		}
+
+		/// <summary>
+		/// The area the box covers as a RectangleF with a positive width and height, so a box
+		/// flipped by an axis mapping still gives its full bounds.
+		/// </summary>
+		internal RectangleF CFullBounds
+		{
+			get
+			{
+				double x = width < 0 ? left + width : left;
+				double y = height < 0 ? top + height : top;
+				return new RectangleF((float)x, (float)y, (float)Math.Abs(width), (float)Math.Abs(height));
+			}
 		}
 	}
 }

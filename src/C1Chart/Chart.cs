@@ -342,99 +342,99 @@ namespace C1.Win.C1Chart
 			switch (this.chartType)
 			{
 				case Chart2DTypeEnum.XYPlot:
-					text = C1.Util.Localization.ControlLocalizer.ir("X-Y chart");
+					text = C1.Util.Localization.ControlLocalizer.GetString("X-Y chart");
 					if (this.showLines)
 					{
 						if (this.fitType == FitTypeEnum.Spline)
 						{
-							text += C1.Util.Localization.ControlLocalizer.ir(", smooth lines");
+							text += C1.Util.Localization.ControlLocalizer.GetString(", smooth lines");
 						}
 						else
 						{
-							text += C1.Util.Localization.ControlLocalizer.ir(", lines");
+							text += C1.Util.Localization.ControlLocalizer.GetString(", lines");
 						}
 					}
 					if (this.showSymbols)
 					{
-						text += C1.Util.Localization.ControlLocalizer.ir(", symbols");
+						text += C1.Util.Localization.ControlLocalizer.GetString(", symbols");
 					}
 					if (this.stacked)
 					{
-						text += C1.Util.Localization.ControlLocalizer.ir(", stacked");
+						text += C1.Util.Localization.ControlLocalizer.GetString(", stacked");
 					}
 					if (this.use3D)
 					{
-						text += C1.Util.Localization.ControlLocalizer.ir(", 3D");
+						text += C1.Util.Localization.ControlLocalizer.GetString(", 3D");
 					}
 					break;
 				case Chart2DTypeEnum.Area:
-					text = C1.Util.Localization.ControlLocalizer.ir("Area chart");
+					text = C1.Util.Localization.ControlLocalizer.GetString("Area chart");
 					if (this.stacked)
 					{
-						text += C1.Util.Localization.ControlLocalizer.ir(", stacked");
+						text += C1.Util.Localization.ControlLocalizer.GetString(", stacked");
 					}
 					if (this.use3D)
 					{
-						text += C1.Util.Localization.ControlLocalizer.ir(", 3D");
+						text += C1.Util.Localization.ControlLocalizer.GetString(", 3D");
 					}
 					break;
 				case Chart2DTypeEnum.Bar:
-					text = C1.Util.Localization.ControlLocalizer.ir("Bar chart");
+					text = C1.Util.Localization.ControlLocalizer.GetString("Bar chart");
 					if (this.stacked)
 					{
-						text += C1.Util.Localization.ControlLocalizer.ir(", stacked");
+						text += C1.Util.Localization.ControlLocalizer.GetString(", stacked");
 					}
 					if (this.use3D)
 					{
-						text += C1.Util.Localization.ControlLocalizer.ir(", 3D");
+						text += C1.Util.Localization.ControlLocalizer.GetString(", 3D");
 					}
 					break;
 				case Chart2DTypeEnum.Bubble:
-					text = C1.Util.Localization.ControlLocalizer.ir("Bubble chart");
+					text = C1.Util.Localization.ControlLocalizer.GetString("Bubble chart");
 					if (this.showLines)
 					{
-						text += C1.Util.Localization.ControlLocalizer.ir(", lines");
+						text += C1.Util.Localization.ControlLocalizer.GetString(", lines");
 					}
 					break;
 				case Chart2DTypeEnum.Candle:
-					text = C1.Util.Localization.ControlLocalizer.ir("Candle chart");
+					text = C1.Util.Localization.ControlLocalizer.GetString("Candle chart");
 					break;
 				case Chart2DTypeEnum.HiLo:
-					text = C1.Util.Localization.ControlLocalizer.ir("Hi-low chart");
+					text = C1.Util.Localization.ControlLocalizer.GetString("Hi-low chart");
 					break;
 				case Chart2DTypeEnum.HiLoOpenClose:
-					text = C1.Util.Localization.ControlLocalizer.ir("Hi-low-open-close chart");
+					text = C1.Util.Localization.ControlLocalizer.GetString("Hi-low-open-close chart");
 					break;
 				case Chart2DTypeEnum.Pie:
-					text = C1.Util.Localization.ControlLocalizer.ir("Pie chart");
+					text = C1.Util.Localization.ControlLocalizer.GetString("Pie chart");
 					break;
 				case Chart2DTypeEnum.Polar:
-					text = C1.Util.Localization.ControlLocalizer.ir("Polar chart");
+					text = C1.Util.Localization.ControlLocalizer.GetString("Polar chart");
 					if (this.showLines)
 					{
-						text += C1.Util.Localization.ControlLocalizer.ir(", lines");
+						text += C1.Util.Localization.ControlLocalizer.GetString(", lines");
 					}
 					if (this.showSymbols)
 					{
-						text += C1.Util.Localization.ControlLocalizer.ir(", symbols");
+						text += C1.Util.Localization.ControlLocalizer.GetString(", symbols");
 					}
 					break;
 				case Chart2DTypeEnum.Radar:
-					text = C1.Util.Localization.ControlLocalizer.ir("Radar chart");
+					text = C1.Util.Localization.ControlLocalizer.GetString("Radar chart");
 					// A filled radar hides lines and symbols, so the label leaves them out.
 					if (this.radarFilled)
 					{
-						text += C1.Util.Localization.ControlLocalizer.ir(", filled");
+						text += C1.Util.Localization.ControlLocalizer.GetString(", filled");
 					}
 					else
 					{
 						if (this.showLines)
 						{
-							text += C1.Util.Localization.ControlLocalizer.ir(", lines");
+							text += C1.Util.Localization.ControlLocalizer.GetString(", lines");
 						}
 						if (this.showSymbols)
 						{
-							text += C1.Util.Localization.ControlLocalizer.ir(", symbols");
+							text += C1.Util.Localization.ControlLocalizer.GetString(", symbols");
 						}
 					}
 					break;
@@ -506,10 +506,10 @@ namespace C1.Win.C1Chart
 				return;
 			}
 			System.Windows.Forms.OpenFileDialog dialog = new System.Windows.Forms.OpenFileDialog();
-			dialog.Filter = C1.Util.Localization.ControlLocalizer.ir("Chart xml files(*.chart2dxml)|*.chart2dxml|All files (*.*)|*.*");
+			dialog.Filter = C1.Util.Localization.ControlLocalizer.GetString("Chart xml files(*.chart2dxml)|*.chart2dxml|All files (*.*)|*.*");
 			dialog.FilterIndex = 1;
 			dialog.RestoreDirectory = true;
-			dialog.Title = C1.Util.Localization.ControlLocalizer.ir("Load chart description from file");
+			dialog.Title = C1.Util.Localization.ControlLocalizer.GetString("Load chart description from file");
 			if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
 				// Change notifications are suppressed while the file loads, so ChartChanged events
@@ -534,10 +534,10 @@ namespace C1.Win.C1Chart
 				return;
 			}
 			System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog();
-			dialog.Filter = C1.Util.Localization.ControlLocalizer.ir("Chart xml files(*.chart2dxml)|*.chart2dxml|All files (*.*)|*.*");
+			dialog.Filter = C1.Util.Localization.ControlLocalizer.GetString("Chart xml files(*.chart2dxml)|*.chart2dxml|All files (*.*)|*.*");
 			dialog.FilterIndex = 1;
 			dialog.RestoreDirectory = true;
-			dialog.Title = C1.Util.Localization.ControlLocalizer.ir("Save chart description to file");
+			dialog.Title = C1.Util.Localization.ControlLocalizer.GetString("Save chart description to file");
 			if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{
 				chart.SaveChartToFile(dialog.FileName);
@@ -546,7 +546,7 @@ namespace C1.Win.C1Chart
 
 		private bool ConfirmDataLoss()
 		{
-			bool confirmed = System.Windows.Forms.MessageBox.Show(C1.Util.Localization.ControlLocalizer.ir("Current data will be lost. Continue?"), C1.Util.Localization.ControlLocalizer.ir("Warning"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.Yes;
+			bool confirmed = System.Windows.Forms.MessageBox.Show(C1.Util.Localization.ControlLocalizer.GetString("Current data will be lost. Continue?"), C1.Util.Localization.ControlLocalizer.GetString("Warning"), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.Yes;
 			return confirmed;
 		}
 
@@ -629,15 +629,15 @@ namespace C1.Win.C1Chart
 		{
 			base.Initialize(component);
 			string product = ((System.Reflection.AssemblyProductAttribute)System.Attribute.GetCustomAttribute(System.Reflection.Assembly.GetAssembly(typeof(ProviderInfo)), typeof(System.Reflection.AssemblyProductAttribute))).Product;
-			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(string.Format(C1.Util.Localization.ControlLocalizer.ir("About {0}..."), (object)product), new System.EventHandler(this.OnAboutClick)));
-			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.ir("Chart Wizard... "), new System.EventHandler(this.OnChartWizardClick)));
-			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.ir("Load Chart... "), new System.EventHandler(this.OnLoadChartClick)));
-			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.ir("Save Chart... "), new System.EventHandler(this.OnSaveChartClick)));
-			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.ir("Chart Properties... "), new System.EventHandler(this.OnChartPropertiesClick)));
-			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.ir("Reset Chart..."), new System.EventHandler(this.OnResetChartClick)));
-			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.ir("Reset To Default Chart..."), new System.EventHandler(this.OnResetToDefaultChartClick)));
-			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.ir("Edit Data Binding..."), new System.EventHandler(this.OnEditDataBindingClick)));
-			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.ir("Visual Effects") + "... ", new System.EventHandler(this.OnSmartPainterClick)));
+			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(string.Format(C1.Util.Localization.ControlLocalizer.GetString("About {0}..."), (object)product), new System.EventHandler(this.OnAboutClick)));
+			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.GetString("Chart Wizard... "), new System.EventHandler(this.OnChartWizardClick)));
+			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.GetString("Load Chart... "), new System.EventHandler(this.OnLoadChartClick)));
+			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.GetString("Save Chart... "), new System.EventHandler(this.OnSaveChartClick)));
+			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.GetString("Chart Properties... "), new System.EventHandler(this.OnChartPropertiesClick)));
+			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.GetString("Reset Chart..."), new System.EventHandler(this.OnResetChartClick)));
+			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.GetString("Reset To Default Chart..."), new System.EventHandler(this.OnResetToDefaultChartClick)));
+			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.GetString("Edit Data Binding..."), new System.EventHandler(this.OnEditDataBindingClick)));
+			this.Verbs.Add(new System.ComponentModel.Design.DesignerVerb(C1.Util.Localization.ControlLocalizer.GetString("Visual Effects") + "... ", new System.EventHandler(this.OnSmartPainterClick)));
 			C1Chart chart = this.Component as C1Chart;
 			if (chart != null)
 			{
@@ -906,7 +906,7 @@ namespace C1.Win.C1Chart
 			attributes[0] = System.ComponentModel.CategoryAttribute.Design;
 			attributes[1] = System.ComponentModel.DesignOnlyAttribute.Yes;
 			attributes[2] = new System.ComponentModel.DefaultValueAttribute(true);
-			attributes[3] = new System.ComponentModel.DescriptionAttribute(C1.Util.Localization.ControlLocalizer.ir("Enables Smart Designer"));
+			attributes[3] = new System.ComponentModel.DescriptionAttribute(C1.Util.Localization.ControlLocalizer.GetString("Enables Smart Designer"));
 			target[(object)key] = (object)System.ComponentModel.TypeDescriptor.CreateProperty(componentType, name, propertyType, attributes);
 		}
 
@@ -1052,13 +1052,13 @@ namespace C1.Win.C1Chart
 		public override System.ComponentModel.Design.DesignerActionItemCollection GetSortedActionItems()
 		{
 			System.ComponentModel.Design.DesignerActionItemCollection items = new System.ComponentModel.Design.DesignerActionItemCollection();
-			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionPropertyItem((string)"ChartType", C1.Util.Localization.ControlLocalizer.ir("ChartType"), (string)"ChartType"));
-			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionMethodItem((System.ComponentModel.Design.DesignerActionList)this, (string)"DesignerWizard", C1.Util.Localization.ControlLocalizer.ir("Wizard..."), (string)"Designer"));
-			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionMethodItem((System.ComponentModel.Design.DesignerActionList)this, (string)"DesignerProperties", C1.Util.Localization.ControlLocalizer.ir("Properties..."), (string)"Designer"));
-			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionPropertyItem((string)"EnableUI", C1.Util.Localization.ControlLocalizer.ir("Enable Smart Designer"), (string)"Designer"));
-			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionMethodItem((System.ComponentModel.Design.DesignerActionList)this, (string)"SmartPainter", C1.Util.Localization.ControlLocalizer.ir("Visual Effects") + "...", (string)"Designer"));
+			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionPropertyItem((string)"ChartType", C1.Util.Localization.ControlLocalizer.GetString("ChartType"), (string)"ChartType"));
+			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionMethodItem((System.ComponentModel.Design.DesignerActionList)this, (string)"DesignerWizard", C1.Util.Localization.ControlLocalizer.GetString("Wizard..."), (string)"Designer"));
+			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionMethodItem((System.ComponentModel.Design.DesignerActionList)this, (string)"DesignerProperties", C1.Util.Localization.ControlLocalizer.GetString("Properties..."), (string)"Designer"));
+			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionPropertyItem((string)"EnableUI", C1.Util.Localization.ControlLocalizer.GetString("Enable Smart Designer"), (string)"Designer"));
+			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionMethodItem((System.ComponentModel.Design.DesignerActionList)this, (string)"SmartPainter", C1.Util.Localization.ControlLocalizer.GetString("Visual Effects") + "...", (string)"Designer"));
 			string product = ((System.Reflection.AssemblyProductAttribute)System.Attribute.GetCustomAttribute(System.Reflection.Assembly.GetAssembly(typeof(ProviderInfo)), typeof(System.Reflection.AssemblyProductAttribute))).Product;
-			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionMethodItem((System.ComponentModel.Design.DesignerActionList)this, (string)"About", string.Format(C1.Util.Localization.ControlLocalizer.ir("About {0}..."), (object)product), (string)"About"));
+			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionMethodItem((System.ComponentModel.Design.DesignerActionList)this, (string)"About", string.Format(C1.Util.Localization.ControlLocalizer.GetString("About {0}..."), (object)product), (string)"About"));
 			return items;
 		}
 

@@ -21,7 +21,7 @@ namespace C1.Win.C1Chart
 
 		internal Chart2DTypeEnum GetChartType()
 		{
-			return _chartStyle.ChartType;
+			return ChartGroup.ChartType;
 		}
 
 		internal bool IsXYPlot()
@@ -41,17 +41,17 @@ namespace C1.Win.C1Chart
 
 		internal double BubbleMaxSize()
 		{
-			return _chartStyle.Bubble.MaximumSize;
+			return ChartGroup.Bubble.MaximumSize;
 		}
 
 		internal double BubbleMinSize()
 		{
-			return _chartStyle.Bubble.MinimumSize;
+			return ChartGroup.Bubble.MinimumSize;
 		}
 
 		internal double BubbleSizeDiff()
 		{
-			return _chartStyle.Bubble._bubSizeDiff;
+			return ChartGroup.Bubble._bubSizeDiff;
 		}
 
 		// size values in %
@@ -69,7 +69,7 @@ namespace C1.Win.C1Chart
 				size /= _deltaValue;
 			size *= BubbleSizeDiff();
 			size += BubbleMinSize();
-			Size s = _chartArea.Size;
+			Size s = PlotArea.Size;
 			double m;
 			if(s.Width < s.Height)
 				m = s.Width;
@@ -105,7 +105,7 @@ namespace C1.Win.C1Chart
 			{
 				for(i = 0; i < data.Length; i++)
 				{
-					if(series.IsHole(data[i].GetX()) || series.IsHole(data[i].GetY()))
+					if(series.IsHole(data[i].X) || series.IsHole(data[i].Y))
 						holesInd++;
 				}
 				if(holesInd > 0)
@@ -118,7 +118,7 @@ namespace C1.Win.C1Chart
 					foldMap = new int[data.Length - holesInd];
 					for(i = j = 0; i < data.Length; i++)
 					{
-						if(!series.IsHole(data[i].GetX()) && !series.IsHole(data[i].GetY()))
+						if(!series.IsHole(data[i].X) && !series.IsHole(data[i].Y))
 						{
 							foldMap[j] = i;
 							downData[j++] = data[i];
@@ -138,10 +138,10 @@ namespace C1.Win.C1Chart
 				indMap[j] = -1; // artificial point
 				// The corner takes the next point's X and the current point's Y. If the current X
 				// is a hole, the corner's Y is set to the hole value so the gap carries through.
-				if(series.IsHole(data[i].GetX()))
-					newData[j++] = new DataPoint(data[i+1].GetX(),series._hole);
+				if(series.IsHole(data[i].X))
+					newData[j++] = new DataPoint(data[i+1].X,series._hole);
 				else
-					newData[j++] = new DataPoint(data[i+1].GetX(),data[i].GetY());
+					newData[j++] = new DataPoint(data[i+1].X,data[i].Y);
 			}
 			// The last source point has no following corner, so it is appended on its own after
 			// the loop.
@@ -206,30 +206,30 @@ namespace C1.Win.C1Chart
 		{
 			// The previous plot cache is cleared first, so a hidden plot area does not keep
 			// hit-test data from an earlier draw.
-			_chartStyle._plotCache = null;
-			if(_chartArea.Visible)
+			ChartGroup._plotCache = null;
+			if(PlotArea.Visible)
 			{
 				// Bubbles are always drawn flat, even on a 3D view.
-				bool threeD = _chartArea.view3D.Is3D && 
+				bool threeD = PlotArea.view3D.Is3D && 
 					!IsBubble() &&
-					_chartStyle.Use3D;
+					ChartGroup.Use3D;
 				
 				GraphicsState gs = g.Save();
-				RectangleF rectF = GetCoordinates().MapRect(_chartArea._rect);
+				RectangleF rectF = GetAxes().GetPlotBounds(PlotArea._rect);
 				// The clip is widened by 1.1 pixels across the value axis, so lines lying exactly
 				// on the axis limits are not cut in half.
-				if(_isHorizontal())
+				if(IsTransposed)
 					rectF.Inflate(1.1f, 0f);
 				else
 					rectF.Inflate(0f, 1.1f);
 				g.SetClip(rectF);
-				ChartData chartData = _chartStyle.ChartData;
-				ChartAxis axisX = GetCoordinates().GetAxisX();
+				ChartData chartData = ChartGroup.ChartData;
+				ChartAxis axisX = GetAxes().AxisX();
 				ChartAxis axisY;
-				if(_chartStyle.DrawingOrder == 0)
-					axisY = GetCoordinates().GetAxisY();
+				if(ChartGroup.DrawingOrder == 0)
+					axisY = GetAxes().AxisY();
 				else
-					axisY = GetCoordinates().GetAxisY2();
+					axisY = GetAxes().AxisY2();
 
 				bool logX = axisX.GetLogScale();
 				bool logY = axisY.GetLogScale();
@@ -258,25 +258,25 @@ namespace C1.Win.C1Chart
 					maxY = axisY.GetMaximum();
 				}
 
-				ChartPlotContext plotCache = new ChartPlotContext(_chartArea,_chartStyle);
-				_chartStyle._plotCache = plotCache;
+				ChartPlotContext plotCache = new ChartPlotContext(PlotArea,ChartGroup);
+				ChartGroup._plotCache = plotCache;
 				double scaleX = axisX.GetScale();
 				double scaleY = axisY.GetScale();
 				double offsetX = axisX.GetOffset();
 				double offsetY = axisY.GetOffset();
-				plotCache._setData(_isHorizontal(),scaleX,scaleY,offsetX,offsetY);
+				plotCache.SetScale(IsTransposed,scaleX,scaleY,offsetX,offsetY);
 				// Functions and trends are drawn in two passes, one before the series and one
 				// after (false, then true), so they can sit either behind or in front of the data.
-				chartData.FunctionsList._draw(g,false);
+				chartData.FunctionsList.Draw(g,false);
 
-				chartData.TrendsList._draw(g,_chartStyle,false);
+				chartData.TrendsList.Draw(g,ChartGroup,false);
 				bool checkSymbols = chartData.PointStylesList.Count > 0 || chartData.HighLight.Enabled;
-				C1.Util.VisualEffects.EffectCollection rgm = _useEffects?new C1.Util.VisualEffects.EffectCollection():null;
+				C1.Util.VisualEffects.EffectCollection rgm = HasVisualEffects?new C1.Util.VisualEffects.EffectCollection():null;
 				// series drawing
 				int k = chartData.SeriesList.Count;
 				if(k > 0)
 				{
-					CoordinateMapper coord2D = _chart2DCoordConverter(scaleX,scaleY,offsetX,offsetY);
+					CoordinateMapper coord2D = CalcTransform(scaleX,scaleY,offsetX,offsetY,IsTransposed);
 					int[][] indMap = null;
 					// A per-series index map is only built for bubble charts. It is filled with
 					// bubble extents further down and published through the plot cache.
@@ -289,7 +289,7 @@ namespace C1.Win.C1Chart
 					CurveFitter stackStor = null;
 					// Only non-bubble charts stack. Stacking sums the series in order, so the
 					// accumulator is shared by every series in the loop.
-					if(_chartStyle.Stacked && !IsBubble())
+					if(ChartGroup.Stacked && !IsBubble())
 						stackStor = new CurveFitter();
 					int is3Dlen = chartData.SeriesList.Count;
 					ChartElementList[] lines3D = null;
@@ -299,7 +299,7 @@ namespace C1.Win.C1Chart
 					// matches the series' position in SeriesList, including series that are hidden
 					// or empty.
 					int j = -1;
-					bool checkHoles = chartData._hasHoles(plotCache);
+					bool checkHoles = chartData._hasHoles();
 					foreach(ChartDataSeries s in chartData.SeriesList)
 					{
 						// custom series draw
@@ -322,19 +322,19 @@ namespace C1.Win.C1Chart
 									// and must not be disposed here; every pen created locally is
 									// disposed after the series is drawn.
 									bool newPenToDispose = true;
-									bool line3D = _rectsIntersect(axisX,axisY,s);
+									bool line3D = IsClipPossible(axisX,axisY,s);
 									DrawDataSeriesEventArgs drawDataArgs = null;
 									if(!threeD)
 									{
 										// The event clip is the line padding widened by the line
 										// thickness, so handlers can draw thick strokes without
 										// them being cut off.
-										RectangleF clip = _getLinePadding(s);
+										RectangleF clip = GetRectArea(s, double.NaN);
 										if(clip.IsEmpty)
-											clip = _rect;
+											clip = PlotBounds;
 										else
 											clip.Inflate((float)s.LineStyle.Thickness,(float)s.LineStyle.Thickness);
-										drawDataArgs = new DrawDataSeriesEventArgs(_currCoord, j, clip);
+										drawDataArgs = new DrawDataSeriesEventArgs(PlotArea, j, clip);
 										GetChart().OnDrawDataSeries(s, drawDataArgs);
 										if(drawDataArgs.Brush != null)
 											pen = new Pen(drawDataArgs.Brush, (float)s.LineStyle.Thickness);
@@ -372,14 +372,14 @@ namespace C1.Win.C1Chart
 									// plots. The point cache is reset when holes exist, so the
 									// filter does not reuse points computed before the holes were
 									// taken into account.
-									if(s.PlotFilterMethod != PlotFilterMethodEnum.None && IsXYPlot() && !threeD && !_chartStyle.Stacked)
+									if(s.PlotFilterMethod != PlotFilterMethodEnum.None && IsXYPlot() && !threeD && !ChartGroup.Stacked)
 									{
 										if(checkHoles)
 											s.ResetPointCache();
 										plotData = s.RenderSeries(g,pen,plotCache);
 									}
 									else
-										plotData = s.PointData._getAxisCoords();
+										plotData = s.GetPoints();
 
 									int[] curPtsInds = null;
 									// Step charts are drawn as plain polylines through the
@@ -396,9 +396,9 @@ namespace C1.Win.C1Chart
 										// the stacked sums are cleaned again by the axis overload
 										// after accumulation.
 										if(stackStor == null)
-											plotData = _removeLogArtifacts(plotData, chartData.Hole,axisX,axisY);
+											plotData = ApplyLogScale(plotData, chartData.Hole,axisX,axisY);
 										else
-											plotData = _removeLogArtifacts(plotData, chartData.Hole,logX,logY);
+											plotData = RemoveLogArtifacts(plotData, chartData.Hole,logX,logY);
 									}
 
 									ChartElementList lineData = new ChartElementList(chartData.Hole, plotData);
@@ -414,7 +414,7 @@ namespace C1.Win.C1Chart
 										lineData.SetSkipHidden(!toGround);
 										lineData.SetFlagLists(true);
 										lineData.RebuildSegments();
-										stackStor._addSeries(lineData.GetRow(0),
+										stackStor.AddSeries(lineData.GetRow(0),
 											curFitType == FitTypeEnum.Spline,
 											lineData.GetFlags(0));
 										// If the stack contains negative values, splines are
@@ -422,7 +422,7 @@ namespace C1.Win.C1Chart
 										if(stackStor.HasNegatives())
 											curFitType = FitTypeEnum.Line;
 										if(logX || logY)
-											plotData = _removeLogArtifacts(stackStor.GetStackedPoints(), chartData.Hole,axisX,axisY);
+											plotData = ApplyLogScale(stackStor.GetStackedPoints(), chartData.Hole,axisX,axisY);
 										else
 											plotData = stackStor.GetStackedPoints();
 										// The list is rebuilt from the stacked points so that
@@ -444,7 +444,7 @@ namespace C1.Win.C1Chart
 										PointF[] P = null;
 										if(!threeD && !customDraw)
 										{
-											P = coord2D._2DTransform(drawData);
+											P = coord2D.GetPoints(drawData);
 											int np = P.Length;
 											if(np > 1 && pen != null)
 											{
@@ -474,7 +474,7 @@ namespace C1.Win.C1Chart
 														else if(psa != null)
 															_drawPolylinePws(g,pen,serIndex, P,bkPointIndices,psa,curPtsInds);
 														else if(rgm != null)
-															rgm.Add(new FitLineEffect(pen.Color,P,_effectsRenderer.ToPixels((float)s.LineStyle.Thickness),curFitType,rectF));
+															rgm.Add(new FitLineEffect(pen.Color,P,EffectsPainter.ToPixels((float)s.LineStyle.Thickness),curFitType,rectF));
 														else
 															_drawPolyline(g,pen,P);
 													}
@@ -482,7 +482,7 @@ namespace C1.Win.C1Chart
 														_drawPolyline(g,pen,coord2D,drawData);
 													else if(rgm != null)
 													{
-														rgm.Add(new FitLineEffect(pen.Color,P,_effectsRenderer.ToPixels((float)s.LineStyle.Thickness),curFitType,rectF));
+														rgm.Add(new FitLineEffect(pen.Color,P,EffectsPainter.ToPixels((float)s.LineStyle.Thickness),curFitType,rectF));
 													}
 													else
 														_drawPolyline(g,pen,P);
@@ -492,7 +492,7 @@ namespace C1.Win.C1Chart
 													if(curFitType == FitTypeEnum.Spline)
 													{
 														if(rgm != null)
-															rgm.Add(new FitLineEffect(pen.Color,P,_effectsRenderer.ToPixels((float)s.LineStyle.Thickness),curFitType,rectF));
+															rgm.Add(new FitLineEffect(pen.Color,P,EffectsPainter.ToPixels((float)s.LineStyle.Thickness),curFitType,rectF));
 														else
 															_drawSplineCurve(g,pen,P);
 													}
@@ -503,7 +503,7 @@ namespace C1.Win.C1Chart
 														// give (9 - 4) / 3 * 3 + 4 = 7 points for the Bézier
 														// part, and the remaining 2 points are joined by
 														// lines from the last Bézier point.
-														int bezCount = _intDiv(Pcount - 4, 3)*3 + 4;
+														int bezCount = IntDivide(Pcount - 4, 3)*3 + 4;
 														int linCount = Pcount - bezCount;
 														if(bezCount>0)
 														{
@@ -512,7 +512,7 @@ namespace C1.Win.C1Chart
 																pp[k] = P[k];
 															if(rgm != null)
 															{
-																rgm.Add(new FitLineEffect(pen.Color,pp,_effectsRenderer.ToPixels((float)s.LineStyle.Thickness),curFitType,rectF));
+																rgm.Add(new FitLineEffect(pen.Color,pp,EffectsPainter.ToPixels((float)s.LineStyle.Thickness),curFitType,rectF));
 															}
 															else
 																g.DrawBeziers(pen,pp);
@@ -527,7 +527,7 @@ namespace C1.Win.C1Chart
 																}
 																if(rgm != null)
 																{
-																	rgm.Add(new FitLineEffect(pen.Color,pp,_effectsRenderer.ToPixels((float)s.LineStyle.Thickness),FitTypeEnum.Line,rectF));
+																	rgm.Add(new FitLineEffect(pen.Color,pp,EffectsPainter.ToPixels((float)s.LineStyle.Thickness),FitTypeEnum.Line,rectF));
 																}
 																else
 																	g.DrawLines(pen,pp);
@@ -623,7 +623,7 @@ namespace C1.Win.C1Chart
 													// Symbols are clipped to the plot rectangle rather
 													// than the widened series clip; the series clip is
 													// restored after the loop.
-													g.SetClip(GetCoordinates()._rect);
+													g.SetClip(GetAxes()._rect);
 													k = 0;
 													for(;k < n; k++)
 													{
@@ -637,8 +637,8 @@ namespace C1.Win.C1Chart
 														if(visualData != null)
 															drawSym = visualData[k];
 														// Symbols outside the axis limits are not drawn.
-														if(drawSym && drawData[k].GetX() >= minX && drawData[k].GetX() <= maxX &&
-															drawData[k].GetY() >= minY && drawData[k].GetY() <= maxY)
+														if(drawSym && drawData[k].X >= minX && drawData[k].X <= maxX &&
+															drawData[k].Y >= minY && drawData[k].Y <= maxY)
 														{
 															PointStyle ps = null;
 															if(checkSymbols)
@@ -662,7 +662,7 @@ namespace C1.Win.C1Chart
 															{
 																if(rgm != null)
 																{
-																	rgm.Add(new SymbolEffect(ps.SymbolStyle.Color,P[k],ps.SymbolStyle.Shape,_effectsRenderer.ToPixels((float)ps.SymbolStyle.Size)));
+																	rgm.Add(new SymbolEffect(ps.SymbolStyle.Color,P[k],ps.SymbolStyle.Shape,EffectsPainter.ToPixels((float)ps.SymbolStyle.Size)));
 																}
 																else
 																	ps.DrawSymbol(g, P[k]);
@@ -671,7 +671,7 @@ namespace C1.Win.C1Chart
 															{
 																if(rgm != null)
 																{
-																	rgm.Add(new SymbolEffect(symbol.Color,P[k],s.SymbolStyle.Shape,_effectsRenderer.ToPixels((float)symbol.Size)));
+																	rgm.Add(new SymbolEffect(symbol.Color,P[k],s.SymbolStyle.Shape,EffectsPainter.ToPixels((float)symbol.Size)));
 																}
 																else
 																	symbol.DrawShape(g, P[k]);
@@ -694,7 +694,7 @@ namespace C1.Win.C1Chart
 											for(k = 0; k < len; k++)
 											{
 												if(VD[k])
-													((HighlightTracker)plotCache)._add(j,drawData[k]);
+													((HighlightTracker)plotCache).Add(j,drawData[k]);
 											}
 										}
 									}
@@ -709,7 +709,7 @@ namespace C1.Win.C1Chart
 											pen.Dispose();
 									}
 									if(drawDataArgs != null)
-										drawDataArgs._clear();
+										drawDataArgs.Release();
 								}
 							}
 						}
@@ -722,8 +722,8 @@ namespace C1.Win.C1Chart
 					// draws linesStorage in 3D
 					if(threeD)
 					{
-						int plotCount3D = _chartArea.threeDPlotCount;
-						int num3DGroups = _chartArea.view3D.Num3DGroups;
+						int plotCount3D = PlotArea.threeDPlotCount;
+						int num3DGroups = PlotArea.view3D.Num3DGroups;
 						int emptyGroups = 0;
 						float dX = 0;
 						float dY = 0;
@@ -732,7 +732,7 @@ namespace C1.Win.C1Chart
 						Pen outlinePen = null;
 						SolidBrush pointBrush = null;
 						int totalLength = 0; // the sum of the visual arrays lengths
-						_getScales(minX,minY,maxX,maxY,coord2D);
+						PrepareMap(minX,minY,maxX,maxY,coord2D);
 						foreach(ChartDataSeries s in chartData.SeriesList)
 						{
 							if(s.Display != SeriesDisplayEnum.Exclude)
@@ -741,31 +741,31 @@ namespace C1.Win.C1Chart
 								totalLength += s.Length;
 							}
 						}
-						if(plotCache.VisOrder == null)
-							plotCache.VisOrder = new ExtraShapeList(totalLength);
+						if(plotCache.Shapes == null)
+							plotCache.Shapes = new ExtraShapeList(totalLength);
 						// The depth is split evenly across the series that are not excluded. If
 						// every series is excluded, emptyGroups is zero.
-						dX = _chartArea.view3D.DeltaXG / emptyGroups;
-						dY = _chartArea.view3D.DeltaYG / emptyGroups;
+						dX = PlotArea.view3D.DeltaXG / emptyGroups;
+						dY = PlotArea.view3D.DeltaYG / emptyGroups;
 						// The depth offset shifts by the number of 3D groups that are not yet
 						// plotted, so each chart group lands in its own band.
-						totalBW = _chartArea.view3D.DeltaXG*(num3DGroups - plotCount3D);
-						totalBH = _chartArea.view3D.DeltaYG*(num3DGroups - plotCount3D);
-						if(_hasHighlightFill())
-							outlinePen = new Pen(_getHighlightFillColor());
+						totalBW = PlotArea.view3D.DeltaXG*(num3DGroups - plotCount3D);
+						totalBH = PlotArea.view3D.DeltaYG*(num3DGroups - plotCount3D);
+						if(HasBorders())
+							outlinePen = new Pen(GetBorderColor());
 						else
 							outlinePen = new Pen(Color.Empty);
 						pointBrush = new SolidBrush(Color.Empty);
 						// When the view angle makes the far bands appear in front, segment order
 						// is reversed so the near bands are painted last.
-						bool rev = _revertDraw(-dX,-dY);
+						bool rev = IsGoingLeftOrDown(-dX,-dY);
 						int visCount = -1;
 						for(j = 0; j < is3Dlen; j++)
 						{
 							int idx = j;
 							// Stacked bands are drawn from the top series down, so lower stacked
 							// areas paint over the ones stacked on them.
-							if(_chartStyle.Stacked)
+							if(ChartGroup.Stacked)
 								idx = is3Dlen -  j - 1;
 							ChartDataSeries s = chartData.SeriesList[idx];
 							if(!s.HasDraw || !s.RaiseDraw(new DrawSeriesEventArgs(s,g)))
@@ -779,7 +779,7 @@ namespace C1.Win.C1Chart
 									Brush brush = null;
 									pointBrush.Color = s.LineStyle.Color;
 									DrawDataSeriesEventArgs drawDataArgs = 
-										new DrawDataSeriesEventArgs(_currCoord, idx ,_rect);
+										new DrawDataSeriesEventArgs(PlotArea, idx ,PlotBounds);
 									GetChart().OnDrawDataSeries(s, drawDataArgs);
 									if(drawDataArgs.Brush != null)
 										brush = drawDataArgs.Brush;
@@ -791,18 +791,18 @@ namespace C1.Win.C1Chart
 										brush = pointBrush;
 									}
 
-									if(!_hasHighlightFill())
+									if(!HasBorders())
 										outlinePen.Color = s.LineStyle.Color;
 									if(rev)
 										lines3D[idx].Reverse();
 									foreach(DataPoint[] P in lines3D[idx])
 									{
-										PointF[] pointPos = coord2D._2DTransform(P);
+										PointF[] pointPos = coord2D.GetPoints(P);
 										int[] zOrder = lines3D[idx].GetIndexes(P);
-										_drawPseudo3DChanges(g,brush,outlinePen,pointPos, totalBW - dX*visCount,totalBH-dY*visCount,
-											-dX,-dY,rev,idx,zOrder,plotCache.VisOrder,false);
+										PaintASide(g,brush,outlinePen,pointPos, totalBW - dX*visCount,totalBH-dY*visCount,
+											-dX,-dY,rev,idx,zOrder,plotCache.Shapes,false);
 									}
-									drawDataArgs._clear();
+									drawDataArgs.Release();
 								}
 								if(s.HasPostDraw)
 									s.RaisePostDraw(new PostDrawSeriesEventArgs(s, g));
@@ -810,7 +810,7 @@ namespace C1.Win.C1Chart
 						}
 						if(rgm != null)
 						{
-							foreach(SegmentEntry v in plotCache.VisOrder)
+							foreach(SegmentEntry v in plotCache.Shapes)
 							{
 								Color areaClr = chartData.SeriesList[v.SeriesIndex].FillStyle.AlphaColor1;
 								rgm.Add(new C1.Util.VisualEffects.PathEffect(areaClr, v.GetPath()));
@@ -823,20 +823,20 @@ namespace C1.Win.C1Chart
 
 						// Visual order is reversed after painting, presumably so hit tests check
 						// the front-most shapes first.
-						plotCache.VisOrder.Reverse();
+						plotCache.Shapes.Reverse();
 					}
-					coord2D._clear();
+					coord2D.Dispose();
 				}
 				if(rgm != null)
 				{
 					if(threeD)
-						_effectsRenderer.Render(g,rgm,_effectsRenderer.GetWallRegion(),C1.Util.VisualEffects.EffectsRenderMode.Intersect);
+						EffectsPainter.Render(g,rgm,EffectsPainter.GetWallRegion(),C1.Util.VisualEffects.EffectsRenderMode.Intersect);
 					else
-						_effectsRenderer.Render(g,rgm);
+						EffectsPainter.Render(g,rgm);
 					rgm.Dispose();
 				}
-				chartData.TrendsList._draw(g,_chartStyle,true);
-				chartData.FunctionsList._draw(g,true);
+				chartData.TrendsList.Draw(g,ChartGroup,true);
+				chartData.FunctionsList.Draw(g,true);
 				g.Restore(gs);
 			}
 		}
@@ -946,7 +946,7 @@ namespace C1.Win.C1Chart
 		private void _drawPolyline(Graphics g, Pen pen, CoordinateMapper coord2D, DataPoint[] P)
 		{
 			DataPoint[] lineData = coord2D.Transform(P);
-			PointF[] pf = _getIntervalPoints(_chartArea._rect,lineData);
+			PointF[] pf = _getIntervalPoints(PlotArea._rect,lineData);
 			if(pf != null)
 			{
 				for(int i = 0; i < pf.Length; i+=2)
@@ -968,7 +968,7 @@ namespace C1.Win.C1Chart
 				return;
 			}
 			DataPoint[] lineData = coord2D.Transform(P);
-			Rectangle r = _chartArea._rect;
+			Rectangle r = PlotArea._rect;
 			for(int i = 0; i < lineData.Length - 1; i++)
 			{
 				int psaInd = -1;
@@ -988,10 +988,10 @@ namespace C1.Win.C1Chart
 				}
 				DataPoint d1 = lineData[i];
 				DataPoint d2 = lineData[i+1];
-				double x1 = d1.GetX();
-				double y1 = d1.GetY();
-				double x2 = d2.GetX();
-				double y2 = d2.GetY();
+				double x1 = d1.X;
+				double y1 = d1.Y;
+				double x2 = d2.X;
+				double y2 = d2.Y;
 				if(C1.Win.C1ChartBase.ChartMath.ClipLine(r,ref x1,ref y1,ref x2,ref y2))
 					g.DrawLine(pen,(float)x1,(float)y1,(float)x2,(float)y2);
 			}

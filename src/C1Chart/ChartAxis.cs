@@ -225,7 +225,7 @@ namespace C1.Win.C1Chart
 					this.m_ChartStyle.HorizontalAlignment = C1.Util.Styles.AlignHorzEnum.Center;
 					this.m_ChartStyle.VerticalAlignment = C1.Util.Styles.AlignVertEnum.Bottom;
 					this.m_compass = BaseCompassEnum.South;
-					this.zo = 6;
+					this.m_gPointZ = 6;
 					this.axisName = "X";
 					break;
 
@@ -234,7 +234,7 @@ namespace C1.Win.C1Chart
 					this.m_ChartStyle.HorizontalAlignment = C1.Util.Styles.AlignHorzEnum.Near;
 					this.m_ChartStyle.VerticalAlignment = C1.Util.Styles.AlignVertEnum.Center;
 					this.m_compass = BaseCompassEnum.West;
-					this.zo = 7;
+					this.m_gPointZ = 7;
 					this.axisName = "Y";
 					break;
 
@@ -243,7 +243,7 @@ namespace C1.Win.C1Chart
 					this.m_ChartStyle.HorizontalAlignment = C1.Util.Styles.AlignHorzEnum.Far;
 					this.m_ChartStyle.VerticalAlignment = C1.Util.Styles.AlignVertEnum.Center;
 					this.m_compass = BaseCompassEnum.East;
-					this.zo = 8;
+					this.m_gPointZ = 8;
 					this.axisName = "Y2";
 					break;
 			}
@@ -281,7 +281,7 @@ namespace C1.Win.C1Chart
 
 		internal void CopyFrom(ChartAxis A_0)
 		{
-			base.a((baseChartRect)A_0);
+			base.Assign(A_0);
 
 			this.plotRect = A_0.plotRect;
 			this.lineWidth = A_0.lineWidth;
@@ -548,7 +548,7 @@ namespace C1.Win.C1Chart
 			// Negative bases and those above float.MaxValue are rejected.
 			if (value < 0.0 || value > float.MaxValue)
 			{
-				throw new Exception(C1.Util.Localization.ControlLocalizer.ir(
+				throw new Exception(C1.Util.Localization.ControlLocalizer.GetString(
 					"Any value in the range 0 <= value <= float.MaxValue can be specified.  Less than or equal to 1 specifies natural logs."));
 			}
 
@@ -747,7 +747,7 @@ namespace C1.Win.C1Chart
 						if (double.IsInfinity(fit))
 							count = 0;
 						else
-							count = (int)this.l(fit);
+							count = (int)ChartMath.e(fit);
 					}
 					else
 					{
@@ -756,7 +756,7 @@ namespace C1.Win.C1Chart
 						if (double.IsInfinity(fit))
 							count = 0;
 						else
-							count = (int)this.l(fit);
+							count = (int)ChartMath.e(fit);
 					}
 
 					fit = range;
@@ -1190,7 +1190,7 @@ namespace C1.Win.C1Chart
 					double unit = range;
 
 					// Label count comes from how many label heights fit in the plot rectangle.
-					int count = base.a(this.plotRect.Height / maxSize.Height);
+					int count = ChartMath.e(this.plotRect.Height / maxSize.Height);
 
 					if (count > 0)
 					{
@@ -1224,7 +1224,7 @@ namespace C1.Win.C1Chart
 								if (count > 5)
 								{
 									count = 5;
-									int widthCount = base.a(this.plotRect.Width / maxSize.Width);
+									int widthCount = ChartMath.e(this.plotRect.Width / maxSize.Width);
 									if (widthCount > 5)
 										count = widthCount;
 								}
@@ -1243,7 +1243,7 @@ namespace C1.Win.C1Chart
 						else
 						{
 							if (this.m_compass == BaseCompassEnum.East || this.m_compass == BaseCompassEnum.West)
-								count = base.a(this.plotRect.Width / maxSize.Width);
+								count = ChartMath.e(this.plotRect.Width / maxSize.Width);
 
 							// Only a quarter of the fitting labels are used along the radius.
 							count /= 4;
@@ -1751,7 +1751,7 @@ namespace C1.Win.C1Chart
 
 		private ArgumentException ArrayRangeException()
 		{
-			return new ArgumentException(C1.Util.Localization.ControlLocalizer.ir("Arrays cannot be used for min and max axis values"));
+			return new ArgumentException(C1.Util.Localization.ControlLocalizer.GetString("Arrays cannot be used for min and max axis values"));
 		}
 
 		public void SetRange(double A_0, double A_1)
@@ -2380,7 +2380,7 @@ namespace C1.Win.C1Chart
 					offset = this.m_location.Y;
 
 					if (this.isThreeDShifted)
-						offset -= ChartMath.c(this.GetAxesArea().GetPlotArea().view3D.DeltaY);
+						offset -= ChartMath.e(this.GetAxesArea().GetPlotArea().view3D.DeltaY);
 
 					if (this.isLogScale)
 					{
@@ -2402,7 +2402,7 @@ namespace C1.Win.C1Chart
 					offset = this.m_location.X;
 
 					if (this.isThreeDShifted)
-						offset -= ChartMath.c(this.GetAxesArea().GetPlotArea().view3D.DeltaX);
+						offset -= ChartMath.e(this.GetAxesArea().GetPlotArea().view3D.DeltaX);
 
 					if (!this.isLogScale)
 					{
@@ -2659,8 +2659,8 @@ namespace C1.Win.C1Chart
 
 				View3D view = this.GetAxesArea().GetPlotArea().view3D;
 
-				var moveX = base.a(view.DeltaX);
-				var moveY = base.a(view.DeltaY);
+				var moveX = ChartMath.e(view.DeltaX);
+				var moveY = ChartMath.e(view.DeltaY);
 
 				switch (this.m_compass)
 				{
@@ -2996,7 +2996,7 @@ namespace C1.Win.C1Chart
 			// Polar angles are built from the top down to 0; the full circle is left out since it
 			// coincides with 0.
 			if (this.IsPolar() && this.IsXAxis())
-				values = ChartMath.a(this.GetCircularMax() - this.majorUnit, 0, this.majorUnit, this.decimals);
+				values = ChartMath.a(this.GetCircularMax() - this.majorUnit, 0, this.majorUnit, this.decimals, true);
 			else if (this.IsRadar() && this.IsXAxis())
 			{
 				var index = new SeriesValueIndex(this.GetChartGroup().ChartData);
@@ -3050,7 +3050,7 @@ namespace C1.Win.C1Chart
 
 			if (this.IsPolar() && this.IsXAxis())
 			{
-				values = ChartMath.a(this.GetCircularMax(), 0, A_0, this.decimals);
+				values = ChartMath.a(this.GetCircularMax(), 0, A_0, this.decimals, true);
 			}
 			else if (this.IsRadar() && this.IsXAxis())
 			{
@@ -3700,8 +3700,8 @@ namespace C1.Win.C1Chart
 				}
 
 				Point center = this.GetCenterPoint();
-				Size first = new Size(this.l(radius * cos), this.l(radius * sin));
-				Size second = new Size(this.l(-radius * cos), this.l(-radius * sin));
+				Size first = new Size(ChartMath.e(radius * cos), ChartMath.e(radius * sin));
+				Size second = new Size(ChartMath.e(-radius * cos), ChartMath.e(-radius * sin));
 				A_0.DrawLine(pen, center.X + first.Width, center.Y + first.Height, center.X + second.Width, center.Y + second.Height);
 
 				int width = first.Width;
@@ -3805,7 +3805,7 @@ namespace C1.Win.C1Chart
 						}
 					}
 
-					this.i(A_0, new Rectangle(m_location, m_size));
+					base.Draw(A_0, new Rectangle(m_location, m_size));
 					this.m_location = savedLocation;
 					this.m_size = savedSize;
 					titleDrawn = true;
@@ -3813,7 +3813,7 @@ namespace C1.Win.C1Chart
 			}
 
 			if (!titleDrawn)
-				this.i(A_0, A_1);
+				base.Draw(A_0, A_1);
 
 			m_size.Width -= 1;
 			m_size.Height -= 1;
@@ -4057,7 +4057,7 @@ namespace C1.Win.C1Chart
 				text += " ";
 				SizeF size = A_1.MeasureString(text, this.Style.Font);
 				// denominator is reused here as the pixel offset where the pi symbol starts.
-				denominator = base.a(size.Width + 1);
+				denominator = ChartMath.e(size.Width + 1);
 				size = A_1.MeasureString(text + "p", this.Style.Font);
 				bounds = new RectangleF(A_2, size);
 			}
@@ -4104,7 +4104,7 @@ namespace C1.Win.C1Chart
 				this.AdjustContainingRect(ref this.plotRect, this.m_location, this.m_size);
 				// The plot shrinks by the largest label plus three line widths on every side, then
 				// becomes a centred square.
-				int margin = base.a((1f + this.lineWidth) * 3f);
+				int margin = ChartMath.e((1f + this.lineWidth) * 3f);
 				Size size = this.GetMaxLabelSize(A_0);
 				size.Width = -(size.Width + margin);
 				size.Height = -(size.Height + margin);
@@ -4286,7 +4286,7 @@ namespace C1.Win.C1Chart
 				{
 					factor = MinorTickFactor;
 				}
-				tickHalf = this.l((double)this.lineWidth * ((double)factor + 0.5));
+				tickHalf = ChartMath.e((double)this.lineWidth * ((double)factor + 0.5));
 			}
 			int direction;
 			if (this.GetAxesArea().AxisX().isReversed)
@@ -4455,8 +4455,8 @@ namespace C1.Win.C1Chart
 				}
 
 				DataPoint point = new DataPoint(A_6);
-				point.b(point.j() + dx);
-				point.a(point.i() - dy);
+				point.X = point.X + dx;
+				point.Y = point.Y - dy;
 				points[i] = point.h();
 			}
 
@@ -4728,7 +4728,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		private void DrawShiftedLine(Graphics A_0, Pen A_1, Point A_2, Point A_3, int A_4, int A_5)
 		{
-			PlotRect plot = this.GetAxesArea().PlotArea();
+			PlotRect plot = this.GetAxesArea().GetPlotArea();
 
 			if (this.IsHorizontalCompass())
 			{
@@ -4900,7 +4900,7 @@ namespace C1.Win.C1Chart
 			int index = 0;
 			double value = 0;
 			int position = 0;
-			PlotRect plot = this.GetAxesArea().PlotArea();
+			PlotRect plot = this.GetAxesArea().GetPlotArea();
 			Point lineStart = Point.Empty;
 			Point lineEnd = Point.Empty;
 			bool inside = true;
@@ -5556,20 +5556,20 @@ namespace C1.Win.C1Chart
 						{
 							if (A_4)
 							{
-								this.DrawShiftedLine(A_0, pen, new Point(position, this.GetOwnerArea().PlotArea()._top), new Point(position, this.GetOwnerArea().PlotArea()._bottom), A_6, A_7);
+								this.DrawShiftedLine(A_0, pen, new Point(position, this.GetOwnerArea().GetPlotArea()._top), new Point(position, this.GetOwnerArea().GetPlotArea()._bottom), A_6, A_7);
 							}
 							else
 							{
-								this.DrawShiftedLine(A_0, pen, new Point(this.GetOwnerArea().PlotArea()._left, position), new Point(this.GetOwnerArea().PlotArea()._right, position), A_6, A_7);
+								this.DrawShiftedLine(A_0, pen, new Point(this.GetOwnerArea().GetPlotArea()._left, position), new Point(this.GetOwnerArea().GetPlotArea()._right, position), A_6, A_7);
 							}
 						}
 						else if (A_4)
 						{
-							A_0.DrawLine(pen, pixel, (float)this.GetOwnerArea().PlotArea()._top, pixel, (float)this.GetOwnerArea().PlotArea()._bottom);
+							A_0.DrawLine(pen, pixel, (float)this.GetOwnerArea().GetPlotArea()._top, pixel, (float)this.GetOwnerArea().GetPlotArea()._bottom);
 						}
 						else
 						{
-							A_0.DrawLine(pen, (float)this.GetOwnerArea().PlotArea()._left, pixel, (float)this.GetOwnerArea().PlotArea()._right, pixel);
+							A_0.DrawLine(pen, (float)this.GetOwnerArea().GetPlotArea()._left, pixel, (float)this.GetOwnerArea().GetPlotArea()._right, pixel);
 						}
 						pen.Dispose();
 					}
@@ -5719,7 +5719,7 @@ namespace C1.Win.C1Chart
 				PointF[] marker = null;
 				Point point = Point.Empty;
 				Point point2 = Point.Empty;
-				PlotRect plot = this.GetAxesArea().PlotArea();
+				PlotRect plot = this.GetAxesArea().GetPlotArea();
 				int left = plot._left;
 				int right = plot._right;
 				int top = plot._top;
@@ -5846,7 +5846,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		private void DrawReversibleShiftedLine(Point A_0, Point A_1, int A_2, int A_3)
 		{
-			PlotRect plot = this.GetAxesArea().PlotArea();
+			PlotRect plot = this.GetAxesArea().GetPlotArea();
 			Color backColor = plot.Style.BackColor;
 			C1Chart chart = this.GetChart();
 			if (this.IsHorizontalCompass())

@@ -11,43 +11,60 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// ChartCoordData
+	/// The vertices of an alarm zone polygon: X and Y values as doubles, with the element types
+	/// they were given in.
 	/// </summary>
 	internal class ChartCoordData
 	{
-		internal ChartCoordData(ChartCoordHolder p0)
+		/// <summary>
+		/// The X values of the vertices.
+		/// </summary>
+		internal double[] amp = new double[0];
+
+		/// <summary>
+		/// The Y values of the vertices.
+		/// </summary>
+		internal double[] amq = new double[0];
+
+		/// <summary>
+		/// The element types the X values (index 0) and Y values (index 1) were given in.
+		/// </summary>
+		internal Type[] amr = new Type[] { typeof(double), typeof(double) };
+
+		private ChartCoordHolder holder;
+
+		internal ChartCoordData(ChartCoordHolder holder)
 		{
+			this.holder = holder;
 		}
 
+		/// <summary>
+		/// The number of vertices: the shorter of the X and Y values.
+		/// </summary>
 		internal int a()
 		{
-			throw new NotImplementedException();
+			return Math.Min(amp.Length, amq.Length);
 		}
 
-		internal double[] amp
-		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
-		}
-
-		internal double[] amq
-		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
-		}
-
-		internal Type[] amr
-		{
-			get { throw new NotImplementedException(); }
-		}
 		/// <summary>
-		/// ChartCoordType
+		/// Tells the holder the vertices changed.
+		/// </summary>
+		internal void Changed()
+		{
+			holder.Refresh();
+		}
+
+		/// <summary>
+		/// Which array of an alarm zone's polygon a ChartCoordArray holds.
 		/// </summary>
 		internal enum ChartCoordType
 		{
-			DataX,
-			DataY,
-			PointData
+			/// <summary>The x values of the polygon vertices.</summary>
+			DataX = 0,
+			/// <summary>The y values of the polygon vertices.</summary>
+			DataY = 1,
+			/// <summary>The vertices as points.</summary>
+			PointData = 2
 		}
 	}
 }

@@ -11,102 +11,285 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// ChartData
+	/// The data of one chart group: its series, point styles, trend lines and functions, the
+	/// value that marks a hole, and the extremes of the data for the axes.
 	/// </summary>
 	public class ChartData
 	{
-		internal ChartData(ChartGroup p0)
-		{
-		}
+		private ChartGroup group;
+		private ChartDataSeriesCollection seriesList;
+		private PointStylesCollection pointStylesList;
+		private TrendLinesCollection trendsList;
+		private FunctionsCollection functionsList;
+		private DataHighlight highLight;
+		private double hole = double.MaxValue;
 
-		internal C1Chart _chart
+		internal ChartData(ChartGroup group)
 		{
-			get { throw new NotImplementedException(); }
+			this.group = group;
+			seriesList = new ChartDataSeriesCollection(this);
+			pointStylesList = new PointStylesCollection();
+			pointStylesList.ChartData = this;
+			trendsList = new TrendLinesCollection();
+			trendsList.ChartData = this;
+			functionsList = new FunctionsCollection();
+			highLight = new DataHighlight();
+			highLight.ChartData = this;
 		}
 
 		internal ChartGroup _group
 		{
-			get { throw new NotImplementedException(); }
+			get { return group; }
 		}
 
-		internal bool _hasHoles(ChartPlotContext p0)
+		internal C1Chart _chart
 		{
-			throw new NotImplementedException();
+			get { return group._chart; }
 		}
 
-		internal void a(ref double p0, ref double p1, ref double p2, ref double p3)
+		/// <summary>
+		/// Gets the data series of the group.
+		/// </summary>
+		[LocalizationText("Gets the collection of data series.")]
+		public ChartDataSeriesCollection SeriesList
 		{
-			throw new NotImplementedException();
+			get { return seriesList; }
 		}
 
-		internal void a(ref double p0, ref double p1, ref double p2, ref double p3, bool p4, bool p5)
+		/// <summary>
+		/// Gets the point styles that draw selected points differently.
+		/// </summary>
+		[LocalizationText("Gets the collection of point styles.")]
+		public PointStylesCollection PointStylesList
 		{
-			throw new NotImplementedException();
+			get { return pointStylesList; }
 		}
 
-		internal DataHighlight Chart
+		/// <summary>
+		/// Gets the trend lines drawn over the series.
+		/// </summary>
+		[LocalizationText("Gets the collection of trend lines.")]
+		public TrendLinesCollection TrendsList
 		{
-			get { throw new NotImplementedException(); }
+			get { return trendsList; }
 		}
 
 		internal FunctionsCollection FunctionsList
 		{
-			get { throw new NotImplementedException(); }
+			get { return functionsList; }
 		}
 
+		/// <summary>
+		/// The highlight of the series or point under the mouse.
+		/// </summary>
 		internal DataHighlight HighLight
 		{
-			get { throw new NotImplementedException(); }
+			get { return highLight; }
 		}
 
-		internal double Hole
+		/// <summary>
+		/// Gets or sets the value that marks a missing data point; NaN and infinities are holes
+		/// too. Points with a hole value are not drawn and do not count in the axis ranges.
+		/// </summary>
+		[LocalizationText("Gets or sets the value that marks a missing data point.")]
+		public double Hole
 		{
-			get { throw new NotImplementedException(); }
+			get { return hole; }
+			set
+			{
+				if (!hole.Equals(value))
+				{
+					hole = value;
+					group.ResetSeries();
+					NotifyChanges();
+				}
+			}
 		}
 
+		/// <summary>
+		/// True when the value is NaN, an infinity or the hole value.
+		/// </summary>
+		internal bool IsHole(double value)
+		{
+			return double.IsNaN(value) || double.IsInfinity(value) || value == hole;
+		}
+
+		internal ChartDataSeries this[int index]
+		{
+			get { return seriesList[index]; }
+		}
+
+		/// <summary>
+		/// True when any series has a hole in its X or Y values.
+		/// </summary>
+		internal bool _hasHoles()
+		{
+			foreach (ChartDataSeries series in seriesList)
+			{
+				series.Calculator.a(hole, hole);
+				if (series.Calculator.ack)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// True when the group holds no series, so its data is still the default.
+		/// </summary>
 		internal bool IsDefaultWidth()
 		{
-			throw new NotImplementedException();
+			return seriesList.Count == 0;
 		}
 
-		internal bool IsHole(double p0)
-		{
-			throw new NotImplementedException();
-		}
-
+		/// <summary>
+		/// The largest X value of the series that are shown.
+		/// </summary>
 		internal double MaxX
 		{
-			get { throw new NotImplementedException(); }
+			get { return ShownExtremeX(true); }
 		}
 
+		/// <summary>
+		/// The smallest X value of the series that are shown.
+		/// </summary>
 		internal double MinX
 		{
-			get { throw new NotImplementedException(); }
+			get { return ShownExtremeX(false); }
 		}
 
+		private double ShownExtremeX(bool max)
+		{
+			double result = double.NaN;
+			foreach (ChartDataSeries series in seriesList)
+			{
+				if (series.Display != SeriesDisplayEnum.Exclude && series.Display != SeriesDisplayEnum.Hide)
+				{
+					result = Fold(result, max ? series.cacheMaxX : series.cacheMinX, max, false);
+				}
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// The extremes of the series that are not excluded, for the axes; NaN where there is no
+		/// value. Holes are skipped; with logX or logY values that are not positive are skipped
+		/// on that axis. On a stacked group the Y extremes are those of the running sums.
+		/// </summary>
+		internal void a(ref double maxX, ref double minX, ref double maxY, ref double minY, bool logX = false, bool logY = false)
+		{
+			maxX = minX = maxY = minY = double.NaN;
+			bool stacked = group._isStacked;
+			double[] sums = null;
+			foreach (ChartDataSeries series in seriesList)
+			{
+				if (series.Display == SeriesDisplayEnum.Exclude)
+				{
+					continue;
+				}
+				SeriesCalculator calculator = series.Calculator;
+				if (logX && !series._isHistogram)
+				{
+					FoldAll(calculator.Array_X, ref maxX, ref minX, true);
+				}
+				else
+				{
+					maxX = Fold(maxX, series.cacheMaxX, true, logX);
+					minX = Fold(minX, series.cacheMinX, false, logX);
+				}
+				if (stacked)
+				{
+					sums = AddToStack(sums, calculator.Array_Y, ref maxY, ref minY, logY);
+				}
+				else if (logY && !series._isHistogram)
+				{
+					int count = calculator.e();
+					FoldAll(calculator.Array_Y, ref maxY, ref minY, true);
+					if (count > 1)
+					{
+						FoldAll(calculator.c(), ref maxY, ref minY, true);
+					}
+					if (count > 2)
+					{
+						FoldAll(calculator.i(), ref maxY, ref minY, true);
+					}
+					if (count > 3)
+					{
+						FoldAll(calculator.b(), ref maxY, ref minY, true);
+					}
+				}
+				else
+				{
+					maxY = Fold(maxY, series.cacheMaxY, true, logY);
+					minY = Fold(minY, series.cacheMinY, false, logY);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Adds the values of a series to the running sums of the stack (holes add nothing) and
+		/// folds each new sum into the extremes.
+		/// </summary>
+		private double[] AddToStack(double[] sums, double[] values, ref double max, ref double min, bool positiveOnly)
+		{
+			if (sums == null || sums.Length < values.Length)
+			{
+				double[] grown = new double[values.Length];
+				if (sums != null)
+				{
+					sums.CopyTo(grown, 0);
+				}
+				sums = grown;
+			}
+			for (int i = 0; i < values.Length; i++)
+			{
+				if (!IsHole(values[i]))
+				{
+					sums[i] += values[i];
+					max = Fold(max, sums[i], true, positiveOnly);
+					min = Fold(min, sums[i], false, positiveOnly);
+				}
+			}
+			return sums;
+		}
+
+		private void FoldAll(double[] values, ref double max, ref double min, bool positiveOnly)
+		{
+			for (int i = 0; i < values.Length; i++)
+			{
+				max = Fold(max, values[i], true, positiveOnly);
+				min = Fold(min, values[i], false, positiveOnly);
+			}
+		}
+
+		/// <summary>
+		/// The running extreme with value folded in; holes, and with positiveOnly values that are
+		/// not positive, leave it as it is.
+		/// </summary>
+		private double Fold(double extreme, double value, bool max, bool positiveOnly)
+		{
+			if (IsHole(value) || positiveOnly && value <= 0)
+			{
+				return extreme;
+			}
+			if (double.IsNaN(extreme) || (max ? value > extreme : value < extreme))
+			{
+				return value;
+			}
+			return extreme;
+		}
+
+		/// <summary>
+		/// Makes the chart lay out and repaint after the data changed.
+		/// </summary>
 		internal void NotifyChanges()
 		{
-			throw new NotImplementedException();
-		}
-
-		internal PointStylesCollection PointStylesList
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal ChartDataSeriesCollection SeriesList
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal ChartDataSeries this[int p0]
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal TrendLinesCollection TrendsList
-		{
-			get { throw new NotImplementedException(); }
+			if (group._chart != null)
+			{
+				group._ReleaseRenderObject();
+				group.RefreshChart();
+			}
 		}
 	}
 }

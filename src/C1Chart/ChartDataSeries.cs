@@ -70,7 +70,7 @@ namespace C1.Win.C1Chart
             SymbolStyleValue = new ChartSymbolStyle(this);
             PointDataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.f);
             XDataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.a);
-            YDataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.b);
+            YDataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.Y);
             Y1DataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.c);
             Y2DataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.d);
             Y3DataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.e);
@@ -93,12 +93,12 @@ namespace C1.Win.C1Chart
                 C1.Win.C1ChartBase.baseChartStyle style;
                 if (DataLabelValue.StyleName.Length > 0)
                 {
-                    style = chart.ChartLabels._defaultLabelStyle.a(DataLabelValue.StyleName);
+                    style = chart.ChartLabels._defaultLabelStyle.GetOrAddChild(DataLabelValue.StyleName);
                     DataLabelValue._label.setStyle(style);
                     return;
                 }
-                C1.Win.C1ChartBase.baseChartStyle defaultStyle = chart.ChartLabels._defaultLabelStyle.a((string)null, true);
-                DataLabelValue._label.StyleName = defaultStyle.u();
+                C1.Win.C1ChartBase.baseChartStyle defaultStyle = chart.ChartLabels._defaultLabelStyle.GetOrAddChild(null);
+                DataLabelValue._label.StyleName = defaultStyle.GetName();
                 DataLabelValue._label.setStyle(defaultStyle);
             }
         }
@@ -394,13 +394,13 @@ namespace C1.Win.C1Chart
                         case IntervalMethodEnum.Automatic:
                             double intervalStart, intervalWidth;
                             histogram.a(out intervalStart, out intervalWidth);
-                            HistogramIntervals = new global::HistogramCalculator(Calculator.ace, intervalStart, intervalWidth, histogram.IntervalNumber, normalization);
+                            HistogramIntervals = new global::HistogramCalculator(Calculator.Array_Y, intervalStart, intervalWidth, histogram.IntervalNumber, normalization);
                             break;
                         case IntervalMethodEnum.SemiAutomatic:
-                            HistogramIntervals = new global::HistogramCalculator(Calculator.ace, histogram.IntervalStart, histogram.IntervalWidth, histogram.IntervalNumber, normalization);
+                            HistogramIntervals = new global::HistogramCalculator(Calculator.Array_Y, histogram.IntervalStart, histogram.IntervalWidth, histogram.IntervalNumber, normalization);
                             break;
                         case IntervalMethodEnum.XDataBoundaries:
-                            HistogramIntervals = new global::HistogramCalculator(Calculator.ace, Calculator.acd, normalization);
+                            HistogramIntervals = new global::HistogramCalculator(Calculator.Array_Y, Calculator.Array_X, normalization);
                             break;
                         default:
                             isHistogram = false;
@@ -630,7 +630,7 @@ namespace C1.Win.C1Chart
 
         internal double[] GetDoubleValues(int index)
         {
-            return new C1ChartDataConverter(Calculator.d(index)).DoubleValArray;
+            return new C1ChartDataConverter(Calculator.GetValues(index)).DoubleValArray;
         }
 
         [RefreshProperties(RefreshProperties.Repaint)]
@@ -638,7 +638,7 @@ namespace C1.Win.C1Chart
         [LocalizedCategory("Data")]
         public int Length
         {
-            get { return Calculator.a(); }
+            get { return Calculator.GetCount(); }
         }
 
         [LocalizedCategory("Data")]
@@ -736,7 +736,7 @@ namespace C1.Win.C1Chart
                 {
                     return HistogramIntervals.e();
                 }
-                return ComputeMax(Calculator.g(), XDataArray.Hole);
+                return ComputeMax(Calculator.Array_X, XDataArray.Hole);
             }
         }
 
@@ -751,7 +751,7 @@ namespace C1.Win.C1Chart
                 {
                     return HistogramIntervals.g();
                 }
-                return ComputeMin(Calculator.g(), XDataArray.Hole);
+                return ComputeMin(Calculator.Array_X, XDataArray.Hole);
             }
         }
 
@@ -769,7 +769,7 @@ namespace C1.Win.C1Chart
                 {
                     return HistogramIntervals.d();
                 }
-                double max = ComputeMax(Calculator.m(), YDataArray.Hole);
+                double max = ComputeMax(Calculator.Array_Y, YDataArray.Hole);
                 // Without a parent ChartData only the main Y array is taken into account.
                 if (Data != null)
                 {
@@ -814,7 +814,7 @@ namespace C1.Win.C1Chart
                 {
                     return HistogramIntervals.c();
                 }
-                double min = ComputeMin(Calculator.m(), YDataArray.Hole);
+                double min = ComputeMin(Calculator.Array_Y, YDataArray.Hole);
                 if (Data != null)
                 {
                     int valueCount = Calculator.e();
@@ -858,12 +858,12 @@ namespace C1.Win.C1Chart
                 {
                     if (LineStyleValue != null)
                     {
-                        LineStyleValue.d = null;
+                        LineStyleValue.SetNotifier(null);
                     }
                     LineStyleValue = value;
                     if (LineStyleValue != null)
                     {
-                        LineStyleValue.d = this;
+                        LineStyleValue.SetNotifier(this);
                     }
                     NotifyChanges();
                 }
@@ -881,19 +881,19 @@ namespace C1.Win.C1Chart
                 {
                     if (SymbolStyleValue != null)
                     {
-                        SymbolStyleValue.f = null;
+                        SymbolStyleValue.SetNotifier(null);
                     }
                     SymbolStyleValue = value;
                     if (SymbolStyleValue != null)
                     {
-                        SymbolStyleValue.f = this;
+                        SymbolStyleValue.SetNotifier(this);
                     }
                     NotifyChanges();
                 }
             }
         }
 
-        [DefaultValue(FitTypeEnum.Polynom)]
+        [DefaultValue(FitTypeEnum.Line)]
         [RefreshProperties(RefreshProperties.Repaint)]
         [LocalizationText("Gets or sets the curve fit type")]
         public FitTypeEnum FitType
@@ -956,11 +956,11 @@ namespace C1.Win.C1Chart
         public virtual object Clone()
         {
             ChartDataSeries clone = new ChartDataSeries();
-            clone.LineStyleValue.Color = LineStyleValue.b;
-            clone.LineStyleValue.c = LineStyleValue.c;
-            clone.LineStyleValue.um = LineStyleValue.um;
+            clone.LineStyleValue.Color = LineStyleValue.Color;
+            clone.LineStyleValue.Pattern = LineStyleValue.Pattern;
+            clone.LineStyleValue.Thickness = LineStyleValue.Thickness;
             // The copied line settings are marked as set on the clone.
-            clone.LineStyleValue.e = true;
+            clone.LineStyleValue.IsDefault = false;
             clone.SymbolStyleValue.Color = SymbolStyleValue.Color;
             clone.SymbolStyleValue.Shape = SymbolStyleValue.Shape;
             clone.SymbolStyleValue.Size = SymbolStyleValue.Size;
@@ -1079,15 +1079,15 @@ namespace C1.Win.C1Chart
                     pointBuffer = new ArrayList(1000);
                 }
                 pointBuffer.Clear();
-                double scaleX = context.aar;
-                double offsetX = context.aat;
-                double scaleY = context.aas;
-                double offsetY = context.aau;
+                double scaleX = context.HorizontalScale;
+                double offsetX = context.HorizontalOffset;
+                double scaleY = context.VerticalScale;
+                double offsetY = context.VerticalOffset;
                 // PlotFilter is kept within 1 to 10 by its setter, so the default of 1 drops only
                 // points that round to the same pixel as the last kept one.
                 float filter = PlotFilterValue;
-                double[] xValues = Calculator.acd;
-                double[] yValues = Calculator.ace;
+                double[] xValues = Calculator.Array_X;
+                double[] yValues = Calculator.Array_Y;
                 int count = Math.Min(xValues.Length, yValues.Length);
                 if (count == 0)
                 {
@@ -1100,8 +1100,8 @@ namespace C1.Win.C1Chart
                     // The visible index range is found only when one data array is sorted.
                     // Otherwise every point from 0 to count-1 is projected, including points off
                     // screen.
-                    first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.aao.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.aao.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.XAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.XAxis.GetMaximum());
                     // A result of -1 or a reversed pair means no data point lies within the
                     // visible axis range, so nothing is drawn and the pixel cache stays null. It
                     // will be rebuilt on the next call.
@@ -1112,8 +1112,8 @@ namespace C1.Win.C1Chart
                 }
                 else if (Calculator.acm)
                 {
-                    first = C1.Win.C1ChartBase.ChartMath.c(yValues, context.aap.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(yValues, context.aap.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.c(yValues, context.YAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.b(yValues, context.YAxis.GetMaximum());
                     if (first == -1 || last == -1 || last < first)
                     {
                         return;
@@ -1121,7 +1121,7 @@ namespace C1.Win.C1Chart
                 }
                 // On an inverted chart the Y data lies on the horizontal pixel axis, so yValues is
                 // scaled by the horizontal factors and xValues by the vertical ones.
-                if (context.aaq)
+                if (context.IsTransposed)
                 {
                     int px = (int)Math.Round(scaleX * yValues[first] + offsetX);
                     int py = (int)Math.Round(scaleY * xValues[first] + offsetY);
@@ -1201,13 +1201,13 @@ namespace C1.Win.C1Chart
                     pointBuffer = new ArrayList(1000);
                 }
                 pointBuffer.Clear();
-                double scaleX = context.aar;
-                double offsetX = context.aat;
-                double scaleY = context.aas;
-                double offsetY = context.aau;
+                double scaleX = context.HorizontalScale;
+                double offsetX = context.HorizontalOffset;
+                double scaleY = context.VerticalScale;
+                double offsetY = context.VerticalOffset;
                 float filter = PlotFilterValue;
-                double[] xValues = Calculator.acd;
-                double[] yValues = Calculator.ace;
+                double[] xValues = Calculator.Array_X;
+                double[] yValues = Calculator.Array_Y;
                 int count = Math.Min(xValues.Length, yValues.Length);
                 if (count == 0)
                 {
@@ -1217,8 +1217,8 @@ namespace C1.Win.C1Chart
                 int last = count - 1;
                 if (Calculator.acl)
                 {
-                    first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.aao.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.aao.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.XAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.XAxis.GetMaximum());
                     if (first == -1 || last == -1 || last < first)
                     {
                         return new DataPoint[0];
@@ -1226,14 +1226,14 @@ namespace C1.Win.C1Chart
                 }
                 else if (Calculator.acm)
                 {
-                    first = C1.Win.C1ChartBase.ChartMath.c(yValues, context.aap.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(yValues, context.aap.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.c(yValues, context.YAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.b(yValues, context.YAxis.GetMaximum());
                     if (first == -1 || last == -1 || last < first)
                     {
                         return new DataPoint[0];
                     }
                 }
-                if (context.aaq)
+                if (context.IsTransposed)
                 {
                     int px = (int)Math.Round(scaleX * yValues[first] + offsetX);
                     int py = (int)Math.Round(scaleY * xValues[first] + offsetY);
@@ -1314,13 +1314,13 @@ namespace C1.Win.C1Chart
                 // sorted: X when the X data is sorted and the chart is not inverted, or Y when Y
                 // is sorted and the chart is inverted, because inversion swaps which data array
                 // lies along the horizontal pixel axis.
-                bool alongX = Calculator.acl && !context.aaq || !Calculator.acl && context.aaq;
-                double scaleX = context.aar;
-                double offsetX = context.aat;
-                double scaleY = context.aas;
-                double offsetY = context.aau;
-                double[] xValues = Calculator.acd;
-                double[] yValues = Calculator.ace;
+                bool alongX = Calculator.acl && !context.IsTransposed || !Calculator.acl && context.IsTransposed;
+                double scaleX = context.HorizontalScale;
+                double offsetX = context.HorizontalOffset;
+                double scaleY = context.VerticalScale;
+                double offsetY = context.VerticalOffset;
+                double[] xValues = Calculator.Array_X;
+                double[] yValues = Calculator.Array_Y;
                 int count = Math.Min(xValues.Length, yValues.Length);
                 if (count == 0)
                 {
@@ -1330,8 +1330,8 @@ namespace C1.Win.C1Chart
                 int last = count - 1;
                 if (Calculator.acl)
                 {
-                    first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.aao.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.aao.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.XAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.XAxis.GetMaximum());
                     if (first == -1 || last == -1 || last < first)
                     {
                         return;
@@ -1342,8 +1342,8 @@ namespace C1.Win.C1Chart
                     // This branch runs whenever X is not sorted, so it assumes Y is sorted;
                     // ChartMath.c and ChartMath.b return -1 when no index falls within the axis
                     // limits.
-                    first = C1.Win.C1ChartBase.ChartMath.c(yValues, context.aap.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(yValues, context.aap.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.c(yValues, context.YAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.b(yValues, context.YAxis.GetMaximum());
                     if (first == -1 || last == -1 || last < first)
                     {
                         return;
@@ -1352,7 +1352,7 @@ namespace C1.Win.C1Chart
                 // After the swap, xValues holds the values along the horizontal pixel axis, so the
                 // projection below can use scaleX with xValues and scaleY with yValues in both
                 // orientations.
-                if (context.aaq)
+                if (context.IsTransposed)
                 {
                     double[] swap = xValues;
                     xValues = yValues;
@@ -1459,13 +1459,13 @@ namespace C1.Win.C1Chart
                 {
                     pointBuffer.Clear();
                 }
-                bool alongX = Calculator.acl && !context.aaq || !Calculator.acl && context.aaq;
-                double scaleX = context.aar;
-                double offsetX = context.aat;
-                double scaleY = context.aas;
-                double offsetY = context.aau;
-                double[] xValues = Calculator.acd;
-                double[] yValues = Calculator.ace;
+                bool alongX = Calculator.acl && !context.IsTransposed || !Calculator.acl && context.IsTransposed;
+                double scaleX = context.HorizontalScale;
+                double offsetX = context.HorizontalOffset;
+                double scaleY = context.VerticalScale;
+                double offsetY = context.VerticalOffset;
+                double[] xValues = Calculator.Array_X;
+                double[] yValues = Calculator.Array_Y;
                 int count = Math.Min(xValues.Length, yValues.Length);
                 if (count == 0)
                 {
@@ -1475,8 +1475,8 @@ namespace C1.Win.C1Chart
                 int last = count - 1;
                 if (Calculator.acl)
                 {
-                    first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.aao.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.aao.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.XAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.XAxis.GetMaximum());
                     if (first == -1 || last == -1 || last < first)
                     {
                         return new DataPoint[0];
@@ -1484,15 +1484,15 @@ namespace C1.Win.C1Chart
                 }
                 else
                 {
-                    first = C1.Win.C1ChartBase.ChartMath.c(yValues, context.aap.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(yValues, context.aap.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.c(yValues, context.YAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.b(yValues, context.YAxis.GetMaximum());
                     if (first == -1 || last == -1 || last < first)
                     {
                         return new DataPoint[0];
                     }
                 }
                 double px, py;
-                if (context.aaq)
+                if (context.IsTransposed)
                 {
                     px = scaleX * yValues[first] + offsetX;
                     py = scaleY * xValues[first] + offsetY;
@@ -1523,7 +1523,7 @@ namespace C1.Win.C1Chart
                 float step = 1f;
                 for (int i = first + 1; i <= last; i++)
                 {
-                    if (context.aaq)
+                    if (context.IsTransposed)
                     {
                         px = scaleX * yValues[i] + offsetX;
                         py = scaleY * xValues[i] + offsetY;
@@ -1599,12 +1599,12 @@ namespace C1.Win.C1Chart
         {
             // An empty array, not null, is returned when the series has no computed data, so
             // callers can iterate over the result without a check.
-            if (Calculator == null || Calculator.acd == null || Calculator.ace == null || XDataArray == null || YDataArray == null)
+            if (Calculator == null || Calculator.Array_X == null || Calculator.Array_Y == null || XDataArray == null || YDataArray == null)
             {
                 return new DataPoint[0];
             }
-            // The hole values are passed to the calculator before acd and ace are read by the
-            // drawing helpers below.
+            // The hole values are passed to the calculator before Array_X and Array_Y are read by
+            // the drawing helpers below.
             Calculator.a(XDataArray.Hole, YDataArray.Hole);
             // Plain line drawing, used when there are no symbols, draws here and returns an empty
             // array. When symbols are shown, or when Calculator.ack is set, the thinned data

@@ -11,10 +11,9 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// ChartDataSeriesEventArgs
+	/// Data of the DataSeriesChanged event, raised when a series, its styles or its data change.
 	/// </summary>
 	public class ChartDataSeriesEventArgs : System.EventArgs
 	{
-
 	}
 }

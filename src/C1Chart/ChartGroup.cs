@@ -168,6 +168,11 @@ namespace C1.Win.C1Chart
 			}
 		}
 
+		internal ChartGroups _groups
+		{
+			get { return m_chartGroups; }
+		}
+
 		internal void ApplyDataChanges()
 		{
 			// Reads m_chartData with no null check, so it needs a group built by the public
@@ -745,8 +750,8 @@ namespace C1.Win.C1Chart
 				return false;
 			}
 			DataPoint dataPoint = this.plotCacheField.CoordToDataCoord(XCoord, YCoord);
-			XDataCoord = dataPoint.GetX();
-			YDataCoord = dataPoint.GetY();
+			XDataCoord = dataPoint.X;
+			YDataCoord = dataPoint.Y;
 			return true;
 		}
 
@@ -784,9 +789,9 @@ namespace C1.Win.C1Chart
                 // The pixel outputs have already been written at this point. On a log axis a value
                 // of zero or less has no position, so the method returns false but leaves those
                 // pixels in place.
-                if (XDataCoord <= 0 && context.xAxis != null && context.xAxis.GetLogScale())
+                if (XDataCoord <= 0 && context.XAxis != null && context.XAxis.GetLogScale())
                     return false;
-                if (YDataCoord <= 0 && context.yAxis != null && context.yAxis.GetLogScale())
+                if (YDataCoord <= 0 && context.YAxis != null && context.YAxis.GetLogScale())
                     return false;
             }
 			
@@ -825,9 +830,9 @@ namespace C1.Win.C1Chart
                 // These log-scale checks run before any conversion. If they fail, the pixel
                 // outputs keep whatever the caller passed in, unlike the NaN case, which sets them
                 // to -1.
-                if (XDataCoord <= 0 && context.xAxis != null && context.xAxis.GetLogScale())
+                if (XDataCoord <= 0 && context.XAxis != null && context.XAxis.GetLogScale())
                     return false;
-                if (YDataCoord <= 0 && context.yAxis != null && context.yAxis.GetLogScale())
+                if (YDataCoord <= 0 && context.YAxis != null && context.YAxis.GetLogScale())
                     return false;
 
                 // A plot context gives sub-pixel results. Any other cache only gives whole-pixel
@@ -1111,7 +1116,7 @@ namespace C1.Win.C1Chart
 
 		}
 
-		private void _ReleaseRenderObject()
+		internal void _ReleaseRenderObject()
 		{
 			if(_chart != null && _chart._chartarea != null)
 			{

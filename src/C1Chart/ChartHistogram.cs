@@ -1,58 +1,146 @@
 namespace C1.Win.C1Chart
 {
 	using System;
-	using System.Collections;
 	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
 	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// ChartHistogram
+	/// The interval settings and display type of a series in a histogram chart.
 	/// </summary>
+	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class ChartHistogram
 	{
-		internal ChartHistogram(ChartDataSeries p0)
+		private ChartDataSeries series;
+		private DisplayTypeEnum displayType = DisplayTypeEnum.Histogram;
+		private IntervalMethodEnum intervalMethod = IntervalMethodEnum.Automatic;
+		private int intervalNumber = 10;
+		private double intervalStart;
+		private double intervalWidth = 1;
+
+		internal ChartHistogram(ChartDataSeries owner)
 		{
+			series = owner;
 		}
 
-		internal void a(out double p0, out double p1)
+		/// <summary>
+		/// Automatic intervals: IntervalNumber equal intervals from the smallest to the largest Y
+		/// value of the series (holes left out). Without values, or when all values are equal,
+		/// the width is 1.
+		/// </summary>
+		internal void a(out double start, out double width)
 		{
-			throw new NotImplementedException();
+			double min = double.MaxValue, max = double.MinValue;
+			double[] values = (series == null) ? null : (double[])series.Y.CopyDataOut(typeof(double));
+			if (values != null)
+			{
+				foreach (double v in values)
+				{
+					if (series.IsHole(v))
+						continue;
+					min = Math.Min(min, v);
+					max = Math.Max(max, v);
+				}
+			}
+			if (min > max)
+			{
+				start = 0;
+				width = 1;
+				return;
+			}
+			start = min;
+			width = (max - min) / intervalNumber;
+			if (width <= 0)
+				width = 1;
 		}
 
 		internal ChartDataSeries acz
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			get { return series; }
+			set { series = value; }
 		}
 
-		internal DisplayTypeEnum DisplayType
+		private void OnChanged()
 		{
-			get { throw new NotImplementedException(); }
+			if (series != null)
+				series.NotifyChanges();
 		}
 
-		internal IntervalMethodEnum IntervalCreationMethod
+		/// <summary>
+		/// Gets or sets whether the series is drawn as bars or as a frequency line through the
+		/// interval midpoints.
+		/// </summary>
+		[DefaultValue(DisplayTypeEnum.Histogram),
+		 LocalizationText("Gets or sets whether the series is drawn as bars or as a frequency line through the interval midpoints.")]
+		public DisplayTypeEnum DisplayType
 		{
-			get { throw new NotImplementedException(); }
+			get { return displayType; }
+			set
+			{
+				displayType = value;
+				OnChanged();
+			}
 		}
 
-		internal int IntervalNumber
+		/// <summary>
+		/// Gets or sets how the intervals are made: from the data range (Automatic), from
+		/// IntervalStart and IntervalWidth (SemiAutomatic) or between the X values of the series
+		/// (XDataBoundaries).
+		/// </summary>
+		[DefaultValue(IntervalMethodEnum.Automatic),
+		 LocalizationText("Gets or sets how the histogram intervals are made.")]
+		public IntervalMethodEnum IntervalCreationMethod
 		{
-			get { throw new NotImplementedException(); }
+			get { return intervalMethod; }
+			set
+			{
+				intervalMethod = value;
+				OnChanged();
+			}
 		}
 
-		internal double IntervalStart
+		/// <summary>
+		/// Gets or sets the number of intervals (Automatic and SemiAutomatic).
+		/// </summary>
+		[DefaultValue(10),
+		 LocalizationText("Gets or sets the number of intervals.")]
+		public int IntervalNumber
 		{
-			get { throw new NotImplementedException(); }
+			get { return intervalNumber; }
+			set
+			{
+				intervalNumber = value;
+				OnChanged();
+			}
 		}
 
-		internal double IntervalWidth
+		/// <summary>
+		/// Gets or sets the lower edge of the first interval (SemiAutomatic).
+		/// </summary>
+		[DefaultValue(0.0),
+		 LocalizationText("Gets or sets the lower edge of the first interval.")]
+		public double IntervalStart
 		{
-			get { throw new NotImplementedException(); }
+			get { return intervalStart; }
+			set
+			{
+				intervalStart = value;
+				OnChanged();
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the width of each interval (SemiAutomatic).
+		/// </summary>
+		[DefaultValue(1.0),
+		 LocalizationText("Gets or sets the width of each interval.")]
+		public double IntervalWidth
+		{
+			get { return intervalWidth; }
+			set
+			{
+				intervalWidth = value;
+				OnChanged();
+			}
 		}
 	}
 }

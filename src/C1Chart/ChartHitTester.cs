@@ -115,7 +115,7 @@ namespace C1.Win.C1Chart {
 											int margin,
 											ref int sers ) {
 			int delta = -1;
-			PlotElementEnum pel = PlotElementEnum.Points;
+			PlotElementEnum pel = PlotElementEnum.Point;
 			// Line-like charts are matched against whole series segments; the rest against
 			// individual points.
 			if( group.ChartType == default(Chart2DTypeEnum) ||

@@ -194,7 +194,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
         public bool ShouldSerializeStyle()
         {
-            return Style._style._ParentUsed();
+            return Style._style.ShouldSerialize();
         }
 
 		/// <summary>
@@ -202,7 +202,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
         public void ResetStyle()
         {
-            Style._style._ResetParent();
+            Style._style.Reset();
         }
 
         /// <summary>
@@ -583,7 +583,7 @@ namespace C1.Win.C1Chart
                 // style.
                 if (label.Style == null)
                 {
-                    baseChartStyle style = m_Labels._defaultLabelStyle.Clone(null);
+                    baseChartStyle style = m_Labels._defaultLabelStyle.GetOrAddChild(null);
                     label.StyleName = style.GetName();
                     label.setStyle(style);
                 }
@@ -767,7 +767,7 @@ namespace C1.Win.C1Chart
             m_pChart = chart;
             // Default label style inherits from the chart style and starts with a transparent
             // background.
-            m_defaultStyle = new baseChartStyle(m_pChart.PropBag2("LabelStyleDefault", m_pChart.Style._style));
+            m_defaultStyle = new baseChartStyle(m_pChart.AddStyleFromChartStyle("LabelStyleDefault", m_pChart.Style._style));
             m_defaultStyle.BackColor = Color.Transparent;
             m_defaultStyle.setAsDefaultStyle();
             m_defaultStyle.StyleChanged += new baseChartStyleEventHandler(styleChanged);
@@ -1282,7 +1282,7 @@ namespace C1.Win.C1Chart
                                     // On a vertical plot the data Y value maps to the screen X
                                     // coordinate and the data X value maps to the screen Y
                                     // coordinate.
-                                    if (cache.IsVertical)
+                                    if (cache.IsTransposed)
                                     {
                                         for(int i=0; i<n; i++)
                                         {
@@ -1292,10 +1292,10 @@ namespace C1.Win.C1Chart
 									            // Linear mapping, for example y=5 with Le_XV=2 and
 									            // Le_XD=10 gives px=20.
 									            int px = (int)Math.Round
-									            (y[i] * cache.Le_XV + cache.Le_XD);
+									            (y[i] * cache.HorizontalScale + cache.HorizontalOffset);
 
 									            int py = (int)Math.Round
-									            (x[i] * cache.Le_YV + cache.Le_YD);
+									            (x[i] * cache.VerticalScale + cache.VerticalOffset);
 
 									            arr.Add(new Point(px, py));
                                             }
@@ -1309,10 +1309,10 @@ namespace C1.Win.C1Chart
                                                 && y[i] >= ymin && y[i] <= ymax)
                                             {
 									            int px = (int)Math.Round
-									            (x[i] * cache.Le_XV + cache.Le_XD);
+									            (x[i] * cache.HorizontalScale + cache.HorizontalOffset);
 
 									            int py = (int)Math.Round
-									            (y[i] * cache.Le_YV + cache.Le_YD);
+									            (y[i] * cache.VerticalScale + cache.VerticalOffset);
 
 									            arr.Add(new Point(px, py));
                                             }

@@ -11,119 +11,143 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// ChartLineStyle
+	/// The colour, pattern and thickness of a line; a change is passed on to the owner (a series,
+	/// point style, trend line, normal curve or highlight) so that the chart repaints.
 	/// </summary>
+	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class ChartLineStyle : System.ICloneable
 	{
-		internal ChartLineStyle(NormalCurve p0)
-		{
-		}
-
-		internal ChartLineStyle(ChartDataSeries p0)
-		{
-		}
+		private Color color = Color.Empty;
+		private LinePatternEnum pattern = LinePatternEnum.Solid;
+		private LinePatternEnum defaultPattern = LinePatternEnum.Solid;
+		private int thickness = 1;
+		private bool isDefault = true;
+		private iNotifyChanges owner;
 
 		internal ChartLineStyle()
 		{
 		}
 
-		internal Pen _createPen()
+		internal ChartLineStyle(iNotifyChanges owner)
 		{
-			throw new NotImplementedException();
+			this.owner = owner;
 		}
 
-		internal Pen _createPen(bool p0)
+		/// <summary>
+		/// Gets or sets the line colour.
+		/// </summary>
+		[DefaultValue(typeof(Color), "")]
+		[LocalizationText("Gets or sets the line color.")]
+		public Color Color
 		{
-			throw new NotImplementedException();
+			get { return color; }
+			set
+			{
+				color = value;
+				Changed();
+			}
 		}
 
-		internal void _set_anch(iNotifyChanges p0)
+		/// <summary>
+		/// Gets or sets the line pattern; None draws no line.
+		/// </summary>
+		[LocalizationText("Gets or sets the line pattern.")]
+		public LinePatternEnum Pattern
 		{
-			throw new NotImplementedException();
+			get { return pattern; }
+			set
+			{
+				pattern = value;
+				Changed();
+			}
 		}
 
-		internal void AddChange(TrendLine p0)
+		/// <summary>
+		/// Gets or sets the line thickness in pixels.
+		/// </summary>
+		[DefaultValue(1)]
+		[LocalizationText("Gets or sets the line thickness.")]
+		public int Thickness
 		{
-			throw new NotImplementedException();
+			get { return thickness; }
+			set
+			{
+				thickness = value;
+				Changed();
+			}
 		}
 
-		internal Color b
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal LinePatternEnum c
-		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
-		}
-
-		public object Clone()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal Color Color
-		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
-		}
-
-		internal ChartDataSeries d
-		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
-		}
-
+		/// <summary>
+		/// The pattern that Pattern resets to and is not serialized at.
+		/// </summary>
 		internal LinePatternEnum DefaultPattern
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			get { return defaultPattern; }
+			set { defaultPattern = value; }
 		}
 
-		internal bool e
-		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
-		}
-
+		/// <summary>
+		/// True while no value has been set, so a series added to a chart still takes the
+		/// default colour of its position.
+		/// </summary>
 		internal bool IsDefault
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			get { return isDefault; }
+			set { isDefault = value; }
 		}
 
-		internal LinePatternEnum Pattern
+		/// <summary>
+		/// The pattern is saved only when it differs from DefaultPattern.
+		/// </summary>
+		private bool ShouldSerializePattern()
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			return pattern != defaultPattern;
 		}
 
-		internal void SetEventNotifier(DataHighlight p0)
+		/// <summary>
+		/// Sets the object told about changes; null detaches the style.
+		/// </summary>
+		internal void SetNotifier(iNotifyChanges owner)
 		{
-			throw new NotImplementedException();
+			this.owner = owner;
 		}
 
-		internal void SetNotifier(NormalCurve p0)
+		private void Changed()
 		{
-			throw new NotImplementedException();
+			isDefault = false;
+			if (owner != null)
+			{
+				owner.NotifyChanges();
+			}
 		}
 
-		internal int StrokeWidth
+		/// <summary>
+		/// A pen for the line. When the pattern is None there is no line: the result is null, or a
+		/// transparent pen when alwaysCreate is true (for callers that draw with it unchecked).
+		/// </summary>
+		internal Pen _createPen(bool alwaysCreate = false)
 		{
-			get { throw new NotImplementedException(); }
+			if (pattern == LinePatternEnum.None)
+			{
+				return alwaysCreate ? new Pen(Color.Transparent, thickness) : null;
+			}
+			Pen pen = new Pen(color, thickness);
+			pen.DashStyle = (DashStyle)pattern;
+			return pen;
 		}
 
-		internal float Thickness
+		/// <summary>
+		/// A copy of the values, with no owner.
+		/// </summary>
+		object ICloneable.Clone()
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
-		}
-
-		internal float um
-		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			ChartLineStyle copy = new ChartLineStyle();
+			copy.color = color;
+			copy.pattern = pattern;
+			copy.defaultPattern = defaultPattern;
+			copy.thickness = thickness;
+			copy.isDefault = isDefault;
+			return copy;
 		}
 	}
 }

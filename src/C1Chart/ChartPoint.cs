@@ -11,23 +11,18 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// ChartPoint
+	/// A point of two double coordinates, the base of <see cref="DataPoint"/>.
 	/// </summary>
 	internal class ChartPoint
 	{
-		internal double GetX()
-		{
-			throw new NotImplementedException();
-		}
+		/// <summary>
+		/// The X coordinate, in data or pixel units as the owner uses it.
+		/// </summary>
+		internal double X;
 
-		internal double GetY()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void SetX(double p0)
-		{
-			throw new NotImplementedException();
-		}
+		/// <summary>
+		/// The Y coordinate, in data or pixel units as the owner uses it.
+		/// </summary>
+		internal double Y;
 	}
 }

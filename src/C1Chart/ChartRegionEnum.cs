@@ -1,27 +1,25 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// ChartRegionEnum
+	/// Part of the chart under a point, as C1Chart.ChartRegionFromCoord reports it. The values
+	/// follow the region codes of baseChart.GetRegionCode.
 	/// </summary>
-	internal enum ChartRegionEnum
+	public enum ChartRegionEnum
 	{
-		ChartLabel,
-		Footer,
-		Header,
-		Legend,
-		PlotArea,
-		XAxis,
-		Y2Axis,
-		YAxis
+		/// <summary>Outside the control.</summary>
+		Nowhere = 0,
+		/// <summary>On the control, in none of the parts below.</summary>
+		Chart = 1,
+		Header = 2,
+		Footer = 3,
+		Legend = 4,
+		/// <summary>The chart area outside the plot area and the axes.</summary>
+		ChartArea = 5,
+		XAxis = 6,
+		YAxis = 7,
+		Y2Axis = 8,
+		PlotArea = 9,
+		/// <summary>A chart label.</summary>
+		ChartLabel = 10
 	}
 }

@@ -11,67 +11,36 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// ChartRendererBase
+	/// The base of renderers that lay their drawings out in whole pixels (PieChartRenderer).
 	/// </summary>
 	internal abstract class ChartRendererBase : C1.Win.C1Chart.ChartElement
 	{
-		internal ChartRendererBase(PlotRect p0, ChartGroup p1) : base(p0, p1)
+		internal ChartRendererBase(PlotRect plotArea, ChartGroup group) : base(plotArea, group)
 		{
 		}
 
-		internal bool Animate
+		/// <summary>
+		/// Half the value, rounded toward zero.
+		/// </summary>
+		internal int Half(int value)
 		{
-			get { throw new NotImplementedException(); }
+			return value / 2;
 		}
 
-		internal Color Border
+		/// <summary>
+		/// The rectangle in float coordinates.
+		/// </summary>
+		internal RectangleF MakeFinalSize(Rectangle r)
 		{
-			get { throw new NotImplementedException(); }
+			return new RectangleF(r.X, r.Y, r.Width, r.Height);
 		}
 
-		internal C1Chart ChartGroupImpl
+		/// <summary>
+		/// The value rounded to the nearest whole number.
+		/// </summary>
+		internal int RoundInt(double value)
 		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal PlotRect Container
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal int Divide(int p0, int p1)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal EffectsEngine EffectsPainter
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal bool ForceBorders
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal int Half(int p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal RectangleF MakeFinalSize(Rectangle p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal PlotRect PlotArea
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal int RoundInt(double p0)
-		{
-			throw new NotImplementedException();
+			return (int)Math.Round(value);
 		}
 	}
 }

@@ -11,67 +11,143 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// ChartSymbolStyle
+	/// The shape, size and colours of the symbol drawn at each point; a change is passed on to
+	/// the owner so that the chart repaints.
 	/// </summary>
+	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class ChartSymbolStyle : System.ICloneable
 	{
-		internal ChartSymbolStyle(ChartDataSeries p0)
-		{
-		}
+		private SymbolShapeEnum shape = SymbolShapeEnum.Dot;
+		private Color color = Color.Empty;
+		private int size = 5;
+		private Color outlineColor = Color.Empty;
+		private int outlineWidth = 1;
+		private bool isDefault = true;
+		private iNotifyChanges owner;
 
 		internal ChartSymbolStyle()
 		{
 		}
 
-		internal void _set_anch(iNotifyChanges p0)
+		internal ChartSymbolStyle(iNotifyChanges owner)
 		{
-			throw new NotImplementedException();
+			this.owner = owner;
 		}
 
-		public object Clone()
+		/// <summary>
+		/// Gets or sets the symbol shape; None draws no symbol.
+		/// </summary>
+		[DefaultValue(SymbolShapeEnum.Dot)]
+		[LocalizationText("Gets or sets the symbol shape.")]
+		public SymbolShapeEnum Shape
 		{
-			throw new NotImplementedException();
+			get { return shape; }
+			set
+			{
+				shape = value;
+				Changed();
+			}
 		}
 
-		internal Color Color
+		/// <summary>
+		/// Gets or sets the symbol fill colour.
+		/// </summary>
+		[DefaultValue(typeof(Color), "")]
+		[LocalizationText("Gets or sets the symbol color.")]
+		public Color Color
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			get { return color; }
+			set
+			{
+				color = value;
+				Changed();
+			}
 		}
 
-		internal ChartDataSeries f
+		/// <summary>
+		/// Gets or sets the symbol size in pixels.
+		/// </summary>
+		[DefaultValue(5)]
+		[LocalizationText("Gets or sets the symbol size.")]
+		public int Size
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			get { return size; }
+			set
+			{
+				size = value;
+				Changed();
+			}
 		}
 
-		internal Color OutlineColor
+		/// <summary>
+		/// Gets or sets the outline colour; Empty draws no outline.
+		/// </summary>
+		[DefaultValue(typeof(Color), "")]
+		[LocalizationText("Gets or sets the symbol outline color.")]
+		public Color OutlineColor
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			get { return outlineColor; }
+			set
+			{
+				outlineColor = value;
+				Changed();
+			}
 		}
 
-		internal int OutlineWidth
+		/// <summary>
+		/// Gets or sets the outline width in pixels.
+		/// </summary>
+		[DefaultValue(1)]
+		[LocalizationText("Gets or sets the symbol outline width.")]
+		public int OutlineWidth
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			get { return outlineWidth; }
+			set
+			{
+				outlineWidth = value;
+				Changed();
+			}
 		}
 
-		internal void SetEventNotifier(DataHighlight p0)
+		/// <summary>
+		/// True while no value has been set, so a series added to a chart still takes the
+		/// default colour and shape of its position.
+		/// </summary>
+		internal bool IsDefault
 		{
-			throw new NotImplementedException();
+			get { return isDefault; }
 		}
 
-		internal SymbolShapeEnum Shape
+		/// <summary>
+		/// Sets the object told about changes; null detaches the style.
+		/// </summary>
+		internal void SetNotifier(iNotifyChanges owner)
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			this.owner = owner;
 		}
 
-		internal int Size
+		private void Changed()
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			isDefault = false;
+			if (owner != null)
+			{
+				owner.NotifyChanges();
+			}
+		}
+
+		/// <summary>
+		/// A copy of the values, with no owner.
+		/// </summary>
+		object ICloneable.Clone()
+		{
+			ChartSymbolStyle copy = new ChartSymbolStyle();
+			copy.shape = shape;
+			copy.color = color;
+			copy.size = size;
+			copy.outlineColor = outlineColor;
+			copy.outlineWidth = outlineWidth;
+			copy.isDefault = isDefault;
+			return copy;
 		}
 	}
 }

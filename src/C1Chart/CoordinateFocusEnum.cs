@@ -1,22 +1,15 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// CoordinateFocusEnum
+	/// Which coordinates count when the nearest data point to a position is sought.
 	/// </summary>
 	public enum CoordinateFocusEnum
 	{
-		XandYCoord,
-		XCoord,
-		YCoord
+		/// <summary>Only the x distance.</summary>
+		XCoord = 0,
+		/// <summary>Only the y distance.</summary>
+		YCoord = 1,
+		/// <summary>The distance in both directions.</summary>
+		XandYCoord = 2
 	}
 }

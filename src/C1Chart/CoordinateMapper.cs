@@ -11,83 +11,123 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// CoordinateMapper
+	/// Maps data values to pixels and back with the scale and offset of the two axes
+	/// (pixel = value * ChartAxis.GetScale() + ChartAxis.GetOffset()). The axes already hold the
+	/// plot rectangle, the range and the reversal in their scale and offset; log axes take values
+	/// that are already logarithms (ChartElement.ApplyLogScale). On a transposed (inverted) chart
+	/// the X values run along the screen's vertical and the Y values along its horizontal.
 	/// </summary>
 	internal class CoordinateMapper
 	{
-		internal PointF[] _2DTransform(DataPoint[] p0)
+		private double scaleX;
+		private double scaleY;
+		private double offsetX;
+		private double offsetY;
+		private bool transposed;
+
+		/// <summary>
+		/// A mapper for the given scales and offsets of the X and Y axes.
+		/// </summary>
+		internal CoordinateMapper(double scaleX, double scaleY, double offsetX, double offsetY, bool transposed)
 		{
-			throw new NotImplementedException();
+			this.scaleX = scaleX;
+			this.scaleY = scaleY;
+			this.offsetX = offsetX;
+			this.offsetY = offsetY;
+			this.transposed = transposed;
 		}
 
-		internal void _clear()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void a()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal PointF a(DataPoint p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal PointF[] b(DataPoint[] p0)
-		{
-			throw new NotImplementedException();
-		}
-
+		/// <summary>
+		/// Ends the use of the mapper; it holds no resources, so nothing is left to release.
+		/// </summary>
 		internal void Dispose()
 		{
-			throw new NotImplementedException();
 		}
 
-		internal void FixModelCoordinates(DataPoint[] p0)
+		/// <summary>
+		/// The pixel of a data point.
+		/// </summary>
+		internal PointF GetPoint(DataPoint p)
 		{
-			throw new NotImplementedException();
+			double x, y;
+			ToPixels(p.X, p.Y, out x, out y);
+			return new PointF((float)x, (float)y);
 		}
 
-		internal void Flush()
+		/// <summary>
+		/// The pixels of the data points.
+		/// </summary>
+		internal PointF[] GetPoints(DataPoint[] points)
 		{
-			throw new NotImplementedException();
+			PointF[] result = new PointF[points.Length];
+			for (int i = 0; i < points.Length; i++)
+				result[i] = GetPoint(points[i]);
+			return result;
 		}
 
-		internal PointF GetPoint(DataPoint p0)
+		/// <summary>
+		/// The data value at a pixel: the inverse of <see cref="GetPoint"/>.
+		/// </summary>
+		internal DataPoint GetDataPoint(double pixelX, double pixelY)
 		{
-			throw new NotImplementedException();
+			if (transposed)
+				return new DataPoint((pixelY - offsetX) / scaleX, (pixelX - offsetY) / scaleY);
+			return new DataPoint((pixelX - offsetX) / scaleX, (pixelY - offsetY) / scaleY);
 		}
 
-		internal PointF[] GetPoints(DataPoint[] p0)
+		/// <summary>
+		/// New points holding the pixels of the data points, in double precision.
+		/// </summary>
+		internal DataPoint[] Transform(DataPoint[] points)
 		{
-			throw new NotImplementedException();
+			DataPoint[] result = new DataPoint[points.Length];
+			for (int i = 0; i < points.Length; i++)
+			{
+				double x, y;
+				ToPixels(points[i].X, points[i].Y, out x, out y);
+				result[i] = new DataPoint(x, y);
+			}
+			return result;
 		}
 
-		internal void Release()
+		/// <summary>
+		/// The box in pixels: its corner (Left, Top) and the opposite corner are mapped, so the
+		/// width or height turns negative where an axis runs against the screen.
+		/// </summary>
+		internal CandleBox TransformBox(CandleBox box)
 		{
-			throw new NotImplementedException();
+			double x1, y1, x2, y2;
+			ToPixels(box.Left, box.Top, out x1, out y1);
+			ToPixels(box.Left + box.Width, box.Top + box.Height, out x2, out y2);
+			return new CandleBox(x1, y1, x2 - x1, y2 - y1);
 		}
 
-		internal DataPoint[] Transform(DataPoint[] p0)
+		/// <summary>
+		/// Replaces the data values of the points by their pixels.
+		/// </summary>
+		internal void TransformPoints(DataPoint[] points)
 		{
-			throw new NotImplementedException();
+			foreach (DataPoint p in points)
+			{
+				double x, y;
+				ToPixels(p.X, p.Y, out x, out y);
+				p.X = x;
+				p.Y = y;
+			}
 		}
 
-		internal PointF Transform(DataPoint p0)
+		private void ToPixels(double dataX, double dataY, out double x, out double y)
 		{
-			throw new NotImplementedException();
-		}
-
-		internal CandleBox TransformBox(CandleBox p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void TransformPoints(DataPoint[] p0)
-		{
-			throw new NotImplementedException();
+			if (transposed)
+			{
+				x = dataY * scaleY + offsetY;
+				y = dataX * scaleX + offsetX;
+			}
+			else
+			{
+				x = dataX * scaleX + offsetX;
+				y = dataY * scaleY + offsetY;
+			}
 		}
 	}
 }

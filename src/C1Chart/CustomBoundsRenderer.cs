@@ -11,29 +11,69 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// CustomBoundsRenderer
+	/// The plot cache of a Gantt chart: the rectangle of each task bar drawn (Row is the series,
+	/// Column the point) and, in 3D, the bars' shapes.
 	/// </summary>
 	internal class CustomBoundsRenderer : C1.Win.C1Chart.ChartPlotContext
 	{
-		internal CustomBoundsRenderer(PlotRect p0, ChartGroup p1) : base(p0, p1)
+		private CellBoundsList bounds;
+
+		internal CustomBoundsRenderer(PlotRect plotArea, ChartGroup group) : base(plotArea, group)
 		{
 		}
 
+		/// <summary>
+		/// The bars drawn, as CellLocation items.
+		/// </summary>
 		internal CellBoundsList Bounds
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			get { return bounds; }
+			set { bounds = value; }
 		}
 
-		internal void Init(PlotRect p0, double p1, double p2, double p3, double p4)
+		/// <summary>
+		/// The bar under the pixel (or its 3D shape) is a hit at distance 0; otherwise the bar
+		/// nearest the pixel is found.
+		/// </summary>
+		public override bool a(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
 		{
-			throw new NotImplementedException();
+			distance = -1;
+			if (HitShape(x, y, ref seriesIndex, out pointIndex))
+			{
+				distance = 0;
+				return true;
+			}
+			if (bounds == null)
+				return false;
+			bool anySeries = seriesIndex < 0 || seriesIndex >= d().Count;
+			double best = double.MaxValue;
+			foreach (CellLocation bar in bounds)
+			{
+				if (!(anySeries || bar.Row == seriesIndex))
+					continue;
+				Rectangle r = bar.Bounds;
+				double dist = Distance(r, x, y, focus);
+				if (dist < best)
+				{
+					best = dist;
+					seriesIndex = bar.Row;
+					pointIndex = bar.Column;
+				}
+			}
+			if (pointIndex < 0)
+				return false;
+			distance = (int)Math.Round(best);
+			return true;
 		}
 
-		internal ExtraShapeList Shapes
+		/// <summary>
+		/// The rectangle of the task bar, or an empty one when it was not drawn.
+		/// </summary>
+		public override RectangleF a(int seriesIndex, int pointIndex)
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			if (bounds == null)
+				return RectangleF.Empty;
+			return bounds.FindBounds(seriesIndex, pointIndex);
 		}
 	}
 }

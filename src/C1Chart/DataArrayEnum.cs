@@ -1,23 +1,13 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// DataArrayEnum
+	/// Which Y array of its series a trend line is fitted to.
 	/// </summary>
 	public enum DataArrayEnum
 	{
-		Y,
-		Y1,
-		Y2,
-		Y3
+		Y = 0,
+		Y1 = 1,
+		Y2 = 2,
+		Y3 = 3
 	}
 }

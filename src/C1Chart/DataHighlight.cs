@@ -119,8 +119,8 @@ namespace C1.Win.C1Chart
 			// line and fill styles call back into this object.
 			_pointS.FillStyle.changeNotifier = null;
 
-			this._symbS.SetEventNotifier(this);
-			this._lineS.SetEventNotifier(this);
+			this._symbS.SetNotifier(this);
+			this._lineS.SetNotifier(this);
 			this._fillS.changeNotifier = this;
 		}
 
@@ -544,7 +544,7 @@ namespace C1.Win.C1Chart
 		{
 			get 
 			{
-				return (_group.ChartType == Chart2DTypeEnum.LineXY || _group.ChartType == Chart2DTypeEnum.Polar || 
+				return (_group.ChartType == Chart2DTypeEnum.XYPlot || _group.ChartType == Chart2DTypeEnum.Polar || 
 						_group.ChartType == Chart2DTypeEnum.Radar);
 			}
 		}

@@ -164,7 +164,7 @@ namespace C1.Win.C1Chart
 		{
 			// Goes through the Style getter, so asking the designer whether to serialise also
 			// creates the cached wrapper if it does not exist yet.
-			return Style._style._ShouldSerialize();
+			return Style._style.ShouldSerialize();
 		}
 
 		/// <summary>
@@ -174,7 +174,7 @@ namespace C1.Win.C1Chart
 		[Browsable(false)]
 		public void ResetStyle()
 		{
-			Style._style._Reset();
+			Style._style.Reset();
 		}
 
 		/// <summary>

@@ -11,110 +11,69 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// DataPoint
+	/// A double-precision point of a series or of the plot, with conversions to GDI+ points.
 	/// </summary>
 	internal class DataPoint : C1.Win.C1Chart.ChartPoint
 	{
-		internal DataPoint(PointF p0)
-		{
-		}
-
-		internal DataPoint(int p0, double p1)
-		{
-		}
-
-		internal DataPoint(int p0, int p1)
-		{
-		}
-
 		internal DataPoint()
 		{
 		}
 
-		internal DataPoint(double p0, double p1)
+		internal DataPoint(double x, double y)
 		{
+			X = x;
+			Y = y;
 		}
 
-		internal void a(double p0)
+		internal DataPoint(PointF point)
 		{
-			throw new NotImplementedException();
+			X = point.X;
+			Y = point.Y;
 		}
 
-		internal static DataPoint a()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void b(double p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal bool d(DataPoint p0)
-		{
-			throw new NotImplementedException();
-		}
-
+		/// <summary>
+		/// A point with both coordinates NaN, which stands for "no point yet".
+		/// </summary>
 		internal static DataPoint d()
 		{
-			throw new NotImplementedException();
+			return new DataPoint(double.NaN, double.NaN);
 		}
 
+		/// <summary>
+		/// True when the other point has the same coordinates.
+		/// </summary>
+		internal bool d(DataPoint other)
+		{
+			return other != null && X == other.X && Y == other.Y;
+		}
+
+		/// <summary>
+		/// The point as a PointF.
+		/// </summary>
 		internal PointF f()
 		{
-			throw new NotImplementedException();
+			return new PointF((float)X, (float)Y);
 		}
 
-		internal double getX()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal double getY()
-		{
-			throw new NotImplementedException();
-		}
-
+		/// <summary>
+		/// The point as a Point, each coordinate rounded to the nearest integer.
+		/// </summary>
 		internal Point h()
 		{
-			throw new NotImplementedException();
+			return new Point((int)Math.Round(X), (int)Math.Round(Y));
 		}
 
-		internal double i()
+		/// <summary>
+		/// Converts every point of the array to a PointF.
+		/// </summary>
+		internal static PointF[] ToPointFArray(DataPoint[] points)
 		{
-			throw new NotImplementedException();
-		}
-
-		internal double j()
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void setY(int p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal void SetY(double p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal static PointF[] ToPointFArray(DataPoint[] p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal double X
-		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
-		}
-
-		internal double Y
-		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			PointF[] result = new PointF[points.Length];
+			for (int i = 0; i < points.Length; i++)
+			{
+				result[i] = points[i].f();
+			}
+			return result;
 		}
 	}
 }

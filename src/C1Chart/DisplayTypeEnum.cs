@@ -1,21 +1,13 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// DisplayTypeEnum
+	/// How a histogram series is drawn.
 	/// </summary>
-	internal enum DisplayTypeEnum
+	public enum DisplayTypeEnum
 	{
-		FrequencyGraph,
-		Histogram
+		/// <summary>Bars, one per interval.</summary>
+		Histogram = 0,
+		/// <summary>A line through the interval counts.</summary>
+		FrequencyGraph = 1
 	}
 }

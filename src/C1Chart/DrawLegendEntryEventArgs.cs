@@ -1,27 +1,39 @@
 namespace C1.Win.C1Chart
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
 	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// DrawLegendEntryEventArgs
+	/// Provides data for the DrawLegendEntry event: the legend entry about to be drawn and the
+	/// colour of its text, which a handler may change.
 	/// </summary>
-	internal class DrawLegendEntryEventArgs : System.EventArgs
+	public class DrawLegendEntryEventArgs : EventArgs
 	{
-		internal DrawLegendEntryEventArgs(global::ChartElement p0, Color p1)
+		private object entry;
+		private Color textColor;
+
+		internal DrawLegendEntryEventArgs(global::ChartElement entry, Color textColor)
 		{
+			this.entry = entry;
+			this.textColor = textColor;
 		}
 
-		internal Color TextColor
+		/// <summary>
+		/// Gets the object the entry stands for: a ChartDataSeries, a TrendLine, a PointStyle or a
+		/// function; null when the entry matches none.
+		/// </summary>
+		public object Entry
 		{
-			get { throw new NotImplementedException(); }
+			get { return entry; }
+		}
+
+		/// <summary>
+		/// Gets or sets the colour of the entry text.
+		/// </summary>
+		public Color TextColor
+		{
+			get { return textColor; }
+			set { textColor = value; }
 		}
 	}
 }

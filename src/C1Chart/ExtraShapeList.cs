@@ -11,48 +11,101 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// ExtraShapeList
+	/// A list of shapes kept in drawing order for the 3D views and hit tests; the data editor also
+	/// uses it as one column of values with a title, an element type and a hole test.
 	/// </summary>
 	internal class ExtraShapeList : System.Collections.ArrayList
 	{
-		internal ExtraShapeList(int p0)
-		{
-		}
-
-		internal ExtraShapeList(string p0, Type p1, double p2, ExtraShapeList.HoleTest p3)
-		{
-		}
-
-		internal ExtraShapeList(string p0, object p1, double p2, ExtraShapeList.HoleTest p3)
-		{
-		}
+		private string title = string.Empty;
+		private Type dataType = typeof(double);
+		private double hole = double.NaN;
+		private ExtraShapeList.HoleTest holeTest;
 
 		internal ExtraShapeList()
 		{
 		}
 
-		internal void AddSegments(SegmentEntry[] p0)
+		internal ExtraShapeList(int capacity) : base(capacity)
 		{
-			throw new NotImplementedException();
 		}
 
-		internal void AddShapes(SegmentEntry[] p0)
+		/// <summary>
+		/// An empty column whose values have the given element type.
+		/// </summary>
+		internal ExtraShapeList(string title, Type dataType, double hole, ExtraShapeList.HoleTest holeTest)
 		{
-			throw new NotImplementedException();
+			this.title = title;
+			this.dataType = dataType;
+			this.hole = hole;
+			this.holeTest = holeTest;
 		}
 
+		/// <summary>
+		/// A column holding the values of an array, with the array's element type.
+		/// </summary>
+		internal ExtraShapeList(string title, object data, double hole, ExtraShapeList.HoleTest holeTest)
+			: this(title, data.GetType().GetElementType(), hole, holeTest)
+		{
+			SetData((Array)data);
+		}
+
+		/// <summary>
+		/// The column title.
+		/// </summary>
+		internal string Title
+		{
+			get { return title; }
+		}
+
+		/// <summary>
+		/// The element type of the column values.
+		/// </summary>
+		internal Type DataType
+		{
+			get { return dataType; }
+		}
+
+		/// <summary>
+		/// The value that marks a hole in the column.
+		/// </summary>
+		internal double Hole
+		{
+			get { return hole; }
+		}
+
+		/// <summary>
+		/// True when the value counts as a hole for the array the column came from.
+		/// </summary>
+		internal bool IsHole(object value)
+		{
+			return holeTest != null && holeTest(value);
+		}
+
+		/// <summary>
+		/// The values as an array of the column's element type.
+		/// </summary>
 		internal Array GetData()
 		{
-			throw new NotImplementedException();
+			Array data = Array.CreateInstance(dataType, Count);
+			for (int i = 0; i < Count; i++)
+			{
+				data.SetValue(this[i], i);
+			}
+			return data;
 		}
 
-		internal void SetData(Array p0)
-		{
-			throw new NotImplementedException();
-		}
 		/// <summary>
-		/// HoleTest
+		/// Replaces the values by those of the array.
 		/// </summary>
-		internal delegate bool HoleTest(object p0);
+		internal void SetData(Array data)
+		{
+			Clear();
+			AddRange(data);
+		}
+
+		/// <summary>
+		/// Tells whether a value of a column is a hole.
+		/// </summary>
+		internal delegate bool HoleTest(object value);
 	}
 }

@@ -11,14 +11,17 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// Face
+	/// A face of a 3D box that View3D has drawn; the renderer tags it with its series and point.
 	/// </summary>
 	internal class Face : C1.Win.C1Chart.SegmentEntry
 	{
-		internal Face(PointF[] p0)
+		internal Face(PointF[] points) : base(-1, -1, points)
 		{
 		}
 
+		/// <summary>
+		/// A face whose outline a derived class gives (PathFace).
+		/// </summary>
 		internal Face()
 		{
 		}

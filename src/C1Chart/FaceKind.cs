@@ -1,21 +1,11 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// FaceKind
+	/// Face of a 3D element, for its shading.
 	/// </summary>
 	internal enum FaceKind
 	{
-		SideFace,
-		TopFace
+		TopFace = 0,
+		SideFace = 1
 	}
 }

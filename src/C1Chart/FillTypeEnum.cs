@@ -1,23 +1,17 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// FillTypeEnum
+	/// Kind of brush of a FillStyle.
 	/// </summary>
 	public enum FillTypeEnum
 	{
-		Gradient,
-		Hatch,
-		Solid,
-		Texture
+		/// <summary>One colour.</summary>
+		Solid = 0,
+		/// <summary>A gradient between the two colours (GradientStyle).</summary>
+		Gradient = 1,
+		/// <summary>A hatch pattern of the two colours (HatchStyle).</summary>
+		Hatch = 2,
+		/// <summary>The tiled Image.</summary>
+		Texture = 3
 	}
 }

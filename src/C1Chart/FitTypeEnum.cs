@@ -1,23 +1,15 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// FitTypeEnum
+	/// How a series joins its points.
 	/// </summary>
 	public enum FitTypeEnum
 	{
-		Beziers,
-		Line,
-		Polynom,
-		Spline
+		/// <summary>Straight lines.</summary>
+		Line = 0,
+		/// <summary>A smooth curve through the points (needs 3 points).</summary>
+		Spline = 1,
+		/// <summary>Bezier curves using the points as control points (needs 4 points).</summary>
+		Beziers = 2
 	}
 }

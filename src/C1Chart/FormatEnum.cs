@@ -1,27 +1,26 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// FormatEnum
+	/// Format of the axis annotation; same values as C1.Win.C1ChartBase.AnnotationFormatEnum.
+	/// DateManual treats the axis values as OLE automation dates.
 	/// </summary>
 	public enum FormatEnum
 	{
-		DateManual,
-		NumericCurrency,
-		NumericExponential,
-		NumericGeneral,
-		NumericHexadecimal,
-		NumericManual,
-		NumericPercentage,
-		NumericRoundtrip
+		/// <summary>General number format ("G").</summary>
+		NumericGeneral = 0,
+		/// <summary>Number formatted with AnnoFormatString.</summary>
+		NumericManual = 1,
+		/// <summary>Currency ("C").</summary>
+		NumericCurrency = 2,
+		/// <summary>Scientific notation ("E").</summary>
+		NumericExponential = 3,
+		/// <summary>Percentage ("P").</summary>
+		NumericPercentage = 4,
+		/// <summary>Round-trip format ("R").</summary>
+		NumericRoundtrip = 5,
+		/// <summary>Hexadecimal ("X"), for whole numbers.</summary>
+		NumericHexadecimal = 6,
+		/// <summary>Date formatted with AnnoFormatString; an empty string picks a format from the axis range.</summary>
+		DateManual = 7
 	}
 }

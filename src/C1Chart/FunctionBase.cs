@@ -1,38 +1,22 @@
 namespace C1.Win.C1Chart
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// FunctionBase
+	/// The base of a function plotted in a chart group and listed in the legend. The library
+	/// defines no function kind of its own.
 	/// </summary>
-	internal class FunctionBase : global::ChartElement
+	internal abstract class FunctionBase : global::ChartElement
 	{
-		public string Label
-		{
-			get { throw new NotImplementedException(); }
-		}
+		/// <summary>
+		/// Gets the text of the function's legend entry.
+		/// </summary>
+		public abstract string Label { get; }
 
-		internal bool LegendEntry
-		{
-			get { throw new NotImplementedException(); }
-		}
+		internal abstract bool LegendEntry { get; }
 
-		internal ChartLineStyle LineStyle
-		{
-			get { throw new NotImplementedException(); }
-		}
+		internal abstract ChartLineStyle LineStyle { get; }
 
-		internal bool Visible
-		{
-			get { throw new NotImplementedException(); }
-		}
+		internal abstract bool Visible { get; }
 	}
 }

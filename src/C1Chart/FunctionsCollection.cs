@@ -1,38 +1,24 @@
 namespace C1.Win.C1Chart
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
 	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// FunctionsCollection
+	/// The functions of a chart group's data (ChartData.FunctionsList).
 	/// </summary>
 	internal class FunctionsCollection : System.Collections.CollectionBase
 	{
-		internal void _draw(Graphics p0, bool p1)
+		/// <summary>
+		/// Draws the functions behind (false) or over (true) the data. No function kind exists,
+		/// so there is nothing to draw.
+		/// </summary>
+		internal void Draw(Graphics g, bool foreground)
 		{
-			throw new NotImplementedException();
 		}
 
-		internal void Draw(Graphics p0, bool p1)
+		internal FunctionBase this[int index]
 		{
-			throw new NotImplementedException();
-		}
-
-		internal void DrawFunctions(Graphics p0, bool p1)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal FunctionBase this[int p0]
-		{
-			get { throw new NotImplementedException(); }
+			get { return (FunctionBase)List[index]; }
 		}
 	}
 }

@@ -79,29 +79,29 @@ namespace C1.Win.C1Chart
 		{
 			// Gantt.Width is read as a percentage of one axis unit: a Width of 80 gives bars 0.8
 			// units wide, centred on the point position.
-			get { return _ctl.Gantt.Width / 100.0f; }
+			get { return ChartGroup.Gantt.Width / 100.0f; }
 		}
 
 		public override void Draw(Graphics g, Rectangle pb)
 		{
 			// The cache is cleared first so a hidden view or an early return never leaves stale
 			// hit-test bounds from the previous frame.
-			_ctl._plotCache = null;
-			if (!_view.Visible)
+			ChartGroup._plotCache = null;
+			if (!PlotArea.Visible)
 				return;
 
-			ChartData data = _ctl.ChartData;
+			ChartData data = ChartGroup.ChartData;
 			ChartAxis xAxis = GetAxes().AxisX();
 			ChartAxis yAxis;
 			// With SeriesFirst the bars go on the primary Y axis; otherwise they use Y2.
-			if (_ctl.DrawingOrder == 0)
+			if (ChartGroup.DrawingOrder == 0)
 				yAxis = GetAxes().AxisY();
 			else
 				yAxis = GetAxes().AxisY2();
 
-			CustomBoundsRenderer plotCache = new CustomBoundsRenderer(_view, _ctl);
+			CustomBoundsRenderer plotCache = new CustomBoundsRenderer(PlotArea, ChartGroup);
 			plotCache.Bounds = new CellBoundsList();
-			_ctl._plotCache = plotCache;
+			ChartGroup._plotCache = plotCache;
 
 			int seriesCount = data.SeriesList.Count;
 
@@ -110,28 +110,28 @@ namespace C1.Win.C1Chart
 			double maxX = xAxis.GetOffset();
 			double maxY = yAxis.GetOffset();
 
-			plotCache.Init(GetPlotArea(), minX, minY, maxX, maxY);
+			plotCache.SetScale(IsTransposed, minX, minY, maxX, maxY);
 			data.FunctionsList.Draw(g, false);
 
 			// With no series there are no bars, but the functions drawn after the series still
 			// have to be drawn.
 			if (seriesCount <= 0)
 			{
-				plotCache.Init(GetPlotArea(), xAxis.GetScale(), yAxis.GetScale(), xAxis.GetOffset(), yAxis.GetOffset());
+				plotCache.SetScale(IsTransposed, xAxis.GetScale(), yAxis.GetScale(), xAxis.GetOffset(), yAxis.GetOffset());
 				data.FunctionsList.Draw(g, true);
 				return;
 			}
 
-			bool xValBarChart = (_ctl.Gantt.AxisLabelsSource == AxisLabelsSourceEnum.XValues);
-			CoordinateMapper trans = CalcTransform(minX, minY, maxX, maxY);
-			Pen pen = new Pen(GetTickColor());
+			bool xValBarChart = (ChartGroup.Gantt.AxisLabelsSource == AxisLabelsSourceEnum.XValues);
+			CoordinateMapper trans = CalcTransform(minX, minY, maxX, maxY, IsTransposed);
+			Pen pen = new Pen(GetBorderColor());
 
 			Brush barBrush = null;
 			double bw = BarWidth;
 
 			// 3D shapes are collected only when both the view and the control have 3D turned on;
 			// the list is reused across frames and cleared each time.
-			bool useZOrdering = _view.view3D.Is3D && _ctl.Use3D;
+			bool useZOrdering = PlotArea.view3D.Is3D && ChartGroup.Use3D;
 			bool ainv = xAxis.GetLogScale();
 			bool ainv1 = yAxis.GetLogScale();
 
@@ -147,8 +147,8 @@ namespace C1.Win.C1Chart
 				{
 					plotCache.Shapes.Clear();
 				}
-				is_reverse_order = _view.view3D.IsReverseOrder;
-				is_yy = _view.view3D.IsReversedFor(yAxis);
+				is_reverse_order = PlotArea.view3D.IsReverseOrder;
+				is_yy = PlotArea.view3D.IsReversedFor(yAxis);
 			}
 
 			ChartDataSeries series = null;
@@ -159,7 +159,7 @@ namespace C1.Win.C1Chart
 			int seriesCount1 = data.SeriesList.Count;
 			int seriCnt = 0;
 			int realCnt = data.SeriesList.CountNonExcluded;
-			EffectCollection eff = _hasEffects ? new EffectCollection() : null;
+			EffectCollection eff = HasVisualEffects ? new EffectCollection() : null;
 			for (int ii = 0; ii < seriesCount1; ii++)
 			{
 				// In reverse order the series are walked from last to first and realIndex counts
@@ -224,10 +224,10 @@ namespace C1.Win.C1Chart
 						// Both corners are clamped to the axis range before transforming, so a
 						// partly visible bar is cut off at the plot edge instead of spilling past
 						// it.
-						fa[0].Y = ChartMath.ConstrainValue(fa[0].Y, yAxis.GetMinimum(), yAxis.GetMaximum());
-						fa[0].X = ChartMath.ConstrainValue(fa[0].X, xAxis.GetMinimum(), xAxis.GetMaximum());
-						fa[1].Y = ChartMath.ConstrainValue(fa[1].Y, yAxis.GetMinimum(), yAxis.GetMaximum());
-						fa[1].X = ChartMath.ConstrainValue(fa[1].X, xAxis.GetMinimum(), xAxis.GetMaximum());
+						fa[0].Y = ChartMath.Clamp(fa[0].Y, yAxis.GetMinimum(), yAxis.GetMaximum());
+						fa[0].X = ChartMath.Clamp(fa[0].X, xAxis.GetMinimum(), xAxis.GetMaximum());
+						fa[1].Y = ChartMath.Clamp(fa[1].Y, yAxis.GetMinimum(), yAxis.GetMaximum());
+						fa[1].X = ChartMath.Clamp(fa[1].X, xAxis.GetMinimum(), xAxis.GetMaximum());
 
 						if (ainv || ainv1)
 						{
@@ -251,7 +251,7 @@ namespace C1.Win.C1Chart
 							fa[1].Y = tmp;
 						}
 						CandleBox br = new CandleBox(fa[0].X, fa[0].Y, fa[1].X - fa[0].X, fa[1].Y - fa[0].Y);
-						RectangleF box = br.Rect;
+						RectangleF box = br.ToRectangleF();
 
 						FillStyle fill = null;
 						// A matching point style replaces the series fill for this point only.
@@ -260,8 +260,8 @@ namespace C1.Win.C1Chart
 							fill = pt.FillStyle;
 						else
 							fill = series.FillStyle;
-						DrawDataSeriesEventArgs ptevent = new DrawDataSeriesEventArgs(Plot, si, box);
-						GetView().OnDrawDataSeries(series, ptevent);
+						DrawDataSeriesEventArgs ptevent = new DrawDataSeriesEventArgs(PlotArea, si, box);
+						GetChart().OnDrawDataSeries(series, ptevent);
 						if (ptevent.Brush != null)
 							barBrush = ptevent.Brush;
 						else
@@ -269,7 +269,7 @@ namespace C1.Win.C1Chart
 
 						// In 2D the outline pen is rebuilt from each bar's brush, so the outline
 						// matches the fill; the previous pen is disposed before it is replaced.
-						if (!Is3D())
+						if (!PlotArea.Is3D())
 						{
 							if (pen != null)
 								pen.Dispose();
@@ -283,7 +283,7 @@ namespace C1.Win.C1Chart
 							SegmentEntry[] tps = null;
 							if (eff != null)
 							{
-								tps = _view.view3D.DrawBoxFaces(g, null, null, box, true, 1);
+								tps = PlotArea.view3D.DrawBoxFaces(g, null, null, box, true, 1);
 								for (int ind = 0; ind < tps.Length; ind++)
 								{
 									GraphicsPath gp = new GraphicsPath();
@@ -296,11 +296,11 @@ namespace C1.Win.C1Chart
 								SolidBrush bb = new SolidBrush(fill.AlphaColor1);
 								// Each 3D group is shifted by its distance from the back group, so
 								// groups drawn earlier sit further back along the depth direction.
-								int groupIndex = _view.threeDPlotCount;
-								int ngroups = _view.view3D.Num3DGroups;
+								int groupIndex = PlotArea.threeDPlotCount;
+								int ngroups = PlotArea.view3D.Num3DGroups;
 								int deltag = ngroups - groupIndex - 1;
-								box.Offset(deltag * _view.view3D.DeltaXG, deltag * _view.view3D.DeltaYG);
-								tps = _view.view3D.DrawBoxFaces(g, pen, bb, box, true, 1);
+								box.Offset(deltag * PlotArea.view3D.DeltaXG, deltag * PlotArea.view3D.DeltaYG);
+								tps = PlotArea.view3D.DrawBoxFaces(g, pen, bb, box, true, 1);
 								bb.Dispose();
 							}
 							// The shapes are tagged with series and point so 3D hit tests can map
@@ -313,7 +313,7 @@ namespace C1.Win.C1Chart
 								tps[1].PointIndex = i;
 							}
 
-							plotCache.Shapes.AddShapes(tps);
+							plotCache.Shapes.AddRange(tps);
 						}
 						if (eff != null)
 						{
@@ -330,11 +330,11 @@ namespace C1.Win.C1Chart
 						plotCache.Bounds.Add(new CellLocation(si, i, Rectangle.Round(box)));
 
 						// call custom draw event(with cancelled property)
-						ptevent.PostDraw();
+						ptevent.Release();
 
 						// Symbols mark both ends of a bar; each end is drawn only while it lies
 						// within the axis range, because unlike the bar it is not clamped.
-						if (_ctl.Gantt.ShowSymbols)
+						if (ChartGroup.Gantt.ShowSymbols)
 						{
 							if (sym != null || pt != null)
 							{
@@ -348,7 +348,7 @@ namespace C1.Win.C1Chart
 										{
 											syp = ApplyLogScale(syp, data.Hole, xAxis, yAxis);
 										}
-										PointF sp = trans.Transform(syp);
+										PointF sp = trans.GetPoint(syp);
 										if (eff != null)
 										{
 											// With effects on, symbols join the effect collection
@@ -372,7 +372,7 @@ namespace C1.Win.C1Chart
 										{
 											syp = ApplyLogScale(syp, data.Hole, xAxis, yAxis);
 										}
-										PointF sp = trans.Transform(syp);
+										PointF sp = trans.GetPoint(syp);
 										if (eff != null)
 										{
 											Layer(eff, sym, pt, sp);
@@ -407,13 +407,13 @@ namespace C1.Win.C1Chart
 				plotCache.Shapes.Reverse();
 			}
 			pen.Dispose();
-			trans.Release();
+			trans.Dispose();
 			if (eff != null)
 			{
 				if (useZOrdering)
-					_animCtl.Draw(g, eff, _animCtl.GetChartRegion3D(), EffectsRenderMode.UnClipOnAnimRegion);
+					EffectsPainter.Draw(g, eff, EffectsPainter.GetChartRegion3D(), EffectsRenderMode.UnClipOnAnimRegion);
 				else
-					_animCtl.Draw(g, eff);
+					EffectsPainter.Draw(g, eff);
 				eff.Dispose();
 			}
 			data.FunctionsList.Draw(g, true);

@@ -24,7 +24,7 @@ namespace C1.Win.C1Chart
                 
                 // The header or footer is picked by the style name's prefix; any style not
                 // starting with "Header" is painted with the footer presets.
-                string rootKey = this.Style.u().StartsWith("Header") ? "Header" : "Footer";
+                string rootKey = this.Style.GetName().StartsWith("Header") ? "Header" : "Footer";
 
                 PaintPreset pb = chart.SmartPainterEngine.d(rootKey);
                 bool bVisualStyle = (pb != null) ? pb.Enabled : false;

@@ -69,7 +69,7 @@ namespace C1.Win.C1Chart
 		{
 			get
 			{
-				return this._CurrentLayerInfo.HiLoData;
+				return this.ChartGroup.HiLoData;
 			}
 		}
 		private bool ShowOpen
@@ -97,59 +97,59 @@ namespace C1.Win.C1Chart
 		{
 			get
 			{
-				return this._CurrentLayerInfo.ChartType == Chart2DTypeEnum.HiLo;
+				return this.ChartGroup.ChartType == Chart2DTypeEnum.HiLo;
 			}
 		}
 		private bool IsHiLoOpenClose
 		{
 			get
 			{
-				return this._CurrentLayerInfo.ChartType == Chart2DTypeEnum.HiLoOpenClose;
+				return this.ChartGroup.ChartType == Chart2DTypeEnum.HiLoOpenClose;
 			}
 		}
 		private bool IsCandle
 		{
 			get
 			{
-				return this._CurrentLayerInfo.ChartType == Chart2DTypeEnum.Candle;
+				return this.ChartGroup.ChartType == Chart2DTypeEnum.Candle;
 			}
 		}
 		internal bool IsInverted
 		{
 			get
 			{
-				return this._CurrentChartGroup.XAxis.IsReversed();
+				return this.GetAxes().AxisX().IsReversed();
 			}
 		}
 		public override void Draw(Graphics g, Rectangle clipRect)
 		{
 			// The cache is cleared first so a hidden series leaves no stale mapping from an
 			// earlier draw.
-			this._CurrentLayerInfo._plotCache = null;
-			if (this._objectSeries.Visible)
+			this.ChartGroup._plotCache = null;
+			if (this.PlotArea.Visible)
 			{
 				System.Drawing.Drawing2D.GraphicsState gState = g.Save();
-				Rectangle plotRect = new Rectangle(this._CurrentChartGroup._left, this._objectSeries._top, this._CurrentChartGroup._width, this._objectSeries._height);
+				Rectangle plotRect = new Rectangle(this.GetAxes()._left, this.PlotArea._top, this.GetAxes()._width, this.PlotArea._height);
 				// Bars at the very top or bottom of the plot would lose their edge pixel to the
 				// clip.
 				plotRect.Inflate(0, 1); // 1 pixel each on top and bottom to prevent the bars being clipped
 
-				ChartData cd = this._CurrentLayerInfo.ChartData;
+				ChartData cd = this.ChartGroup.ChartData;
 
-				ChartAxis xAxisInfo = this._CurrentChartGroup.XAxis;
+				ChartAxis xAxisInfo = this.GetAxes().AxisX();
 				ChartAxis yAxisInfo;
 				// Layer 0 plots against the primary Y axis; any other layer uses Y2.
-				if (this._CurrentLayerInfo.DrawingOrder == 0)
+				if (this.ChartGroup.DrawingOrder == 0)
 				{
-					yAxisInfo = this._CurrentChartGroup.YAxis;
+					yAxisInfo = this.GetAxes().AxisY();
 				}
 				else
 				{
-					yAxisInfo = this._CurrentChartGroup.Y2Axis;
+					yAxisInfo = this.GetAxes().AxisY2();
 				}
 
-				PlotCacheMapping plotCache = new PlotCacheMapping(this._objectSeries, this._CurrentLayerInfo);
-				this._CurrentLayerInfo._plotCache = plotCache;
+				PlotCacheMapping plotCache = new PlotCacheMapping(this.PlotArea, this.ChartGroup);
+				this.ChartGroup._plotCache = plotCache;
 
 				// On a log scale, values <= 0 are treated as holes,
 				// separately for the "x" and "y" data.
@@ -163,22 +163,22 @@ namespace C1.Win.C1Chart
 				double xMin = xAxisInfo.GetMinimum();
 				double xMax = xAxisInfo.GetMaximum();
 
-				plotCache.Initialize(this.IsTransposed, xScale, yScale, xOrg, yOrg);
-				g.SetClip(this._objectSeries._rect);
+				plotCache.SetScale(this.IsTransposed, xScale, yScale, xOrg, yOrg);
+				g.SetClip(this.PlotArea._rect);
 
-				cd.FunctionsList.DrawFunctions(g, false);
+				cd.FunctionsList.Draw(g, false);
 				int nSeries = cd.SeriesList.Count;
 				if (nSeries > 0)
 				{
-					cd.TrendsList.DrawTrends(g, this._CurrentLayerInfo, false);
+					cd.TrendsList.Draw(g, this.ChartGroup, false);
 
 					g.SetClip(plotRect);
 
 					// The painter maps logical data coordinates to client pixels; it owns the
 					// mapper and releases it in Flush.
-					ChartPainter orthoLines = new ChartPainter(g, this._ClientToPlotLogical(xScale, yScale, xOrg, yOrg));
+					ChartPainter orthoLines = new ChartPainter(g, this.CalcTransform(xScale, yScale, xOrg, yOrg, this.IsTransposed));
 
-					EffectCollection visualEffects0 = this._HasVisualEffects ? new EffectCollection() : null;
+					EffectCollection visualEffects0 = this.HasVisualEffects ? new EffectCollection() : null;
 
 					foreach (ChartDataSeries cds in cd.SeriesList)
 					{
@@ -190,13 +190,13 @@ namespace C1.Win.C1Chart
 
 						if (cds.PointData.Length > 0)
 						{
-							if (cds.Display == SeriesDisplayEnum.Normal || cds.Display == SeriesDisplayEnum.ExcludeHoles)
+							if (cds.Display == SeriesDisplayEnum.Show || cds.Display == SeriesDisplayEnum.ExcludeHoles)
 							{
 								Pen pen = null;
 
 								int iSeries = cd.SeriesList.IndexOf(cds);
-								DrawDataSeriesEventArgs ddsea = new DrawDataSeriesEventArgs(base._ChartObject, iSeries, base._plotLayerIndex);
-								this._ChartObjectOwner.OnDrawDataSeries(cds, ddsea);
+								DrawDataSeriesEventArgs ddsea = new DrawDataSeriesEventArgs(this.PlotArea, iSeries, this.PlotBounds);
+								this.GetChart().OnDrawDataSeries(cds, ddsea);
 								if ((ddsea.Brush != null))
 								{ pen = new Pen(ddsea.Brush, (float)cds.LineStyle.Thickness); }
 								else
@@ -234,7 +234,7 @@ namespace C1.Win.C1Chart
 										if (pointStyle != null)
 										{ pen = pointStyle.LineStyle._createPen(); }
 
-										double[] data = cds.Calculator.GetDataPoint(j);
+										double[] data = cds.Calculator.GetValues(j);
 
 										// On a log axis zero and negative values have no position,
 										// so they become holes and the point is skipped by the
@@ -423,7 +423,7 @@ namespace C1.Win.C1Chart
 										pen.Dispose();
 									}
 								}
-								ddsea.Dispose();
+								ddsea.Release();
 							}
 						}
 
@@ -435,7 +435,7 @@ namespace C1.Win.C1Chart
 
 					if (visualEffects0 != null)
 					{
-						this._VisualEffectsHost.DrawEffects(g, visualEffects0);
+						this.EffectsPainter.DrawEffects(g, visualEffects0);
 						visualEffects0.Dispose();
 					}
 
@@ -445,13 +445,13 @@ namespace C1.Win.C1Chart
 				{
 					// With no series the cache still gets the axis mapping so later lookups work
 					// on an empty chart.
-					plotCache.Initialize(this.IsTransposed, xAxisInfo.GetScale(), yAxisInfo.GetScale(), xAxisInfo.GetOffset(), yAxisInfo.GetOffset());
+					plotCache.SetScale(this.IsTransposed, xAxisInfo.GetScale(), yAxisInfo.GetScale(), xAxisInfo.GetOffset(), yAxisInfo.GetOffset());
 				}
 
-				g.SetClip(this._objectSeries._rect);
+				g.SetClip(this.PlotArea._rect);
 
-				cd.TrendsList.DrawTrends(g, this._CurrentLayerInfo, true);
-				cd.FunctionsList.DrawFunctions(g, true);
+				cd.TrendsList.Draw(g, this.ChartGroup, true);
+				cd.FunctionsList.Draw(g, true);
 
 				g.Restore(gState);
 			}
@@ -466,12 +466,12 @@ namespace C1.Win.C1Chart
 			float xLong = (float)(yArr[0] * xFactor + xOrg);
 			float yLong1 = (float)(yArr[1] * yFactor + yOrg);
 			float yLong2 = (float)(yArr[2] * yFactor + yOrg);
-			float tickSize = this._VisualEffectsHost.DimF(pen.Width);
+			float tickSize = this.EffectsPainter.DimF(pen.Width);
 			GraphicsPath gPath = new GraphicsPath();
 			RectangleF rectF = new RectangleF(xLong - tickSize * 0.5f, Math.Min(yLong1, yLong2), tickSize, Math.Abs(yLong2 - yLong1));
 			// The bar is shortened by the border extra width so the effect border does not push it
 			// past the high and low values, but only when it is taller than that width.
-			float m = this._VisualEffectsHost.DimF(this._VisualEffectsHost.BorderExtraWidth);
+			float m = this.EffectsPainter.DimF(this.EffectsPainter.BorderExtraWidth);
 			if (rectF.Height > m)
 			{ rectF.Inflate(0, -m * 0.5f); }
 			if (this.IsTransposed)
@@ -491,7 +491,7 @@ namespace C1.Win.C1Chart
 				// ticks swap sides to stay left and right on screen.
 				bool reversed = xFactor < 0;
 				fxInfo.Closed = true;
-				float tickLength = this._VisualEffectsHost.DimF((float)cds.SymbolStyle.Size);
+				float tickLength = this.EffectsPainter.DimF((float)cds.SymbolStyle.Size);
 				if (!cds.IsHole(yArr[3]) && this.ShowOpen)
 				{
 					float yLong = (float)(yArr[3] * yFactor + yOrg);
@@ -550,7 +550,7 @@ namespace C1.Win.C1Chart
 
 			// add the "head" and "tail" of ink traces
 			GraphicsPath gPath = new GraphicsPath();
-			float m = this._VisualEffectsHost.DimF(pen.Width * 0.5f);
+			float m = this.EffectsPainter.DimF(pen.Width * 0.5f);
 			bool transposed = this.IsTransposed;
 			if (bullet)
 			{
@@ -579,7 +579,7 @@ namespace C1.Win.C1Chart
 					: cds.SymbolStyle.Color;
 			}
 
-			float tickHalfWidth = this._VisualEffectsHost.DimF((float)cds.SymbolStyle.Size) * 0.5f;
+			float tickHalfWidth = this.EffectsPainter.DimF((float)cds.SymbolStyle.Size) * 0.5f;
 
 			// Big rectangle for the "body" (from open to close values)
 			RectangleF rectF = new RectangleF(xLong - tickHalfWidth, Math.Min(yLong3, yLong4), tickHalfWidth * 2, Math.Abs(yLong3 - yLong4));

@@ -1,22 +1,15 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// HighlightActivationEnum
+	/// What makes a data highlight appear.
 	/// </summary>
 	public enum HighlightActivationEnum
 	{
-		Click,
-		Disabled,
-		MouseOver
+		/// <summary>No highlight.</summary>
+		Disabled = 0,
+		/// <summary>The mouse over an element.</summary>
+		MouseOver = 1,
+		/// <summary>A click on an element.</summary>
+		Click = 2
 	}
 }

@@ -11,153 +11,389 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// HighlightTracker
+	/// The plot cache of a group whose data are drawn as points: it finds the point or line
+	/// nearest a pixel, keeps the stacked values as drawn (aak) and the drawn segments (Points).
+	/// The conversions between data and pixels are given by the derived caches (cartesian,
+	/// polar, pie) through the virtual members.
 	/// </summary>
-	internal class HighlightTracker : C1.Win.C1Chart.ChartPlotContext
+	internal class HighlightTracker : C1.Win.C1Chart.PlotCache
 	{
-		internal HighlightTracker(PlotRect p0, ChartGroup p1) : base(p0, p1)
+		private PlotRect plotArea;
+		private ChartGroup group;
+		private fp trackedPoints = new fp();
+		private ArrayList points;
+
+		internal HighlightTracker(PlotRect plotArea, ChartGroup group)
 		{
+			this.plotArea = plotArea;
+			this.group = group;
 		}
 
-		internal void _add(int p0, DataPoint p1)
+		internal override bool CoordToDataIndex(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
 		{
-			throw new NotImplementedException();
+			return a(x, y, focus, ref seriesIndex, out pointIndex, out distance);
 		}
 
-		internal static DataPoint a(double p0, double p1, double p2, double p3)
+		internal override bool CoordToCustomElementIndex(int x, int y, ref int seriesIndex, out int distance)
 		{
-			throw new NotImplementedException();
+			return a(x, y, ref seriesIndex, out distance);
 		}
 
-		public virtual Point a(double p0, double p1)
+		internal override DataPoint CoordToDataCoord(int x, int y)
 		{
-			throw new NotImplementedException();
+			return c(x, y);
 		}
 
-		public virtual RectangleF a(int p0, int p1)
+		internal override Point DataCoordToCoord(double x, double y)
 		{
-			throw new NotImplementedException();
+			return a(x, y);
 		}
 
-		public virtual bool a(int p0, int p1, CoordinateFocusEnum p2, ref int p3, out int p4, out int p5)
+		internal override Point DataIndextoCoord(int seriesIndex, int pointIndex)
 		{
-			throw new NotImplementedException();
+			return b(seriesIndex, pointIndex);
 		}
 
-		public virtual bool a(int p0, int p1, ref int p2, out int p3)
+		internal override RectangleF DataIndextoRect(int seriesIndex, int pointIndex)
 		{
-			throw new NotImplementedException();
+			return a(seriesIndex, pointIndex);
 		}
 
-		internal double a(double p0, double p1, double p2, double p3, double p4, double p5)
+		/// <summary>
+		/// Records a point of a series as drawn, where stacking moved it from its data value.
+		/// </summary>
+		internal void Add(int seriesIndex, DataPoint point)
 		{
-			throw new NotImplementedException();
+			trackedPoints.Add(seriesIndex, point.X, point.Y);
 		}
 
-		internal void a(int p0, DataPoint p1)
+		/// <summary>
+		/// The unit vector pointing from (x0, y0) to (x1, y1), or (0, 0) when they coincide.
+		/// </summary>
+		internal static DataPoint a(double x0, double y0, double x1, double y1)
 		{
-			throw new NotImplementedException();
+			double dx = x1 - x0;
+			double dy = y1 - y0;
+			double length = Math.Sqrt(dx * dx + dy * dy);
+			if (length == 0)
+				return new DataPoint(0, 0);
+			return new DataPoint(dx / length, dy / length);
 		}
 
+		/// <summary>
+		/// The pixel of a data value; this base cache maps nothing and gives the no-point pixel
+		/// g().
+		/// </summary>
+		public virtual Point a(double x, double y)
+		{
+			return g();
+		}
+
+		/// <summary>
+		/// The rectangle a point is drawn in; empty in this base cache.
+		/// </summary>
+		public virtual RectangleF a(int seriesIndex, int pointIndex)
+		{
+			return RectangleF.Empty;
+		}
+
+		/// <summary>
+		/// Finds the drawn point nearest the pixel: along the X axis, along the Y axis or in both
+		/// directions (focus). Holes are skipped. The distance is in pixels.
+		/// </summary>
+		public virtual bool a(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
+		{
+			pointIndex = -1;
+			distance = -1;
+			bool transposed = plotArea.GetContainer().IsInverted();
+			double best = double.MaxValue;
+			int first, last;
+			SeriesRange(seriesIndex, out first, out last);
+			for (int i = first; i < last; i++)
+			{
+				DataPoint[] data = d()[i].GetPoints();
+				for (int k = 0; k < data.Length; k++)
+				{
+					if (!b(data[k]))
+						continue;
+					DataPoint p = ToDrawnPixel(i, data[k]);
+					double dx = p.X - x;
+					double dy = p.Y - y;
+					double dist;
+					if (focus == CoordinateFocusEnum.XCoord)
+						dist = Math.Abs(transposed ? dy : dx);
+					else if (focus == CoordinateFocusEnum.YCoord)
+						dist = Math.Abs(transposed ? dx : dy);
+					else
+						dist = Math.Sqrt(dx * dx + dy * dy);
+					if (dist < best)
+					{
+						best = dist;
+						seriesIndex = i;
+						pointIndex = k;
+					}
+				}
+			}
+			if (pointIndex < 0)
+				return false;
+			distance = (int)Math.Round(best);
+			return true;
+		}
+
+		/// <summary>
+		/// Finds the series whose line (the segments between its drawn points) passes nearest the
+		/// pixel; distance gets the distance in pixels.
+		/// </summary>
+		public virtual bool a(int x, int y, ref int seriesIndex, out int distance)
+		{
+			distance = -1;
+			double best = double.MaxValue;
+			int found = -1;
+			int first, last;
+			SeriesRange(seriesIndex, out first, out last);
+			for (int i = first; i < last; i++)
+			{
+				DataPoint[] data = d()[i].GetPoints();
+				for (int k = 0; k < data.Length - 1; k++)
+				{
+					if (!b(data[k]) || !b(data[k + 1]))
+						continue;
+					DataPoint p1 = ToDrawnPixel(i, data[k]);
+					DataPoint p2 = ToDrawnPixel(i, data[k + 1]);
+					double dist = a(p1.X, p1.Y, p2.X, p2.Y, x, y);
+					if (dist < best)
+					{
+						best = dist;
+						found = i;
+					}
+				}
+			}
+			if (found < 0)
+				return false;
+			seriesIndex = found;
+			distance = (int)Math.Round(best);
+			return true;
+		}
+
+		/// <summary>
+		/// The distance from the point (px, py) to the segment (x1, y1)-(x2, y2).
+		/// </summary>
+		internal double a(double x1, double y1, double x2, double y2, double px, double py)
+		{
+			double dx = x2 - x1;
+			double dy = y2 - y1;
+			double lengthSquared = dx * dx + dy * dy;
+			double t = 0;
+			if (lengthSquared > 0)
+				t = Math.Max(0, Math.Min(1, ((px - x1) * dx + (py - y1) * dy) / lengthSquared));
+			double cx = x1 + t * dx - px;
+			double cy = y1 + t * dy - py;
+			return Math.Sqrt(cx * cx + cy * cy);
+		}
+
+		/// <summary>
+		/// The stacked values as drawn, by series and X value.
+		/// </summary>
 		internal fp aak
 		{
-			get { throw new NotImplementedException(); }
+			get { return trackedPoints; }
 		}
 
+		/// <summary>
+		/// The chart group drawn.
+		/// </summary>
 		internal ChartGroup aal
 		{
-			get { throw new NotImplementedException(); }
+			get { return group; }
 		}
 
+		/// <summary>
+		/// The plot area drawn in.
+		/// </summary>
 		internal PlotRect aam
 		{
-			get { throw new NotImplementedException(); }
+			get { return plotArea; }
 		}
 
-		internal System.Collections.ArrayList aan
+		/// <summary>
+		/// The pixel where the point of the series is drawn, or the no-point pixel g() for a hole
+		/// or a value outside the plot.
+		/// </summary>
+		public virtual Point b(int seriesIndex, int pointIndex)
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			if (!b(g(seriesIndex, pointIndex)))
+				return g();
+			return h(seriesIndex, pointIndex).h();
 		}
 
-		internal void AddCoordsRelOffset(int p0, DataPoint p1)
+		/// <summary>
+		/// True when the data value lies in the plotted range; this base cache has no range.
+		/// </summary>
+		public virtual bool b(double x, double y)
 		{
-			throw new NotImplementedException();
+			return true;
 		}
 
-		public virtual Point b(int p0, int p1)
+		/// <summary>
+		/// True when the data point is no hole and lies in the plotted range.
+		/// </summary>
+		internal bool b(DataPoint p)
 		{
-			throw new NotImplementedException();
+			ChartData data = f();
+			return !data.IsHole(p.X) && !data.IsHole(p.Y) && b(p.X, p.Y);
 		}
 
-		public virtual bool b(double p0, double p1)
+		/// <summary>
+		/// The data value at a pixel; this base cache maps nothing and gives the no-point value
+		/// e().
+		/// </summary>
+		public virtual DataPoint c(int x, int y)
 		{
-			throw new NotImplementedException();
+			return e();
 		}
 
-		internal bool b(DataPoint p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		public virtual DataPoint c(int p0, int p1)
-		{
-			throw new NotImplementedException();
-		}
-
+		/// <summary>
+		/// True when points are looked up at their stacked values as drawn (aak), which is so
+		/// when any were recorded.
+		/// </summary>
 		protected virtual bool c()
 		{
-			throw new NotImplementedException();
+			return trackedPoints.Count > 0;
 		}
 
-		public virtual DataPoint d(int p0, int p1)
+		/// <summary>
+		/// The direction in which a label of the point moves away from it (a unit vector); none
+		/// (the no-point value) in this base cache.
+		/// </summary>
+		public virtual DataPoint d(int seriesIndex, int pointIndex)
 		{
-			throw new NotImplementedException();
+			return e();
 		}
 
+		/// <summary>
+		/// The series of the group.
+		/// </summary>
 		internal ChartDataSeriesCollection d()
 		{
-			throw new NotImplementedException();
+			return group.ChartData.SeriesList;
 		}
 
-		public virtual DataPoint e(int p0, int p1)
+		/// <summary>
+		/// The direction in which a data label of the point moves away from it; the same as
+		/// d(int, int) unless a cache sets it apart.
+		/// </summary>
+		public virtual DataPoint e(int seriesIndex, int pointIndex)
 		{
-			throw new NotImplementedException();
+			return d(seriesIndex, pointIndex);
 		}
 
+		/// <summary>
+		/// A new no-point value: both coordinates NaN.
+		/// </summary>
 		internal DataPoint e()
 		{
-			throw new NotImplementedException();
+			return DataPoint.d();
 		}
 
-		internal int e(double p0)
+		/// <summary>
+		/// The value rounded down to a whole number.
+		/// </summary>
+		internal int e(double value)
 		{
-			throw new NotImplementedException();
+			return (int)Math.Floor(value);
 		}
 
+		/// <summary>
+		/// The data of the group.
+		/// </summary>
 		internal ChartData f()
 		{
-			throw new NotImplementedException();
+			return group.ChartData;
 		}
 
+		/// <summary>
+		/// The no-point pixel (-1, -1).
+		/// </summary>
 		internal Point g()
 		{
-			throw new NotImplementedException();
+			return new Point(-1, -1);
 		}
 
-		internal DataPoint g(int p0, int p1)
+		/// <summary>
+		/// A copy of the data value of the point of the series, or the no-point value when there
+		/// is no such point.
+		/// </summary>
+		internal DataPoint g(int seriesIndex, int pointIndex)
 		{
-			throw new NotImplementedException();
+			if (seriesIndex < 0 || seriesIndex >= d().Count)
+				return e();
+			DataPoint[] data = d()[seriesIndex].GetPoints();
+			if (pointIndex < 0 || pointIndex >= data.Length)
+				return e();
+			return new DataPoint(data[pointIndex].X, data[pointIndex].Y);
 		}
 
-		internal DataPoint h(int p0, int p1)
+		/// <summary>
+		/// The pixel of the point of the series as drawn: at its stacked value when stacking
+		/// moved it.
+		/// </summary>
+		internal DataPoint h(int seriesIndex, int pointIndex)
 		{
-			throw new NotImplementedException();
+			return ToDrawnPixel(seriesIndex, g(seriesIndex, pointIndex));
 		}
 
-		internal int i(int p0, int p1)
+		/// <summary>
+		/// The pixel of a data value of the series as drawn: at its stacked value when stacking
+		/// moved it.
+		/// </summary>
+		private DataPoint ToDrawnPixel(int seriesIndex, DataPoint value)
 		{
-			throw new NotImplementedException();
+			DataPoint p = new DataPoint(value.X, value.Y);
+			if (c())
+			{
+				for (int i = 0; i < trackedPoints.Count; i++)
+				{
+					fp tracked = trackedPoints.a(i);
+					if (tracked.awk == seriesIndex && tracked.b == p.X)
+					{
+						p.Y = tracked.c;
+						break;
+					}
+				}
+			}
+			Point pixel = a(p.X, p.Y);
+			return new DataPoint(pixel.X, pixel.Y);
+		}
+
+		/// <summary>
+		/// The whole part of the quotient.
+		/// </summary>
+		internal int i(int dividend, int divisor)
+		{
+			return dividend / divisor;
+		}
+
+		/// <summary>
+		/// The segments drawn (SeriesChartDrawer.PlotPointSet), for areas and filled radars.
+		/// </summary>
+		internal ArrayList Points
+		{
+			get { return points; }
+			set { points = value; }
+		}
+
+		/// <summary>
+		/// The series to search: only seriesIndex when it is valid, else all.
+		/// </summary>
+		private void SeriesRange(int seriesIndex, out int first, out int last)
+		{
+			first = 0;
+			last = d().Count;
+			if (seriesIndex >= 0 && seriesIndex < last)
+			{
+				first = seriesIndex;
+				last = seriesIndex + 1;
+			}
 		}
 	}
 }

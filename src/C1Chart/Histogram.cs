@@ -63,9 +63,9 @@ namespace C1.Win.C1Chart
             {
                 this.preNormalize = value;
                 // Toggling normalization rebuilds the group's series before the redraw.
-                if (this.m_group != null)
+                if (this._group != null)
                 {
-                    this.m_group.ResetSeries();
+                    this._group.ResetSeries();
                 }
                 NotifyChanges();
             }
@@ -87,9 +87,9 @@ namespace C1.Win.C1Chart
                 // is stored with no reset or redraw.
                 if (preNormalize)
                 {
-                    if (m_group != null)
+                    if (_group != null)
                     {
-                        m_group.ResetSeries();
+                        _group.ResetSeries();
                     }
                     NotifyChanges();
                 }

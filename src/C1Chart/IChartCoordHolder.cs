@@ -1,21 +1,18 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// IChartCoordHolder
+	/// An owner of polygon coordinate data (an alarm zone's), as the polygon editor sees it.
 	/// </summary>
 	internal interface IChartCoordHolder
 	{
+		/// <summary>
+		/// The ChartCoordData holding the x and y arrays.
+		/// </summary>
 		object CoordData { get; }
-		bool IsHole(double p0);
+
+		/// <summary>
+		/// True when the value marks a hole in the data.
+		/// </summary>
+		bool IsHole(double value);
 	}
 }

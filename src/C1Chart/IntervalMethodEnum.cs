@@ -1,22 +1,15 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// IntervalMethodEnum
+	/// How the intervals of a histogram series are made.
 	/// </summary>
-	internal enum IntervalMethodEnum
+	public enum IntervalMethodEnum
 	{
-		Automatic,
-		SemiAutomatic,
-		XDataBoundaries
+		/// <summary>IntervalNumber equal intervals over the range of the values.</summary>
+		Automatic = 0,
+		/// <summary>IntervalNumber intervals from IntervalStart, IntervalWidth wide.</summary>
+		SemiAutomatic = 1,
+		/// <summary>The X values of the series are the interval boundaries.</summary>
+		XDataBoundaries = 2
 	}
 }

@@ -1,21 +1,21 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// LabelCompassEnum
+	/// Side of its anchor on which a label is drawn.
 	/// </summary>
 	public enum LabelCompassEnum
 	{
-		Auto,
-		Center
+		/// <summary>Centred on the anchor.</summary>
+		Center = 0,
+		North = 1,
+		South = 2,
+		East = 3,
+		West = 4,
+		NorthEast = 5,
+		NorthWest = 6,
+		SouthEast = 7,
+		SouthWest = 8,
+		/// <summary>Chosen by the automatic label arrangement.</summary>
+		Auto = 9
 	}
 }

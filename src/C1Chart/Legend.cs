@@ -214,7 +214,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Resets the legend style.
 		/// </summary>
-		public void ResetStyle() { chartLegend.Style.Clear(); }
+		public void ResetStyle() { chartLegend.Style.Reset(); }
 
 		/// <summary>
 		/// To get/set whether the legend is visible.

@@ -1,20 +1,15 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// LegendOrientationEnum
+	/// Layout of the legend entries; same values as C1.Win.C1ChartBase.LegendOrientationKind.
 	/// </summary>
 	public enum LegendOrientationEnum
 	{
-		Auto
+		/// <summary>Vertical or horizontal, whichever suits the legend's place.</summary>
+		Auto = 0,
+		/// <summary>Entries one below another.</summary>
+		Vertical = 1,
+		/// <summary>Entries side by side.</summary>
+		Horizontal = 2
 	}
 }

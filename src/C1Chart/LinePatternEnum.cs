@@ -1,22 +1,19 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
 	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// LinePatternEnum
+	/// Dash pattern of a line. Each pattern has the value of the DashStyle member of the same
+	/// name, so it casts to DashStyle; None lies outside them.
 	/// </summary>
-	internal enum LinePatternEnum
+	public enum LinePatternEnum
 	{
-		None,
-		Dot,
-		Solid
+		/// <summary>No line.</summary>
+		None = -1,
+		Solid = (int)DashStyle.Solid,
+		Dash = (int)DashStyle.Dash,
+		Dot = (int)DashStyle.Dot,
+		DashDot = (int)DashStyle.DashDot,
+		DashDotDot = (int)DashStyle.DashDotDot
 	}
 }

@@ -105,9 +105,9 @@ namespace C1.Win.C1Chart
 				{
 					map[i] = start + i;
 					pts[i] = ptsrc[start + i];
-					if (zeroInvalid && IsNullValue(pts[i].getY()))
+					if (zeroInvalid && IsNullValue(pts[i].Y))
 					{
-						pts[i].setY(0);
+						pts[i].Y = 0;
 						if (empty != null)
 						{
 							empty[i] = true;
@@ -124,9 +124,9 @@ namespace C1.Win.C1Chart
 				for (int i = 0;i < count;i++)
 				{
 					pts[i] = ptsrc[start + i];
-					if (zeroInvalid && IsNullValue(pts[i].getY()))
+					if (zeroInvalid && IsNullValue(pts[i].Y))
 					{
-						pts[i].setY(0);
+						pts[i].Y = 0;
 						if (empty != null)
 						{
 							empty[i] = true;
@@ -182,8 +182,8 @@ namespace C1.Win.C1Chart
 				{
 					// A point with an empty X is always dropped, in every mode, because it has no
 					// position on the axis.
-					if (IsNullValue(ptsrc[i].getX()) 
-						|| (!another_zone && IsNullValue(ptsrc[i].getY())))
+					if (IsNullValue(ptsrc[i].X) 
+						|| (!another_zone && IsNullValue(ptsrc[i].Y)))
 					{
 						length--;
 					}
@@ -202,14 +202,14 @@ namespace C1.Win.C1Chart
 					int[] map = new int[length];
 					for (i = 0;i < src_size;i++)
 					{
-						if (!(IsNullValue(ptsrc[i].getX()) 
-							|| (!another_zone && IsNullValue(ptsrc[i].getY()))) )
+						if (!(IsNullValue(ptsrc[i].X) 
+							|| (!another_zone && IsNullValue(ptsrc[i].Y))) )
 						{
 							map[j] = i;
 							ptscol[j] = ptsrc[i];
-							if (another_zone && IsNullValue(ptscol[j].getY()))
+							if (another_zone && IsNullValue(ptscol[j].Y))
 							{
-								ptscol[j].setY (0);
+								ptscol[j].Y = 0;
 								if (empty != null)
 								{
 									empty[j] = true;
@@ -224,13 +224,13 @@ namespace C1.Win.C1Chart
 				{
 					for (i = 0;i < src_size;i++)
 					{
-						if ( !(IsNullValue(ptsrc[i].getX()) 
-							|| (!another_zone && IsNullValue(ptsrc[i].getY()))) )
+						if ( !(IsNullValue(ptsrc[i].X) 
+							|| (!another_zone && IsNullValue(ptsrc[i].Y))) )
 						{
 							ptscol[j] = ptsrc[i];
-							if (another_zone && IsNullValue(ptscol[j].getY()))
+							if (another_zone && IsNullValue(ptscol[j].Y))
 							{
-								ptscol[j].setY(0);
+								ptscol[j].Y = 0;
 								if (empty != null)
 								{
 									empty[j] = true;
@@ -256,8 +256,8 @@ namespace C1.Win.C1Chart
 				{
 					// When zeroInvalid is set, an empty Y does not split the series; AddSegment
 					// zeroes it.
-					if (IsNullValue(ptsrc[i].getX())
-						|| (IsNullValue(ptsrc[i].getY()) && !zeroInvalid))
+					if (IsNullValue(ptsrc[i].X)
+						|| (IsNullValue(ptsrc[i].Y) && !zeroInvalid))
 					{
 						// Empty points at the start of a run only move i_start forward, so no
 						// zero-length segment is ever added.
@@ -774,7 +774,6 @@ namespace C1.Win.C1Chart
 		private void BuildPlottingCanvas(Graphics g,Rectangle cr,bool foreground)
 		{
 			ChartGroups plots = GetChart().ChartGroups;
-			int index = 0;
 			foreach(ChartGroup plt in plots.ChartGroupsCollection)
 			{
 				if (plt._isHistogram)
@@ -795,21 +794,13 @@ namespace C1.Win.C1Chart
 										br = nc.FillStyle.GetBrush((System.Drawing.RectangleF)cr);
 									}
 								}
-								// orientation is 0 or 1 depending on inversion, plus 2 when the
-								// group's Y axis (Axes()[1 + index]) is reversed.
-								int orientation = GetChart()._chartarea.IsInverted() ? 1 : 0;
-								if (plt._isHistogram && GetChart()._chartarea.Axes()[1 + index].IsReversed())
-								{
-									orientation += 2;
-								}
-								CurveRenderer.BuildLine(p,br,g,cr,nc.UseAntiAlias,orientation);
+								CurveRenderer.BuildLine(p,br,g,plt,nc.UseAntiAlias);
 							}
 						}
 
 					}
 
 				}
-				index++;
 			}
 		}
 

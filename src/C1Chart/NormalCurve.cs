@@ -101,7 +101,7 @@ namespace C1.Win.C1Chart
 		{
 			// Serializes only when colour, width or pattern differs from the black, 1, Solid
 			// defaults set in CreateStyles.
-			return LineStyleValue.Color != System.Drawing.Color.Black || LineStyleValue.StrokeWidth != 1 || LineStyleValue.Pattern != LinePatternEnum.Solid;
+			return LineStyleValue.Color != System.Drawing.Color.Black || LineStyleValue.Thickness != 1 || LineStyleValue.Pattern != LinePatternEnum.Solid;
 		}
 
 		/// <summary>

@@ -74,12 +74,12 @@ namespace C1.Win.C1Chart
 			for ( cols = 1; cols <= nPies; cols++ )
 			{
 				// get number of rows for this number of columns
-				rows = Divide( nPies + cols - 1, cols );
+				rows = IntDivide( nPies + cols - 1, cols );
 
 				// calculate what size a pie may have to fit r
 				// when repeated horizontally and vertically
-				area1 = Divide( r.Width, cols );
-				area2 = Divide( r.Height, rows );
+				area1 = IntDivide( r.Width, cols );
+				area2 = IntDivide( r.Height, rows );
 				area = Math.Min( area2, area1 );
 
 				// The comparison is strict, so on a tie the smaller column count is kept.
@@ -93,8 +93,8 @@ namespace C1.Win.C1Chart
 
 			// The diameter is recomputed from the chosen grid and equals the winning max.
 			Size s = new Size(
-				Divide( r.Width, colCount ), 
-				Divide( r.Height, rowCount ) );
+				IntDivide( r.Width, colCount ), 
+				IntDivide( r.Height, rowCount ) );
 
 			return Math.Min( s.Width, s.Height );
 		}
@@ -145,7 +145,7 @@ namespace C1.Win.C1Chart
 
 
 		#region plotting functions
-		public override void DrawPieSeries( Graphics gr, Rectangle pr )
+		public override void Draw( Graphics gr, Rectangle pr )
 		{
 			// The cache is cleared before the visibility check, so a hidden plot leaves no stale
 			// hit-test data.
@@ -210,8 +210,8 @@ namespace C1.Win.C1Chart
 
 			// calculate distance between root points of pies
 			Size distance = new Size(
-				Divide( rect.Width - cols * maxDiameter, cols + 1 ),
-				Divide( rect.Height - pntRows * maxDiameter, pntRows + 1 ) );
+				IntDivide( rect.Width - cols * maxDiameter, cols + 1 ),
+				IntDivide( rect.Height - pntRows * maxDiameter, pntRows + 1 ) );
 			// calculate rectangle of a first pie
 			Rectangle rr = new Rectangle( rect.X, rect.Y, maxDiameter, maxDiameter );
 
@@ -220,10 +220,10 @@ namespace C1.Win.C1Chart
 				MakeFinalSize( rect ), pntRows, cols, numSeries, dataPointsCount );
 			ChartGroup._plotCache = pieGrid;
 
-			bool hasDrawDataSeries = this.ChartGroupImpl.HasDrawDataSeries;
+			bool hasDrawDataSeries = this.GetChart().HasDrawDataSeries;
 
 			// draw pies for their data sets sequentially
-			EffectCollection animate = ( this.Animate ? new EffectCollection() : null );
+			EffectCollection animate = ( this.HasVisualEffects ? new EffectCollection() : null );
 			// There is one pie per point index. Series with fewer points fill the missing slots
 			// with the hole value.
 			for( int c1 = 0; c1 < dataPointsCount; ++c1 )
@@ -258,10 +258,10 @@ namespace C1.Win.C1Chart
 				pieRect.X += ( c1 % cols ) * ( maxDiameter + distance.Width ) + distance.Width;
 				// Pies are placed row-major: c1 % cols picks the column and c1 / cols picks the
 				// row.
-				pieRect.Y += Divide( c1, cols ) * ( maxDiameter + distance.Height ) + distance.Height;
+				pieRect.Y += IntDivide( c1, cols ) * ( maxDiameter + distance.Height ) + distance.Height;
 
 				// decrease pie to make room for labels
-				pieRect.Inflate( Divide( -maxDiameter, 20 ), Divide( -maxDiameter, 20 ) );
+				pieRect.Inflate( IntDivide( -maxDiameter, 20 ), IntDivide( -maxDiameter, 20 ) );
 				pieGrid.pointLocations[c1].X = pieRect.X + pieRect.Width / 2;
 				pieGrid.pointLocations[c1].Y = pieRect.Y + pieRect.Height / 2;
 				if ( otherOffset > 0 )
@@ -335,12 +335,12 @@ namespace C1.Win.C1Chart
 								if ( hasDrawDataSeries ) 
 								{
 									dddsea = new DrawDataSeriesEventArgs( 
-										this.Container, 
+										this.PlotArea, 
 										includedSeriesCount, // data series index
 										drawRect );
 								}
 
-								if ( cds.Display == SeriesDisplayEnum.Include || cds.Display == SeriesDisplayEnum.ExcludeHoles )
+								if ( cds.Display == SeriesDisplayEnum.Show || cds.Display == SeriesDisplayEnum.ExcludeHoles )
 								{
 									// now create fill and border from style
 
@@ -348,7 +348,7 @@ namespace C1.Win.C1Chart
 									{
 										// call back user's code (series canvas region is selected)
 										if ( hasDrawDataSeries )
-											this.ChartGroupImpl.OnDrawDataSeries( cds, dddsea );
+											this.GetChart().OnDrawDataSeries( cds, dddsea );
 									}
 
 									// here we are setting fill and border drawing resources:
@@ -363,8 +363,8 @@ namespace C1.Win.C1Chart
 
 									// Without forced borders, the border is painted with the fill
 									// brush, so slices show no visible outline.
-									if ( this.ForceBorders )
-										border = new Pen( this.Border );
+									if ( this.HasBorders() )
+										border = new Pen( this.GetBorderColor() );
 									else
 										border = new Pen( fill );
 								}
@@ -423,7 +423,7 @@ namespace C1.Win.C1Chart
 										border.Dispose();
 									// in 3D these are still needed for the second pass
 									if ( fill != null && dddsea != null )
-										dddsea.Dispose();
+										dddsea.Release();
 								}
 							} 
 							else
@@ -496,7 +496,7 @@ namespace C1.Win.C1Chart
 						{
 							Color borderColor = PlotArea.view3D.ShadeColor( p.EdgeColor, FaceKind.TopFace );
 							p.SetTopColor( borderColor );
-							if ( !this.ForceBorders && p.Border != null )
+							if ( !this.HasBorders() && p.Border != null )
 								p.Border.Color = borderColor;
 						}
 						
@@ -565,11 +565,11 @@ namespace C1.Win.C1Chart
 								if ( hasDrawDataSeries )
 								{
 									dddsea = new DrawDataSeriesEventArgs( 
-										this.Container,
+										this.PlotArea,
 										p.SeriesIndex, // data series id
 										p.DrawRect ); // draw rect.
 
-									this.ChartGroupImpl.OnDrawDataSeries( this.ChartGroup.ChartData.SeriesList[p.SeriesIndex], dddsea );
+									this.GetChart().OnDrawDataSeries( this.ChartGroup.ChartData.SeriesList[p.SeriesIndex], dddsea );
 								}
 
 								if ( holeSize > 0 )
@@ -582,7 +582,7 @@ namespace C1.Win.C1Chart
 								{
 									if ( dddsea.Brush != null )
 										gr.FillPie( dddsea.Brush, p.DrawRect.X, p.DrawRect.Y, p.DrawRect.Width, p.DrawRect.Height, p.StartAngle, p.SweepAngle );
-									dddsea.Dispose();
+									dddsea.Release();
 								}
 								else
 								{
@@ -594,7 +594,7 @@ namespace C1.Win.C1Chart
 
 							if ( p.Border != null ) // border
 							{
-								if ( ! this.ForceBorders && ! p.EdgeColor.IsEmpty )
+								if ( ! this.HasBorders() && ! p.EdgeColor.IsEmpty )
 									p.Border.Color = p.EdgeColor;
 								gr.DrawPie( p.Border, p.DrawRect, p.StartAngle, p.SweepAngle );
 							}

@@ -67,9 +67,9 @@ namespace C1.Win.C1Chart
 		internal int GetIndex(int sIndex, int pIndex)
 		{
 			if (sIndex < 0 || sIndex >= seriesCount)
-				throw new ArgumentException(ControlLocalizer.ir("Invalid series index specified"));
+				throw new ArgumentException(ControlLocalizer.GetString("Invalid series index specified"));
 			if (pIndex < 0 || pIndex >= pointCount)
-				throw new ArgumentException(ControlLocalizer.ir("Invalid point index specified"));
+				throw new ArgumentException(ControlLocalizer.GetString("Invalid point index specified"));
 
 			// The index is point-major. With seriesCount = 3, sIndex 1 and pIndex 2 give 2*3+1 =
 			// 7. SplitIndex reverses this.
@@ -83,7 +83,7 @@ namespace C1.Win.C1Chart
 			// Valid indexes run from 0 to seriesCount*pointCount - 1. If either count is zero,
 			// every index throws.
 			if (index < 0 || index >= seriesCount * pointCount)
-				throw new ArgumentException(ControlLocalizer.ir("Invalid index specified"));
+				throw new ArgumentException(ControlLocalizer.GetString("Invalid index specified"));
 
 			int pIndex = this.i(index, seriesCount);
 			// This is the remainder after taking away whole points. With seriesCount = 3 and index
@@ -122,7 +122,7 @@ namespace C1.Win.C1Chart
 		internal void SetSliceBounds(int sIndex, int pIndex, double startAngle, double sweepAngle, double centerX, double centerY)
 		{
 			int index = GetIndex(sIndex, pIndex);
-			this.sliceRects[index] = new CandleBox(startAngle, sweepAngle, centerX, centerY).f();
+			this.sliceRects[index] = new CandleBox(startAngle, sweepAngle, centerX, centerY).ToRectangleF();
 		}
 		#endregion
 
@@ -135,7 +135,7 @@ namespace C1.Win.C1Chart
 			// Rectangle equality is used as the "not set" marker, so this rejects slices that
 			// never received bounds.
 			if (r.Equals(RectangleF.Empty))
-				throw new ArgumentException(ControlLocalizer.ir("Pie slice does not exist"));
+				throw new ArgumentException(ControlLocalizer.GetString("Pie slice does not exist"));
 
 			double factor;
 			DataPoint p;
@@ -174,15 +174,15 @@ namespace C1.Win.C1Chart
 
 				if (explode)
 				{
-					p.b(p.j() + Math.Cos(center));
+					p.X = p.X + Math.Cos(center);
 					// Scaling the sine by radiusY/radiusX keeps the unit offset on the ellipse's
 					// aspect ratio.
-					p.a(p.i() + (radiusY / radiusX) * Math.Sin(center));
+					p.Y = p.Y + (radiusY / radiusX) * Math.Sin(center);
 				}
 				else
 				{
-					p.b(p.j() + radiusX * Math.Cos(center));
-					p.a(p.i() + radiusY * Math.Sin(center));
+					p.X = p.X + radiusX * Math.Cos(center);
+					p.Y = p.Y + radiusY * Math.Sin(center);
 				}
 			}
 			else
@@ -191,8 +191,8 @@ namespace C1.Win.C1Chart
 				double center = r.Width + r.Height / 2;
 				center *= DegreesToRadians;
 
-				p.b(p.j() + factor * Math.Cos(center));
-				p.a(p.i() + factor * Math.Sin(center));
+				p.X = p.X + factor * Math.Cos(center);
+				p.Y = p.Y + factor * Math.Sin(center);
 			}
 
 			return p;

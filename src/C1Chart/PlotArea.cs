@@ -1,28 +1,75 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
 	using System.ComponentModel;
 	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
 	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// PlotArea
+	/// The plot area of a chart, inside its axes: its colours and style, its 3D view and its
+	/// alarm zones.
 	/// </summary>
+	[TypeConverter(typeof(PlotAreaTypeConverter))]
 	public class PlotArea
 	{
-		internal PlotRect _plotarea
+		/// <summary>
+		/// Wrapped core plot rectangle; every property below reads and writes through it.
+		/// </summary>
+		internal readonly PlotRect _plotarea;
+		private Style style;
+
+		internal PlotArea(PlotRect plot)
 		{
-			get { throw new NotImplementedException(); }
+			_plotarea = plot;
+			style = Style.FromChartStyle(plot.Style);
 		}
 
+		/// <summary>
+		/// Gets or sets the colour the plot area is filled with.
+		/// </summary>
+		[RefreshProperties(RefreshProperties.Repaint)]
+		[LocalizationText("Gets or sets the background color of the plot area")]
+		public Color BackColor
+		{
+			get { return style.BackColor; }
+			set { style.BackColor = value; }
+		}
+
+		/// <summary>
+		/// Gets or sets the second colour of a gradient fill of the plot area.
+		/// </summary>
+		[RefreshProperties(RefreshProperties.Repaint)]
+		[LocalizationText("Gets or sets the second background color of the plot area")]
+		public Color BackColor2
+		{
+			get { return style.BackColor2; }
+			set { style.BackColor2 = value; }
+		}
+
+		/// <summary>
+		/// Gets the style of the plot area.
+		/// </summary>
+		[LocalizationText("Gets the style of the plot area")]
+		public Style Style
+		{
+			get { return style; }
+		}
+
+		/// <summary>
+		/// Gets the 3D view settings of the plot.
+		/// </summary>
+		[LocalizationText("Gets the 3D view settings")]
 		public View3D View3D
 		{
-			get { throw new NotImplementedException(); }
+			get { return _plotarea.view3D; }
+		}
+
+		/// <summary>
+		/// Gets the alarm zones shaded behind the data.
+		/// </summary>
+		[LocalizationText("Gets the alarm zones of the plot area")]
+		public AlarmZonesCollection AlarmZones
+		{
+			get { return _plotarea.AlarmZones(); }
 		}
 	}
 }

@@ -11,42 +11,42 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// PlotCache
+	/// What a chart group's renderer leaves behind after drawing (ChartGroup._plotCache): the
+	/// mapping between pixels and data and the drawn shapes, for the group's coordinate
+	/// conversions and hit tests.
 	/// </summary>
-	internal class PlotCache
+	internal abstract class PlotCache
 	{
-		internal PlotCache()
-		{
-		}
+		/// <summary>
+		/// Finds the series (limited to seriesIndex when it is a valid index) and point nearest
+		/// the pixel; distance is in pixels, 0 inside a drawn shape.
+		/// </summary>
+		internal abstract bool CoordToDataIndex(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance);
 
-		internal bool CoordToCustomElementIndex(int p0, int p1, ref int p2, out int p3)
-		{
-			throw new NotImplementedException();
-		}
+		/// <summary>
+		/// Finds the series whose drawn line or shape is nearest the pixel.
+		/// </summary>
+		internal abstract bool CoordToCustomElementIndex(int x, int y, ref int seriesIndex, out int distance);
 
-		internal DataPoint CoordToDataCoord(int p0, int p1)
-		{
-			throw new NotImplementedException();
-		}
+		/// <summary>
+		/// The data value at the pixel.
+		/// </summary>
+		internal abstract DataPoint CoordToDataCoord(int x, int y);
 
-		internal bool CoordToDataIndex(int p0, int p1, CoordinateFocusEnum p2, ref int p3, out int p4, out int p5)
-		{
-			throw new NotImplementedException();
-		}
+		/// <summary>
+		/// The pixel of the data value.
+		/// </summary>
+		internal abstract Point DataCoordToCoord(double x, double y);
 
-		internal Point DataCoordToCoord(double p0, double p1)
-		{
-			throw new NotImplementedException();
-		}
+		/// <summary>
+		/// The pixel where the point of the series is drawn.
+		/// </summary>
+		internal abstract Point DataIndextoCoord(int seriesIndex, int pointIndex);
 
-		internal Point DataIndextoCoord(int p0, int p1)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal RectangleF DataIndextoRect(int p0, int p1)
-		{
-			throw new NotImplementedException();
-		}
+		/// <summary>
+		/// The rectangle the point of the series is drawn in (a bar, a bubble, a symbol), or an
+		/// empty one.
+		/// </summary>
+		internal abstract RectangleF DataIndextoRect(int seriesIndex, int pointIndex);
 	}
 }

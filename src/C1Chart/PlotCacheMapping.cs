@@ -11,17 +11,53 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// PlotCacheMapping
+	/// The plot cache of a HiLo, HiLoOpenClose or Candle chart, whose points are drawn as
+	/// lines from the low to the high value.
 	/// </summary>
 	internal class PlotCacheMapping : C1.Win.C1Chart.ChartPlotContext
 	{
-		internal PlotCacheMapping(PlotRect p0, ChartGroup p1) : base(p0, p1)
+		internal PlotCacheMapping(PlotRect plotArea, ChartGroup group) : base(plotArea, group)
 		{
 		}
 
-		internal void Initialize(bool p0, double p1, double p2, double p3, double p4)
+		/// <summary>
+		/// Finds the point whose line from low (Y1) to high (Y) passes nearest the pixel.
+		/// </summary>
+		public override bool a(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
 		{
-			throw new NotImplementedException();
+			pointIndex = -1;
+			distance = -1;
+			bool anySeries = seriesIndex < 0 || seriesIndex >= d().Count;
+			double best = double.MaxValue;
+			for (int i = 0; i < d().Count; i++)
+			{
+				if (!(anySeries || i == seriesIndex))
+					continue;
+				ChartDataSeries series = d()[i];
+				for (int j = 0, count = series.Calculator.GetCount(); j < count; j++)
+				{
+					double[] values = series.Calculator.GetValues(j);
+					if (series.IsHole(values[0]) || series.IsHole(values[1]) || series.IsHole(values[2]) || !b(values[0], values[1]) || !b(values[0], values[2]))
+						continue;
+					PointF high = DataCoordToCoordPrecise(values[0], values[1]);
+					PointF low = DataCoordToCoordPrecise(values[0], values[2]);
+					double dist;
+					if (focus == CoordinateFocusEnum.XandYCoord)
+						dist = a(high.X, high.Y, low.X, low.Y, x, y);
+					else
+						dist = Distance(RectangleF.FromLTRB(Math.Min(high.X, low.X), Math.Min(high.Y, low.Y), Math.Max(high.X, low.X), Math.Max(high.Y, low.Y)), x, y, focus);
+					if (dist < best)
+					{
+						best = dist;
+						seriesIndex = i;
+						pointIndex = j;
+					}
+				}
+			}
+			if (pointIndex < 0)
+				return false;
+			distance = (int)Math.Round(best);
+			return true;
 		}
 	}
 }

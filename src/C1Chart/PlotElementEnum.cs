@@ -1,22 +1,13 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// PlotElementEnum
+	/// Which element of a plot the hit test, tooltip or highlight is about.
 	/// </summary>
 	public enum PlotElementEnum
 	{
-		Point,
-		Points,
-		Series
+		/// <summary>A single data point.</summary>
+		Point = 0,
+		/// <summary>A whole series.</summary>
+		Series = 1
 	}
 }

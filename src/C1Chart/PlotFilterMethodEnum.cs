@@ -1,22 +1,13 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// PlotFilterMethodEnum
+	/// How the points of an XY series are filtered (PlotFilter) before drawing.
 	/// </summary>
 	public enum PlotFilterMethodEnum
 	{
-		None,
-		Alternative,
-		Standard
+		Standard = 0,
+		/// <summary>Every point is drawn.</summary>
+		None = 1,
+		Alternative = 2
 	}
 }

@@ -1,21 +1,13 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// PlotLinesMethodEnum
+	/// How a trend line joins its computed points.
 	/// </summary>
 	public enum PlotLinesMethodEnum
 	{
-		Lines,
-		Splines
+		/// <summary>Straight lines.</summary>
+		Lines = 0,
+		/// <summary>A smooth curve.</summary>
+		Splines = 1
 	}
 }

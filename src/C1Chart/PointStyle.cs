@@ -296,10 +296,10 @@ namespace C1.Win.C1Chart
 		internal PointStyle GetActiveStyle(int seriesIndex)
 		{
 			// The interactive active style wins for a series only when the plot element is Series.
-			if (_cd != null && _cd.Chart != null && _cd.Chart.Enabled)
+			if (_cd != null && _cd.HighLight != null && _cd.HighLight.Enabled)
 			{
-				PointStyle ps = _cd.Chart.PointStyleActive;
-				if (_cd.Chart.PlotElement == PlotElementEnum.Series &&
+				PointStyle ps = _cd.HighLight.PointStyleActive;
+				if (_cd.HighLight.PlotElement == PlotElementEnum.Series &&
 					ps.SeriesIndex == seriesIndex)
 					return ps;
 			}
@@ -310,10 +310,10 @@ namespace C1.Win.C1Chart
 		{
 			// On an enabled chart the active style takes priority: with Point it must match both
 			// indexes, otherwise only the series.
-			if (_cd != null && _cd.Chart != null && _cd.Chart.Enabled)
+			if (_cd != null && _cd.HighLight != null && _cd.HighLight.Enabled)
 			{
-				PointStyle ps = _cd.Chart.PointStyleActive;
-				if (_cd.Chart.PlotElement == PlotElementEnum.Point)
+				PointStyle ps = _cd.HighLight.PointStyleActive;
+				if (_cd.HighLight.PlotElement == PlotElementEnum.Point)
 				{
 					if (ps.SeriesIndex == seriesIndex &&
 						ps.PointIndex == pointIndex)
@@ -411,7 +411,7 @@ namespace C1.Win.C1Chart
 		internal bool MatchesValue(int seriesIndex, int pointIndex, double d, int xy)
 		{
 			ChartDataSeries ser = _cd[seriesIndex];
-			if (pointIndex >= 0 && pointIndex < ser.X.Count)
+			if (pointIndex >= 0 && pointIndex < ser.X.Length)
 			{
 				// Matching is exact floating-point equality against the stored value; xy 0 reads X
 				// and 1 reads Y. Out-of-range point indexes never match.
@@ -504,7 +504,7 @@ namespace C1.Win.C1Chart
 			if (_lineStyle != null)
 			{
 				ret._lineStyle = (ChartLineStyle)((ICloneable)_lineStyle).Clone();
-				ret._lineStyle._set_anch((iNotifyChanges)ret);
+				ret._lineStyle.SetNotifier((iNotifyChanges)ret);
 			}
 			ret._offset = this._offset;
 			ret._seriesIndex = this._seriesIndex;
@@ -513,7 +513,7 @@ namespace C1.Win.C1Chart
 			if (_symbolStyle != null)
 			{
 				ret._symbolStyle = (ChartSymbolStyle)((ICloneable)_symbolStyle).Clone();
-				ret._symbolStyle._set_anch((iNotifyChanges)ret);
+				ret._symbolStyle.SetNotifier((iNotifyChanges)ret);
 			}
 			ret._label = this._label;
 			return ret;
@@ -547,11 +547,11 @@ namespace C1.Win.C1Chart
 			// anchor the sub-styles so their changes reach this style.
 			this._symbolStyle.Color = System.Drawing.SystemColors.ControlText;
 			this._symbolStyle.Shape = SymbolShapeEnum.Dot;
-			this._symbolStyle._set_anch(this);
+			this._symbolStyle.SetNotifier(this);
 			this._lineStyle.Color = System.Drawing.SystemColors.ControlText;
 			this._lineStyle.DefaultPattern = LinePatternEnum.Dot;
 			this._lineStyle.Pattern = LinePatternEnum.Dot;
-			this._lineStyle._set_anch(this);
+			this._lineStyle.SetNotifier(this);
 			this._fillStyle.changeNotifier = this;
 		}
 		#endregion
@@ -700,7 +700,7 @@ namespace C1.Win.C1Chart
 				{
 					_symbolStyle = value;
 					if (_symbolStyle != null)
-						_symbolStyle._set_anch(this);
+						_symbolStyle.SetNotifier(this);
 					NotifyChanges();
 				}
 			}
@@ -721,7 +721,7 @@ namespace C1.Win.C1Chart
 				{
 					_lineStyle = value;
 					if (_lineStyle != null)
-						_lineStyle._set_anch(this);
+						_lineStyle.SetNotifier(this);
 					NotifyChanges();
 				}
 			}

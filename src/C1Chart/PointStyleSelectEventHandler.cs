@@ -1,17 +1,7 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// PointStyleSelectEventHandler
+	/// Handles PointStyle.Select, which decides whether a custom point style applies to a point.
 	/// </summary>
-	public delegate void PointStyleSelectEventHandler(object p0, C1.Win.C1Chart.PointStyleSelectEventArgs p1);
+	public delegate void PointStyleSelectEventHandler(object sender, PointStyleSelectEventArgs e);
 }

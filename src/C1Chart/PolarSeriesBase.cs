@@ -18,7 +18,7 @@ namespace C1.Win.C1Chart
 		protected bool clampAngles;
 		protected bool isReversed;
 
-		protected DataPoint center = DataPoint.a();
+		protected DataPoint center = new DataPoint();
 		protected double scale = 1;
 		protected double maxY = double.NaN;
 		protected double minY = double.NaN;
@@ -79,16 +79,16 @@ namespace C1.Win.C1Chart
 			
 			// Polar to screen: for example, a radius of 10 at angle 0 with scale 2 gives x =
 			// center + 20.
-			p.X = (int)Math.Round(angle * Math.Cos(a) * scale + this.center.j());
-			p.Y = (int)Math.Round(angle * Math.Sin(a) * yDirection * scale + center.i());
+			p.X = (int)Math.Round(angle * Math.Cos(a) * scale + this.center.X);
+			p.Y = (int)Math.Round(angle * Math.Sin(a) * yDirection * scale + center.Y);
 			
 			return p;
 		}
 
 		public override DataPoint c(int x, int y)
 		{
-			double dx = x - center.j();
-			double dy = y - center.i();
+			double dx = x - center.X;
+			double dy = y - center.Y;
 			double d = Math.Sqrt(dx * dx + dy * dy);
 			
 			if (d != 0)
@@ -146,9 +146,9 @@ namespace C1.Win.C1Chart
 			while (i < n)
 			{
 				fp tc = aak.a(i);
-				if (tc.awk == sIndex && tc.b == xy.j())
+				if (tc.awk == sIndex && tc.b == xy.X)
 				{
-					xy.a(tc.c);
+					xy.Y = tc.c;
 					break;
 				}
 
@@ -171,17 +171,17 @@ namespace C1.Win.C1Chart
 
 			if (this.c())
 				p = this.SnapToPoint(sIndex, pIndex, p);
-			else if ((p.i() < minY) || (p.i() > maxY))
+			else if ((p.Y < minY) || (p.Y > maxY))
 				return this.g();
 
-			return this.a(p.j(), p.i());
+			return this.a(p.X, p.Y);
 		}
 
 		public override DataPoint d(int sIndex, int pIndex)
 		{
 			DataPoint p1 = this.h(sIndex, pIndex);
 			DataPoint c = this.center;
-			return HighlightTracker.a(c.j(), c.i(), p1.j(), p1.i());
+			return HighlightTracker.a(c.X, c.Y, p1.X, p1.Y);
 		}
 
 		public override DataPoint e(int sIndex, int pIndex)
@@ -201,22 +201,22 @@ namespace C1.Win.C1Chart
 				case CoordinateFocusEnum.XCoord:
 					pt = this.c(s, d);
 					ptTest = this.g(i, j);
-					fv = Math.Abs(ptTest.j() - pt.j());
+					fv = Math.Abs(ptTest.X - pt.X);
 					break;
 				case CoordinateFocusEnum.YCoord:
 					pt = this.c(s, d);
 					ptTest = this.g(i, j);
 					if (this.c())
 						ptTest = this.SnapToPoint(i, j, ptTest);
-					fv = Math.Abs(ptTest.i() - pt.i());
+					fv = Math.Abs(ptTest.Y - pt.Y);
 					break;
 				case CoordinateFocusEnum.XandYCoord:
 					ptTest = this.h(i, j);
 					// For X and Y focus, the distance is the Euclidean pixel distance from the
 					// mouse to the point's screen location.
-					pt.b(ptTest.j() - s);
-					pt.a(ptTest.i() - d);
-					fv = Math.Sqrt(pt.j() * pt.j() + pt.i() * pt.i());
+					pt.X = ptTest.X - s;
+					pt.Y = ptTest.Y - d;
+					fv = Math.Sqrt(pt.X * pt.X + pt.Y * pt.Y);
 					break;
 			}
 	
@@ -248,13 +248,13 @@ namespace C1.Win.C1Chart
 			{
 				ChartDataSeries ds = this.d()[i];
 				//for each data point
-				DataPoint[] p = ds.PointData.j();
+				DataPoint[] p = ds.GetPoints();
 				int lj = p.Length;
 				for (int k = 0; k < lj; k++)
 				{
 					DataPoint tp = p[k];
 
-					if (ds.IsHole(tp.j()) || ds.IsHole(tp.i()))
+					if (ds.IsHole(tp.X) || ds.IsHole(tp.Y))
 						continue;
 					curr = this.GetFocusDistance(x, y, focus, i, k);
 					if (curr < diff)
@@ -299,7 +299,7 @@ namespace C1.Win.C1Chart
 			{
 				ChartDataSeries ds = this.d()[i];
 				//for each data point
-				DataPoint[] p = ds.PointData.j();
+				DataPoint[] p = ds.GetPoints();
 
 				// This iterates over segments, so a series with fewer than two points is skipped.
 				int lj = p.Length - 1;
@@ -309,12 +309,12 @@ namespace C1.Win.C1Chart
 					DataPoint p1 = p[k];
 					DataPoint p2 = p[k + 1];
 
-					if (ds.IsHole(p1.j()) || ds.IsHole(p1.i()) || ds.IsHole(p2.j()) || ds.IsHole(p2.i()))
+					if (ds.IsHole(p1.X) || ds.IsHole(p1.Y) || ds.IsHole(p2.X) || ds.IsHole(p2.Y))
 						continue;
 
 					p1 = this.h(i, k);
 					p2 = this.h(i, k + 1);
-					curr = C1.Win.C1ChartBase.ChartMath.a(p1.j(), p1.i(), p2.j(), p2.i(), x, y);
+					curr = C1.Win.C1ChartBase.ChartMath.a(p1.X, p1.Y, p2.X, p2.Y, x, y);
 
 					if (curr < diff)
 					{
@@ -395,16 +395,16 @@ namespace C1.Win.C1Chart
 			else
 				dAngle = yd - this.radialBase;
 
-			p.X = (int)Math.Round(-this.yDirection * dAngle * Math.Cos(d) * scale + this.center.j());
-			p.Y = (int)Math.Round(-dAngle * Math.Sin(d) * scale + this.center.i());
+			p.X = (int)Math.Round(-this.yDirection * dAngle * Math.Cos(d) * scale + this.center.X);
+			p.Y = (int)Math.Round(-dAngle * Math.Sin(d) * scale + this.center.Y);
 			
 			return p;
 		}
 
 		public override DataPoint c(int x, int y)
 		{
-			double dx = x - center.j();
-			double dy = y - center.i();
+			double dx = x - center.X;
+			double dy = y - center.Y;
 			double d = Math.Sqrt(dx * dx + dy * dy);
 			
 			if (d != 0)
@@ -461,7 +461,7 @@ namespace C1.Win.C1Chart
 			// xy here contains an XValue (Point.X) rather than degrees (Point.Y)
 			// we need to convert to native coords, check containing range and convert back
 
-			SeriesValueIndex.ValueGroup cp = categoryMap.FindGroupByValue(xy.j());
+			SeriesValueIndex.ValueGroup cp = categoryMap.FindGroupByValue(xy.X);
 			
 			if (cp == null)
 				return this.e();
@@ -471,7 +471,7 @@ namespace C1.Win.C1Chart
 			if (p == null || p.Amount < minY || p.Amount > maxY || f().IsHole(p.Amount))
 				return this.e();
 
-			xy.a(p.Amount);
+			xy.Y = p.Amount;
 			return xy;
 		}
 
@@ -489,18 +489,18 @@ namespace C1.Win.C1Chart
 
 			// Unlike the base class, the range check runs after snapping, so it tests the snapped
 			// value.
-			if ((p.i() < minY) || (p.i() > maxY))
+			if ((p.Y < minY) || (p.Y > maxY))
 				return this.g();
 
-			return this.a(p.j(), p.i());
+			return this.a(p.X, p.Y);
 		}
 
 		public virtual int getAreaArrayCount(int iser)
 		{
 			int narr = 0;
-			if (this.aan != null)
+			if (this.Points != null)
 			{
-				foreach (SeriesChartDrawer.PlotPointSet a in this.aan)
+				foreach (SeriesChartDrawer.PlotPointSet a in this.Points)
 				{
 					if (a.SeriesIndex == iser)
 						narr++;
@@ -512,9 +512,9 @@ namespace C1.Win.C1Chart
 
 		private SeriesChartDrawer.PlotPointSet FindPlotPointSet(int seriesIndex, int arrayIndex)
 		{
-			if (this.aan != null)
+			if (this.Points != null)
 			{
-				foreach (SeriesChartDrawer.PlotPointSet a in this.aan)
+				foreach (SeriesChartDrawer.PlotPointSet a in this.Points)
 				{
 					if (a.SeriesIndex == seriesIndex && a.PointIndex == arrayIndex)
 						return a;

@@ -1,21 +1,16 @@
 namespace C1.Win.C1Chart
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
 	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// PolygonResult
+	/// The outline of a drawn 3D bar face, kept for hit testing; the caller sets its series and
+	/// point index.
 	/// </summary>
 	internal class PolygonResult : C1.Win.C1Chart.SegmentEntry
 	{
-		internal PolygonResult(PointF[] p0)
+		internal PolygonResult(PointF[] points)
+			: base(0, 0, points)
 		{
 		}
 	}

@@ -1,17 +1,7 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// PostDrawSeriesEventHandler
+	/// Handles ChartDataSeries.PostDraw, raised after a series is drawn.
 	/// </summary>
-	public delegate void PostDrawSeriesEventHandler(object p0, C1.Win.C1Chart.PostDrawSeriesEventArgs p1);
+	public delegate void PostDrawSeriesEventHandler(object sender, PostDrawSeriesEventArgs e);
 }

@@ -1,20 +1,14 @@
 namespace C1.Win.C1Chart
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// PropertyPageFlags
+	/// Pages shown by the chart properties dialog.
 	/// </summary>
+	[Flags]
 	internal enum PropertyPageFlags
 	{
-		All
+		/// <summary>Every page.</summary>
+		All = -1
 	}
 }

@@ -1,40 +1,53 @@
 namespace C1.Win.C1Chart
 {
 	using System;
-	using System.Collections;
 	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
 	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// RegressionOptions
+	/// The regression settings of a trend line; each value is stored by the trend line itself.
 	/// </summary>
+	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class RegressionOptions
 	{
-		internal RegressionOptions(TrendLine p0)
+		private TrendLine trendLine;
+
+		internal RegressionOptions(TrendLine owner)
 		{
+			trendLine = owner;
 		}
 
-		internal int NumTerms
+		/// <summary>
+		/// Gets or sets the number of terms in the regression equation (polynomial and Fourier).
+		/// </summary>
+		[DefaultValue(2),
+		 LocalizationText("Gets or sets the number of terms in the regression equation.")]
+		public int NumTerms
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			get { return trendLine.NumTerms; }
+			set { trendLine.NumTerms = value; }
 		}
 
-		internal bool UseYIntercept
+		/// <summary>
+		/// Gets or sets whether the polynomial line is forced through YIntercept at x = 0.
+		/// </summary>
+		[DefaultValue(false),
+		 LocalizationText("Gets or sets whether the polynomial line is forced through YIntercept at x = 0.")]
+		public bool UseYIntercept
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			get { return trendLine.UseYIntercept; }
+			set { trendLine.UseYIntercept = value; }
 		}
 
-		internal double YIntercept
+		/// <summary>
+		/// Gets or sets the value of the polynomial line at x = 0 when UseYIntercept is set.
+		/// </summary>
+		[DefaultValue(0.0),
+		 LocalizationText("Gets or sets the value of the polynomial line at x = 0 when UseYIntercept is set.")]
+		public double YIntercept
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			get { return trendLine.YIntercept; }
+			set { trendLine.YIntercept = value; }
 		}
 	}
 }

@@ -1,22 +1,17 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// RotationEnum
+	/// Rotation of text in quarter turns; same values as C1.Util.Styles.RotationEnum.
 	/// </summary>
 	public enum RotationEnum
 	{
-		Rotate0,
-		Rotate270,
-		Rotate90
+		/// <summary>Not rotated.</summary>
+		Rotate0 = 0,
+		/// <summary>Turned a quarter turn.</summary>
+		Rotate90 = 1,
+		/// <summary>Upside down.</summary>
+		Rotate180 = 2,
+		/// <summary>Turned three quarter turns.</summary>
+		Rotate270 = 3
 	}
 }

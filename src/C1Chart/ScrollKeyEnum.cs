@@ -1,20 +1,11 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// ScrollKeyEnum
+	/// Keys that scroll an axis scroll bar.
 	/// </summary>
 	internal enum ScrollKeyEnum
 	{
-		None
+		/// <summary>No key scrolls the axis.</summary>
+		None = 0
 	}
 }

@@ -1,21 +1,13 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// SelectActionEnum
+	/// What shows a tooltip.
 	/// </summary>
 	public enum SelectActionEnum
 	{
-		Click,
-		Hover
+		/// <summary>The mouse resting over an element.</summary>
+		Hover = 0,
+		/// <summary>A click on an element.</summary>
+		Click = 1
 	}
 }

@@ -91,7 +91,7 @@ namespace C1.Win.C1Chart
 			float lastPos = float.MinValue;
 			foreach (PointF p in clipCoords)
 			{
-				if (IsHorizontal)
+				if (IsTransposed)
 				{
 					if (p.Y != lastPos)
 					{
@@ -130,9 +130,9 @@ namespace C1.Win.C1Chart
 			// For a horizontal chart the two closing flags trade roles and the loop below tests Y
 			// instead of X.
 			bool swapped = false;
-			if (IsHorizontal)
+			if (IsTransposed)
 			{
-				swapped = _rotateChart;
+				swapped = IsValueAxisReversed;
 				closeTheBottom = closeTheLeft;
 				closeTheLeft = swapped;
 				swapped = true;
@@ -198,7 +198,7 @@ namespace C1.Win.C1Chart
 
 				// FixModelCoordinates runs before the conversion to screen points, which makes the
 				// closing segments match the mapped series.
-				theMap.FixModelCoordinates(closeCoords);
+				theMap.TransformPoints(closeCoords);
 				path.AddLines(DataPoint.ToPointFArray(closeCoords));
 			}
 		}
@@ -234,11 +234,11 @@ namespace C1.Win.C1Chart
 																  bp[0]
 															  };
 
-					theMap.FixModelCoordinates(closeCoords);
+					theMap.TransformPoints(closeCoords);
 					path.AddLines(DataPoint.ToPointFArray(closeCoords));
 				}
 				// draw baseline
-				if (baseline.IsSpline && !baseline.IsWeighed)
+				if (baseline.IsSpline)
 					path.AddCurve(theMap.GetPoints(bp));
 				else
 					path.AddLines(theMap.GetPoints(bp));
@@ -252,14 +252,10 @@ namespace C1.Win.C1Chart
 																  points[0]
 															  };
 
-					theMap.FixModelCoordinates(closeCoords);
+					theMap.TransformPoints(closeCoords);
 					path.AddLines(DataPoint.ToPointFArray(closeCoords));
 				}
 			}
-			// Resets and reverses the baseline after each use; the next series' band is built
-			// against the baseline in this reset, reversed state.
-			baseline.ResetPosition();
-			baseline.Reverse();
 		}
 
 		/// <summary>
@@ -267,19 +263,19 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		/// <param name="g"><see cref="Graphics"/> context.</param>
 		/// <param name="r">The <see cref="Rectangle"/> region to be painted.</param>
-		public override void DrawSeries(Graphics g, Rectangle r)
+		public override void Draw(Graphics g, Rectangle r)
 		{
 			// The previous cache is dropped first, so an invisible plot or an early return leaves
 			// no stale points behind.
 			ChartGroup._plotCache = null;
-			if (!Plot.Visible)
+			if (!PlotArea.Visible)
 			{
 				return;
 			}
-			bool is3D = Plot.view3D.Is3D && ChartGroup.Use3D;
+			bool is3D = PlotArea.view3D.Is3D && ChartGroup.Use3D;
 			GraphicsState gs = g.Save();
 
-			Rectangle clipRect = GetAxes().GetPlotBounds(Plot._rect);
+			Rectangle clipRect = GetAxes().GetPlotBounds(PlotArea._rect);
 			// The clip is one pixel wider on every side so outlines on the plot edges are not cut
 			// off.
 			clipRect.Inflate(1, 1);
@@ -287,14 +283,14 @@ namespace C1.Win.C1Chart
 
 			ChartData cd = ChartGroup.ChartData;
 			ChartAxis x, y;
-			x = GetAxes().GetAxisX();
+			x = GetAxes().AxisX();
 			if (ChartGroup.DrawingOrder == 0)
 			{
-				y = GetAxes().GetAxisY();
+				y = GetAxes().AxisY();
 			}
 			else
 			{
-				y = GetAxes().GetAxisY2();
+				y = GetAxes().AxisY2();
 			}
 			double relVal = 0;
 			// When the Y range does not cross zero, areas close at the Y minimum; otherwise they
@@ -312,14 +308,14 @@ namespace C1.Win.C1Chart
 				relVal = y.ComputeLogValue(relVal);
 			}
 
-			ChartPlotContext cache = new ChartPlotContext(Plot, ChartGroup);
+			ChartPlotContext cache = new ChartPlotContext(PlotArea, ChartGroup);
 			
 			ChartGroup._plotCache = cache;
 			double xMin = x.GetScale();
 			double yMin = y.GetScale();
 			double xMax = x.GetOffset();
 			double yMax = y.GetOffset();
-			cache.Init(IsHorizontal, xMin, yMin, xMax, yMax);
+			cache.SetScale(IsTransposed, xMin, yMin, xMax, yMax);
 
 			cd.FunctionsList.Draw(g, false);
 
@@ -327,7 +323,7 @@ namespace C1.Win.C1Chart
 			if (nSeries > 0)
 			{
 				cd.TrendsList.Draw(g, ChartGroup, false);
-				CoordinateMapper theMap = GetMap(xMin, yMin, xMax, yMax);
+				CoordinateMapper theMap = CalcTransform(xMin, yMin, xMax, yMax, IsTransposed);
 				cache.Points = new ArrayList();
 				CurveFitter baseline = null;
 				// The baseline accumulates the running sum for stacked charts; histograms are
@@ -348,8 +344,8 @@ namespace C1.Win.C1Chart
 				}
 				int seriesIndex = -1;
 				int i = 0;
-				bool hasDrawSerie = GetOwnerChart().HasDrawDataSeries;
-				EffectCollection effectGraph = _addVisualEffect ? new EffectCollection() : null;
+				bool hasDrawSerie = GetChart().HasDrawDataSeries;
+				EffectCollection effectGraph = HasVisualEffects ? new EffectCollection() : null;
 				foreach (ChartDataSeries cds in cd.SeriesList)
 				{
 					bool handled = false;
@@ -368,14 +364,14 @@ namespace C1.Win.C1Chart
 					seriesIndex++;
 					if (cds.PointData.Length > 0)
 					{
-						if (cds.Display == SeriesDisplayEnum.Normal || cds.Display == SeriesDisplayEnum.ExcludeHoles)
+						if (cds.Display == SeriesDisplayEnum.Show || cds.Display == SeriesDisplayEnum.ExcludeHoles)
 						{
 							FitTypeEnum ft = cds.FitType;
 							// Stacked Bezier series are skipped, since the stacked path cannot
 							// build a Bezier baseline.
 							if (baseline == null || ft != FitTypeEnum.Beziers)
 							{
-								DataPoint[] coords = cds.PointData.GetDataPoints();
+								DataPoint[] coords = cds.GetPoints();
 								if (IsHistogram())
 								{
 									coords = ToHistogramPoints(coords, cds);
@@ -388,9 +384,9 @@ namespace C1.Win.C1Chart
 								if ((isLogX || isLogY))
 								{
 									if (baseline == null)
-										coords = FitLogarithmNaN(coords, cd.Hole, x, y);
+										coords = ApplyLogScale(coords, cd.Hole, x, y);
 									else
-										coords = FitLogarithmNaN(coords, cd.Hole, isLogX, isLogY);
+										coords = RemoveLogArtifacts(coords, cd.Hole, isLogX, isLogY);
 								}
 								ChartElementList theSerie = new ChartElementList(cd.Hole, coords);
 								theSerie.SetSkipNaN(cds.Display == SeriesDisplayEnum.ExcludeHoles);
@@ -405,18 +401,18 @@ namespace C1.Win.C1Chart
 									closed = theSerie.SkipNaN();
 									// The running baseline replaces the series' own points; from
 									// here on the stacked top edge is drawn.
-									baseline.Feed(theSerie.GetRow(0), ft == FitTypeEnum.Spline);
-									if (baseline.RequiresLines)
+									baseline.AddSeries(theSerie.GetRow(0), ft == FitTypeEnum.Spline, null);
+									if (baseline.HasNegatives())
 										ft = FitTypeEnum.Line;
 
 									// bottom axis is the base
 									if (isLogX || isLogY)
 									{
-										coords = FitLogarithmNaN(baseline.Points, relVal, x, y);
+										coords = ApplyLogScale(baseline.GetStackedPoints(), relVal, x, y);
 									}
 									else
 									{
-										coords = baseline.Points;
+										coords = baseline.GetStackedPoints();
 									}
 									theSerie = new ChartElementList(cd.Hole, coords);
 									// Whether the series skipped holes (the return value of
@@ -439,13 +435,13 @@ namespace C1.Win.C1Chart
 									// An empty bounding rectangle falls back to the whole data
 									// area, so the brush still has a valid size.
 									if (rectArea.IsEmpty)
-										rectArea = _dataBounds;
+										rectArea = PlotBounds;
 									else if (cds.FitType != FitTypeEnum.Line)
 										rectArea.Inflate(2, 2);
 									if (hasDrawSerie)
 									{
-										drawFillEvent = new DrawDataSeriesEventArgs(_rd, seriesIndex, rectArea);
-										GetOwnerChart().OnDrawDataSeries(cds, drawFillEvent);
+										drawFillEvent = new DrawDataSeriesEventArgs(PlotArea, seriesIndex, rectArea);
+										GetChart().OnDrawDataSeries(cds, drawFillEvent);
 										if (drawFillEvent.Brush != null) fill = drawFillEvent.Brush;
 									}
 									if (fill == null)
@@ -620,13 +616,13 @@ namespace C1.Win.C1Chart
 										if (baseline != null)
 										{
 											// ToClose is indexed up to len, one entry per mapped
-											// point; marked points are recorded as offsets
-											// relative to the baseline.
-											bool[] toClose = baseline.ToClose;
+											// point; the marked points are recorded at their
+											// stacked values for hit tests.
+											bool[] toClose = baseline.GetVisibleFlags();
 											for (i = 0; i < len; i++)
 											{
 												if (toClose[i])
-													((HighlightTracker)cache).AddCoordsRelOffset(seriesIndex, clipCoords[i]);
+													((HighlightTracker)cache).Add(seriesIndex, clipCoords[i]);
 											}
 										}
 									}
@@ -715,12 +711,12 @@ namespace C1.Win.C1Chart
 									DrawDataSeriesEventArgs drawFillEvent = null;
 									if (hasDrawSerie)
 									{
-										drawFillEvent = new DrawDataSeriesEventArgs(_rd, i1, _dataBounds);
-										GetOwnerChart().OnDrawDataSeries(cd[i1], drawFillEvent);
+										drawFillEvent = new DrawDataSeriesEventArgs(PlotArea, i1, PlotBounds);
+										GetChart().OnDrawDataSeries(cd[i1], drawFillEvent);
 										if (drawFillEvent.Brush != null) fill = drawFillEvent.Brush;
 									}
 									if (fill == null)
-										fill = cd[i1].FillStyle.GetBrush(_dataBounds);
+										fill = cd[i1].FillStyle.GetBrush(PlotBounds);
 
 									FitTypeEnum ft = cd[i1].FitType;
 									foreach (DataPoint[] clipCoords in aClosedPoints[i1])
@@ -784,8 +780,8 @@ namespace C1.Win.C1Chart
 
 				if (is3D)
 				{
-					int groupPos = Plot.threeDPlotCount;
-					int numGroups = Plot.view3D.Num3DGroups;
+					int groupPos = PlotArea.threeDPlotCount;
+					int numGroups = PlotArea.view3D.Num3DGroups;
 					int numSeriesActual = 0;
 					float dX = 0; float dY = 0;
 					float groupDX = 0; float groupDY = 0;
@@ -828,20 +824,20 @@ namespace C1.Win.C1Chart
                         if (series.Display != SeriesDisplayEnum.Exclude)
                             ++numSeriesActual;
                     }
-					if (cache.Shapes3D == null)
+					if (cache.Shapes == null)
 					{
-						cache.Shapes3D = new ExtraShapeList();
+						cache.Shapes = new ExtraShapeList();
 					}
 
 					// The depth of one group is split evenly among the non-excluded series. If
 					// every series is excluded, numSeriesActual is 0 and the division yields
 					// infinity.
-					dX = Plot.view3D.DeltaXG / numSeriesActual;
-					dY = Plot.view3D.DeltaYG / numSeriesActual;
+					dX = PlotArea.view3D.DeltaXG / numSeriesActual;
+					dY = PlotArea.view3D.DeltaYG / numSeriesActual;
 					// Groups further from the back get a larger offset, which places each group at
 					// its own depth slice.
-					groupDX = Plot.view3D.DeltaXG * (numGroups - groupPos);
-					groupDY = Plot.view3D.DeltaYG * (numGroups - groupPos);
+					groupDX = PlotArea.view3D.DeltaXG * (numGroups - groupPos);
+					groupDY = PlotArea.view3D.DeltaYG * (numGroups - groupPos);
 
 					if (HasBorders())
 					{
@@ -884,12 +880,12 @@ namespace C1.Win.C1Chart
 							DrawDataSeriesEventArgs drawFillEvent = null;
 							if (hasDrawSerie)
 							{
-								drawFillEvent = new DrawDataSeriesEventArgs(_rd, ord, _dataBounds);
-								GetOwnerChart().OnDrawDataSeries(cds, drawFillEvent);
+								drawFillEvent = new DrawDataSeriesEventArgs(PlotArea, ord, PlotBounds);
+								GetChart().OnDrawDataSeries(cds, drawFillEvent);
 								if (drawFillEvent.Brush != null) fill = drawFillEvent.Brush;
 							}
 							if (fill == null)
-								fill = cds.FillStyle.GetBrush(_dataBounds);
+								fill = cds.FillStyle.GetBrush(PlotBounds);
 
 							// Reverse mutates the stored segments; the point order must follow the
 							// viewing direction so the side faces line up.
@@ -958,19 +954,18 @@ namespace C1.Win.C1Chart
 								points[0] = theMap.GetPoint(borderPoint);
 								points[0].X = ChartMath.LimitToScreen(points[0].X, _coordLeft, _coordRight);
 								points[0].Y = ChartMath.LimitToScreen(points[0].Y, _coordTop, _coordBottom);
-								_startPoint = points[0];
 								bool border;
 								// Which side is visible depends on the chart orientation, the
 								// depth direction and where the back wall is; when the base face
 								// is visible, the bottom side is painted.
-								if (!IsHorizontal && groupDY > 0 && !_backwalAt3DisAtTop)
+								if (!IsTransposed && groupDY > 0 && !IsValueAxisReversed)
 									border = true;
-								else if (!IsHorizontal && groupDY < 0 && _backwalAt3DisAtTop)
+								else if (!IsTransposed && groupDY < 0 && IsValueAxisReversed)
 									border = true;
-								else if (IsHorizontal && groupDX < 0 && !_rotateChart)
+								else if (IsTransposed && groupDX < 0 && !IsValueAxisReversed)
 									border = true;
-								else if (IsHorizontal && groupDX > 0)
-									border = _rotateChart;
+								else if (IsTransposed && groupDX > 0)
+									border = IsValueAxisReversed;
 								else
 									border = false;
 								borderPoint.X = clipCoords[len - 1].X;
@@ -997,24 +992,24 @@ namespace C1.Win.C1Chart
 											g.DrawLine(pen, points[0], points[1]);
 									}
 								}
-								sb.Color = Plot.view3D.ShadeColor(cds.FillStyle.AlphaColor1, FaceKind.SideFace);
+								sb.Color = PlotArea.view3D.ShadeColor(cds.FillStyle.AlphaColor1, FaceKind.SideFace);
 								if (border)
 								{
 									if (enoughForHistograms && pen != null)
 										DrawOutlineLines(g, pen, aCoords, x.IsReversed(), y.IsReversed(), auxX, auxY);
-									PaintASide(g, sb, pen, aCoords, auxX, auxY, -dX, -dY, isGoingLeft, ord, null, cache.Shapes3D, true);
+									PaintASide(g, sb, pen, aCoords, auxX, auxY, -dX, -dY, isGoingLeft, ord, null, cache.Shapes, true);
 									if (!isFlipped)
 									{
 										PaintASide(g, sb, pen, theMap, clipCoords, relVal, auxX, auxY, dX, dY, border);
 										poly = new SegmentEntry(ord, -1, (PointF[])points.Clone());
-										cache.Shapes3D.Add(poly);
+										cache.Shapes.Add(poly);
 									}
 								}
 								else
 								{
 									if (enoughForHistograms && pen != null)
 										DrawOutlineLines(g, pen, aCoords, x.IsReversed(), y.IsReversed(), auxX, auxY);
-									PaintASide(g, sb, pen, aCoords, auxX, auxY, -dX, -dY, isGoingLeft, ord, null, cache.Shapes3D, true);
+									PaintASide(g, sb, pen, aCoords, auxX, auxY, -dX, -dY, isGoingLeft, ord, null, cache.Shapes, true);
 								}
 								// The front face sits one depth step further in than the side-face
 								// origin.
@@ -1057,7 +1052,7 @@ namespace C1.Win.C1Chart
 										points2[0] = visual[1];
 										points2[1] = visual[2];
 									}
-									if (IsHorizontal)
+									if (IsTransposed)
 									{
 										points2[2].Y = points2[1].Y;
 										points2[3].Y = points2[0].Y;
@@ -1067,20 +1062,20 @@ namespace C1.Win.C1Chart
 										points2[2].X = points2[1].X;
 										points2[3].X = points2[0].X;
 									}
-									sb.Color = Plot.view3D.ShadeColor(cds.FillStyle.AlphaColor1, FaceKind.TopFace);
+									sb.Color = PlotArea.view3D.ShadeColor(cds.FillStyle.AlphaColor1, FaceKind.TopFace);
 									g.FillPolygon(sb, points2);
 									if (pen != null)
 									{
 										g.DrawPolygon(pen, points2);
 									}
 									poly = new SegmentEntry(ord, -1, (PointF[])points2.Clone());
-									cache.Shapes3D.Add(poly);
+									cache.Shapes.Add(poly);
 								}
 
 								if (effectGraph != null)
 								{
 									Color clr = cds.FillStyle.AlphaColor1;
-									foreach (SegmentEntry p1 in cache.Shapes3D)
+									foreach (SegmentEntry p1 in cache.Shapes)
 									{
 										if (p1.SeriesIndex == ord)
 										{
@@ -1111,25 +1106,25 @@ namespace C1.Win.C1Chart
 						sb.Dispose();
 					}
 					// maintains the poligon list order.
-					cache.Shapes3D.Reverse();
+					cache.Shapes.Reverse();
 				}
 
                 if (effectGraph != null)
                 {
                     if (is3D)
-                        _effect.DrawEffect(g, effectGraph, _effect.GetShapePath(), EffectsRenderMode.ClipSpace);
+                        EffectsPainter.DrawEffect(g, effectGraph, EffectsPainter.GetShapePath(), EffectsRenderMode.ClipSpace);
                     else
-                        _effect.DrawEffect(g, effectGraph);
+                        EffectsPainter.DrawEffect(g, effectGraph);
                     effectGraph.Dispose();
                 }
 				
-				theMap.Flush();
+				theMap.Dispose();
 			}
 			else
 			{
 				// With no series the cache is still initialised with the axis scale and offset
 				// values.
-				cache.Init(IsHorizontal, x.GetScale(), y.GetScale(), x.GetOffset(), y.GetOffset());
+				cache.SetScale(IsTransposed, x.GetScale(), y.GetScale(), x.GetOffset(), y.GetOffset());
 			}
 			cd.TrendsList.Draw(g, ChartGroup, true);
 			

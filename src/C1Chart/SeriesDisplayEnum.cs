@@ -1,25 +1,17 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// SeriesDisplayEnum
+	/// Whether and how a series is shown.
 	/// </summary>
 	public enum SeriesDisplayEnum
 	{
-		Normal,
-		Exclude,
-		ExcludeHoles,
-		Hide,
-		Include,
-		Show
+		/// <summary>Drawn; a hole breaks the line.</summary>
+		Show = 0,
+		/// <summary>Not drawn, but keeps its place (e.g. its bar slot).</summary>
+		Hide = 1,
+		/// <summary>Left out of the chart, the axes and the legend.</summary>
+		Exclude = 2,
+		/// <summary>Drawn with the holes left out, so the line goes on past them.</summary>
+		ExcludeHoles = 3
 	}
 }

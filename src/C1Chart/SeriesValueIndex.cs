@@ -105,7 +105,7 @@ namespace C1.Win.C1Chart
 				// Single-precision X values are rounded to 6 decimals. Near-equal floats then land
 				// in the same group instead of in separate ones.
 				for ( int i = 0; i < a.Length; ++ i )
-					a[i].SetX( Math.Round( a[i].GetX(), 6 ) );
+					a[i].X =  Math.Round( a[i].X, 6 ) ;
 			}
 
 			// find insert position in order to keep this thing sorted
@@ -124,34 +124,34 @@ namespace C1.Win.C1Chart
 				if ( startMultiple )
 				{
 					startMultiple = false;
-					oldX = a[i].GetX();
+					oldX = a[i].X;
 				}
 				else
 				{
-					isMultiple = ( oldX == a[i].GetX() ? true : false );
-					oldX = a[i].GetX();
+					isMultiple = ( oldX == a[i].X ? true : false );
+					oldX = a[i].X;
 				}
 
 				// Points with a hole X are always skipped. Under ExcludeHoles, points with a hole
 				// Y are skipped too.
-				if ( ! ds.IsHole( a[i].GetX() ) &&
+				if ( ! ds.IsHole( a[i].X ) &&
 					( ( ds.Display != SeriesDisplayEnum.ExcludeHoles ) ||
-					( ds.Display == SeriesDisplayEnum.ExcludeHoles && ! ds.IsHole( a[i].GetY() ) ) )
+					( ds.Display == SeriesDisplayEnum.ExcludeHoles && ! ds.IsHole( a[i].Y ) ) )
 					)
 				{
 					// this is a new entry...
 					// move on from the previous insert position
-					while ( t < max && ((ValueGroup)_points[t]).Value < a[i].GetX() )
+					while ( t < max && ((ValueGroup)_points[t]).Value < a[i].X )
 						++ t;
 					
 					// find the proper insert position listed
 					if ( t < max )
 					{
 						// do we keep anything?
-						if ( ((ValueGroup)_points[t]).Value != a[i].GetX() )
+						if ( ((ValueGroup)_points[t]).Value != a[i].X )
 						{
 							// insert this record instead of next one in the iterator
-							dp = new ValueGroup( a[i].GetX(), _dataSeries );
+							dp = new ValueGroup( a[i].X, _dataSeries );
 							_points.Insert( t, dp );
 							max = _points.Count;
 						}
@@ -162,13 +162,13 @@ namespace C1.Win.C1Chart
 					else
 					{
 						// add at the end
-						dp = new ValueGroup( a[i].GetX(), _dataSeries );
+						dp = new ValueGroup( a[i].X, _dataSeries );
 						_points.Add( dp );
 						max = _points.Count;
 					}
 
 					// record this val in sorted position with this data array
-					dp.Entries.Add( new ValuePoint( a[i].GetY(), seriesIndex, i, isMultiple ) );
+					dp.Entries.Add( new ValuePoint( a[i].Y, seriesIndex, i, isMultiple ) );
 				}
 			} // for each data value
 		}

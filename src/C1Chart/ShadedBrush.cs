@@ -11,27 +11,80 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// ShadedBrush
+	/// Makes lighter or darker copies of a fill brush for the shaded faces of 3D shapes
+	/// (View3D.ShadeBrush).
 	/// </summary>
 	internal class ShadedBrush
 	{
-		internal ShadedBrush(Brush p0)
+		private Brush source;
+		private ArrayList made = new ArrayList();
+
+		/// <summary>
+		/// Shades the given brush; a null brush gives null shades.
+		/// </summary>
+		internal ShadedBrush(Brush source)
 		{
+			this.source = source;
 		}
 
+		/// <summary>
+		/// Releases the shaded brushes made by <see cref="a(float)"/>.
+		/// </summary>
 		internal void a()
 		{
-			throw new NotImplementedException();
+			foreach (Brush brush in made)
+				brush.Dispose();
+			made.Clear();
 		}
 
-		internal Brush a(float p0)
+		/// <summary>
+		/// A copy of the brush with every colour channel scaled by k (alpha kept, channels
+		/// limited to 0..255). Solid, hatch and linear gradient brushes are shaded; any other brush
+		/// is returned as it is.
+		/// </summary>
+		internal Brush a(float k)
 		{
-			throw new NotImplementedException();
+			Brush result = null;
+			if (source is SolidBrush)
+			{
+				result = new SolidBrush(Shade(((SolidBrush)source).Color, k));
+			}
+			else if (source is HatchBrush)
+			{
+				HatchBrush hatch = (HatchBrush)source;
+				result = new HatchBrush(hatch.HatchStyle, Shade(hatch.ForegroundColor, k), Shade(hatch.BackgroundColor, k));
+			}
+			else if (source is LinearGradientBrush)
+			{
+				LinearGradientBrush gradient = (LinearGradientBrush)((LinearGradientBrush)source).Clone();
+				Color[] colors = gradient.LinearColors;
+				gradient.LinearColors = new Color[] { Shade(colors[0], k), Shade(colors[1], k) };
+				result = gradient;
+			}
+			else
+			{
+				return source;
+			}
+			made.Add(result);
+			return result;
 		}
 
+		/// <summary>
+		/// The brush itself, unshaded.
+		/// </summary>
 		internal Brush b()
 		{
-			throw new NotImplementedException();
+			return source;
+		}
+
+		private static Color Shade(Color color, float k)
+		{
+			return Color.FromArgb(color.A, Channel(color.R * k), Channel(color.G * k), Channel(color.B * k));
+		}
+
+		private static int Channel(float value)
+		{
+			return (int)Math.Max(0, Math.Min(255, (int)value));
 		}
 	}
 }

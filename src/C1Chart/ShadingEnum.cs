@@ -1,21 +1,15 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// ShadingEnum
+	/// How the side and top faces of 3D elements are shaded.
 	/// </summary>
 	public enum ShadingEnum
 	{
-		None,
-		ColorDark
+		/// <summary>The faces keep the element colour.</summary>
+		None = 0,
+		/// <summary>The faces are darker.</summary>
+		ColorDark = 1,
+		/// <summary>The faces are lighter.</summary>
+		ColorLight = 2
 	}
 }

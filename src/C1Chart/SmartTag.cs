@@ -167,7 +167,7 @@ namespace C1.Win.C1Chart
 			MinimizeBox = false;
 			FormBorderStyle = FormBorderStyle.FixedDialog;
          
-            Text = ControlLocalizer.tr("Visual Effects");
+            Text = ControlLocalizer.GetString("Visual Effects");
 
 			if (_chart != null)
 			{
@@ -212,14 +212,14 @@ namespace C1.Win.C1Chart
 			System.Windows.Forms.Button p = new System.Windows.Forms.Button();
 			p.Location = new Point(291, ClientSize.Height-27);
 			p.Size = new Size(60, 22);
-			p.Text = ControlLocalizer.tr("Cancel");
+			p.Text = ControlLocalizer.GetString("Cancel");
 			p.DialogResult = DialogResult.Cancel;
 			this.Controls.Add(p);
 
 			System.Windows.Forms.Button r = new System.Windows.Forms.Button();
 			r.Location = new Point(361, ClientSize.Height-27);
 			r.Size = new Size(60, 22);
-			r.Text = ControlLocalizer.tr("Reset");
+			r.Text = ControlLocalizer.GetString("Reset");
 			r.Click += new EventHandler(ResetDefault);
 			this.Controls.Add(r);
 
@@ -393,9 +393,9 @@ namespace C1.Win.C1Chart
 		{
 			string identifier = sender as string;
 			if (identifier != null && identifier.Length > 0)
-				Text = string.Format(ControlLocalizer.tr("Visual Effects") + " - {0}", identifier);
+				Text = string.Format(ControlLocalizer.GetString("Visual Effects") + " - {0}", identifier);
 			else
-				Text = ControlLocalizer.tr("Visual Effects");
+				Text = ControlLocalizer.GetString("Visual Effects");
 		}
 
 		// Handles information about the colors and fonts to
@@ -430,7 +430,7 @@ namespace C1.Win.C1Chart
 		private void ResetDefault(object sender, System.EventArgs e)
 		{
 			// allow user to confirm or cancel the reset
-			if (MessageBox.Show(this, ControlLocalizer.tr("Current settings will be lost. Continue?"), ControlLocalizer.tr("Warning"), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
+			if (MessageBox.Show(this, ControlLocalizer.GetString("Current settings will be lost. Continue?"), ControlLocalizer.GetString("Warning"), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK)
 			{
 				if (_picker != null)
 				{

@@ -1,21 +1,13 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// TickLabelsEnum
+	/// Whether an axis annotates its ticks.
 	/// </summary>
 	public enum TickLabelsEnum
 	{
-		None,
-		NextToAxis
+		/// <summary>No annotation.</summary>
+		None = 0,
+		/// <summary>Annotation beside the axis line.</summary>
+		NextToAxis = 1
 	}
 }

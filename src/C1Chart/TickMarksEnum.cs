@@ -1,23 +1,16 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// TickMarksEnum
+	/// Where an axis draws its tick marks.
 	/// </summary>
 	public enum TickMarksEnum
 	{
-		None,
-		Cross,
-		Inside,
-		Outside
+		None = 0,
+		/// <summary>Away from the plot area.</summary>
+		Outside = 1,
+		/// <summary>Into the plot area.</summary>
+		Inside = 2,
+		/// <summary>Across the axis line (outside and inside).</summary>
+		Cross = 3
 	}
 }

@@ -207,7 +207,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Resets the title's style.
 		/// </summary>
-		public void ResetStyle() { chartTitle.Style.Clear(); }
+		public void ResetStyle() { chartTitle.Style.Reset(); }
 
 		/// <summary>
 		/// To get/set whether the title is visible.

@@ -45,7 +45,7 @@ namespace C1.Win.C1Chart
 			if (this.lineStyle_ != null)
 			{
 				tl.lineStyle_ = (ChartLineStyle)((ICloneable)lineStyle_).Clone();
-				tl.lineStyle_.AddChange(tl);
+				tl.lineStyle_.SetNotifier(tl);
 			}
 			tl.plotLinesMethod_ = this.plotLinesMethod_;
 			tl.plotNumPoints_ = plotNumPoints_;
@@ -134,7 +134,7 @@ namespace C1.Win.C1Chart
 			get
 			{
 				if (_ds != null)
-					return _ds._group._chart._chartarea.GetAxisX();
+					return _ds._group._chart._chartarea.AxisX();
 				return null;
 			}
 		}
@@ -148,8 +148,8 @@ namespace C1.Win.C1Chart
 					// Groups with drawing order 0 are scaled against the Y axis. Any other group
 					// uses Y2.
 					if (_ds._group.DrawingOrder == 0)
-						return _ds._group._chart._chartarea.GetAxisY();
-					return _ds._group._chart._chartarea.GetAxisY2();
+						return _ds._group._chart._chartarea.AxisY();
+					return _ds._group._chart._chartarea.AxisY2();
 				}
 				return null;
 			}
@@ -222,7 +222,7 @@ namespace C1.Win.C1Chart
 		public TrendLine()
 		{
 			options_ = new RegressionOptions(this);
-			lineStyle_.AddChange(this);
+			lineStyle_.SetNotifier(this);
 		}		
 
 		/// <summary>
@@ -489,8 +489,8 @@ namespace C1.Win.C1Chart
 							double xval = xmin;
 							// The Y bounds start from the primary Y axis and widen to cover the
 							// curve's values before the clip decision.
-							double coordMinY = g._chart._chartarea.GetAxisY().GetMinimum();
-							double coordMaxY = g._chart._chartarea.GetAxisY().GetMaximum();
+							double coordMinY = g._chart._chartarea.AxisY().GetMinimum();
+							double coordMaxY = g._chart._chartarea.AxisY().GetMaximum();
 							for (int i=0; i<np; i++)
 							{
 								if (i != 0)
@@ -504,7 +504,7 @@ namespace C1.Win.C1Chart
 							}
 
 							clipByRect = TrendGeometry.CohenSutherlandLineClip(xmin, coordMinY, xmax, coordMaxY, 
-								g._chart._chartarea.GetAxisX(), g._chart._chartarea.GetAxisY());
+								g._chart._chartarea.AxisX(), g._chart._chartarea.AxisY());
 							return P;
 						}
 						else
@@ -554,7 +554,7 @@ namespace C1.Win.C1Chart
 				{
 					// Clipping can split the curve into several pieces, and each piece is drawn
 					// separately.
-					Array pta = TrendGeometry.ClipLines(C._chart.ChartArea._area.GetPlotRect()._rect, points);
+					Array pta = TrendGeometry.ClipLines(C._chart._chartarea.GetPlotArea()._rect, points);
 					if (pta != null)
 					{
 						for (int i = 0; i<pta.Length; i++)
@@ -891,7 +891,7 @@ namespace C1.Win.C1Chart
 					this.lineStyle_ = value;
 					if (this.lineStyle_ != null)
 					{
-						this.lineStyle_.AddChange(this);
+						this.lineStyle_.SetNotifier(this);
 					}
 					NotifyChanges();
 				}

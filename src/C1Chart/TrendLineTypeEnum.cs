@@ -1,28 +1,28 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// TrendLineTypeEnum
+	/// Kind of a trend line. The regression kinds have the values of
+	/// RegressionCalculator.RegressionKind.
 	/// </summary>
 	public enum TrendLineTypeEnum
 	{
-		Average,
-		Exponent,
-		Fourier,
-		Logarithmic,
-		Maximum,
-		Minimum,
-		MovingAverage,
-		Polynom,
-		Power
+		/// <summary>Polynomial of NumTerms terms.</summary>
+		Polynom = 0,
+		/// <summary>y = a exp(b x).</summary>
+		Exponent = 1,
+		/// <summary>y = a ln(b x).</summary>
+		Logarithmic = 2,
+		/// <summary>y = a x^b.</summary>
+		Power = 3,
+		/// <summary>Fourier series of NumTerms terms.</summary>
+		Fourier = 4,
+		/// <summary>Average of the last Period points.</summary>
+		MovingAverage = 5,
+		/// <summary>Horizontal line at the mean of Y.</summary>
+		Average = 6,
+		/// <summary>Horizontal line at the smallest Y.</summary>
+		Minimum = 7,
+		/// <summary>Horizontal line at the largest Y.</summary>
+		Maximum = 8
 	}
 }

@@ -1,24 +1,15 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// ValueLabelAppearanceEnum
+	/// Marker drawn with an axis value label.
 	/// </summary>
 	public enum ValueLabelAppearanceEnum
 	{
-		None,
-		Default,
-		ArrowMarker,
-		CustomMarker,
-		TriangleMarker
+		/// <summary>No marker; the label and its tick only.</summary>
+		None = 0,
+		ArrowMarker = 1,
+		TriangleMarker = 2,
+		/// <summary>Drawn by the DrawMarker event.</summary>
+		CustomMarker = 3
 	}
 }

@@ -202,7 +202,7 @@ namespace C1.Win.C1Chart
 			{
 				// The marker rectangle reads as empty for Default appearance even if m_rectMarker
 				// still holds an old value.
-				if( Appearance == ValueLabelAppearanceEnum.Default )
+				if( Appearance == ValueLabelAppearanceEnum.None )
 					return System.Drawing.Rectangle.Empty;
 				return m_rectMarker;
 			}

@@ -219,8 +219,8 @@ namespace C1.Win.C1Chart
 		}
 		
 		/// <summary>
-		/// This makes label positions, the container and the view refresh after any 3D setting
-		/// changes. Nothing is done before a plot is attached.
+		/// This makes label positions refresh and the container repaint the chart after any 3D
+		/// setting changes. Nothing is done before a plot is attached.
 		/// </summary>
 		private void Update()
 		{
@@ -232,7 +232,6 @@ namespace C1.Win.C1Chart
 					c.ChartLabels.ResetArrangement();
 				}
 				chart.GetContainer().NotifyChanges();
-				c.vf.NotifyChanges();
 			}
 		}
 

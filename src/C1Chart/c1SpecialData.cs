@@ -11,73 +11,105 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// c1SpecialData
+	/// Base of the settings a chart group keeps for one chart type (Bar, Bubble, Circular, Gantt,
+	/// HiLoData, Histogram, Pie); a change repaints the group's chart.
 	/// </summary>
 	public abstract class c1SpecialData
 	{
-		internal c1SpecialData(ChartGroup p0)
-		{
-		}
+		/// <summary>
+		/// The chart group the settings belong to; null until they are attached to one.
+		/// </summary>
+		internal ChartGroup _group;
 
 		internal c1SpecialData()
 		{
 		}
 
-		internal ChartGroup _group
+		internal c1SpecialData(ChartGroup group)
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			_group = group;
 		}
 
-		internal double a(double p0)
+		/// <summary>
+		/// True when the settings apply to the given chart type.
+		/// </summary>
+		internal virtual bool isChartType(Chart2DTypeEnum chartType)
 		{
-			throw new NotImplementedException();
+			return false;
 		}
 
-		internal double b(double p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal double c(double p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal c1SpecialData Clone(ChartGroup p0)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal virtual bool isChartType(Chart2DTypeEnum p0)
-		{
-			throw new NotImplementedException();
-		}
-
+		/// <summary>
+		/// True when every setting has its default value, so nothing needs to be saved.
+		/// </summary>
 		internal virtual bool IsDefault
 		{
-			get { throw new NotImplementedException(); }
+			get { return true; }
 		}
 
-		internal ChartGroup m_group
+		/// <summary>
+		/// A copy of the settings that belongs to the given group.
+		/// </summary>
+		internal c1SpecialData Clone(ChartGroup group)
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			c1SpecialData copy = (c1SpecialData)MemberwiseClone();
+			copy._group = group;
+			return copy;
 		}
 
+		/// <summary>
+		/// Lays out and repaints the group's chart after a setting changed.
+		/// </summary>
 		internal void NotifyChanges()
 		{
-			throw new NotImplementedException();
+			if (_group != null && _group._chart != null)
+			{
+				_group._ReleaseRenderObject();
+				_group.RefreshChart();
+			}
 		}
 
-		internal bool SetDoubleProperty(ref double p0, double p1, int p2, double p3)
+		/// <summary>
+		/// Stores value in field, first raised to min and then lowered to max; true when the
+		/// field changed.
+		/// </summary>
+		internal bool SetIntProperty(ref int field, int value, int min, int max)
 		{
-			throw new NotImplementedException();
+			if (value < min)
+			{
+				value = min;
+			}
+			if (value > max)
+			{
+				value = max;
+			}
+			if (field == value)
+			{
+				return false;
+			}
+			field = value;
+			return true;
 		}
 
-		internal bool SetIntProperty(ref int p0, int p1, int p2, int p3)
+		/// <summary>
+		/// Stores value in field, first raised to min and then lowered to max; true when the
+		/// field changed.
+		/// </summary>
+		internal bool SetDoubleProperty(ref double field, double value, int min, double max)
 		{
-			throw new NotImplementedException();
+			if (value < min)
+			{
+				value = min;
+			}
+			if (value > max)
+			{
+				value = max;
+			}
+			if (field == value)
+			{
+				return false;
+			}
+			field = value;
+			return true;
 		}
 	}
 }

@@ -1,20 +1,14 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// iNotifyChanges
+	/// Implemented by the objects that own chart settings; a child setting object calls
+	/// NotifyChanges on its owner when it changes, so the chart is redrawn.
 	/// </summary>
 	public interface iNotifyChanges
 	{
+		/// <summary>
+		/// Tells the owner that a setting changed.
+		/// </summary>
 		void NotifyChanges();
 	}
 }

@@ -1,20 +1,15 @@
 namespace C1.Win.C1ChartBase
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Util.Styles;
-	using C1.Util.Localization;
-	using C1.Win.C1Chart;
 
 	/// <summary>
-	/// ArrangementOptionFlags
+	/// Options of the automatic label arrangement; same values as AutoLabelArrangementOptions.
 	/// </summary>
+	[Flags]
 	internal enum ArrangementOptionFlags
 	{
-		None
+		None = 0,
+		/// <summary>Labels also keep clear of the data points.</summary>
+		DataPoints = 1
 	}
 }

@@ -1,30 +1,30 @@
 namespace C1.Win.C1ChartBase
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Util.Styles;
-	using C1.Util.Localization;
-	using C1.Win.C1Chart;
-
 	/// <summary>
-	/// BorderStyleEnum
+	/// Kind of border around a chart element; same values as C1.Win.C1Chart.BorderStyleEnum and
+	/// C1.Util.Styles.BorderStyleEnum.
 	/// </summary>
 	internal enum BorderStyleEnum
 	{
-		None,
-		Dashed,
-		Double,
-		Empty,
-		Fillet,
-		Groove,
-		Inset,
-		InsetBevel,
-		Raised,
-		RaisedBevel,
-		Solid
+		/// <summary>No border.</summary>
+		None = 0,
+		/// <summary>Space of the border width, nothing drawn.</summary>
+		Empty = 1,
+		Solid = 2,
+		/// <summary>3D edge that stands out.</summary>
+		Raised = 3,
+		/// <summary>3D edge that sinks in.</summary>
+		Inset = 4,
+		/// <summary>Raised 3D edge with a bevel.</summary>
+		RaisedBevel = 5,
+		/// <summary>Inset 3D edge with a bevel.</summary>
+		InsetBevel = 6,
+		/// <summary>An inset bevel outside a raised bevel.</summary>
+		Groove = 7,
+		/// <summary>A raised bevel outside an inset bevel.</summary>
+		Fillet = 8,
+		/// <summary>Two parallel lines.</summary>
+		Double = 9,
+		Dashed = 10
 	}
 }

@@ -2,117 +2,350 @@ namespace C1.Win.C1ChartBase
 {
 	using System;
 	using System.Collections;
-	using System.ComponentModel;
 	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Util.Styles;
-	using C1.Util.Localization;
-	using C1.Win.C1Chart;
+	using System.Globalization;
+	using System.Text;
 
 	/// <summary>
-	/// ChartMath
+	/// Number helpers of the chart: axis rounding and tick values, pixel conversion, clamping,
+	/// line clipping, hit distances and the text form of coordinate arrays.
 	/// </summary>
 	internal static class ChartMath
 	{
-		internal static double a(double p0)
+		/// <summary>
+		/// Rounds a number to at most 15 decimals (the limit of Math.Round), which removes the
+		/// binary noise left by multiplying with a power of ten.
+		/// </summary>
+		private static double roundDecimals(double value, int decimals)
 		{
-			throw new NotImplementedException();
+			if (decimals < 0)
+				decimals = 0;
+			else if (decimals > 15)
+				decimals = 15;
+			return Math.Round(value, decimals);
 		}
 
-		internal static double a(int p0, double p1)
+		/// <summary>
+		/// Gets the smallest "nice" value, 1, 2 or 5 times a power of ten, that is not below the
+		/// given value; for example 37 gives 50 and 0.12 gives 0.2.
+		/// </summary>
+		internal static double a(double value)
 		{
-			throw new NotImplementedException();
+			if (value <= 0 || double.IsNaN(value) || double.IsInfinity(value))
+				return value;
+
+			int power = (int)Math.Floor(Math.Log10(value));
+			double scale = Math.Pow(10, power);
+			double mantissa = value / scale;
+			double nice;
+			if (mantissa <= 1)
+				nice = 1;
+			else if (mantissa <= 2)
+				nice = 2;
+			else if (mantissa <= 5)
+				nice = 5;
+			else
+				nice = 10;
+			return roundDecimals(nice * scale, -power);
 		}
 
-		internal static double a(double p0, int p1, bool p2)
+		/// <summary>
+		/// Rounds a value down to a multiple of 10 to the given power; for example power 2 turns
+		/// 350 into 300. Used for an automatic axis minimum.
+		/// </summary>
+		internal static double a(int power, double value)
 		{
-			throw new NotImplementedException();
+			double step = Math.Pow(10, power);
+			return roundDecimals(Math.Floor(value / step) * step, -power);
 		}
 
-		internal static double[] a(double p0, double p1, double p2, double p3)
+		/// <summary>
+		/// Rounds a value to a multiple of 10 to the given power, up when the flag is set and to
+		/// the nearest multiple otherwise; for example (260, 2, true) gives 300, (0.4, 0, true)
+		/// gives 1 and (260, 2, false) gives 300. Axis units take the doubled label interval
+		/// rounded up, so neighbouring labels keep a gap.
+		/// </summary>
+		internal static double a(double value, int power, bool up)
 		{
-			throw new NotImplementedException();
+			double step = Math.Pow(10, power);
+			double count = up ? Math.Ceiling(value / step) : Math.Round(value / step);
+			return roundDecimals(count * step, -power);
 		}
 
-		internal static double[] a(double p0, double p1, double p2, int p3, bool p4)
+		/// <summary>
+		/// Tick values of a logarithmic axis between minimum and maximum. A unit of at least the
+		/// base puts one value at each power of the base (a unit of base squared at every other
+		/// power, and so on); a smaller unit puts values at 1, 1+unit, 1+2*unit... times each
+		/// power, so a unit of 1 with base 10 gives 1, 2, ... 9, 10, 20, ...
+		/// </summary>
+		internal static double[] a(double max, double min, double unit, double logBase)
 		{
-			throw new NotImplementedException();
+			ArrayList values = new ArrayList();
+			if (min > 0 && max >= min && logBase > 1 && unit > 0)
+			{
+				double tolerance = 1e-9;
+				int first = (int)Math.Floor(Math.Log(min, logBase) + tolerance);
+				int last = (int)Math.Ceiling(Math.Log(max, logBase) - tolerance);
+				int decadeStep = 1;
+				if (unit >= logBase)
+					decadeStep = Math.Max(1, (int)Math.Round(Math.Log(unit, logBase)));
+
+				for (int power = first; power <= last; power += decadeStep)
+				{
+					double decade = Math.Pow(logBase, power);
+					for (double factor = 1; factor < logBase - tolerance; factor += unit)
+					{
+						double value = factor * decade;
+						if (value >= min * (1 - tolerance) && value <= max * (1 + tolerance))
+							values.Add(value);
+						if (unit >= logBase)
+							break;
+					}
+				}
+			}
+			return (double[])values.ToArray(typeof(double));
 		}
 
-		internal static double a(double p0, double p1, double p2, double p3, int p4, int p5)
+		/// <summary>
+		/// Tick values from minimum to maximum, one unit apart. When rounding is asked for (number
+		/// axes) the values sit on whole multiples of the unit and are rounded to the given
+		/// decimals; otherwise (time axes) they start at the minimum itself.
+		/// </summary>
+		internal static double[] a(double max, double min, double unit, int decimals, bool round)
 		{
-			throw new NotImplementedException();
+			ArrayList values = new ArrayList();
+			if (unit > 0 && max >= min && !double.IsInfinity(max - min))
+			{
+				double tolerance = unit * 1e-9;
+				double first = round ? Math.Ceiling((min - tolerance) / unit) * unit : min;
+				long count = (long)Math.Floor((max - first + tolerance) / unit);
+				for (long i = 0; i <= count; i++)
+				{
+					double value = first + i * unit;
+					if (round)
+						value = roundDecimals(value, decimals);
+					values.Add(value);
+				}
+			}
+			return (double[])values.ToArray(typeof(double));
 		}
 
-		internal static string a(double[] p0, char p1)
+		/// <summary>
+		/// Distance from the point (px, py) to the line segment (x1, y1)-(x2, y2).
+		/// </summary>
+		internal static double a(double x1, double y1, double x2, double y2, int px, int py)
 		{
-			throw new NotImplementedException();
+			double dx = x2 - x1;
+			double dy = y2 - y1;
+			double lengthSquared = dx * dx + dy * dy;
+			double t = 0;
+			if (lengthSquared > 0)
+				t = Clamp(((px - x1) * dx + (py - y1) * dy) / lengthSquared, 0, 1);
+			double cx = x1 + t * dx - px;
+			double cy = y1 + t * dy - py;
+			return Math.Sqrt(cx * cx + cy * cy);
 		}
 
-		internal static double[] a(string p0, char p1)
+		/// <summary>
+		/// Joins numbers into one string with the delimiter, in the invariant culture and round
+		/// trip format, so that the string reads back to the same values.
+		/// </summary>
+		internal static string a(double[] values, char delimiter)
 		{
-			throw new NotImplementedException();
+			if (values == null)
+				return string.Empty;
+
+			StringBuilder sb = new StringBuilder();
+			for (int i = 0; i < values.Length; i++)
+			{
+				if (i > 0)
+					sb.Append(delimiter);
+				sb.Append(values[i].ToString("R", CultureInfo.InvariantCulture));
+			}
+			return sb.ToString();
 		}
 
-		internal static bool a(int p0, PointF[] p1, float p2, float p3)
+		/// <summary>
+		/// Reads numbers written by <see cref="a(double[], char)"/>; an empty string gives an empty
+		/// array.
+		/// </summary>
+		internal static double[] a(string text, char delimiter)
 		{
-			throw new NotImplementedException();
+			if (text == null || text.Length == 0)
+				return new double[0];
+
+			string[] parts = text.Split(delimiter);
+			double[] values = new double[parts.Length];
+			for (int i = 0; i < parts.Length; i++)
+				values[i] = double.Parse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture);
+			return values;
 		}
 
-		internal static void a(ref RectangleF p0, ref RectangleF p1)
+		/// <summary>
+		/// Whether the point (x, y) lies inside the polygon made of the first count points (even
+		/// odd rule).
+		/// </summary>
+		internal static bool a(int count, PointF[] points, float x, float y)
 		{
-			throw new NotImplementedException();
+			bool inside = false;
+			for (int i = 0, j = count - 1; i < count; j = i++)
+			{
+				PointF pi = points[i];
+				PointF pj = points[j];
+				if ((pi.Y > y) != (pj.Y > y) &&
+					x < (pj.X - pi.X) * (y - pi.Y) / (pj.Y - pi.Y) + pi.X)
+					inside = !inside;
+			}
+			return inside;
 		}
 
-		internal static int b(double p0)
+		/// <summary>
+		/// Grows the first rectangle so that it also holds the second one.
+		/// </summary>
+		internal static void a(ref RectangleF bounds, ref RectangleF other)
 		{
-			throw new NotImplementedException();
+			bounds = RectangleF.Union(bounds, other);
 		}
 
-		internal static double b(int p0, double p1)
+		/// <summary>
+		/// Number of decimals that the magnitude of a value asks for: minus the power of ten of its
+		/// leading digit, so 350 gives -2, 7 gives 0 and 0.05 gives 2. Zero gives 0.
+		/// </summary>
+		internal static int b(double value)
 		{
-			throw new NotImplementedException();
+			value = Math.Abs(value);
+			if (value == 0 || double.IsNaN(value) || double.IsInfinity(value))
+				return 0;
+			return -(int)Math.Floor(Math.Log10(value));
 		}
 
-		internal static int b(double[] p0, double p1)
+		/// <summary>
+		/// Rounds a value up to a multiple of 10 to the given power; for example power 2 turns 350
+		/// into 400. Used for an automatic axis maximum.
+		/// </summary>
+		internal static double b(int power, double value)
 		{
-			throw new NotImplementedException();
+			double step = Math.Pow(10, power);
+			return roundDecimals(Math.Ceiling(value / step) * step, -power);
 		}
 
-		internal static int c(double[] p0, double p1)
+		/// <summary>
+		/// Index of the last value of an ascending array that is not above the limit, or -1 when
+		/// every value is above it.
+		/// </summary>
+		internal static int b(double[] values, double max)
 		{
-			throw new NotImplementedException();
+			int low = 0, high = values.Length - 1, found = -1;
+			while (low <= high)
+			{
+				int mid = (low + high) / 2;
+				if (values[mid] <= max)
+				{
+					found = mid;
+					low = mid + 1;
+				}
+				else
+					high = mid - 1;
+			}
+			return found;
 		}
 
-		internal static int c(float p0)
+		/// <summary>
+		/// Index of the first value of an ascending array that is not below the limit, or -1 when
+		/// every value is below it.
+		/// </summary>
+		internal static int c(double[] values, double min)
 		{
-			throw new NotImplementedException();
+			int low = 0, high = values.Length - 1, found = -1;
+			while (low <= high)
+			{
+				int mid = (low + high) / 2;
+				if (values[mid] >= min)
+				{
+					found = mid;
+					high = mid - 1;
+				}
+				else
+					low = mid + 1;
+			}
+			return found;
 		}
 
-		internal static double Clamp(double p0, double p1, double p2)
+		/// <summary>
+		/// Limits a value to the range from min to max.
+		/// </summary>
+		internal static double Clamp(double value, double min, double max)
 		{
-			throw new NotImplementedException();
+			if (value < min)
+				return min;
+			if (value > max)
+				return max;
+			return value;
 		}
 
-		internal static bool ClipLine(Rectangle p0, ref double p1, ref double p2, ref double p3, ref double p4)
+		/// <summary>
+		/// Limits a pixel coordinate to the range between two screen edges, given in either
+		/// order.
+		/// </summary>
+		internal static float LimitToScreen(float value, float edge1, float edge2)
 		{
-			throw new NotImplementedException();
+			return (float)Clamp(value, Math.Min(edge1, edge2), Math.Max(edge1, edge2));
 		}
 
-		internal static double ConstrainValue(double p0, double p1, double p2)
+		/// <summary>
+		/// Cuts the line (x1, y1)-(x2, y2) to the rectangle (Liang-Barsky). Returns false, leaving
+		/// the ends as they are, when no part of the line lies in the rectangle.
+		/// </summary>
+		internal static bool ClipLine(Rectangle r, ref double x1, ref double y1, ref double x2, ref double y2)
 		{
-			throw new NotImplementedException();
+			double dx = x2 - x1;
+			double dy = y2 - y1;
+			double t0 = 0, t1 = 1;
+			double[] p = { -dx, dx, -dy, dy };
+			double[] q = { x1 - r.Left, r.Right - x1, y1 - r.Top, r.Bottom - y1 };
+
+			for (int i = 0; i < 4; i++)
+			{
+				if (p[i] == 0)
+				{
+					// parallel to this edge: outside it means nothing is visible
+					if (q[i] < 0)
+						return false;
+				}
+				else
+				{
+					double t = q[i] / p[i];
+					if (p[i] < 0)
+					{
+						if (t > t1)
+							return false;
+						if (t > t0)
+							t0 = t;
+					}
+					else
+					{
+						if (t < t0)
+							return false;
+						if (t < t1)
+							t1 = t;
+					}
+				}
+			}
+
+			double sx = x1, sy = y1;
+			x1 = sx + t0 * dx;
+			y1 = sy + t0 * dy;
+			x2 = sx + t1 * dx;
+			y2 = sy + t1 * dy;
+			return true;
 		}
 
-		internal static int e(double p0)
+		/// <summary>
+		/// Converts a coordinate to a whole pixel, rounding to the nearest one.
+		/// </summary>
+		internal static int e(double value)
 		{
-			throw new NotImplementedException();
-		}
-
-		internal static float LimitToScreen(float p0, float p1, float p2)
-		{
-			throw new NotImplementedException();
+			return (int)Math.Round(value);
 		}
 	}
 }

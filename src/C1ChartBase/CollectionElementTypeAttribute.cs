@@ -1,22 +1,26 @@
 namespace C1.Win.C1ChartBase
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Util.Styles;
-	using C1.Util.Localization;
-	using C1.Win.C1Chart;
 
 	/// <summary>
-	/// CollectionElementTypeAttribute
+	/// Names the type of the items of a collection property, for its collection editor.
 	/// </summary>
-	internal class CollectionElementTypeAttribute : System.Attribute
+	[AttributeUsage(AttributeTargets.Property)]
+	internal class CollectionElementTypeAttribute : Attribute
 	{
-		public CollectionElementTypeAttribute(Type p0)
+		private Type elementType;
+
+		public CollectionElementTypeAttribute(Type elementType)
 		{
+			this.elementType = elementType;
+		}
+
+		/// <summary>
+		/// The type of the items.
+		/// </summary>
+		public Type ElementType
+		{
+			get { return elementType; }
 		}
 	}
 }

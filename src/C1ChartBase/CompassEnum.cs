@@ -1,23 +1,17 @@
 namespace C1.Win.C1ChartBase
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Util.Styles;
-	using C1.Util.Localization;
-	using C1.Win.C1Chart;
-
 	/// <summary>
-	/// CompassEnum
+	/// Side of the chart on which an element lies; same values as C1.Win.C1Chart.CompassEnum.
 	/// </summary>
 	public enum CompassEnum
 	{
-		East,
-		North,
-		South,
-		West
+		/// <summary>Above.</summary>
+		North = 0,
+		/// <summary>Below.</summary>
+		South = 1,
+		/// <summary>To the right.</summary>
+		East = 2,
+		/// <summary>To the left.</summary>
+		West = 3
 	}
 }

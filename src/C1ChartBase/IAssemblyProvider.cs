@@ -1,20 +1,15 @@
 namespace C1.Win.C1ChartBase
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Util.Styles;
-	using C1.Util.Localization;
-	using C1.Win.C1Chart;
+	using System.Reflection;
 
 	/// <summary>
-	/// IAssemblyProvider
+	/// Gives the calling assembly of a chart control (baseChart.GetCallingAssembly).
 	/// </summary>
 	internal interface IAssemblyProvider
 	{
-		System.Reflection.Assembly a();
+		/// <summary>
+		/// The calling assembly.
+		/// </summary>
+		Assembly a();
 	}
 }

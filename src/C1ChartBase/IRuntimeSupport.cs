@@ -1,20 +1,13 @@
 namespace C1.Win.C1ChartBase
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Util.Styles;
-	using C1.Util.Localization;
-	using C1.Win.C1Chart;
-
 	/// <summary>
-	/// IRuntimeSupport
+	/// Gives the runtime support information of a chart control (baseChart.GetRuntimeSupportInfo).
 	/// </summary>
 	internal interface IRuntimeSupport
 	{
+		/// <summary>
+		/// The runtime support information, or null.
+		/// </summary>
 		string a();
 	}
 }

@@ -1,20 +1,15 @@
 namespace C1.Win.C1ChartBase
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Util.Styles;
-	using C1.Util.Localization;
-	using C1.Win.C1Chart;
-
 	/// <summary>
-	/// PrintScale
+	/// How the chart is sized on the printed page.
 	/// </summary>
 	internal enum PrintScale
 	{
-
+		/// <summary>Printed at its size on the screen.</summary>
+		None = 0,
+		/// <summary>Scaled to fit the print area, keeping its proportions.</summary>
+		Fit = 1,
+		/// <summary>Scaled to fill the print area.</summary>
+		Stretch = 2
 	}
 }

@@ -102,7 +102,7 @@ namespace C1.Win.C1ChartBase
 
 		internal int ToPixelsFromFloat(float value)
 		{
-			return ChartMath.c(value);
+			return ChartMath.e(value);
 		}
 
 		internal int ToPixelsFromDouble(double value)

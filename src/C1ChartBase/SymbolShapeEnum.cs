@@ -1,35 +1,37 @@
 namespace C1.Win.C1ChartBase
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Util.Styles;
-	using C1.Util.Localization;
-	using C1.Win.C1Chart;
-
 	/// <summary>
-	/// SymbolShapeEnum
+	/// Shape drawn by SymbolRenderer; same values as C1.Win.C1Chart.SymbolShapeEnum.
 	/// </summary>
 	internal enum SymbolShapeEnum
 	{
-		None,
-		Box,
-		Circle,
-		Cross,
-		DiagCross,
-		Diamond,
-		Dot,
-		HorizontalLine,
-		InvertedTri,
-		OpenDiamond,
-		OpenInvertedTri,
-		OpenTri,
-		Square,
-		Star,
-		Tri,
-		VerticalLine
+		/// <summary>No symbol.</summary>
+		None = 0,
+		/// <summary>Filled square.</summary>
+		Box = 1,
+		/// <summary>Filled circle.</summary>
+		Dot = 2,
+		/// <summary>Open circle.</summary>
+		Circle = 3,
+		/// <summary>Filled triangle pointing up.</summary>
+		Tri = 4,
+		/// <summary>Filled triangle pointing down.</summary>
+		InvertedTri = 5,
+		/// <summary>Open triangle pointing up.</summary>
+		OpenTri = 6,
+		/// <summary>Open triangle pointing down.</summary>
+		OpenInvertedTri = 7,
+		/// <summary>Open square.</summary>
+		Square = 8,
+		Star = 9,
+		OpenDiamond = 10,
+		/// <summary>Filled diamond.</summary>
+		Diamond = 11,
+		VerticalLine = 12,
+		HorizontalLine = 13,
+		/// <summary>Upright cross (+).</summary>
+		Cross = 14,
+		/// <summary>Diagonal cross (x).</summary>
+		DiagCross = 15
 	}
 }

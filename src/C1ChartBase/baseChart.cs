@@ -190,13 +190,13 @@ namespace C1.Win.C1ChartBase
 
 			initStyles ();
 
-			// The header is always created with North placement and the footer with South. The zo
-			// values 2 and 3 are set right after creation.
+			// The header is always created with North placement and the footer with South. Their
+			// hit test region codes 2 and 3 are set right after creation.
 			m_header = createTitle(m_headerStyle, CompassEnum.North);
-			m_header.zo = 2;
+			m_header.m_gPointZ = 2;
 
 			m_footer = createTitle(m_footerStyle, CompassEnum.South);
-			m_footer.zo = 3;
+			m_footer.m_gPointZ = 3;
 
 			// The control's colours and font are copied from m_ctrlStyle only when they differ, so
 			// no style round trip runs during construction.
@@ -909,7 +909,7 @@ namespace C1.Win.C1ChartBase
 		{
 			// Exif, Icon and MemoryBmp are rejected before any rendering is done.
 			if (imf.Equals (ImageFormat.Exif) || imf.Equals (ImageFormat.Icon) || imf.Equals (ImageFormat.MemoryBmp))
-				throw new Exception (ControlLocalizer.ir ("ImageFormat not supported"));
+				throw new Exception (ControlLocalizer.GetString ("ImageFormat not supported"));
 		}
 
 		/// <summary>

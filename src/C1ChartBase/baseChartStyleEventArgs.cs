@@ -11,18 +11,28 @@ namespace C1.Win.C1ChartBase
 	using C1.Win.C1Chart;
 
 	/// <summary>
-	/// baseChartStyleEventArgs
+	/// Tells which style changed and the name of the attribute that changed (null when the
+	/// whole style was reset or copied).
 	/// </summary>
 	public class baseChartStyleEventArgs : System.EventArgs
 	{
+		private baseChartStyle m_style;
+		private string m_attributeName;
+
+		internal baseChartStyleEventArgs(baseChartStyle style, string attributeName)
+		{
+			m_style = style;
+			m_attributeName = attributeName;
+		}
+
 		internal string attributeName
 		{
-			get { throw new NotImplementedException(); }
+			get { return m_attributeName; }
 		}
 
 		internal baseChartStyle style
 		{
-			get { throw new NotImplementedException(); }
+			get { return m_style; }
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace C1.Win.C1ChartBase
 	using C1.Win.C1Chart;
 
 	/// <summary>
-	/// baseChartStyleEventHandler
+	/// Handles the StyleChanged event of a chart style.
 	/// </summary>
-	public delegate void baseChartStyleEventHandler(object p0, C1.Win.C1ChartBase.baseChartStyleEventArgs p1);
+	public delegate void baseChartStyleEventHandler(object sender, C1.Win.C1ChartBase.baseChartStyleEventArgs e);
 }

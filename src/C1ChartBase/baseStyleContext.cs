@@ -10,39 +10,89 @@ namespace C1.Win.C1ChartBase
 	using C1.Util.Localization;
 
 	/// <summary>
-	/// baseStyleContext
+	/// The chart's store of named styles, all inheriting in the end from one base style.
 	/// </summary>
 	public class baseStyleContext
 	{
-		internal Style AddStyle(string p0)
+		private Style m_baseStyle;
+		// Named styles by name.
+		private Hashtable m_styles = new Hashtable();
+		private int m_nameCount;
+
+		/// <summary>
+		/// The size last given to the chart through its Size property.
+		/// </summary>
+		internal Size m_limits;
+
+		/// <summary>
+		/// Creates an empty context holding only the base style.
+		/// </summary>
+		public baseStyleContext()
 		{
-			throw new NotImplementedException();
+			m_baseStyle = new Style("Base", null, this);
 		}
 
-		internal Style AddStyle(string p0, string p1)
+		/// <summary>
+		/// Adds a style of the given name inheriting from the base style.
+		/// </summary>
+		internal Style AddStyle(string name)
 		{
-			throw new NotImplementedException();
+			return AddStyle(name, m_baseStyle);
 		}
 
-		internal Style AddStyle(string p0, Style p1)
+		/// <summary>
+		/// Adds a style of the given name inheriting from the style named baseName (the base style
+		/// when there is none of that name).
+		/// </summary>
+		internal Style AddStyle(string name, string baseName)
 		{
-			throw new NotImplementedException();
+			return AddStyle(name, FindStyle(baseName));
 		}
 
+		/// <summary>
+		/// Adds a style of the given name inheriting from parent (the base style when null). A null
+		/// name gets a new unique name; a style already stored under the name is replaced.
+		/// </summary>
+		internal Style AddStyle(string name, Style parent)
+		{
+			if (name == null)
+			{
+				do
+				{
+					name = "Style" + m_nameCount.ToString();
+					m_nameCount++;
+				}
+				while (m_styles.ContainsKey(name));
+			}
+			Style style = new Style(name, parent == null ? m_baseStyle : parent, this);
+			m_styles[name] = style;
+			return style;
+		}
+
+		/// <summary>
+		/// The style stored under the name, or null.
+		/// </summary>
+		internal Style FindStyle(string name)
+		{
+			return name == null ? null : (Style)m_styles[name];
+		}
+
+		/// <summary>
+		/// Removes every named style and every value of the base style.
+		/// </summary>
 		internal void Clear()
 		{
-			throw new NotImplementedException();
+			m_styles.Clear();
+			m_nameCount = 0;
+			m_baseStyle.ClearAll();
 		}
 
+		/// <summary>
+		/// The style every other style inherits from in the end.
+		/// </summary>
 		internal Style GetBaseStyle()
 		{
-			throw new NotImplementedException();
-		}
-
-		internal Size m_limits
-		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			return m_baseStyle;
 		}
 	}
 }

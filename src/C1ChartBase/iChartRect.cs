@@ -1,20 +1,16 @@
 namespace C1.Win.C1ChartBase
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
 	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Util.Styles;
-	using C1.Util.Localization;
-	using C1.Win.C1Chart;
 
 	/// <summary>
-	/// iChartRect
+	/// A part of the chart that draws itself into a rectangle; owner of the chart rectangles
+	/// (titles, legend) laid out in it.
 	/// </summary>
 	public interface iChartRect
 	{
-		void Draw(Graphics p0, Rectangle p1);
+		/// <summary>
+		/// Draws the part into the rectangle.
+		/// </summary>
+		void Draw(Graphics g, Rectangle rect);
 	}
 }

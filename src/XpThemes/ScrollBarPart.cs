@@ -1,20 +1,15 @@
 namespace C1.Win.XpThemes
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-
 	/// <summary>
-	/// ScrollBarPart
+	/// State of a themed scroll bar part. The values are the uxtheme state ids of the scroll bar
+	/// parts, passed on as they are.
 	/// </summary>
 	internal enum ScrollBarPart
 	{
-		Normal,
-		Disabled,
-		Hot,
-		Pressed
+		Normal = 1,
+		/// <summary>Under the mouse.</summary>
+		Hot = 2,
+		Pressed = 3,
+		Disabled = 4
 	}
 }

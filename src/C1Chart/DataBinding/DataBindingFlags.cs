@@ -1,22 +1,19 @@
 namespace C1.Win.C1Chart.DataBinding
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1Chart;
 
 	/// <summary>
-	/// DataBindingFlags
+	/// Options of DataBindingHelper.BindCore.
 	/// </summary>
 	[Flags]
 	internal enum DataBindingFlags
 	{
-		Default,
-		Combine,
-		KeepData,
-		Use2Group
+		Default = 0,
+		/// <summary>Bind into the second chart group.</summary>
+		Use2Group = 1,
+		/// <summary>Keep the series already there.</summary>
+		KeepData = 2,
+		/// <summary>Combine the new series with the existing ones.</summary>
+		Combine = 4
 	}
 }

@@ -275,7 +275,7 @@ namespace C1.Win.C1Chart.Designer {
                 // also passes.
                 case Chart2DTypeEnum.XYPlot:
                     {
-                        if (group.Use3D && group._chart._chartarea.Chart3D.NormalVectorShading)
+                        if (group.Use3D && group._chart._chartarea.GetPlotArea().view3D.NormalVectorShading)
                         {
                             result = true;
                             break;
@@ -438,18 +438,18 @@ namespace C1.Win.C1Chart.Designer {
             // place. Gantt and the default labels are never localized.
             if (!labelsLocalized)
             {
-                bubbleLabels[2] = string.Format("Y1 ({0})", C1.Util.Localization.ControlLocalizer.ir("Size"));
-                hiLoLabels[1] = string.Format("Y ({0})", C1.Util.Localization.ControlLocalizer.ir("High"));
-                hiLoLabels[2] = string.Format("Y1 ({0})", C1.Util.Localization.ControlLocalizer.ir("Low"));
+                bubbleLabels[2] = string.Format("Y1 ({0})", C1.Util.Localization.ControlLocalizer.GetString("Size"));
+                hiLoLabels[1] = string.Format("Y ({0})", C1.Util.Localization.ControlLocalizer.GetString("High"));
+                hiLoLabels[2] = string.Format("Y1 ({0})", C1.Util.Localization.ControlLocalizer.GetString("Low"));
                 // The shared High and Low entries are copied so both stock layouts show the same
                 // wording.
                 hiLoOpenCloseLabels[1] = hiLoLabels[1];
                 hiLoOpenCloseLabels[2] = hiLoLabels[2];
-                hiLoOpenCloseLabels[3] = string.Format("Y2 ({0})", C1.Util.Localization.ControlLocalizer.ir("Open"));
-                hiLoOpenCloseLabels[4] = string.Format("Y3 ({0})", C1.Util.Localization.ControlLocalizer.ir("Close"));
-                radarLabels[0] = string.Format("X ({0})", C1.Util.Localization.ControlLocalizer.ir("Item"));
-                radarLabels[1] = string.Format("Y ({0})", C1.Util.Localization.ControlLocalizer.ir("Radius"));
-                polarLabels[0] = string.Format("X ({0})", C1.Util.Localization.ControlLocalizer.ir("Angle"));
+                hiLoOpenCloseLabels[3] = string.Format("Y2 ({0})", C1.Util.Localization.ControlLocalizer.GetString("Open"));
+                hiLoOpenCloseLabels[4] = string.Format("Y3 ({0})", C1.Util.Localization.ControlLocalizer.GetString("Close"));
+                radarLabels[0] = string.Format("X ({0})", C1.Util.Localization.ControlLocalizer.GetString("Item"));
+                radarLabels[1] = string.Format("Y ({0})", C1.Util.Localization.ControlLocalizer.GetString("Radius"));
+                polarLabels[0] = string.Format("X ({0})", C1.Util.Localization.ControlLocalizer.GetString("Angle"));
                 // Polar reuses the localized Radius label from radar.
                 polarLabels[1] = radarLabels[1];
                 labelsLocalized = true;

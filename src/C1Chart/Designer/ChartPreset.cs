@@ -459,7 +459,7 @@ namespace C1.Win.C1Chart.Designer
 				case Chart2DTypeEnum.Bar: 
 					// A bar appearance other than the four listed leaves s empty, and the suffixes
 					// are still added to it.
-					if (this.barAppearance == BarAppearanceEnum.Normal)
+					if (this.barAppearance == BarAppearanceEnum.Bar)
 						s = C1.Util.Localization.ControlLocalizer.GetString("Bar chart");
 					else if (this.barAppearance == BarAppearanceEnum.Cylinder)
 						s = C1.Util.Localization.ControlLocalizer.GetString("Cylindric chart");

@@ -1,21 +1,27 @@
 namespace C1.Win.C1Chart.Designer
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1Chart;
-	using C1.Win.C1ChartBase;
 
 	/// <summary>
-	/// DesignerVisibleAttribute
+	/// Whether the chart's design-time dialogs show a property; false hides it there while the
+	/// property grid still shows it.
 	/// </summary>
-	internal class DesignerVisibleAttribute : System.Attribute
+	[AttributeUsage(AttributeTargets.Property)]
+	internal class DesignerVisibleAttribute : Attribute
 	{
-		public DesignerVisibleAttribute(bool p0)
+		private bool visible;
+
+		public DesignerVisibleAttribute(bool visible)
 		{
+			this.visible = visible;
+		}
+
+		/// <summary>
+		/// True when the dialogs show the property.
+		/// </summary>
+		public bool Visible
+		{
+			get { return visible; }
 		}
 	}
 }

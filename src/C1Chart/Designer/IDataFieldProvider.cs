@@ -1,19 +1,13 @@
 namespace C1.Win.C1Chart.Designer
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1Chart;
-	using C1.Win.C1ChartBase;
-
 	/// <summary>
-	/// IDataFieldProvider
+	/// Supplies the names of the bindable data fields to the data member field editor.
 	/// </summary>
 	internal interface IDataFieldProvider
 	{
-		string[] GetFieldNames(object p0);
+		/// <summary>
+		/// The field names of the data source, or of the own data source when it is null.
+		/// </summary>
+		string[] GetFieldNames(object dataSource);
 	}
 }

@@ -1,35 +1,28 @@
 namespace C1.Util.Localization
 {
-	using System;
-	using System.Collections;
 	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
 	using System.Windows.Forms;
 
 	/// <summary>
-	/// ControlLocalizer
+	/// Looks up the user interface texts of the library. No translation tables exist, so every
+	/// text is shown as it is written; a caller that fills in arguments formats the text itself.
 	/// </summary>
 	internal static class ControlLocalizer
 	{
-		public static string GetString(string p0)
+		/// <summary>
+		/// Returns the text to show for the given text: the text itself.
+		/// </summary>
+		public static string GetString(string text)
 		{
-			throw new NotImplementedException();
+			return text;
 		}
 
-		public static string ir(string p0)
+		/// <summary>
+		/// Localizes the texts of a form or user control and of its components. Without
+		/// translation tables the texts stay as they are.
+		/// </summary>
+		public static void Localize(Control control, IContainer components)
 		{
-			throw new NotImplementedException();
-		}
-
-		public static void Localize(object p0, System.ComponentModel.IContainer p1)
-		{
-			throw new NotImplementedException();
-		}
-
-		public static string tr(string p0)
-		{
-			throw new NotImplementedException();
 		}
 	}
 }

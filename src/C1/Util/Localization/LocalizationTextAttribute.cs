@@ -1,18 +1,14 @@
 namespace C1.Util.Localization
 {
-	using System;
-	using System.Collections;
 	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
 
 	/// <summary>
-	/// LocalizationTextAttribute
+	/// The description of a property or event shown by the property grid.
 	/// </summary>
-	internal class LocalizationTextAttribute : System.ComponentModel.DescriptionAttribute
+	internal class LocalizationTextAttribute : DescriptionAttribute
 	{
-		public LocalizationTextAttribute(string p0)
+		public LocalizationTextAttribute(string description)
+			: base(description)
 		{
 		}
 	}

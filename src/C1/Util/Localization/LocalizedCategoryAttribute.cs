@@ -1,18 +1,14 @@
 namespace C1.Util.Localization
 {
-	using System;
-	using System.Collections;
 	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
 
 	/// <summary>
-	/// LocalizedCategoryAttribute
+	/// The property grid category of a property or event.
 	/// </summary>
-	internal class LocalizedCategoryAttribute : System.ComponentModel.CategoryAttribute
+	internal class LocalizedCategoryAttribute : CategoryAttribute
 	{
-		public LocalizedCategoryAttribute(string p0)
+		public LocalizedCategoryAttribute(string category)
+			: base(category)
 		{
 		}
 	}

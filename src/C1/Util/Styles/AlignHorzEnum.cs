@@ -1,19 +1,14 @@
 namespace C1.Util.Styles
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-
 	/// <summary>
-	/// AlignHorzEnum
+	/// Horizontal alignment of a style's content (values as StringAlignment).
 	/// </summary>
 	internal enum AlignHorzEnum
 	{
-		Center,
-		Far,
-		Near
+		/// <summary>Left edge (StringAlignment.Near).</summary>
+		Near = 0,
+		Center = 1,
+		/// <summary>Right edge (StringAlignment.Far).</summary>
+		Far = 2
 	}
 }

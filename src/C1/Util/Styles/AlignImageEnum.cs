@@ -1,21 +1,19 @@
 namespace C1.Util.Styles
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-
 	/// <summary>
-	/// AlignImageEnum
+	/// Placement of a style's background image (values as the matching ImageLayout).
 	/// </summary>
 	internal enum AlignImageEnum
 	{
-		Center,
-		Left,
-		Scale,
-		Stretch,
-		Tile
+		/// <summary>Drawn at its own size at the top left (ImageLayout.None).</summary>
+		Left = 0,
+		/// <summary>Repeated over the area (ImageLayout.Tile).</summary>
+		Tile = 1,
+		/// <summary>Drawn at its own size in the middle (ImageLayout.Center).</summary>
+		Center = 2,
+		/// <summary>Stretched to fill the area (ImageLayout.Stretch).</summary>
+		Stretch = 3,
+		/// <summary>Scaled to fit the area keeping its proportions (ImageLayout.Zoom).</summary>
+		Scale = 4
 	}
 }

@@ -1,19 +1,12 @@
 namespace C1.Util.Styles
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-
 	/// <summary>
-	/// AlignVertEnum
+	/// Vertical alignment of a style's content.
 	/// </summary>
 	internal enum AlignVertEnum
 	{
-		Bottom,
-		Center,
-		Top
+		Top = 0,
+		Center = 1,
+		Bottom = 2
 	}
 }

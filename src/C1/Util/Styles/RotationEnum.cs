@@ -1,19 +1,18 @@
 namespace C1.Util.Styles
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-
 	/// <summary>
-	/// RotationEnum
+	/// Rotation of a style's text in quarter turns; the value is the number of quarter turns, as
+	/// the axis title cycles through the values in order.
 	/// </summary>
 	internal enum RotationEnum
 	{
-		Rotate0,
-		Rotate270,
-		Rotate90
+		/// <summary>Not rotated.</summary>
+		Rotate0 = 0,
+		/// <summary>Turned a quarter turn.</summary>
+		Rotate90 = 1,
+		/// <summary>Upside down.</summary>
+		Rotate180 = 2,
+		/// <summary>Turned three quarter turns.</summary>
+		Rotate270 = 3
 	}
 }

@@ -1,19 +1,15 @@
 namespace C1.Util.Styles
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-
 	/// <summary>
-	/// StyleAttributesEnum
+	/// Names a style setting for Style.SetAttribute.
 	/// </summary>
 	internal enum StyleAttributesEnum
 	{
-		AlignHorz,
-		AlignImage,
-		AlignVert
+		/// <summary>Horizontal alignment (AlignHorzEnum).</summary>
+		AlignHorz = 0,
+		/// <summary>Vertical alignment (AlignVertEnum).</summary>
+		AlignVert = 1,
+		/// <summary>Image alignment (AlignImageEnum).</summary>
+		AlignImage = 2
 	}
 }

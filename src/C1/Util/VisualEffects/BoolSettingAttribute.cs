@@ -1,20 +1,27 @@
 namespace C1.Util.VisualEffects
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1Chart;
 
 	/// <summary>
-	/// BoolSettingAttribute
+	/// A yes/no setting of a visual effect property for its value editor; the properties that
+	/// carry it (Angle, Transparency) set it to false.
 	/// </summary>
-	internal class BoolSettingAttribute : System.Attribute
+	[AttributeUsage(AttributeTargets.Property)]
+	internal class BoolSettingAttribute : Attribute
 	{
-		public BoolSettingAttribute(bool p0)
+		private bool value;
+
+		public BoolSettingAttribute(bool value)
 		{
+			this.value = value;
+		}
+
+		/// <summary>
+		/// The setting.
+		/// </summary>
+		public bool Value
+		{
+			get { return value; }
 		}
 	}
 }

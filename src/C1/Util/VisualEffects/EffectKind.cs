@@ -1,21 +1,17 @@
 namespace C1.Util.VisualEffects
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1Chart;
-
 	/// <summary>
-	/// EffectKind
+	/// Kind of a queued visual effect.
 	/// </summary>
 	internal enum EffectKind
 	{
-		gradient,
-		Path,
-		shade,
-		solid
+		/// <summary>A rectangle filled with one colour (FillEffect).</summary>
+		solid = 0,
+		/// <summary>A gradient over a rectangle (GradientEffect).</summary>
+		gradient = 1,
+		/// <summary>A gradient clipped to a target rectangle (RectGradientEffect).</summary>
+		shade = 2,
+		/// <summary>A filled path (PathEffect).</summary>
+		Path = 3
 	}
 }

@@ -1,22 +1,20 @@
 namespace C1.Util.VisualEffects
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1Chart;
-
 	/// <summary>
-	/// EffectsRenderMode
+	/// How the effects engine paints a collection of effects against the region it is given; the
+	/// 3D renderers pick one each.
 	/// </summary>
 	internal enum EffectsRenderMode
 	{
-		ClipSpace,
-		Intersect,
-		JigSaw,
-		Layered,
-		UnClipOnAnimRegion
+		/// <summary>Effects painted one over another in their order (3D bars).</summary>
+		Layered = 0,
+		/// <summary>Effects clipped to the region (3D lines and areas, the plot walls).</summary>
+		Intersect = 1,
+		/// <summary>Effects clipped to the given shape path (3D series).</summary>
+		ClipSpace = 2,
+		/// <summary>Effects fitted piece by piece into the plot bounds (3D pies).</summary>
+		JigSaw = 3,
+		/// <summary>Clip lifted inside the region (3D Gantt bars in z order).</summary>
+		UnClipOnAnimRegion = 4
 	}
 }

@@ -1,26 +1,29 @@
 namespace C1.Util.VisualEffects
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1Chart;
 
 	/// <summary>
-	/// FilterPropertiesEventArgs
+	/// Lets the handlers of SmartPainter.FilterProperties name painter properties to hide from
+	/// the property grid.
 	/// </summary>
-	internal class FilterPropertiesEventArgs : System.EventArgs
+	internal class FilterPropertiesEventArgs : EventArgs
 	{
+		private string[] hiddenProperties;
+
+		/// <summary>
+		/// The names of the properties to hide; null when no handler set any.
+		/// </summary>
 		internal string[] HiddenProperties
 		{
-			get { throw new NotImplementedException(); }
+			get { return hiddenProperties; }
 		}
 
-		internal void SetProperties(string[] p0)
+		/// <summary>
+		/// Sets the names of the properties to hide.
+		/// </summary>
+		internal void SetProperties(string[] names)
 		{
-			throw new NotImplementedException();
+			hiddenProperties = names;
 		}
 	}
 }

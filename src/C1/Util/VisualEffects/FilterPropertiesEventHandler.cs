@@ -1,15 +1,7 @@
 namespace C1.Util.VisualEffects
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1Chart;
-
 	/// <summary>
-	/// FilterPropertiesEventHandler
+	/// Handles SmartPainter.FilterProperties.
 	/// </summary>
-	internal delegate void FilterPropertiesEventHandler(object p0, C1.Util.VisualEffects.FilterPropertiesEventArgs p1);
+	internal delegate void FilterPropertiesEventHandler(object sender, FilterPropertiesEventArgs e);
 }

@@ -1,18 +1,15 @@
 namespace C1.Util.VisualEffects
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1Chart;
-
 	/// <summary>
-	/// LightGradient
+	/// How the light fades from its centre. Every kind but Linear places its peak by Focus.
 	/// </summary>
 	public enum LightGradient
 	{
-		Linear
+		/// <summary>Even fade.</summary>
+		Linear = 0,
+		/// <summary>Linear rise to the focus and fall after it (LinearGradientBrush.SetBlendTriangularShape).</summary>
+		Triangular = 1,
+		/// <summary>Bell-shaped fade around the focus (LinearGradientBrush.SetSigmaBellShape).</summary>
+		SigmaBell = 2
 	}
 }

@@ -1,20 +1,15 @@
 namespace C1.Util.VisualEffects
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1Chart;
-
 	/// <summary>
-	/// LightShape
+	/// Shape of the light on a painted element.
 	/// </summary>
 	public enum LightShape
 	{
-		Edge,
-		Ellipse,
-		Point
+		/// <summary>Light from a point; sized by Scale.</summary>
+		Point = 0,
+		/// <summary>Elliptical spot; sized by Size and moved by Shift.</summary>
+		Ellipse = 1,
+		/// <summary>Light along the element's edge; has no gradient.</summary>
+		Edge = 2
 	}
 }

@@ -1,15 +1,8 @@
 namespace C1.Util.VisualEffects
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1Chart;
-
 	/// <summary>
-	/// SampleInfoEventHandler
+	/// Handles SmartPainterEditorCtrl.SampleInfo, which asks for the colour and font of a chart
+	/// element to paint its sample.
 	/// </summary>
-	internal delegate void SampleInfoEventHandler(object p0, C1.Util.VisualEffects.StyleLookupEventArgs p1);
+	internal delegate void SampleInfoEventHandler(object sender, StyleLookupEventArgs e);
 }

@@ -1,33 +1,47 @@
 namespace C1.Util.VisualEffects
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
 	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1Chart;
 
 	/// <summary>
-	/// StyleLookupEventArgs
+	/// Asks for the colour and font of the chart element a visual effect sample stands for; the
+	/// handler fills in what it knows and leaves the rest as it is.
 	/// </summary>
-	internal class StyleLookupEventArgs : System.EventArgs
+	internal class StyleLookupEventArgs : EventArgs
 	{
-		internal Color Color
+		private string identifier;
+		private Color color;
+		private Font font;
+
+		internal StyleLookupEventArgs(string identifier)
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			this.identifier = identifier;
 		}
 
-		internal Font Font
-		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
-		}
-
+		/// <summary>
+		/// The name of the element, such as "Header" or "Header.Text".
+		/// </summary>
 		internal string Identifier
 		{
-			get { throw new NotImplementedException(); }
+			get { return identifier; }
+		}
+
+		/// <summary>
+		/// The element's colour; empty until a handler sets it.
+		/// </summary>
+		internal Color Color
+		{
+			get { return color; }
+			set { color = value; }
+		}
+
+		/// <summary>
+		/// The element's font; null until a handler sets it.
+		/// </summary>
+		internal Font Font
+		{
+			get { return font; }
+			set { font = value; }
 		}
 	}
 }

@@ -1,20 +1,36 @@
 namespace C1.Util.VisualEffects
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1Chart;
 
 	/// <summary>
-	/// ValueRangeAttribute
+	/// The range a visual effect property's value editor offers.
 	/// </summary>
-	internal class ValueRangeAttribute : System.Attribute
+	[AttributeUsage(AttributeTargets.Property)]
+	internal class ValueRangeAttribute : Attribute
 	{
-		public ValueRangeAttribute(double p0, double p1)
+		private double minimum;
+		private double maximum;
+
+		public ValueRangeAttribute(double minimum, double maximum)
 		{
+			this.minimum = minimum;
+			this.maximum = maximum;
+		}
+
+		/// <summary>
+		/// The smallest value.
+		/// </summary>
+		public double Minimum
+		{
+			get { return minimum; }
+		}
+
+		/// <summary>
+		/// The largest value.
+		/// </summary>
+		public double Maximum
+		{
+			get { return maximum; }
 		}
 	}
 }

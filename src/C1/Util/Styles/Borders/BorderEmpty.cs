@@ -9,15 +9,28 @@ namespace C1.Util.Styles.Borders
 	using C1.Util.Localization;
 
 	/// <summary>
-	/// BorderEmpty
+	/// BorderEmpty takes room like a border but draws nothing: the gap of a multi border.
 	/// </summary>
 	internal class BorderEmpty : C1.Util.Styles.Borders.Border
 	{
-		internal BorderEmpty(int p0)
+		/// <summary>
+		/// Constructs a gap of the given thickness.
+		/// </summary>
+		internal BorderEmpty(int thickness) : this(Color.Transparent, thickness)
 		{
 		}
 
-		internal BorderEmpty(Color p0, int p1)
+		/// <summary>
+		/// Constructs a gap of the given thickness; the colour is kept but not drawn.
+		/// </summary>
+		internal BorderEmpty(Color color, int thickness) : base(BorderStyleEnum.Empty, color, thickness)
+		{
+		}
+
+		/// <summary>
+		/// Draws nothing.
+		/// </summary>
+		public override void Render(Graphics g, Rectangle r)
 		{
 		}
 	}

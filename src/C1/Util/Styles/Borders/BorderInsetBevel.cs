@@ -9,16 +9,33 @@ namespace C1.Util.Styles.Borders
 	using C1.Util.Localization;
 
 	/// <summary>
-	/// BorderInsetBevel
+	/// BorderInsetBevel draws a sunken bevel: the top and left sides darker and the bottom and
+	/// right sides lighter than the colour, meeting along mitred corners.
 	/// </summary>
 	internal class BorderInsetBevel : C1.Util.Styles.Borders.Border
 	{
-		public BorderInsetBevel()
+		/// <summary>
+		/// Constructs a one pixel border in the control colour.
+		/// </summary>
+		public BorderInsetBevel() : this(SystemColors.Control, 1)
 		{
 		}
 
-		internal BorderInsetBevel(Color p0, int p1)
+		/// <summary>
+		/// Constructs the border in the given colour and thickness.
+		/// </summary>
+		internal BorderInsetBevel(Color color, int thickness) : base(BorderStyleEnum.InsetBevel, color, thickness)
 		{
+		}
+
+		/// <summary>
+		/// Draws the two-tone band along the inside of r.
+		/// </summary>
+		public override void Render(Graphics g, Rectangle r)
+		{
+			if (r.Width <= 0 || r.Height <= 0)
+				return;
+			FillBevel(g, r, InnerRectInternal(r), ControlPaint.Dark(Color), ControlPaint.Light(Color), true);
 		}
 	}
 }

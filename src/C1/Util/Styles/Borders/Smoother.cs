@@ -9,17 +9,30 @@ namespace C1.Util.Styles.Borders
 	using C1.Util.Localization;
 
 	/// <summary>
-	/// Smoother
+	/// Smoother turns on anti-aliasing on a Graphics for as long as it lives and restores the
+	/// smoothing mode it found when disposed.
 	/// </summary>
 	internal class Smoother : System.IDisposable
 	{
-		public Smoother(Graphics p0)
+		private Graphics m_g;
+		private SmoothingMode m_mode;
+
+		/// <summary>
+		/// Saves the smoothing mode of g and switches it to anti-aliasing.
+		/// </summary>
+		public Smoother(Graphics g)
 		{
+			m_g = g;
+			m_mode = g.SmoothingMode;
+			g.SmoothingMode = SmoothingMode.AntiAlias;
 		}
 
+		/// <summary>
+		/// Restores the saved smoothing mode.
+		/// </summary>
 		public void Dispose()
 		{
-			throw new NotImplementedException();
+			m_g.SmoothingMode = m_mode;
 		}
 	}
 }

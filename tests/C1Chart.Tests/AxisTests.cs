@@ -1,0 +1,131 @@
+namespace C1Chart.Tests
+{
+	using System.Drawing;
+	using C1.Win.C1Chart;
+	using Xunit;
+
+	/// <summary>
+	/// Axes set through the public API: fixed and automatic scales, ticks, grid, titles, the
+	/// second Y axis, logarithmic and reversed axes.
+	/// </summary>
+	public class AxisTests
+	{
+		/// <summary>
+		/// The number of the rows of the plot holding at least half a plot width of a colour.
+		/// </summary>
+		private static int Lines(Bitmap bitmap, Rectangle plot, Color color)
+		{
+			int lines = 0;
+			for (int y = plot.Top; y < plot.Bottom; y++)
+			{
+				if (ControlTests.Count(bitmap, new Rectangle(plot.Left, y, plot.Width, 1), color) > plot.Width / 2)
+					lines++;
+			}
+			return lines;
+		}
+
+		[Fact]
+		public void AxisSettingsShapeTheScale()
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			ControlTests.AddSeries(chart, "A", Color.Red, new double[] { 1, 2, 3, 4 }, new double[] { 50, 50, 50, 50 });
+			ChartDataSeries second = chart.ChartGroups[1].ChartData.SeriesList.AddNewSeries();
+			second.X.CopyDataIn(new double[] { 1, 4 });
+			second.Y.CopyDataIn(new double[] { 0, 10 });
+			Axis axisY = chart.ChartArea.AxisY;
+			axisY.Min = 0;
+			axisY.Max = 100;
+			axisY.UnitMajor = 25;
+			axisY.GridMajor.Visible = true;
+			axisY.GridMajor.Color = Color.Lime;
+			int plainHeight;
+			ControlTests.Draw(chart).Dispose();
+			plainHeight = chart.ChartArea.AxisX.GetAxisRect().Height;
+			chart.ChartArea.AxisX.Text = "Month";
+
+			using (Bitmap bitmap = ControlTests.Draw(chart))
+			{
+				Rectangle plot = ControlTests.PlotRect(chart);
+				Assert.Equal(0, axisY.Min);
+				Assert.Equal(100, axisY.Max);
+				Assert.False(axisY.AutoMin);
+				Assert.False(axisY.AutoMajor);
+				// the value 50 lies halfway up the plot
+				int middle = plot.Top + plot.Height / 2;
+				Assert.True(ControlTests.Count(bitmap, new Rectangle(plot.Left, middle - 2, plot.Width, 5), Color.Red) > plot.Width / 2);
+				// grid lines at 25 and 75 (the one at 50 is under the series)
+				Assert.True(Lines(bitmap, plot, Color.Lime) >= 2);
+				// the title makes the X axis taller
+				Assert.True(chart.ChartArea.AxisX.GetAxisRect().Height > plainHeight);
+				// the second group has its own axis east of the plot
+				Rectangle axisY2 = chart.ChartArea.AxisY2.GetAxisRect();
+				Assert.True(axisY2.Left >= plot.Right);
+				Assert.True(ControlTests.CountInk(bitmap, axisY2, Color.White) > 20);
+			}
+		}
+
+		[Fact]
+		public void AutoRangeEndsOnMajorUnits()
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			ControlTests.AddSeries(chart, "A", Color.Red, new double[] { 1, 2, 3 }, new double[] { 3, 61, 97 });
+			ControlTests.Draw(chart).Dispose();
+
+			Axis axisY = chart.ChartArea.AxisY;
+			double unit = axisY.UnitMajor;
+			Assert.True(unit > 0);
+			Assert.True(axisY.Min <= 3 && axisY.Max >= 97);
+			Assert.Equal(0, System.Math.IEEERemainder(axisY.Min, unit), 9);
+			Assert.Equal(0, System.Math.IEEERemainder(axisY.Max, unit), 9);
+			Assert.True(axisY.Max - axisY.Min < 94 + 2 * unit);
+			Assert.True((axisY.Max - axisY.Min) / unit >= 2);
+		}
+
+		[Fact]
+		public void LogarithmicAxisRunsFromPowerToPower()
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			ControlTests.AddSeries(chart, "A", Color.Red, new double[] { 1, 2, 3 }, new double[] { 3, 40, 350 });
+			chart.ChartArea.AxisY.IsLogarithmic = true;
+			using (Bitmap bitmap = ControlTests.Draw(chart))
+			{
+				Axis axisY = chart.ChartArea.AxisY;
+				Assert.Equal(1, axisY.Min, 9);
+				Assert.Equal(1000, axisY.Max, 9);
+				Assert.Equal(10, axisY.UnitMajor, 9);
+			}
+		}
+
+		[Fact]
+		public void ReversedAxisTurnsTheLineOver()
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			ControlTests.AddSeries(chart, "A", Color.Red, new double[] { 1, 2, 3, 4, 5 }, new double[] { 10, 20, 30, 40, 50 });
+			chart.ChartArea.AxisY.Reversed = true;
+			using (Bitmap bitmap = ControlTests.Draw(chart))
+			{
+				Rectangle plot = ControlTests.PlotRect(chart);
+				Rectangle topLeft = new Rectangle(plot.Left, plot.Top, plot.Width / 4, plot.Height / 2);
+				Rectangle bottomLeft = new Rectangle(plot.Left, plot.Top + plot.Height / 2, plot.Width / 4, plot.Height / 2);
+				Assert.True(ControlTests.Count(bitmap, topLeft, Color.Red) > 0);
+				Assert.Equal(0, ControlTests.Count(bitmap, bottomLeft, Color.Red));
+			}
+		}
+
+		[Fact]
+		public void InvertedChartPutsTheXAxisWest()
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			ControlTests.AddSeries(chart, "A", Color.Red, new double[] { 1, 2, 3 }, new double[] { 1, 2, 3 });
+			chart.ChartArea.Inverted = true;
+			ControlTests.Draw(chart).Dispose();
+
+			Assert.Equal(CompassEnum.West, chart.ChartArea.AxisX.Compass);
+			Assert.Equal(CompassEnum.South, chart.ChartArea.AxisY.Compass);
+			Rectangle x = chart.ChartArea.AxisX.GetAxisRect();
+			Rectangle y = chart.ChartArea.AxisY.GetAxisRect();
+			Assert.True(x.Right <= y.Left + 1);
+			Assert.True(y.Top >= x.Bottom - 1);
+		}
+	}
+}
