@@ -1,52 +1,148 @@
 using System;
-using System.Collections;
-using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Windows.Forms;
-using C1.Win.C1Chart;
+using System.Drawing.Imaging;
+using System.IO;
 using C1.Win.C1ChartBase;
 
 /// <summary>
-/// s
+/// Makes images of a chart at a given size: a bitmap in any raster format, or a metafile for
+/// Emf and Wmf (recorded as an enhanced metafile, the only kind GDI+ records), drawn by the
+/// chart's draw callback into the rectangle (0, 0, size).
 /// </summary>
 internal class s
 {
-	internal s(baseChart p0, Size p1)
+	private baseChart chart;
+	private Size size;
+	private EmfType emfType = EmfType.EmfPlusDual;
+
+	internal s(baseChart chart, Size size)
 	{
+		this.chart = chart;
+		this.size = size;
 	}
 
-	internal Image a(s.ImageCallback p0)
-	{
-		throw new NotImplementedException();
-	}
-
-	internal Image a(s.ImageCallback p0, System.Drawing.Imaging.ImageFormat p1)
-	{
-		throw new NotImplementedException();
-	}
-
-	internal void a(System.IO.Stream p0, System.Drawing.Imaging.ImageFormat p1, s.ImageCallback p2)
-	{
-		throw new NotImplementedException();
-	}
-
-	internal void a(System.Drawing.Imaging.EmfType p0)
-	{
-		throw new NotImplementedException();
-	}
-
-	internal void a(string p0, System.Drawing.Imaging.ImageFormat p1, s.ImageCallback p2)
-	{
-		throw new NotImplementedException();
-	}
-
-	internal void a(ref byte[] p0, System.Drawing.Imaging.ImageFormat p1, s.ImageCallback p2)
-	{
-		throw new NotImplementedException();
-	}
 	/// <summary>
-	/// ImageCallback
+	/// The rectangle the chart is drawn into.
 	/// </summary>
-	internal delegate void ImageCallback(System.Drawing.Graphics p0, System.Drawing.Rectangle p1);
+	private Rectangle Bounds
+	{
+		get { return new Rectangle(Point.Empty, size); }
+	}
+
+	/// <summary>
+	/// Draws the chart into a new bitmap of the size.
+	/// </summary>
+	internal Image a(s.ImageCallback draw)
+	{
+		Bitmap bitmap = new Bitmap(size.Width, size.Height);
+		using (Graphics g = Graphics.FromImage(bitmap))
+		{
+			draw(g, Bounds);
+		}
+		return bitmap;
+	}
+
+	/// <summary>
+	/// Draws the chart into an image of the format: a Metafile for Emf and Wmf, otherwise an
+	/// image decoded from the bitmap encoded in the format.
+	/// </summary>
+	internal Image a(s.ImageCallback draw, ImageFormat format)
+	{
+		if (IsMetafile(format))
+			return Record(null, draw);
+		MemoryStream stream = new MemoryStream();
+		using (Image bitmap = a(draw))
+		{
+			bitmap.Save(stream, format);
+		}
+		stream.Position = 0;
+		// The stream stays open: the decoded image reads from it for its lifetime.
+		return Image.FromStream(stream);
+	}
+
+	/// <summary>
+	/// Sets the kind of enhanced metafile recorded for Emf and Wmf.
+	/// </summary>
+	internal void a(EmfType type)
+	{
+		emfType = type;
+	}
+
+	/// <summary>
+	/// Writes the chart's image in the format to the stream.
+	/// </summary>
+	internal void a(Stream stream, ImageFormat format, s.ImageCallback draw)
+	{
+		if (IsMetafile(format))
+		{
+			Record(stream, draw).Dispose();
+			return;
+		}
+		using (Image bitmap = a(draw))
+		{
+			bitmap.Save(stream, format);
+		}
+	}
+
+	/// <summary>
+	/// Writes the chart's image in the format to the file, replacing it.
+	/// </summary>
+	internal void a(string fileName, ImageFormat format, s.ImageCallback draw)
+	{
+		using (FileStream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
+		{
+			a(stream, format, draw);
+		}
+	}
+
+	/// <summary>
+	/// Gives the bytes of the chart's image in the format.
+	/// </summary>
+	internal void a(ref byte[] bytes, ImageFormat format, s.ImageCallback draw)
+	{
+		using (MemoryStream stream = new MemoryStream())
+		{
+			a(stream, format, draw);
+			bytes = stream.ToArray();
+		}
+	}
+
+	private static bool IsMetafile(ImageFormat format)
+	{
+		return format.Equals(ImageFormat.Emf) || format.Equals(ImageFormat.Wmf);
+	}
+
+	/// <summary>
+	/// Records the chart into a metafile in pixel units, in memory or into the stream, against
+	/// the screen resolution of the chart.
+	/// </summary>
+	private Metafile Record(Stream stream, s.ImageCallback draw)
+	{
+		Metafile metafile;
+		using (Graphics reference = chart.CreateGraphics())
+		{
+			IntPtr hdc = reference.GetHdc();
+			try
+			{
+				if (stream == null)
+					metafile = new Metafile(hdc, Bounds, MetafileFrameUnit.Pixel, emfType);
+				else
+					metafile = new Metafile(stream, hdc, Bounds, MetafileFrameUnit.Pixel, emfType);
+			}
+			finally
+			{
+				reference.ReleaseHdc(hdc);
+			}
+		}
+		using (Graphics g = Graphics.FromImage(metafile))
+		{
+			draw(g, Bounds);
+		}
+		return metafile;
+	}
+
+	/// <summary>
+	/// Draws the chart into the graphics within the rectangle.
+	/// </summary>
+	internal delegate void ImageCallback(System.Drawing.Graphics g, System.Drawing.Rectangle r);
 }

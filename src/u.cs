@@ -1,24 +1,39 @@
 using System;
-using System.Collections;
-using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Drawing2D;
-using System.Windows.Forms;
-using C1.Win.C1Chart;
-using C1.Win.C1ChartBase;
 
 /// <summary>
-/// u
+/// A drawn outline of a chart element with the series and point it belongs to (the sides of a
+/// 3D pie slice, SliceShadow), kept in a list (x) for hit tests.
 /// </summary>
 internal class u
 {
-	internal PointF[] b()
+	private int seriesIndex;
+	private int pointIndex;
+
+	/// <summary>
+	/// The outline, set by the derived class.
+	/// </summary>
+	protected PointF[] outline;
+
+	internal u(int seriesIndex, int pointIndex)
 	{
-		throw new NotImplementedException();
+		this.seriesIndex = seriesIndex;
+		this.pointIndex = pointIndex;
 	}
 
+	/// <summary>
+	/// The outline.
+	/// </summary>
+	internal PointF[] b()
+	{
+		return outline;
+	}
+
+	/// <summary>
+	/// The series (X) and point (Y) index.
+	/// </summary>
 	internal Point d()
 	{
-		throw new NotImplementedException();
+		return new Point(seriesIndex, pointIndex);
 	}
 }

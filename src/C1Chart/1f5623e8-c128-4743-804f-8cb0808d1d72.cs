@@ -434,7 +434,7 @@ namespace C1.Win.C1Chart
 												}
 												if (effects != null)
 												{
-													FitLineEffect lineEffect = new FitLineEffect(pen.Color, linePath, EffectsPainter.f(pen.Width), graphics.Clip);
+													FitLineEffect lineEffect = new FitLineEffect(pen.Color, linePath, EffectsPainter.ToPixels(pen.Width), graphics.Clip);
 													// The flag marks plain lines, or runs shorter than 4
 													// points, which are drawn without a curve.
 													lineEffect.Closed = fitType == FitTypeEnum.Line || screenPoints.Length < 4;
@@ -469,7 +469,7 @@ namespace C1.Win.C1Chart
 															{
 																if (effects != null)
 																{
-																	effects.Add(new SymbolEffect(style.SymbolStyle.Color, screenPoints[k], style.SymbolStyle.Shape, EffectsPainter.f((float)style.SymbolStyle.Size)));
+																	effects.Add(new SymbolEffect(style.SymbolStyle.Color, screenPoints[k], style.SymbolStyle.Shape, EffectsPainter.ToPixels((float)style.SymbolStyle.Size)));
 																}
 																else
 																{
@@ -482,7 +482,7 @@ namespace C1.Win.C1Chart
 																{
 																	if (effects != null)
 																	{
-																		effects.Add(new SymbolEffect(symbol.Color, screenPoints[k], series.SymbolStyle.Shape, EffectsPainter.f((float)symbol.Size)));
+																		effects.Add(new SymbolEffect(symbol.Color, screenPoints[k], series.SymbolStyle.Shape, EffectsPainter.ToPixels((float)symbol.Size)));
 																	}
 																	else
 																	{
@@ -522,7 +522,7 @@ namespace C1.Win.C1Chart
 					// Queued effects are rendered in one pass after every series has been drawn.
 					if (effects != null)
 					{
-						EffectsPainter.a(graphics, effects);
+						EffectsPainter.Render(graphics, effects);
 						effects.Dispose();
 					}
 					mapper.Dispose();
@@ -692,7 +692,7 @@ namespace C1.Win.C1Chart
 									}
 									else
 									{
-										values[k].X = k * angleStep;
+										values[k] = new DataPoint(k * angleStep, 0);
 										// When filled, hole values sit at the centre so the area
 										// stays closed, unless holes are excluded.
 										if (filled && series.Display != SeriesDisplayEnum.ExcludeHoles && series.IsHole(entry.Amount))
@@ -719,8 +719,7 @@ namespace C1.Win.C1Chart
 								{
 									if (!double.IsNaN(values[k].X))
 									{
-										points[pointCount].X = values[k].X;
-										points[pointCount].Y = values[k].Y;
+										points[pointCount] = new DataPoint(values[k].X, values[k].Y);
 										pointCount++;
 									}
 								}
@@ -740,7 +739,7 @@ namespace C1.Win.C1Chart
 								bool firstOutOfRange = false;
 								bool lastOutOfRange = false;
 								DataPoint firstPoint = DataPoint.d();
-								DataPoint lastPoint = firstPoint;
+								DataPoint lastPoint = DataPoint.d();
 								int segmentIndex = 0;
 								if (!handled)
 								{
@@ -865,7 +864,7 @@ namespace C1.Win.C1Chart
 												}
 												else
 												{
-													FitLineEffect lineEffect = new FitLineEffect(pen.Color, path, EffectsPainter.f(pen.Width), graphics.Clip);
+													FitLineEffect lineEffect = new FitLineEffect(pen.Color, path, EffectsPainter.ToPixels(pen.Width), graphics.Clip);
 													lineEffect.Closed = fitType == FitTypeEnum.Line || screenPoints.Length < 4;
 													effects.Add(lineEffect);
 												}
@@ -935,7 +934,7 @@ namespace C1.Win.C1Chart
 										closingPath.AddLine(firstScreen, lastScreen);
 										if (effects != null)
 										{
-											effects.Add(new FitLineEffect(pen.Color, closingPath, EffectsPainter.f(pen.Width), graphics.Clip));
+											effects.Add(new FitLineEffect(pen.Color, closingPath, EffectsPainter.ToPixels(pen.Width), graphics.Clip));
 										}
 										else
 										{
@@ -1026,7 +1025,7 @@ namespace C1.Win.C1Chart
 					}
 					if (effects != null)
 					{
-						EffectsPainter.a(graphics, effects);
+						EffectsPainter.Render(graphics, effects);
 						effects.Dispose();
 					}
 					mapper.Dispose();

@@ -282,7 +282,7 @@ namespace C1.Win.C1Chart
 								pts[1].X = C1.Win.C1ChartBase.ChartMath.Clamp(pts[1].X, xBase.GetMinimum(), xBase.GetMaximum());
 								pts[1].Y = C1.Win.C1ChartBase.ChartMath.Clamp(pts[1].Y, yBase.GetMinimum(), yBase.GetMaximum());
 								// On log axes zero or negative base values cannot be mapped, so
-								// the points go through translateHoles before transforming.
+								// the points go through ApplyLogScale before transforming.
 								if (log_x || log_y)
 								{
 									pts = ApplyLogScale(pts,data.Hole,xBase,yBase);
@@ -558,10 +558,7 @@ namespace C1.Win.C1Chart
 
 					if (progressiveVisualEffects != null)
 					{
-						if (sh3D)
-							EffectsPainter.Render(g, progressiveVisualEffects, EffectsPainter.GetRenderArea(), EffectsRenderMode.Layered);
-						else
-							EffectsPainter.Render(g, progressiveVisualEffects);
+						EffectsPainter.Render(g, progressiveVisualEffects);
 						progressiveVisualEffects.Dispose();
 					}
 

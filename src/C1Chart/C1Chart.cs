@@ -996,7 +996,7 @@ namespace C1.Win.C1Chart
 	/// the data of two chart groups against the X, Y and Y2 axes.
 	/// </summary>
 	[Designer(typeof(ChartDesigner))]
-	public class C1Chart : C1.Win.C1ChartBase.baseChart
+	public class C1Chart : C1.Win.C1ChartBase.baseChart, Designer.IDataFieldProvider
 	{
 		private LicenseChecker license;
 		private ChartGroups chartGroups;
@@ -1225,8 +1225,8 @@ namespace C1.Win.C1Chart
 			{
 				if (effectsEngine == null)
 				{
-					effectsEngine = new C1.Util.VisualEffects.EffectsEngine();
-					effectsEngine.AddChangedHandler(new EventHandler(OnEffectsChanged));
+					effectsEngine = new C1.Util.VisualEffects.EffectsEngine(this);
+					effectsEngine.Changed += new EventHandler(OnEffectsChanged);
 				}
 				return effectsEngine;
 			}
@@ -1252,11 +1252,20 @@ namespace C1.Win.C1Chart
 				if (dataSource != value)
 				{
 					dataSource = value;
+					if (seriesBinder == null)
+						seriesBinder = new DataBinding.SeriesBinder(this);
+					seriesBinder.Attach();
 					Dirty = true;
 					Invalidate();
 				}
 			}
 		}
+
+		/// <summary>
+		/// Fills the bound arrays from the DataSource and follows its rows; made with the first
+		/// DataSource.
+		/// </summary>
+		private DataBinding.SeriesBinder seriesBinder;
 		#endregion
 
 		#region Painting
@@ -1485,34 +1494,83 @@ namespace C1.Win.C1Chart
 		#endregion
 
 		#region Files and data binding (owned by the files and binding issues)
+		/// <summary>
+		/// Unbinds every value array of every series; the values already read stay.
+		/// </summary>
 		internal void ClearDataFields()
 		{
-			throw new NotImplementedException();
+			foreach (ChartGroup group in chartGroups.ChartGroupsCollection)
+			{
+				foreach (ChartDataSeries series in group.ChartData.SeriesList)
+				{
+					series.X.DataField = "";
+					series.Y.DataField = "";
+					series.Y1.DataField = "";
+					series.Y2.DataField = "";
+					series.Y3.DataField = "";
+				}
+			}
 		}
 
-		internal void LoadChartFromFile(string fileName)
+		/// <summary>
+		/// The bindable fields of a data source, or of the chart's own DataSource when it is null,
+		/// for the data member field editor.
+		/// </summary>
+		string[] Designer.IDataFieldProvider.GetFieldNames(object dataSource)
 		{
-			throw new NotImplementedException();
+			return DataBinding.DataBindingHelper.GetBindableColumns(this, dataSource);
 		}
 
+		/// <summary>
+		/// Loads the chart from a file written by SaveChartToFile, as LoadChartFromString does.
+		/// </summary>
+		public void LoadChartFromFile(string fileName)
+		{
+			LoadChartFromString(System.IO.File.ReadAllText(fileName));
+		}
+
+		/// <summary>
+		/// Resets the chart and loads its settings and data from the XML of SaveChartToString
+		/// (while the chart is being initialized, at EndInit). Throws XmlException when the text
+		/// is not XML and ArgumentException when it is not a chart's XML, leaving the chart as
+		/// it was.
+		/// </summary>
 		public override void LoadChartFromString(string str)
 		{
-			throw new NotImplementedException();
+			PropertyBagSerializer.d(str);
 		}
 
-		internal void SaveChartToFile(string fileName)
+		/// <summary>
+		/// Saves the chart's settings and data as XML to a file, replacing it.
+		/// </summary>
+		public void SaveChartToFile(string fileName)
 		{
-			throw new NotImplementedException();
+			System.IO.File.WriteAllText(fileName, SaveChartToString());
 		}
 
+		/// <summary>
+		/// Gives the chart's settings and data as XML: groups, series, axes, titles, legend,
+		/// labels, styles, trend lines, alarm zones, point styles, value labels, 3D view and
+		/// visual effects. Images are not included.
+		/// </summary>
 		public override string SaveChartToString()
 		{
-			throw new NotImplementedException();
+			return PropertyBagSerializer.r();
 		}
 
-		internal DialogResult ShowDataBindingForm(object[] dataSources)
+		/// <summary>
+		/// Opens the data binding dialog, where the user picks one of the data sources and binds
+		/// the series' values to its fields. OK keeps the binding; Cancel restores the chart as it
+		/// was.
+		/// </summary>
+		/// <param name="dataSources">The data sources offered; null offers the chart's own.</param>
+		/// <returns>OK or Cancel, as the dialog was closed.</returns>
+		public DialogResult ShowDataBindingForm(object[] dataSources)
 		{
-			throw new NotImplementedException();
+			using (DataBinding.DataBindingForm form = new DataBinding.DataBindingForm(this, dataSources))
+			{
+				return form.ShowDialog();
+			}
 		}
 		#endregion
 

@@ -67,8 +67,18 @@ namespace C1.Win.C1Chart
 				size = 0.5;
 			else
 				size /= _deltaValue;
-			size *= BubbleSizeDiff();
-			size += BubbleMinSize();
+			if(ChartGroup.Bubble.EncodingMethod == BubbleMethodEnum.Area)
+			{
+				// the area, not the diameter, grows evenly from the minimum to the maximum size
+				double min = BubbleMinSize();
+				double max = BubbleMaxSize();
+				size = Math.Sqrt(min * min + (max * max - min * min) * size);
+			}
+			else
+			{
+				size *= BubbleSizeDiff();
+				size += BubbleMinSize();
+			}
 			Size s = PlotArea.Size;
 			double m;
 			if(s.Width < s.Height)
@@ -215,7 +225,7 @@ namespace C1.Win.C1Chart
 					ChartGroup.Use3D;
 				
 				GraphicsState gs = g.Save();
-				RectangleF rectF = GetAxes().GetPlotBounds(PlotArea._rect);
+				RectangleF rectF = PlotArea._rect;
 				// The clip is widened by 1.1 pixels across the value axis, so lines lying exactly
 				// on the axis limits are not cut in half.
 				if(IsTransposed)
@@ -392,9 +402,9 @@ namespace C1.Win.C1Chart
 									}
 									if(logX || logY)
 									{
-										// The stacked path uses the axis-free overload, because
-										// the stacked sums are cleaned again by the axis overload
-										// after accumulation.
+										// The stacked path only replaces values at or below zero,
+										// because the stacked sums take their logarithms
+										// (ApplyLogScale) after accumulation.
 										if(stackStor == null)
 											plotData = ApplyLogScale(plotData, chartData.Hole,axisX,axisY);
 										else
@@ -829,10 +839,7 @@ namespace C1.Win.C1Chart
 				}
 				if(rgm != null)
 				{
-					if(threeD)
-						EffectsPainter.Render(g,rgm,EffectsPainter.GetWallRegion(),C1.Util.VisualEffects.EffectsRenderMode.Intersect);
-					else
-						EffectsPainter.Render(g,rgm);
+					EffectsPainter.Render(g,rgm);
 					rgm.Dispose();
 				}
 				chartData.TrendsList.Draw(g,ChartGroup,true);

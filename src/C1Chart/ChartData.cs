@@ -80,9 +80,10 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// The highlight of the series or point under the mouse.
+		/// Gets the highlight of the series or point under the mouse.
 		/// </summary>
-		internal DataHighlight HighLight
+		[LocalizationText("Gets the highlight of the series or point under the mouse.")]
+		public DataHighlight HighLight
 		{
 			get { return highLight; }
 		}

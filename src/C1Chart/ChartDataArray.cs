@@ -173,6 +173,7 @@ namespace C1.Win.C1Chart
 			set
 			{
 				dataField = value == null ? string.Empty : value;
+				DataBinding.SeriesBinder.Fill(this);
 				owner.NotifyChanges();
 			}
 		}

@@ -43,6 +43,7 @@ namespace C1.Win.C1Chart
         private ArrayList pointBuffer;
         private Point[] cachedPixelPoints;
         private DataPoint[] cachedDataPoints;
+        private double[] cachedMapping;
 
         internal string LabelValue = "";
         internal bool LegendEntryValue = true;
@@ -113,7 +114,7 @@ namespace C1.Win.C1Chart
             if (DataLabelValue.Text.Length > 0 && DataLabelValue.Visible)
             {
                 ChartLabel label = DataLabelValue._label;
-                label.ahm = AttachMethodEnum.DataIndex;
+                label.m_attachMethod = AttachMethodEnum.DataIndex;
                 label.AttachMethodData.GroupIndex = groupIndex;
                 label.AttachMethodData.SeriesIndex = seriesIndex;
                 // A single formatter is reused across calls and cleared each time, so tokens set
@@ -162,12 +163,12 @@ namespace C1.Win.C1Chart
                         label.AttachMethodData.PointIndex = i;
                         label.AutoPosition(g, bounds);
                         // Only labels whose position was resolved are queued or drawn.
-                        if (label.ahr)
+                        if (label.m_autoPosn)
                         {
                             if (label.Compass == LabelCompassEnum.Auto)
                             {
-                                C1.Win.C1ChartBase.ArrangedLabel arranged = new C1.Win.C1ChartBase.ArrangedLabel(label.ahq[1], label.Size, label.m_text);
-                                arranged.b(label);
+                                C1.Win.C1ChartBase.ArrangedLabel arranged = new C1.Win.C1ChartBase.ArrangedLabel(label.m_rects[1], label.Size, label.m_text);
+                                arranged.SetLabel(label);
                                 autoLabels.Add(arranged);
                             }
                             else
@@ -400,7 +401,9 @@ namespace C1.Win.C1Chart
                             HistogramIntervals = new global::HistogramCalculator(Calculator.Array_Y, histogram.IntervalStart, histogram.IntervalWidth, histogram.IntervalNumber, normalization);
                             break;
                         case IntervalMethodEnum.XDataBoundaries:
-                            HistogramIntervals = new global::HistogramCalculator(Calculator.Array_Y, Calculator.Array_X, normalization);
+                            // The X values are the interval edges, usually fewer than the Y values,
+                            // so both arrays are taken whole rather than cut to the shorter one.
+                            HistogramIntervals = new global::HistogramCalculator((double[])YDataArray.CopyDataOut(typeof(double)), (double[])XDataArray.CopyDataOut(typeof(double)), normalization);
                             break;
                         default:
                             isHistogram = false;
@@ -620,6 +623,11 @@ namespace C1.Win.C1Chart
 
         internal DataPoint[] GetPoints()
         {
+            // A histogram series is drawn from its interval counts, not from its values.
+            if (_isHistogram)
+            {
+                return HistogramIntervals.GetPoints();
+            }
             return Calculator.l();
         }
 
@@ -1065,7 +1073,7 @@ namespace C1.Win.C1Chart
         {
             // Both projected caches depend on the axis scale as well as on the data, so they must
             // be cleared when either one changes. OnDataSeriesChanged does this for data and style
-            // changes.
+            // changes, RenderSeries for scale changes.
             cachedPixelPoints = null;
             cachedDataPoints = null;
         }
@@ -1606,6 +1614,15 @@ namespace C1.Win.C1Chart
             // The hole values are passed to the calculator before Array_X and Array_Y are read by
             // the drawing helpers below.
             Calculator.a(XDataArray.Hole, YDataArray.Hole);
+            // The cached points hold pixels, so a new scale or offset of the axes (a zoom or a
+            // scroll) drops them.
+            double[] mapping = { context.HorizontalScale, context.HorizontalOffset, context.VerticalScale, context.VerticalOffset };
+            if (cachedMapping == null || cachedMapping[0] != mapping[0] || cachedMapping[1] != mapping[1] ||
+                cachedMapping[2] != mapping[2] || cachedMapping[3] != mapping[3])
+            {
+                ResetPointCache();
+                cachedMapping = mapping;
+            }
             // Plain line drawing, used when there are no symbols, draws here and returns an empty
             // array. When symbols are shown, or when Calculator.ack is set, the thinned data
             // points are returned for the caller to render.

@@ -36,7 +36,7 @@ namespace C1.Win.C1Chart {
 						ChartDataSeries series = group.ChartData[sers];
 						// Scattered and line types accept a click within the symbol size, scaled
 						// by the painter engine.
-						return delta <= sze.f( (float)series.SymbolStyle.Size );
+						return delta <= sze.ToPixels( (float)series.SymbolStyle.Size );
 					case Chart2DTypeEnum.Pie:
 					case Chart2DTypeEnum.Bar:
 					case Chart2DTypeEnum.Gantt:
@@ -85,7 +85,7 @@ namespace C1.Win.C1Chart {
 							ChartDataSeries series = group.ChartData[sers];
 							// Two extra pixels beyond the scaled thickness make thin lines easier
 							// to pick.
-							return delta <= sze.f( (float)series.LineStyle.Thickness ) + 2;
+							return delta <= sze.ToPixels( (float)series.LineStyle.Thickness ) + 2;
 						}
 					case Chart2DTypeEnum.Pie:
 					case Chart2DTypeEnum.Bar:

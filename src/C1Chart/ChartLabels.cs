@@ -104,8 +104,7 @@ namespace C1.Win.C1Chart
             }
         }
         /// <summary>
-        /// Get or set whether a connecting line is drawn from the data point to the label.
-        /// Only used when AttachMethod.DataIndex has been set.
+        /// Get or set whether a connecting line is drawn from the attachment point to the label.
         /// </summary>
         [
         LocalizationText("Gets or sets whether a connecting line is drawn to an associated data point"),
@@ -122,8 +121,8 @@ namespace C1.Win.C1Chart
         }
 
         /// <summary>
-        /// Get or set the offset distance between the connected data point and the 
-        /// attached label.  Only used when AttachMethod.DataIndex has been set.
+        /// Get or set the offset distance between the attachment point and the 
+        /// attached label.
         /// </summary>
         [
         LocalizationText("Gets or sets the offset distance from an associated data point"),

@@ -67,6 +67,17 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
+		/// The centre of the task bar, or the no-point pixel when it was not drawn.
+		/// </summary>
+		public override Point b(int seriesIndex, int pointIndex)
+		{
+			RectangleF r = a(seriesIndex, pointIndex);
+			if (r.IsEmpty)
+				return g();
+			return Point.Round(new PointF(r.Left + r.Width / 2, r.Top + r.Height / 2));
+		}
+
+		/// <summary>
 		/// The rectangle of the task bar, or an empty one when it was not drawn.
 		/// </summary>
 		public override RectangleF a(int seriesIndex, int pointIndex)

@@ -410,10 +410,7 @@ namespace C1.Win.C1Chart
 			trans.Dispose();
 			if (eff != null)
 			{
-				if (useZOrdering)
-					EffectsPainter.Draw(g, eff, EffectsPainter.GetChartRegion3D(), EffectsRenderMode.UnClipOnAnimRegion);
-				else
-					EffectsPainter.Draw(g, eff);
+				EffectsPainter.Render(g, eff);
 				eff.Dispose();
 			}
 			data.FunctionsList.Draw(g, true);

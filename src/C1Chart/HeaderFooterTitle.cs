@@ -26,12 +26,12 @@ namespace C1.Win.C1Chart
                 // starting with "Header" is painted with the footer presets.
                 string rootKey = this.Style.GetName().StartsWith("Header") ? "Header" : "Footer";
 
-                PaintPreset pb = chart.SmartPainterEngine.d(rootKey);
+                PaintPreset pb = chart.SmartPainterEngine.GetPreset(rootKey);
                 bool bVisualStyle = (pb != null) ? pb.Enabled : false;
 
                 string textKey = rootKey + ".Text";
 
-                PaintPreset pt = chart.SmartPainterEngine.d(rootKey + ".Text");
+                PaintPreset pt = chart.SmartPainterEngine.GetPreset(rootKey + ".Text");
                 bool bVisualStyleText = (pt != null) ? pt.Enabled : false;
 
                 // With neither preset enabled, the base title drawing (including any rich text) is
@@ -47,7 +47,7 @@ namespace C1.Win.C1Chart
                 if (bVisualStyle)
                 {
                     if (this.Style.Opaque)
-                        chart.SmartPainterEngine.a(g, this.Style.BackColor, rect, rootKey);
+                        chart.SmartPainterEngine.DrawElementBackground(g, this.Style.BackColor, rect, rootKey);
                 }
                 else
                     this.m_ChartStyle.Draw(g, rect, "", null);
@@ -57,7 +57,7 @@ namespace C1.Win.C1Chart
                 {
                     // An empty title skips the themed text call, leaving only the background.
                     if (this.Text.Length > 0)
-                        chart.SmartPainterEngine.a(g, this.Text, this.Style.Font, this.Style.ForeColor, rect, textKey);
+                        chart.SmartPainterEngine.DrawElementText(g, this.Text, this.Style.Font, this.Style.ForeColor, rect, textKey);
                 }
                 else
                     this.Paint(g, r);

@@ -435,7 +435,7 @@ namespace C1.Win.C1Chart
 
 					if (visualEffects0 != null)
 					{
-						this.EffectsPainter.DrawEffects(g, visualEffects0);
+						this.EffectsPainter.Render(g, visualEffects0);
 						visualEffects0.Dispose();
 					}
 
@@ -466,12 +466,12 @@ namespace C1.Win.C1Chart
 			float xLong = (float)(yArr[0] * xFactor + xOrg);
 			float yLong1 = (float)(yArr[1] * yFactor + yOrg);
 			float yLong2 = (float)(yArr[2] * yFactor + yOrg);
-			float tickSize = this.EffectsPainter.DimF(pen.Width);
+			float tickSize = this.EffectsPainter.ToPixels(pen.Width);
 			GraphicsPath gPath = new GraphicsPath();
 			RectangleF rectF = new RectangleF(xLong - tickSize * 0.5f, Math.Min(yLong1, yLong2), tickSize, Math.Abs(yLong2 - yLong1));
 			// The bar is shortened by the border extra width so the effect border does not push it
 			// past the high and low values, but only when it is taller than that width.
-			float m = this.EffectsPainter.DimF(this.EffectsPainter.BorderExtraWidth);
+			float m = this.EffectsPainter.ToPixels(this.EffectsPainter.BorderExtraWidth);
 			if (rectF.Height > m)
 			{ rectF.Inflate(0, -m * 0.5f); }
 			if (this.IsTransposed)
@@ -491,7 +491,7 @@ namespace C1.Win.C1Chart
 				// ticks swap sides to stay left and right on screen.
 				bool reversed = xFactor < 0;
 				fxInfo.Closed = true;
-				float tickLength = this.EffectsPainter.DimF((float)cds.SymbolStyle.Size);
+				float tickLength = this.EffectsPainter.ToPixels((float)cds.SymbolStyle.Size);
 				if (!cds.IsHole(yArr[3]) && this.ShowOpen)
 				{
 					float yLong = (float)(yArr[3] * yFactor + yOrg);
@@ -550,7 +550,7 @@ namespace C1.Win.C1Chart
 
 			// add the "head" and "tail" of ink traces
 			GraphicsPath gPath = new GraphicsPath();
-			float m = this.EffectsPainter.DimF(pen.Width * 0.5f);
+			float m = this.EffectsPainter.ToPixels(pen.Width * 0.5f);
 			bool transposed = this.IsTransposed;
 			if (bullet)
 			{
@@ -579,7 +579,7 @@ namespace C1.Win.C1Chart
 					: cds.SymbolStyle.Color;
 			}
 
-			float tickHalfWidth = this.EffectsPainter.DimF((float)cds.SymbolStyle.Size) * 0.5f;
+			float tickHalfWidth = this.EffectsPainter.ToPixels((float)cds.SymbolStyle.Size) * 0.5f;
 
 			// Big rectangle for the "body" (from open to close values)
 			RectangleF rectF = new RectangleF(xLong - tickHalfWidth, Math.Min(yLong3, yLong4), tickHalfWidth * 2, Math.Abs(yLong3 - yLong4));

@@ -517,9 +517,7 @@ namespace C1.Win.C1Chart
 								if ( brush != null )
 								{
 									PathEffect ed = new PathEffect( brush.Color , gp );
-									RectangleF bnds = gp.GetBounds();
-									bnds.Height += this.EffectsPainter.GetDepthOffset( this.EffectsPainter.GetDepth() );
-									ed.Bounds = bnds;
+									ed.Bounds = gp.GetBounds();
 									animate.Add( ed );
 								}
 							}
@@ -625,16 +623,7 @@ namespace C1.Win.C1Chart
 
 			if ( animate != null )
 			{
-				// now do animation
-
-				if ( is3d )
-				{
-                    // 3D effects use jigsaw mode across the whole plot, while flat effects use the
-                    // default mode.
-                    this.EffectsPainter.Render(gr, animate, this.EffectsPainter.GetPlotBounds(), EffectsRenderMode.JigSaw);
-				}
-				else
-					this.EffectsPainter.Render( gr, animate );
+				this.EffectsPainter.Render( gr, animate );
 				animate.Dispose();
 			}
 

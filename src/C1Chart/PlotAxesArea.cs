@@ -99,15 +99,6 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// The rectangle to clip the data of a plot to; the depth of a 3D view is drawn inside the
-		/// plot rectangle, so that is the plot rectangle itself.
-		/// </summary>
-		internal Rectangle GetPlotBounds(Rectangle plot)
-		{
-			return plot;
-		}
-
-		/// <summary>
 		/// Repaints the chart after a change to the area, its axes or its plot.
 		/// </summary>
 		public override void NotifyChanges()
@@ -133,6 +124,7 @@ namespace C1.Win.C1Chart
 				plot = Rectangle.Intersect(plot, LayoutAxes(g, inner, plot));
 				PlaceAxes(plot);
 				plotArea.AutoPosition(g, plot);
+				plotArea.view3D.ComputeProjection();
 				if (plotArea.Is3D())
 				{
 					axisX.ApplyThreeDOffset();

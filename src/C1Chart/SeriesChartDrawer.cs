@@ -275,7 +275,7 @@ namespace C1.Win.C1Chart
 			bool is3D = PlotArea.view3D.Is3D && ChartGroup.Use3D;
 			GraphicsState gs = g.Save();
 
-			Rectangle clipRect = GetAxes().GetPlotBounds(PlotArea._rect);
+			Rectangle clipRect = PlotArea._rect;
 			// The clip is one pixel wider on every side so outlines on the plot edges are not cut
 			// off.
 			clipRect.Inflate(1, 1);
@@ -1038,8 +1038,8 @@ namespace C1.Win.C1Chart
 								g.Clip = clip;
 
 
-								// Set by PaintASide when it builds a top face; those corners
-								// replace the computed top-face edge.
+								// Set by PaintASide to the last side face it painted; its
+								// corners at the end point replace the computed edge.
 								if (visual != null)
 								{
 									if (isGoingLeft)
@@ -1111,10 +1111,7 @@ namespace C1.Win.C1Chart
 
                 if (effectGraph != null)
                 {
-                    if (is3D)
-                        EffectsPainter.DrawEffect(g, effectGraph, EffectsPainter.GetShapePath(), EffectsRenderMode.ClipSpace);
-                    else
-                        EffectsPainter.DrawEffect(g, effectGraph);
+                    EffectsPainter.Render(g, effectGraph);
                     effectGraph.Dispose();
                 }
 				

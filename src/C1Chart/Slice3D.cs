@@ -1,85 +1,131 @@
 namespace C1.Win.C1Chart
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
 	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// Slice3D
+	/// A slice of a 3D pie kept until the slices of the pie are drawn in depth order: its series
+	/// and point, fill and border, the pie rectangle it was cut from and its angles, and the
+	/// flattened rectangle its top is drawn in.
 	/// </summary>
 	internal class Slice3D
 	{
-		internal Slice3D(int p0, int p1, Pen p2, Brush p3, Rectangle p4, float p5, float p6, int p7)
-		{
-		}
+		private int seriesIndex;
+		private int pointIndex;
+		private Pen border;
+		private Brush fill;
+		private Rectangle pieRect;
+		private float startAngle;
+		private float sweepAngle;
+		private int holeSize;
+		private RectangleF drawRect;
+		private Color edgeColor = Color.Empty;
 
-		internal Pen Border
+		/// <summary>
+		/// A slice of the pie in pieRect from start sweeping sweep degrees (either way); holeSize
+		/// is the doughnut hole in percent of the diameter.
+		/// </summary>
+		internal Slice3D(int seriesIndex, int pointIndex, Pen border, Brush fill, Rectangle pieRect, float start, float sweep, int holeSize)
 		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal SliceShadow CreateShadow(RectangleF p0, float p1, float p2, float p3)
-		{
-			throw new NotImplementedException();
-		}
-
-		internal RectangleF DrawRect
-		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
-		}
-
-		internal Color EdgeColor
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal Brush Fill
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal Rectangle PieRect
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal int PointIndex
-		{
-			get { throw new NotImplementedException(); }
-		}
-
-		internal void PrepareFill()
-		{
-			throw new NotImplementedException();
+			this.seriesIndex = seriesIndex;
+			this.pointIndex = pointIndex;
+			this.border = border;
+			this.fill = fill;
+			this.pieRect = pieRect;
+			// kept as the same slice with a positive sweep, as the depth ordering measures it
+			this.startAngle = sweep < 0 ? start + sweep : start;
+			this.sweepAngle = Math.Abs(sweep);
+			this.holeSize = holeSize;
+			SolidBrush solid = fill as SolidBrush;
+			if (solid != null)
+				edgeColor = solid.Color;
 		}
 
 		internal int SeriesIndex
 		{
-			get { throw new NotImplementedException(); }
+			get { return seriesIndex; }
 		}
 
-		internal void SetTopColor(Color p0)
+		internal int PointIndex
 		{
-			throw new NotImplementedException();
+			get { return pointIndex; }
+		}
+
+		internal Pen Border
+		{
+			get { return border; }
+		}
+
+		internal Brush Fill
+		{
+			get { return fill; }
+		}
+
+		/// <summary>
+		/// The rectangle of the round pie the slice was cut from.
+		/// </summary>
+		internal Rectangle PieRect
+		{
+			get { return pieRect; }
 		}
 
 		internal float StartAngle
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			get { return startAngle; }
+			set { startAngle = value; }
 		}
 
 		internal float SweepAngle
 		{
-			get { throw new NotImplementedException(); }
-			set { throw new NotImplementedException(); }
+			get { return sweepAngle; }
+			set { sweepAngle = value; }
+		}
+
+		/// <summary>
+		/// The flattened rectangle the top of the slice is drawn in.
+		/// </summary>
+		internal RectangleF DrawRect
+		{
+			get { return drawRect; }
+			set { drawRect = value; }
+		}
+
+		/// <summary>
+		/// The colour of a solid fill, else empty.
+		/// </summary>
+		internal Color EdgeColor
+		{
+			get { return edgeColor; }
+		}
+
+		/// <summary>
+		/// Sets the colour a solid fill shows until <see cref="PrepareFill"/>: the sides made by
+		/// CreateShadow and drawn before the tops are filled in it.
+		/// </summary>
+		internal void SetTopColor(Color color)
+		{
+			SolidBrush solid = fill as SolidBrush;
+			if (solid != null)
+				solid.Color = color;
+		}
+
+		/// <summary>
+		/// Gives a solid fill back its own colour, to fill the top.
+		/// </summary>
+		internal void PrepareFill()
+		{
+			SolidBrush solid = fill as SolidBrush;
+			if (solid != null)
+				solid.Color = edgeColor;
+		}
+
+		/// <summary>
+		/// The sides of the slice below its top: the top is the ellipse slice of rectangle top
+		/// from start sweeping sweep degrees, and the sides go down by depth.
+		/// </summary>
+		internal SliceShadow CreateShadow(RectangleF top, float start, float sweep, float depth)
+		{
+			return new SliceShadow(seriesIndex, pointIndex, top, start, sweep, depth, holeSize, fill, border);
 		}
 	}
 }

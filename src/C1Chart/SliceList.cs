@@ -1,20 +1,9 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// SliceList
+	/// The slices (Slice3D) of one 3D pie, gathered to be drawn in depth order.
 	/// </summary>
 	internal class SliceList : System.Collections.ArrayList
 	{
-
 	}
 }

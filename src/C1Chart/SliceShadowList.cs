@@ -1,23 +1,19 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
-
 	/// <summary>
-	/// SliceShadowList
+	/// The sides (SliceShadow) of the slices of one 3D pie: sorted back to front to be drawn,
+	/// then kept by PieSliceGrid to hit test them.
 	/// </summary>
 	internal class SliceShadowList : x
 	{
+		/// <summary>
+		/// Ends the drawing: the sides let go of the slices' brushes and pens, keeping only their
+		/// outlines.
+		/// </summary>
 		internal void Complete()
 		{
-			throw new NotImplementedException();
+			foreach (SliceShadow shadow in this)
+				shadow.Release();
 		}
 	}
 }

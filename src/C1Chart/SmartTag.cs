@@ -190,7 +190,7 @@ namespace C1.Win.C1Chart
       			engine.FilterProperties += new FilterPropertiesEventHandler(OnFilterProperties);
 
 			if (_picker != null)
-				_picker.AddChangedHandler(new EventHandler(OnChanged));
+				_picker.Changed += new EventHandler(OnChanged);
 
 			_picker1.SampleInfo += new SampleInfoEventHandler(OnInfo);
 			_picker1.ElementInfo += new System.EventHandler(OnElementInfo);
@@ -279,7 +279,7 @@ namespace C1.Win.C1Chart
 			}
 
 			if (_picker != null)
-				_picker.RemoveChangedHandler(new EventHandler(OnChanged));
+				_picker.Changed -= new EventHandler(OnChanged);
 
 			base.Dispose ();
 		}

@@ -28,9 +28,18 @@ namespace C1.Win.C1Chart
 			: base(editor)
 		{
 			this.chart = chart;
+			Changed += new System.EventHandler(OnSettingsChanged);
 			// The styles are built after the chart is assigned, so each style is created on a
 			// fully set-up owner.
 			_InitStyles();
+		}
+
+		/// <summary>
+		/// Has the chart drawn again after a setting changed.
+		/// </summary>
+		private void OnSettingsChanged(object sender, System.EventArgs e)
+		{
+			Core.Update();
 		}
 
 		/// <summary>

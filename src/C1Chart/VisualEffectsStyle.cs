@@ -1,27 +1,33 @@
 namespace C1.Win.C1Chart
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// VisualEffectsStyle
+	/// The visual effects of one chart element (Default, Header, Header.Text, Footer,
+	/// Footer.Text): its settings are the element's preset once it has values of its own (see
+	/// SmartPainter.LoadPreset), else the chart's.
 	/// </summary>
-	public class VisualEffectsStyle
+	public class VisualEffectsStyle : SmartPainter
 	{
-		internal VisualEffectsStyle(VisualEffects p0, string p1)
+		internal VisualEffectsStyle(VisualEffects owner, string name)
+			: base(owner.Core)
 		{
+			PresetName = name;
+			Changed += new EventHandler(OnStyleChanged);
 		}
 
-		internal string Name
+		/// <summary>
+		/// Gets the name of the chart element the style belongs to.
+		/// </summary>
+		public string Name
 		{
-			get { throw new NotImplementedException(); }
+			get { return PresetName; }
+		}
+
+		private void OnStyleChanged(object sender, EventArgs e)
+		{
+			Core.Update();
 		}
 	}
 }

@@ -1,33 +1,31 @@
 namespace C1.Win.C1ChartBase
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Util.Styles;
-	using C1.Util.Localization;
-	using C1.Win.C1Chart;
+	using System.Runtime.InteropServices;
 
 	/// <summary>
-	/// NativeMethods
+	/// The Windows clipboard calls that put the chart's metafile on the clipboard. They live in
+	/// user32.dll, so they work on Windows only; elsewhere the first call throws
+	/// DllNotFoundException to the caller.
 	/// </summary>
 	internal class NativeMethods
 	{
-		internal static void CloseClipboard()
-		{
-			throw new NotImplementedException();
-		}
+		/// <summary>
+		/// Opens the clipboard for the window; false when another window holds it.
+		/// </summary>
+		[DllImport("user32.dll")]
+		internal static extern bool OpenClipboard(IntPtr hWndNewOwner);
 
-		internal static bool OpenClipboard(IntPtr p0)
-		{
-			throw new NotImplementedException();
-		}
+		/// <summary>
+		/// Puts the data handle on the open clipboard under the given clipboard format.
+		/// </summary>
+		[DllImport("user32.dll")]
+		internal static extern IntPtr SetClipboardData(int format, IntPtr data);
 
-		internal static void SetClipboardData(int p0, IntPtr p1)
-		{
-			throw new NotImplementedException();
-		}
+		/// <summary>
+		/// Closes the clipboard opened by OpenClipboard.
+		/// </summary>
+		[DllImport("user32.dll")]
+		internal static extern bool CloseClipboard();
 	}
 }

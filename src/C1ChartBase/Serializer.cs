@@ -1,28 +1,35 @@
 namespace C1.Win.C1ChartBase
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Util.Styles;
-	using C1.Util.Localization;
-	using C1.Win.C1Chart;
+	using System.IO;
+	using System.Text;
+	using System.Xml;
+	using System.Xml.Serialization;
 
 	/// <summary>
-	/// Serializer
+	/// Writes an object to XML and reads it back through System.Xml.Serialization, for the
+	/// serializer classes of the chart's data (public classes of public fields).
 	/// </summary>
 	internal class Serializer
 	{
-		internal DataSeriesSerializer Deserialize(System.IO.MemoryStream p0, Type p1)
+		/// <summary>
+		/// Writes the object as UTF-8 XML into the stream through a writer that is flushed and
+		/// handed back open: the caller closes it, which closes the stream.
+		/// </summary>
+		internal void Serialize(Stream stream, object value, XmlSerializerNamespaces namespaces, out XmlTextWriter writer)
 		{
-			throw new NotImplementedException();
+			writer = new XmlTextWriter(stream, new UTF8Encoding(false));
+			new XmlSerializer(value.GetType()).Serialize(writer, value, namespaces);
+			writer.Flush();
 		}
 
-		internal void Serialize(System.IO.MemoryStream p0, DataSeriesSerializer p1, System.Xml.Serialization.XmlSerializerNamespaces p2, out System.Xml.XmlTextWriter p3)
+		/// <summary>
+		/// Reads an object of the type from the XML in the stream; throws InvalidOperationException
+		/// when the XML does not hold one.
+		/// </summary>
+		internal object Deserialize(Stream stream, Type type)
 		{
-			throw new NotImplementedException();
+			return new XmlSerializer(type).Deserialize(stream);
 		}
 	}
 }

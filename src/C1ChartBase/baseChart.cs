@@ -187,6 +187,7 @@ namespace C1.Win.C1ChartBase
 			SetStyle(ControlStyles.SupportsTransparentBackColor, true);
 
 			Printer = new PlotCache (this, new PlotCache.PaintCallback (Draw));
+			PropertyBagSerializer = new v (this);
 
 			initStyles ();
 
@@ -812,7 +813,7 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		/// <param name="sizeRequested">Size of the image to return.</param>
 		/// <returns>The image requested.</returns>
-		internal Image RenderImage(Size sizeRequested)
+		public Image GetImage(Size sizeRequested)
 		{
 			//
 			// Create image
@@ -840,14 +841,15 @@ namespace C1.Win.C1ChartBase
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public Image C1PrintableGetImage ()
 		{
-			return RenderDefaultImage ();
+			return GetImage ();
 		}
 
-		//
-		// returns image of the control, same size as the control.
-		internal Image RenderDefaultImage ()
+		/// <summary>
+		/// Returns image of the control, same size as the control.
+		/// </summary>
+		public Image GetImage ()
 		{
-			return RenderImage(Size);
+			return GetImage(Size);
 		}
 
 		/// <summary>
@@ -857,7 +859,7 @@ namespace C1.Win.C1ChartBase
 		/// <param name="ifmt">Image format to use.</param>
 		/// <param name="sizeRequested">Size of the image to return.</param>
 		/// <returns>Image of the control.</returns>
-		internal Image RenderImageFormatted(ImageFormat ifmt, Size sizeRequested)
+		public Image GetImage(ImageFormat ifmt, Size sizeRequested)
 		{
 			//
 			// Create image
@@ -880,9 +882,9 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		/// <param name="imf">Image format to use.</param>
 		/// <returns>Image of the control, same size as the control.</returns>
-		internal Image RenderImageAs(ImageFormat imf)
+		public Image GetImage(ImageFormat imf)
 		{
-			return RenderImageFormatted(imf, Size);
+			return GetImage(imf, Size);
 		}
 
 		/// <summary>
@@ -919,7 +921,7 @@ namespace C1.Win.C1ChartBase
 		/// <param name="imagef">Image file format enum.</param>
 		/// <param name="imagesize">the size of the output image to be created</param>
 		/// <exception cref="System.Exception">Unsupported image type specified or chart can't be rendered to stream.</exception>
-		internal void SaveImageToStream (System.IO.Stream stream, ImageFormat imagef, Size imagesize)
+		public void SaveImage (System.IO.Stream stream, ImageFormat imagef, Size imagesize)
 		{
 			ValidateImageFormat (imagef);	// verify image format
 			
@@ -942,9 +944,9 @@ namespace C1.Win.C1ChartBase
 		/// <param name="stream">Stream to write to.</param>
 		/// <param name="imagef">Image file format enum.</param>
 		/// <exception cref="System.Exception">Unsupported image type specified or chart can't be rendered to stream.</exception>
-		internal void SaveImageToStreamDefault (System.IO.Stream stream, ImageFormat imagef)
+		public void SaveImage (System.IO.Stream stream, ImageFormat imagef)
 		{
-			SaveImageToStream (stream, imagef, Size); // Use the control's size
+			SaveImage (stream, imagef, Size); // Use the control's size
 		}
 
 		/// <summary>
@@ -954,7 +956,7 @@ namespace C1.Win.C1ChartBase
 		/// <param name="imagef">Image file format enum.</param>
 		/// <param name="imagesize">the size of the output image to be created</param>
 		/// <exception cref="System.Exception">Unsupported image type specified or chart can't be rendered to stream.</exception>
-		internal void SaveImageToFile (String fileName, ImageFormat imagef, Size imagesize)
+		public void SaveImage (String fileName, ImageFormat imagef, Size imagesize)
 		{
 			ValidateImageFormat (imagef);	// verify image format
 
@@ -975,9 +977,9 @@ namespace C1.Win.C1ChartBase
 		/// <param name="fileName">file to write to</param>
 		/// <param name="imagef">Image file format enum.</param>
 		/// <exception cref="System.Exception">Unsupported image type specified or chart can't be rendered to stream.</exception>
-		internal void SaveImageToFileDefault (String fileName, ImageFormat imagef)
+		public void SaveImage (String fileName, ImageFormat imagef)
 		{
-			SaveImageToFile (fileName, imagef, Size); // Use the control's size
+			SaveImage (fileName, imagef, Size); // Use the control's size
 		}
 
 		internal void SaveImageToBytes (ref byte[] rgbImage, ImageFormat imagef, Size imagesize)
@@ -1007,7 +1009,7 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		/// <param name="imagef">Image file format enum.</param>
 		/// <param name="imagesize">Size of the image to be copied.</param>
-		internal void CopyImageToClipboard (ImageFormat imagef, Size imagesize)
+		public void CopyToClipboard (ImageFormat imagef, Size imagesize)
 		{
 			ValidateImageFormat (imagef);	// verify image format
 
@@ -1020,9 +1022,9 @@ namespace C1.Win.C1ChartBase
 			// jpg/bmp are single bitmap formats
 			// All others are EnhMeta formats
 			if (ImageFormat.Emf.Equals (imagef) || ImageFormat.Wmf.Equals (imagef))
-				img = RenderImageFormatted(ImageFormat.Emf, imagesize);
+				img = GetImage(ImageFormat.Emf, imagesize);
 			else
-				img = RenderImageFormatted(ImageFormat.Bmp, imagesize);
+				img = GetImage(ImageFormat.Bmp, imagesize);
 
 			if (img != null)
 			{
@@ -1051,10 +1053,10 @@ namespace C1.Win.C1ChartBase
 		/// specified and of the same size  control.
 		/// </summary>
 		/// <param name="imagef">Image file format enum.</param>
-		internal void CopyImageToClipboardDefault (ImageFormat imagef)
+		public void CopyToClipboard (ImageFormat imagef)
 		{
 			// Set to the control size
-			CopyImageToClipboard (imagef, Size);
+			CopyToClipboard (imagef, Size);
 		}
 
 		#region Printing methods
@@ -1101,6 +1103,16 @@ namespace C1.Win.C1ChartBase
 		{
 			get{ return Printer.d();}
 			set{ Printer.a(value);}
+		}
+
+		/// <summary>
+		/// Gets the print document the chart prints through; its page is the chart, so a
+		/// print preview can show it.
+		/// </summary>
+		[Browsable(false)]
+		public PrintDocument PrintDocument
+		{
+			get{ return Printer.Document;}
 		}
 
 		/// <summary>

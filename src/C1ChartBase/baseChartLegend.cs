@@ -132,7 +132,7 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Places the entries in the area: in rows (horizontal) that wrap at its right edge, or
 		/// in columns (vertical) that wrap at its bottom edge. Each entry is an image two lines
-		/// wide, a quarter line gap and its text, one line high.
+		/// wide, a quarter line gap, its text and another quarter line, one line high.
 		/// </summary>
 		private Rectangle[] arrangeEntries(Graphics g, string[] texts, Rectangle area, out Size used)
 		{
@@ -143,7 +143,7 @@ namespace C1.Win.C1ChartBase
 			int right = area.X, bottom = area.Y;
 			for (int i = 0; i < texts.Length; i++)
 			{
-				int w = 2 * h + h / 4 + (int)Math.Ceiling(g.MeasureString(texts[i], m_ChartStyle.Font).Width);
+				int w = 2 * h + h / 2 + (int)Math.Ceiling(g.MeasureString(texts[i], m_ChartStyle.Font).Width);
 				if (horizontal)
 				{
 					if (x > area.X && x + w > area.Right)
@@ -172,7 +172,7 @@ namespace C1.Win.C1ChartBase
 		}
 
 		/// <summary>
-		/// Gets the size of the title and the entries, plus the border and padding of the style.
+		/// Gets the size of the title and the entries, plus the border of the style.
 		/// </summary>
 		protected override Size GetContentSize(Graphics g, Size rsz, string txt)
 		{

@@ -102,7 +102,7 @@ namespace C1.Win.C1ChartBase
 		}
 
 		/// <summary>
-		/// The rectangle of the part inside the border and padding of its style.
+		/// The rectangle of the part inside the border of its style.
 		/// </summary>
 		internal Rectangle _innerRect
 		{
@@ -340,7 +340,7 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Gets the size the contents take: the text (wrapped to the space given when the style
 		/// wraps, turned with the style rotation) or the image, whichever is larger, plus the
-		/// border and padding of the style.
+		/// border of the style.
 		/// </summary>
 		/// <param name="g">The graphics to measure with.</param>
 		/// <param name="rsz">The space there is.</param>

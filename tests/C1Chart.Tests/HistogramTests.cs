@@ -22,7 +22,6 @@ namespace C1Chart.Tests
 			group.ChartType = Chart2DTypeEnum.Histogram;
 			series = group.ChartData.SeriesList.AddNewSeries();
 			series.Y.CopyDataIn(Values);
-			series.X.CopyDataIn(new double[Values.Length]);
 			series.FillStyle.Color1 = Color.Green;
 			series.Histogram.IntervalCreationMethod = IntervalMethodEnum.SemiAutomatic;
 			series.Histogram.IntervalStart = 0;

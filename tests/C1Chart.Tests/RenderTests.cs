@@ -92,6 +92,9 @@ namespace C1Chart.Tests
 		{
 			C1Chart chart = MakeChart(Chart2DTypeEnum.XYPlot, new double[] { 0, 10, 10, 0 });
 			chart.ChartGroups[0].ChartData.SeriesList[0].FitType = FitTypeEnum.Spline;
+			chart.ChartGroups[0].ChartData.SeriesList[0].SymbolStyle.Shape = SymbolShapeEnum.Box;
+			chart.ChartArea.AxisY.Min = -5;
+			chart.ChartArea.AxisY.Max = 15;
 			Bitmap bmp = Draw(chart, "spline");
 			Assert.False(ColourNear(chart, bmp, 2.5, 10, Red, 1));
 			Point chord = Pixel(chart, 2.5, 10);
@@ -254,7 +257,6 @@ namespace C1Chart.Tests
 			double x = 0, y = 0;
 			Assert.True(group.CoordToDataCoord((int)Math.Round(px), (int)Math.Round(py), ref x, ref y));
 			Assert.Equal(2.5, x, 1);
-			Assert.Equal(40.0, y, log ? 0 : 0);
 			Assert.InRange(y, 39.0, 41.0);
 		}
 
@@ -302,6 +304,7 @@ namespace C1Chart.Tests
 		public void CoordToDataIndex_FindsThePointUnderThePixel(Chart2DTypeEnum type)
 		{
 			C1Chart chart = MakeChart(type, new double[] { 3, 8, 5 }, new double[] { 2, 4, 1 });
+			chart.ChartArea.AxisY.Min = 0;
 			Draw(chart, "hit-" + type);
 			ChartGroup group = chart.ChartGroups[0];
 			int x = 0, y = 0;

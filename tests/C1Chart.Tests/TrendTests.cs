@@ -150,7 +150,7 @@ namespace C1Chart.Tests
 
 			double[] coefs = trend.GetCoefficients();
 			Assert.Equal(1, coefs[0]);
-			Assert.Equal(3.4, coefs[1], 6);
+			Assert.Equal(10.0 / 3, coefs[1], 6);
 		}
 
 		[Theory]
@@ -161,7 +161,7 @@ namespace C1Chart.Tests
 		public void LevelLinesAreDrawnAtTheirValue(TrendLineTypeEnum type, double level)
 		{
 			// Alternating 0 and 10: a moving average of 2 and the average are 5 everywhere.
-			double[] x = Range(0, 10, 11);
+			double[] x = Range(0, 9, 10);
 			double[] y = new double[x.Length];
 			for (int i = 0; i < y.Length; i++)
 				y[i] = (i % 2 == 0) ? 0 : 10;

@@ -1,9 +1,15 @@
 namespace C1.Win.C1Chart.DataBinding
 {
+	using System;
+	using System.Collections;
+	using System.ComponentModel;
+	using System.Windows.Forms;
+
 	// simple data binding helper
 	internal class SeriesBinder
 	{
 		private C1Chart _chart;
+		private CurrencyManager _manager;
 
 		#region constructors
 		/// <summary>
@@ -99,6 +105,81 @@ namespace C1.Win.C1Chart.DataBinding
 						ptd.FillStyle.Color1 = barColors[i];
 				}
 			}
+		}
+
+		/// <summary>
+		/// Follows the rows of the chart's DataSource through the chart's BindingContext: the
+		/// arrays bound to its fields are filled now and again whenever its list changes.
+		/// </summary>
+		public void Attach()
+		{
+			if ( _manager != null )
+				_manager.ListChanged -= new ListChangedEventHandler( OnListChanged );
+			_manager = null;
+			if ( _chart.DataSource != null )
+			{
+				_manager = (CurrencyManager)_chart.BindingContext[ _chart.DataSource, "" ];
+				_manager.ListChanged += new ListChangedEventHandler( OnListChanged );
+			}
+			FillAll();
+		}
+
+		private void OnListChanged( object sender, ListChangedEventArgs e )
+		{
+			FillAll();
+		}
+
+		// fills every bound array of every series of the chart
+		private void FillAll()
+		{
+			foreach ( ChartGroup group in _chart.ChartGroups.ChartGroupsCollection )
+			{
+				foreach ( ChartDataSeries series in group.ChartData.SeriesList )
+				{
+					Fill( series.X );
+					Fill( series.Y );
+					Fill( series.Y1 );
+					Fill( series.Y2 );
+					Fill( series.Y3 );
+				}
+			}
+		}
+
+		/// <summary>
+		/// Copies the values of the array's DataField from every row of its chart's DataSource
+		/// into the array, in the field's own type (object values where a row holds none, so they
+		/// are holes). A field the source lacks leaves the array empty. An unbound array, or one
+		/// whose chart has no DataSource, keeps its values.
+		/// </summary>
+		public static void Fill( ChartDataArray array )
+		{
+			ChartGroup group = array.Owner._group;
+			if ( array.DataField.Length == 0 || group == null || group._chart == null || group._chart.DataSource == null )
+				return;
+
+			C1Chart chart = group._chart;
+			CurrencyManager manager = (CurrencyManager)chart.BindingContext[ chart.DataSource, "" ];
+			PropertyDescriptor field = manager.GetItemProperties()[ array.DataField ];
+			Array values = null;
+			if ( field != null )
+			{
+				IList rows = manager.List;
+				object[] items = new object[ rows.Count ];
+				bool typed = true;
+				for ( int i=0; i<items.Length; i++ )
+				{
+					items[i] = field.GetValue( rows[i] );
+					if ( items[i] == null || items[i] is DBNull )
+						typed = false;
+				}
+				values = items;
+				if ( typed )
+				{
+					values = Array.CreateInstance( field.PropertyType, items.Length );
+					Array.Copy( items, values, items.Length );
+				}
+			}
+			array.CopyDataIn( values );
 		}
 		#endregion
 	}

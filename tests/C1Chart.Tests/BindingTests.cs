@@ -1,0 +1,116 @@
+namespace C1Chart.Tests
+{
+	using System;
+	using System.Data;
+	using C1.Win.C1Chart;
+	using Xunit;
+
+	/// <summary>
+	/// Series bound to the fields of the chart's DataSource, as a caller's program binds them.
+	/// </summary>
+	public class BindingTests
+	{
+		private static DataTable NewTable()
+		{
+			DataTable table = new DataTable();
+			table.Columns.Add("X", typeof(double));
+			table.Columns.Add("Units", typeof(int));
+			table.Columns.Add("Day", typeof(DateTime));
+			table.Columns.Add("Name", typeof(string));
+			for (int i = 0; i < 4; i++)
+				table.Rows.Add(i + 1, (i + 1) * 10, new DateTime(2024, 3, 1 + i), "n" + i);
+			return table;
+		}
+
+		private static object[] Column(DataTable table, string name)
+		{
+			object[] values = new object[table.Rows.Count];
+			for (int i = 0; i < values.Length; i++)
+				values[i] = table.Rows[i][name];
+			return values;
+		}
+
+		[Fact]
+		public void SeriesTakeTheTablesColumnsAndFollowAChangedRow()
+		{
+			DataTable table = NewTable();
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			chart.DataSource = table;
+			ChartDataSeries series = chart.ChartGroups[0].ChartData.SeriesList.AddNewSeries();
+			series.X.DataField = "X";
+			series.Y.DataField = "Units";
+
+			Assert.Equal(new double[] { 1, 2, 3, 4 }, (double[])series.X.CopyDataOut(typeof(double)));
+			Assert.Equal(new double[] { 10, 20, 30, 40 }, (double[])series.Y.CopyDataOut(typeof(double)));
+
+			table.Rows[2]["Units"] = 99;
+			table.Rows.Add(5, 50, DateTime.Today, "new");
+			Assert.Equal(new double[] { 10, 20, 99, 40, 50 }, (double[])series.Y.CopyDataOut(typeof(double)));
+			Assert.Equal(5, series.Length);
+		}
+
+		[Theory]
+		[InlineData("Units", typeof(int))]
+		[InlineData("Day", typeof(DateTime))]
+		[InlineData("Name", typeof(string))]
+		public void FieldValuesKeepTheFieldsType(string field, Type type)
+		{
+			DataTable table = NewTable();
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			ChartDataSeries series = chart.ChartGroups[0].ChartData.SeriesList.AddNewSeries();
+			series.Y.DataField = field;
+			chart.DataSource = new DataView(table);
+
+			Assert.Equal(type, series.Y.DataType);
+			Assert.Equal(Column(table, field), (object[])series.Y.CopyDataOut(typeof(object)));
+		}
+
+		[Fact]
+		public void RowWithoutValueIsAHole()
+		{
+			DataTable table = NewTable();
+			table.Rows[1]["Units"] = DBNull.Value;
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			chart.DataSource = table;
+			ChartDataSeries series = chart.ChartGroups[0].ChartData.SeriesList.AddNewSeries();
+			series.Y.DataField = "Units";
+
+			Assert.Equal(typeof(int), series.Y.DataType);
+			double[] values = (double[])series.Y.CopyDataOut(typeof(double));
+			Assert.Equal(4, values.Length);
+			Assert.True(series.IsHole(values[1]));
+		}
+
+		[Fact]
+		public void FieldTheSourceLacksLeavesTheArrayEmpty()
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			chart.DataSource = NewTable();
+			ChartDataSeries series = chart.ChartGroups[0].ChartData.SeriesList.AddNewSeries();
+			series.Y.DataField = "Units";
+			series.Y.DataField = "Price";
+
+			Assert.Equal(0, series.Y.Length);
+		}
+
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void UnboundSeriesKeepTheirValuesAndStopFollowing(bool clearSource)
+		{
+			DataTable table = NewTable();
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			chart.DataSource = table;
+			ChartDataSeries series = chart.ChartGroups[0].ChartData.SeriesList.AddNewSeries();
+			series.Y.DataField = "Units";
+
+			if (clearSource)
+				chart.DataSource = null;
+			else
+				series.Y.DataField = "";
+			table.Rows[0]["Units"] = 77;
+
+			Assert.Equal(new double[] { 10, 20, 30, 40 }, (double[])series.Y.CopyDataOut(typeof(double)));
+		}
+	}
+}

@@ -1,0 +1,51 @@
+namespace C1Chart.Tests
+{
+	using System.Drawing;
+	using C1.Win.C1Chart;
+	using Xunit;
+
+	public class EffectsTests
+	{
+		private static C1Chart Chart()
+		{
+			C1Chart chart = TypeChart.New(Chart2DTypeEnum.Bar);
+			TypeChart.Add(chart, TypeChart.Red, new double[] { 1, 2 }, new double[] { 4, 4 });
+			chart.ChartArea.AxisY.Min = 0;
+			return chart;
+		}
+
+		[Fact]
+		public void VisualEffects_LightTheBarsFromTopToBottom()
+		{
+			C1Chart chart = Chart();
+			chart.VisualEffects.Enabled = true;
+			// preset 3: a linear light from above
+			chart.VisualEffects.LoadPreset("Default", 3);
+			Bitmap bmp = TypeChart.Draw(chart, "effects");
+			Color high = bmp.GetPixel(TypeChart.Pixel(chart, 1, 3.5).X, TypeChart.Pixel(chart, 1, 3.5).Y);
+			Color low = bmp.GetPixel(TypeChart.Pixel(chart, 1, 0.5).X, TypeChart.Pixel(chart, 1, 0.5).Y);
+			Assert.True(high.G > low.G + 40 && high.R > low.R);
+			Assert.True(low.R > low.G + 60);
+		}
+
+		[Fact]
+		public void VisualEffects_SettingsRoundTripThroughText()
+		{
+			C1Chart chart = Chart();
+			chart.VisualEffects.Enabled = true;
+			chart.VisualEffects.LoadPreset("Header", 7);
+			chart.VisualEffects.Angle = 30;
+			chart.VisualEffects["Header"].Intensity = 0.4f;
+			string text = chart.VisualEffects.SaveToString();
+
+			C1Chart other = Chart();
+			other.VisualEffects.LoadFromString(text);
+			Assert.Equal(30, other.VisualEffects.Angle);
+			Assert.Equal(0.4f, other.VisualEffects["Header"].Intensity);
+			Assert.Equal(80, other.VisualEffects["Header"].Angle);
+			Assert.Equal(text, other.VisualEffects.SaveToString());
+			// a style without values of its own reads the chart's
+			Assert.Equal(30, other.VisualEffects["Footer"].Angle);
+		}
+	}
+}
