@@ -1050,7 +1050,8 @@ namespace C1.Win.C1Chart
 
 		/// <summary>
 		/// Makes the parts that hang off the styles baseChart has just made: the wrappers of the
-		/// header and footer, the legend, the chart area, the groups, labels and tooltip.
+		/// header and footer, the legend, the chart area, the groups, labels, tooltip and visual
+		/// effects.
 		/// </summary>
 		private void CreateParts()
 		{
@@ -1071,6 +1072,10 @@ namespace C1.Win.C1Chart
 
 			toolTip = new ChartToolTip();
 			toolTip.chart = this;
+
+			effectsEngine = new C1.Util.VisualEffects.EffectsEngine(this);
+			effectsEngine.Changed += new EventHandler(OnEffectsChanged);
+			visualEffects = new VisualEffects(effectsEngine, this);
 		}
 
 		/// <summary>
@@ -1206,30 +1211,18 @@ namespace C1.Win.C1Chart
 		[LocalizedCategory("Appearance")]
 		[LocalizationText("Gets the visual effects of the chart")]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		[Editor(typeof(SmartPainterEditor), typeof(UITypeEditor))]
 		public VisualEffects VisualEffects
 		{
-			get
-			{
-				if (visualEffects == null)
-					visualEffects = new VisualEffects(SmartPainterEngine, this);
-				return visualEffects;
-			}
+			get { return visualEffects; }
 		}
 
 		/// <summary>
-		/// The engine that paints the visual effects; made on first use.
+		/// The engine that paints the visual effects.
 		/// </summary>
 		internal C1.Util.VisualEffects.EffectsEngine SmartPainterEngine
 		{
-			get
-			{
-				if (effectsEngine == null)
-				{
-					effectsEngine = new C1.Util.VisualEffects.EffectsEngine(this);
-					effectsEngine.Changed += new EventHandler(OnEffectsChanged);
-				}
-				return effectsEngine;
-			}
+			get { return effectsEngine; }
 		}
 
 		private void OnEffectsChanged(object sender, EventArgs e)
@@ -1339,19 +1332,8 @@ namespace C1.Win.C1Chart
 			int labelIndex = -1;
 			if (chartLabels.LabelFromCoord(x, y, ref labelIndex))
 				return ChartRegionEnum.ChartLabel;
-			switch (GetRegionCode(x, y))
-			{
-				case 1: return ChartRegionEnum.Chart;
-				case 2: return ChartRegionEnum.Header;
-				case 3: return ChartRegionEnum.Footer;
-				case 4: return ChartRegionEnum.Legend;
-				case 5: return ChartRegionEnum.ChartArea;
-				case 6: return ChartRegionEnum.XAxis;
-				case 7: return ChartRegionEnum.YAxis;
-				case 8: return ChartRegionEnum.Y2Axis;
-				case 9: return ChartRegionEnum.PlotArea;
-				default: return ChartRegionEnum.Nowhere;
-			}
+			// The region codes of the parts are the values of the enumeration.
+			return (ChartRegionEnum)GetRegionCode(x, y);
 		}
 		#endregion
 

@@ -167,6 +167,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		[DefaultValue("")]
 		[LocalizationText("Gets or sets the data field the array is bound to.")]
+		[Editor(typeof(C1DataMemberFieldEditor), typeof(System.Drawing.Design.UITypeEditor))]
 		public string DataField
 		{
 			get { return dataField; }

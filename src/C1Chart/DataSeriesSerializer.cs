@@ -38,7 +38,9 @@ namespace C1.Win.C1Chart
 		{
 			XmlDocument doc = new XmlDocument();
 			Settings = v.Write(doc, "Series", series, null);
-			Histogram = v.Write(doc, "Histogram", series.Histogram, null);
+			XmlElement histogram = v.Write(doc, "Histogram", series.Histogram, null);
+			if (histogram.HasAttributes || histogram.HasChildNodes)
+				Histogram = histogram;
 			X = Values(series.X);
 			Y = Values(series.Y);
 			Y1 = Values(series.Y1);

@@ -1,20 +1,20 @@
 namespace C1.Win.C1Chart
 {
 	using System;
-	using System.Collections;
 	using System.ComponentModel;
-	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
+	using System.Globalization;
 
 	/// <summary>
-	/// FillStyleConverter
+	/// Shows a fill style in the property grid as its fill type, expandable into its properties.
 	/// </summary>
-	internal class FillStyleConverter : System.ComponentModel.ExpandableObjectConverter
+	internal class FillStyleConverter : ExpandableObjectConverter
 	{
-
+		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+		{
+			FillStyle fill = value as FillStyle;
+			if (fill != null && destinationType == typeof(string))
+				return fill.FillType.ToString();
+			return base.ConvertTo(context, culture, value, destinationType);
+		}
 	}
 }

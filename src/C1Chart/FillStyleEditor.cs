@@ -1,20 +1,27 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
 	using System.ComponentModel;
 	using System.Drawing;
-	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
+	using System.Drawing.Design;
 
 	/// <summary>
-	/// FillStyleEditor
+	/// Shows a sample of a fill style beside it in the property grid; the fill is edited through
+	/// its expanded properties.
 	/// </summary>
-	internal class FillStyleEditor : System.Drawing.Design.UITypeEditor
+	internal class FillStyleEditor : UITypeEditor
 	{
+		public override bool GetPaintValueSupported(ITypeDescriptorContext context)
+		{
+			return true;
+		}
 
+		public override void PaintValue(PaintValueEventArgs e)
+		{
+			FillStyle fill = e.Value as FillStyle;
+			// The brush belongs to the fill style, which keeps it for its own drawing.
+			Brush brush = fill == null ? null : fill.GetBrush(e.Bounds);
+			if (brush != null)
+				e.Graphics.FillRectangle(brush, e.Bounds);
+		}
 	}
 }

@@ -1,20 +1,30 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
 	using System.ComponentModel;
 	using System.Drawing;
+	using System.Drawing.Design;
 	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// HatchStyleEditor
+	/// Shows a sample of each hatch style beside its name in the property grid; the name is
+	/// picked from the enum's own drop-down list.
 	/// </summary>
-	internal class HatchStyleEditor : System.Drawing.Design.UITypeEditor
+	internal class HatchStyleEditor : UITypeEditor
 	{
+		public override bool GetPaintValueSupported(ITypeDescriptorContext context)
+		{
+			return true;
+		}
 
+		public override void PaintValue(PaintValueEventArgs e)
+		{
+			HatchStyleEnum style = (HatchStyleEnum)e.Value;
+			if (style == HatchStyleEnum.None)
+				return;
+			using (HatchBrush brush = new HatchBrush((HatchStyle)style, Color.Black, Color.White))
+			{
+				e.Graphics.FillRectangle(brush, e.Bounds);
+			}
+		}
 	}
 }

@@ -1,20 +1,27 @@
 namespace C1.Win.C1Chart
 {
-	using System;
-	using System.Collections;
 	using System.ComponentModel;
 	using System.Drawing;
+	using System.Drawing.Design;
 	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1ChartBase;
-	using C1.Util.Localization;
-	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// PatternEditor
+	/// Shows a sample of an alarm zone's pattern beside its name in the property grid; the name
+	/// is picked from the enum's own drop-down list.
 	/// </summary>
-	internal class PatternEditor : System.Drawing.Design.UITypeEditor
+	internal class PatternEditor : UITypeEditor
 	{
+		public override bool GetPaintValueSupported(ITypeDescriptorContext context)
+		{
+			return true;
+		}
 
+		public override void PaintValue(PaintValueEventArgs e)
+		{
+			using (HatchBrush brush = new HatchBrush((HatchStyle)e.Value, Color.Black, Color.White))
+			{
+				e.Graphics.FillRectangle(brush, e.Bounds);
+			}
+		}
 	}
 }

@@ -99,17 +99,8 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Repaints the chart after a change to the area, its axes or its plot.
-		/// </summary>
-		public override void NotifyChanges()
-		{
-			chart.Dirty = true;
-			chart.Invalidate();
-		}
-
-		/// <summary>
-		/// Takes the given rectangle, then lays out the axes (two passes, the second along the
-		/// plot size found by the first) and the plot rectangle inside it.
+		/// Takes the given rectangle, then lays out the axes (in two passes, the second using what
+		/// the first found) and the plot rectangle inside it.
 		/// </summary>
 		public override void AutoPosition(Graphics g, Rectangle r)
 		{
@@ -134,9 +125,13 @@ namespace C1.Win.C1Chart
 			}
 			else
 			{
-				axisX.AutoPosition(g, inner);
-				axisY.AutoPosition(g, inner);
-				axisY2.AutoPosition(g, inner);
+				// A circular axis works out its range after its circle, and sizes the circle by
+				// the labels of that range, so it is laid out twice as well.
+				for (int pass = 0; pass < 2; pass++)
+				{
+					foreach (ChartAxis axis in Axes())
+						axis.AutoPosition(g, inner);
+				}
 				plotArea.AutoPosition(g, axisX.GetPlotRect());
 			}
 		}

@@ -10,7 +10,7 @@ namespace C1.Win.C1Chart
 	internal class PolygonResult : C1.Win.C1Chart.SegmentEntry
 	{
 		internal PolygonResult(PointF[] points)
-			: base(0, 0, points)
+			: base(-1, -1, points)
 		{
 		}
 	}

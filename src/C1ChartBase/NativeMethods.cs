@@ -5,8 +5,8 @@ namespace C1.Win.C1ChartBase
 
 	/// <summary>
 	/// The Windows clipboard calls that put the chart's metafile on the clipboard. They live in
-	/// user32.dll, so they work on Windows only; elsewhere the first call throws
-	/// DllNotFoundException to the caller.
+	/// user32.dll, so they work on Windows only; elsewhere the first call throws to the caller
+	/// (EntryPointNotFoundException under Mono, DllNotFoundException where there is no user32).
 	/// </summary>
 	internal class NativeMethods
 	{

@@ -2,6 +2,7 @@ namespace C1Chart.Tests
 {
 	using System;
 	using System.Data;
+	using System.Windows.Forms;
 	using C1.Win.C1Chart;
 	using Xunit;
 
@@ -10,6 +11,8 @@ namespace C1Chart.Tests
 	/// </summary>
 	public class BindingTests
 	{
+		private bool pressOk;
+
 		private static DataTable NewTable()
 		{
 			DataTable table = new DataTable();
@@ -111,6 +114,46 @@ namespace C1Chart.Tests
 			table.Rows[0]["Units"] = 77;
 
 			Assert.Equal(new double[] { 10, 20, 30, 40 }, (double[])series.Y.CopyDataOut(typeof(double)));
+		}
+
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void BindingDialogAppliesOrCancelsTheBinding(bool ok)
+		{
+			DataTable table = NewTable();
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			chart.ChartGroups[0].ChartData.SeriesList.AddNewSeries().Y.CopyDataIn(new double[] { 5, 6 });
+			pressOk = ok;
+			Timer timer = new Timer();
+			timer.Interval = 100;
+			timer.Tick += new EventHandler(BindUnitsInDialog);
+			timer.Start();
+
+			DialogResult result = chart.ShowDataBindingForm(new object[] { null, table });
+
+			ChartDataSeries series = chart.ChartGroups[0].ChartData.SeriesList[0];
+			Assert.Equal(ok ? DialogResult.OK : DialogResult.Cancel, result);
+			Assert.Equal(ok ? table : null, chart.DataSource);
+			Assert.Equal(ok ? "Units" : "", series.Y.DataField);
+			Assert.Equal(ok ? new double[] { 10, 20, 30, 40 } : new double[] { 5, 6 }, (double[])series.Y.CopyDataOut(typeof(double)));
+		}
+
+		/// <summary>
+		/// In the open dialog: picks the table, binds the first series' Y to Units, then presses
+		/// OK or Cancel.
+		/// </summary>
+		private void BindUnitsInDialog(object sender, EventArgs e)
+		{
+			((Timer)sender).Stop();
+			Form form = Application.OpenForms["DataBindingForm"];
+			((ComboBox)form.Controls.Find("cbDataSource", true)[0]).SelectedIndex = 1;
+			TreeView tree = (TreeView)form.Controls.Find("tvSeries", true)[0];
+			tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[1];
+			ListBox fields = (ListBox)form.Controls.Find("lbDataMembers", true)[0];
+			fields.SelectedIndex = fields.Items.IndexOf("Units");
+			((Button)form.Controls.Find("btnBind", true)[0]).PerformClick();
+			((Button)form.Controls.Find(pressOk ? "btnOK" : "btnCancel", true)[0]).PerformClick();
 		}
 	}
 }

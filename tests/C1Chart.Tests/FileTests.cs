@@ -92,6 +92,12 @@ namespace C1Chart.Tests
 					line.X.CopyDataIn(new double[] { 1, 5 });
 					line.Y.CopyDataIn(new double[] { 1, 9 });
 					break;
+				case "pie":
+					group.ChartType = Chart2DTypeEnum.Pie;
+					group.Pie.InnerRadius = 40;
+					group.Pie.Start = 90;
+					series.Offset = 20;
+					break;
 				case "series":
 					series.X.CopyDataIn(new DateTime[] { new DateTime(2024, 1, 1), new DateTime(2024, 1, 2), new DateTime(2024, 1, 4), new DateTime(2024, 1, 5), new DateTime(2024, 1, 9) });
 					series.LineStyle.Color = Color.Green;
@@ -211,6 +217,7 @@ namespace C1Chart.Tests
 
 		[Theory]
 		[InlineData("groups")]
+		[InlineData("pie")]
 		[InlineData("series")]
 		[InlineData("axes")]
 		[InlineData("titles")]
@@ -231,11 +238,28 @@ namespace C1Chart.Tests
 			Assert.NotEqual(plain, set);
 
 			C1Chart loaded = Load(chart.SaveChartToString());
-			chart.SaveImage("/tmp/files-scratch/rt-" + kind.Replace(" ", "") + "-a.png", System.Drawing.Imaging.ImageFormat.Png);
-			loaded.SaveImage("/tmp/files-scratch/rt-" + kind.Replace(" ", "") + "-b.png", System.Drawing.Imaging.ImageFormat.Png);
-			System.IO.File.WriteAllText("/tmp/files-scratch/rt-" + kind.Replace(" ", "") + ".xml", chart.SaveChartToString());
 
 			Assert.Equal(set, Pixels(loaded));
+		}
+
+		/// <summary>
+		/// The designer's code sets PropBag between BeginInit and EndInit; it is applied at
+		/// EndInit.
+		/// </summary>
+		[Fact]
+		public void PropertyBagSetDuringInitializationIsAppliedAtEndInit()
+		{
+			C1Chart designed = MakeChart();
+			designed.Header.Text = "Designed";
+			C1Chart chart = new C1Chart();
+
+			chart.BeginInit();
+			chart.PropBag = designed.PropBag;
+			Assert.NotEqual("Designed", chart.Header.Text);
+			chart.EndInit();
+
+			Assert.Equal("Designed", chart.Header.Text);
+			Assert.Equal(2, chart.ChartGroups[0].ChartData.SeriesList.Count);
 		}
 
 		[Theory]

@@ -85,7 +85,7 @@ namespace C1.Win.C1Chart.DataEditor
 			else
 			{
 				ExtraShapeList ax = CreateNumberArray ( title, cda );
-				dbe.editorColumnData = ax;
+				dbe.editorColumnData = new ExtraShapeList[] { ax };
 			}
 		}
 

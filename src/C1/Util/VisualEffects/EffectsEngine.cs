@@ -2,13 +2,11 @@ namespace C1.Util.VisualEffects
 {
 	using System;
 	using System.Collections;
-	using System.ComponentModel;
 	using System.Drawing;
 	using System.Drawing.Drawing2D;
 	using System.Globalization;
 	using System.Text;
 	using System.Windows.Forms;
-	using C1.Win.C1Chart;
 
 	/// <summary>
 	/// The engine behind SmartPainter and the chart's visual effects: it keeps the effect
@@ -43,7 +41,7 @@ namespace C1.Util.VisualEffects
 		};
 
 		private float[] values = (float[])defaults.Clone();
-		private Hashtable elements = new Hashtable();
+		private SortedList elements = new SortedList();
 		private Control owner;
 
 		/// <summary>
@@ -267,8 +265,8 @@ namespace C1.Util.VisualEffects
 		}
 
 		/// <summary>
-		/// The settings as text: "Default" and each element with values of its own, as
-		/// "name:v0,v1,...;".
+		/// The settings as text: "Default" and each element with values of its own (in name
+		/// order), as "name:v0,v1,...;".
 		/// </summary>
 		internal string SaveToString()
 		{

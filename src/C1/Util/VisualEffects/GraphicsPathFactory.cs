@@ -1,21 +1,33 @@
 namespace C1.Util.VisualEffects
 {
 	using System;
-	using System.Collections;
-	using System.ComponentModel;
 	using System.Drawing;
 	using System.Drawing.Drawing2D;
-	using System.Windows.Forms;
-	using C1.Win.C1Chart;
 
 	/// <summary>
-	/// GraphicsPathFactory
+	/// Makes the outlines the visual effects dialogs draw.
 	/// </summary>
 	internal static class GraphicsPathFactory
 	{
-		internal static System.Drawing.Drawing2D.GraphicsPath RoundedRectangle(Rectangle p0, float p1)
+		/// <summary>
+		/// A rectangle whose corners are rounded by the radius; a radius of zero or less gives
+		/// square corners, and the radius never exceeds half the smaller side.
+		/// </summary>
+		internal static GraphicsPath RoundedRectangle(Rectangle rect, float radius)
 		{
-			throw new NotImplementedException();
+			GraphicsPath path = new GraphicsPath();
+			float diameter = Math.Min(2 * radius, Math.Min(rect.Width, rect.Height));
+			if (diameter <= 0)
+			{
+				path.AddRectangle(rect);
+				return path;
+			}
+			path.AddArc(rect.Left, rect.Top, diameter, diameter, 180f, 90f);
+			path.AddArc(rect.Right - diameter, rect.Top, diameter, diameter, 270f, 90f);
+			path.AddArc(rect.Right - diameter, rect.Bottom - diameter, diameter, diameter, 0f, 90f);
+			path.AddArc(rect.Left, rect.Bottom - diameter, diameter, diameter, 90f, 90f);
+			path.CloseFigure();
+			return path;
 		}
 	}
 }
