@@ -2217,8 +2217,9 @@ namespace C1.Win.C1Chart
 				if (this.IsXAxis())
 					other = this.GetAxesArea().AxisY();
 
-				// A cross value outside the other axis's range is ignored.
-				if (A_0 >= other.GetMinimum() && A_0 <= other.GetMaximum())
+				// A cross value outside the other axis's range is ignored once that range is known;
+				// it is 0..0 until the first layout, and the layout skips a value outside it.
+				if (other.GetMinimum() == other.GetMaximum() || (A_0 >= other.GetMinimum() && A_0 <= other.GetMaximum()))
 				{
 					this.autoCross = false;
 					this.crossValue = A_0;
@@ -2771,8 +2772,9 @@ namespace C1.Win.C1Chart
 						labelArea = this.GetAnnotationBounds(A_0, tickArea);
 						this.labelRect = labelArea;
 
+						// The labels stand two pixels off the ticks (GetLabelTextRect).
 						if (this.m_sizeDefault.Height == -1)
-							max_hei += labelArea.Height;
+							max_hei += labelArea.Height + 2;
 
 						// freeRect gathers the union of all axis label extents in the owning area.
 						if (this.GetOwnerArea().freeRect.X == 0 || this.GetOwnerArea().freeRect.X > labelArea.X)
@@ -2856,7 +2858,7 @@ namespace C1.Win.C1Chart
 						this.labelRect = labelArea;
 
 						if (this.m_sizeDefault.Width == -1)
-							max_wid += labelArea.Width;
+							max_wid += labelArea.Width + 2;
 
 						if (this.GetOwnerArea().freeRect.Y == 0 || this.GetOwnerArea().freeRect.Y > labelArea.Y)
 							this.GetOwnerArea().freeRect.Y = (labelArea.Y);
@@ -3687,7 +3689,7 @@ namespace C1.Win.C1Chart
 			{
 				A_0.DrawEllipse(pen, this.plotRect);
 			}
-			else if (this.IsPolar())
+			else if (this.IsPolarOrRadar())
 			{
 				double startAngle = this.GetCircular().GetStartRadians();
 				double radius = this.plotRect.Width / 2;

@@ -238,6 +238,17 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
+		/// The chart of the array's series, where the data field editor looks up the fields of
+		/// its data source; null while the series is in no chart.
+		/// </summary>
+		[Browsable(false)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public Control ParentControl
+		{
+			get { return owner._group == null ? null : owner._group._chart; }
+		}
+
+		/// <summary>
 		/// The array's name as the data editor shows it.
 		/// </summary>
 		internal string IndexName

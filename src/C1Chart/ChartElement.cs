@@ -348,7 +348,7 @@ namespace C1.Win.C1Chart
 				p2 = new PointF(ChartMath.LimitToScreen(p2.X, _coordLeft, _coordRight) + offsetX, ChartMath.LimitToScreen(p2.Y, _coordTop, _coordBottom) + offsetY);
 				PointF[] face = new PointF[] { p1, p2, new PointF(p2.X + depthX, p2.Y + depthY), new PointF(p1.X + depthX, p1.Y + depthY) };
 				Brush faceBrush = brush;
-				if (!shaded && brush is SolidBrush && view.NormalVectorShading)
+				if (!shaded && brush is SolidBrush && view.Is3D)
 				{
 					float along = Math.Abs(IsTransposed ? p2.Y - p1.Y : p2.X - p1.X);
 					float across = Math.Abs(IsTransposed ? p2.X - p1.X : p2.Y - p1.Y);

@@ -196,7 +196,7 @@ namespace C1.Win.C1Chart
 
                 case Chart2DTypeEnum.XYPlot:
                 case Chart2DTypeEnum.Step:
-                    if (cd._group.Is3DPlot && cd._group._chart._chartarea.GetPlotArea().view3D.NormalVectorShading)
+                    if (cd._group.Is3DPlot && cd._group._chart._chartarea.GetPlotArea().view3D.Is3D)
                         grpType = Chart2DTypeEnum.Area;
                     break;
 
@@ -521,7 +521,7 @@ namespace C1.Win.C1Chart
             switch (grpType)
             {
                 case Chart2DTypeEnum.XYPlot:
-                    if (group.Is3DPlot && group._chart._chartarea.GetPlotArea().view3D.NormalVectorShading)
+                    if (group.Is3DPlot && group._chart._chartarea.GetPlotArea().view3D.Is3D)
                         grpType = Chart2DTypeEnum.Area;
                     break;
 

@@ -106,18 +106,6 @@ namespace C1.Win.C1Chart
 			return deltaY > 0;
 		}
 		
-		/// <summary>
-		/// True when the faces of a 3D plot are shaded by the direction they face, so a 3D XY
-		/// plot is drawn as shaded ribbons and listed in the legend like an area.
-		/// </summary>
-		internal bool NormalVectorShading
-		{
-			get
-			{
-				return shading != ShadingEnum.None;
-			}
-		}
-
 		internal float DeltaX
 		{
 			get

@@ -109,7 +109,8 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Tick values from minimum to maximum, one unit apart. When rounding is asked for (number
 		/// axes) the values sit on whole multiples of the unit and are rounded to the given
-		/// decimals; otherwise (time axes) they start at the minimum itself.
+		/// decimals; otherwise (time axes, values in days) they sit on whole units of the
+		/// calendar, for example on the first day of each month for a unit of a month.
 		/// </summary>
 		internal static double[] a(double max, double min, double unit, int decimals, bool round)
 		{
@@ -117,15 +118,22 @@ namespace C1.Win.C1ChartBase
 			if (unit > 0 && max >= min && !double.IsInfinity(max - min))
 			{
 				double tolerance = unit * 1e-9;
-				double first = round ? Math.Ceiling((min - tolerance) / unit) * unit : min;
+				if (!round)
+				{
+					// Months differ in length, so each value is the next calendar unit after
+					// half a unit past the one before; a unit too small for the dates ends it.
+					double previous = double.MinValue;
+					for (double value = o.a(min, unit, true); value > previous && value <= max + tolerance; value = o.a(value + unit / 2, unit, true))
+					{
+						values.Add(value);
+						previous = value;
+					}
+					return (double[])values.ToArray(typeof(double));
+				}
+				double first = Math.Ceiling((min - tolerance) / unit) * unit;
 				long count = (long)Math.Floor((max - first + tolerance) / unit);
 				for (long i = 0; i <= count; i++)
-				{
-					double value = first + i * unit;
-					if (round)
-						value = roundDecimals(value, decimals);
-					values.Add(value);
-				}
+					values.Add(roundDecimals(first + i * unit, decimals));
 			}
 			return (double[])values.ToArray(typeof(double));
 		}

@@ -52,35 +52,27 @@ namespace C1.Win.C1ChartBase
 			if (formCaption != null)
 				frm.Text = formCaption;
 			
-			// Find returns an empty array, not null, when nothing matches, so these null checks do
-			// not guard lc[0].
-			Control[] lc = frm.Controls.Find("addButton", true);
 			// Hides add, remove and reorder because the collection is a fixed, pre-ordered list.
-			if (lc != null)
-				lc[0].Visible = false;
-			lc = frm.Controls.Find("removeButton", true);
-			if (lc != null)
-				lc[0].Visible = false;
-			lc = frm.Controls.Find("upButton", true);
-			if (lc != null)
-				lc[0].Visible = false;
-			lc = frm.Controls.Find("downButton", true);
-			if (lc != null)
-				lc[0].Visible = false;
-			lc = frm.Controls.Find("propertyBrowser", true);
-			if (lc != null)
+			// The buttons are found by their names in the .NET dialog and by their text in Mono's.
+			HideButton(frm, "addButton", "Add");
+			HideButton(frm, "removeButton", "Remove");
+			HideButton(frm, "upButton", "Up");
+			HideButton(frm, "downButton", "Dn");
+			pg = (PropertyGrid)c1CollectionEditor.FindControl(frm, typeof(PropertyGrid), null, null);
+			if (pg != null)
 			{
-				pg = (PropertyGrid)lc[0];
 				// Shows the help pane so the localized property descriptions are visible.
 				pg.HelpVisible = true;
 			}
-			lc = frm.Controls.Find("cancelButton", true);
-			if (lc != null)
-				lc[0].Click += new EventHandler(OnCancelButtonClick);
-			lc = frm.Controls.Find("okButton", true);
-			if (lc != null)
-				lc[0].Click += new EventHandler(OnOkButtonClick);
+			((Button)frm.CancelButton).Click += new EventHandler(OnCancelButtonClick);
+			((Button)frm.AcceptButton).Click += new EventHandler(OnOkButtonClick);
 			return frm;
+		}
+		private static void HideButton(Control form, string name, string text)
+		{
+			Control button = c1CollectionEditor.FindControl(form, typeof(Button), name, text);
+			if (button != null)
+				button.Visible = false;
 		}
 		/// <summary>
 		/// Handles pressing the Cancel button.

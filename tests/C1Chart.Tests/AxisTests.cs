@@ -1,5 +1,6 @@
 namespace C1Chart.Tests
 {
+	using System;
 	using System.Drawing;
 	using C1.Win.C1Chart;
 	using Xunit;
@@ -126,6 +127,63 @@ namespace C1Chart.Tests
 			Rectangle y = chart.ChartArea.AxisY.GetAxisRect();
 			Assert.True(x.Right <= y.Left + 1);
 			Assert.True(y.Top >= x.Bottom - 1);
+		}
+
+		[Fact]
+		public void AxisLabelsLieInsideTheChart()
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			ControlTests.AddSeries(chart, "A", Color.Red, new double[] { 1, 2, 3 }, new double[] { 12, 35, 58 });
+			using (Bitmap bitmap = ControlTests.Draw(chart))
+			{
+				// "60" at the top of the Y axis keeps off the left and top edges of the chart
+				Assert.True(ControlTests.CountInk(bitmap, chart.ChartArea.AxisY.GetAxisRect(), Color.White) > 50);
+				Assert.Equal(0, ControlTests.CountInk(bitmap, new Rectangle(0, 0, 1, bitmap.Height), Color.White));
+				Assert.Equal(0, ControlTests.CountInk(bitmap, new Rectangle(0, 0, bitmap.Width, 1), Color.White));
+			}
+		}
+
+		[Fact]
+		public void DateTicksFallOnMonthStarts()
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			DateTime[] months = new DateTime[4];
+			for (int i = 0; i < months.Length; i++)
+				months[i] = new DateTime(2024, 1, 1).AddMonths(i);
+			ChartDataSeries series = ControlTests.AddSeries(chart, "A", Color.Red, new double[0], new double[] { 1, 2, 3, 4 });
+			series.X.CopyDataIn(months);
+			Axis axisX = chart.ChartArea.AxisX;
+			axisX.AnnoFormat = FormatEnum.DateManual;
+			axisX.AnnoFormatString = "MMM yy";
+			axisX.GridMajor.Visible = true;
+			axisX.GridMajor.Color = Color.Lime;
+
+			using (Bitmap bitmap = ControlTests.Draw(chart))
+			{
+				// a grid line on the first day of each month, not every 30.44 days
+				Rectangle plot = ControlTests.PlotRect(chart);
+				foreach (DateTime month in months)
+				{
+					int x = 0, y = 0;
+					chart.ChartGroups[0].DataCoordToCoord(month.ToOADate(), 1, ref x, ref y);
+					Assert.True(ControlTests.Count(bitmap, new Rectangle(x - 1, plot.Top, 3, plot.Height), Color.Lime) > plot.Height / 3, month.ToString("d"));
+				}
+			}
+		}
+
+		[Fact]
+		public void OriginSetBeforeTheFirstPaintMovesTheOtherAxis()
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			ControlTests.AddSeries(chart, "A", Color.Red, new double[] { 1, 2, 3, 4, 5 }, new double[] { 10, 20, 30, 40, 50 });
+			chart.ChartArea.AxisX.Origin = 3;
+			ControlTests.Draw(chart).Dispose();
+
+			// the Y axis crosses the X axis at 3, in the middle of the plot
+			Assert.False(chart.ChartArea.AxisX.AutoOrigin);
+			int x = 0, y = 0;
+			chart.ChartGroups[0].DataCoordToCoord(3, 30, ref x, ref y);
+			Assert.InRange(chart.ChartArea.AxisY.GetAxisRect().Right, x - 2, x + 2);
 		}
 	}
 }

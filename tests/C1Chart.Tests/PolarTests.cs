@@ -51,9 +51,34 @@ namespace C1Chart.Tests
 			Point third = Point(chart, 2);
 			// the first category at the top, the web's corners around the centre
 			Assert.True(first.Y < third.Y);
-			Assert.True(TypeChart.Is(bmp, first, TypeChart.Blue));
-			Point inside = new Point(first.X, (first.Y + third.Y) / 2);
+			// beside the Y axis, which runs up the first category's spoke
+			Assert.True(TypeChart.Is(bmp, new Point(first.X + 1, first.Y + 2), TypeChart.Blue));
+			Point inside = new Point(first.X + 3, (first.Y + third.Y) / 2);
 			Assert.Equal(filled, TypeChart.Is(bmp, inside, TypeChart.Blue));
+		}
+
+		[Fact]
+		public void Radar_DrawsSpokesFromTheCentreToTheCategories()
+		{
+			C1Chart chart = TypeChart.New(Chart2DTypeEnum.Radar);
+			TypeChart.Add(chart, TypeChart.Blue, new double[] { 1, 2, 3, 4, 5, 6, 7 }, new double[] { 4, 4, 4, 4, 4, 4, 4 });
+			chart.ChartArea.AxisY.Min = 0;
+			chart.ChartArea.AxisY.Max = 4;
+			chart.ChartArea.AxisX.GridMajor.Visible = true;
+			chart.ChartArea.AxisX.GridMajor.Pattern = LinePatternEnum.Solid;
+			Bitmap bmp = TypeChart.Draw(chart, "radar-spokes");
+			Point centre = TypeChart.Pixel(chart, 1, 0);
+			// the Y axis is the first category's spoke; the X axis grid gives a spoke to each category
+			for (int k = 0; k < 7; k++)
+			{
+				Point rim = Point(chart, k);
+				Color spoke = k == 0 ? Color.Black : chart.ChartArea.AxisX.GridMajor.Color;
+				for (int i = 2; i <= 8; i++)
+				{
+					Point p = new Point(centre.X + (rim.X - centre.X) * i / 10, centre.Y + (rim.Y - centre.Y) * i / 10);
+					Assert.True(ControlTests.Count(bmp, new Rectangle(p.X - 1, p.Y - 1, 3, 3), spoke) > 0);
+				}
+			}
 		}
 	}
 }

@@ -50,7 +50,9 @@ namespace C1.Win.C1Chart.DataEditor
 		{
 			get
 			{
+				// Commits the cell and the row being edited, a new row included.
 				grid.EndEdit();
+				BindingContext[table].EndCurrentEdit();
 				for (int c = 0; c < columns.Length; c++)
 				{
 					ExtraShapeList column = columns[c];

@@ -275,7 +275,7 @@ namespace C1.Win.C1Chart.Designer {
                 // also passes.
                 case Chart2DTypeEnum.XYPlot:
                     {
-                        if (group.Use3D && group._chart._chartarea.GetPlotArea().view3D.NormalVectorShading)
+                        if (group.Use3D && group._chart._chartarea.GetPlotArea().view3D.Is3D)
                         {
                             result = true;
                             break;

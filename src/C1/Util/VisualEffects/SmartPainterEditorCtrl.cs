@@ -1,6 +1,7 @@
 namespace C1.Util.VisualEffects
 {
 	using System;
+	using System.ComponentModel;
 	using System.Drawing;
 	using System.Windows.Forms;
 	using C1.Util.Localization;
@@ -112,6 +113,26 @@ namespace C1.Util.VisualEffects
 				OnElementChanged(elements, EventArgs.Empty);
 		}
 
+		/// <summary>
+		/// Lists the settings again once the control is shown, when the dialog has hooked the
+		/// painter's filter of the settings.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			ShowSettings();
+		}
+
+		/// <summary>
+		/// Lists the settings that apply now. The grid is given a new view each time: Mono's
+		/// grid, when refreshed, lists the painter itself, whose settings are all hidden.
+		/// </summary>
+		private void ShowSettings()
+		{
+			grid.SelectedObject = new PainterView(painter);
+			sample.Invalidate();
+		}
+
 		private string ElementName
 		{
 			get { return elements.SelectedIndex > 0 ? (string)elements.SelectedItem : null; }
@@ -130,8 +151,7 @@ namespace C1.Util.VisualEffects
 			enabled.Checked = painter.Enabled;
 			presets.SelectedIndex = -1;
 			filling = false;
-			grid.SelectedObject = painter;
-			sample.Invalidate();
+			ShowSettings();
 			if (ElementInfo != null)
 				ElementInfo(name == null ? "" : name, EventArgs.Empty);
 		}
@@ -159,13 +179,12 @@ namespace C1.Util.VisualEffects
 			if (filling || presets.SelectedIndex < 0)
 				return;
 			painter.LoadPreset(ElementName, presets.SelectedIndex);
-			grid.Refresh();
-			sample.Invalidate();
+			ShowSettings();
 		}
 
 		private void OnPropertyValueChanged(object sender, PropertyValueChangedEventArgs e)
 		{
-			sample.Invalidate();
+			ShowSettings();
 		}
 
 		/// <summary>
@@ -207,6 +226,72 @@ namespace C1.Util.VisualEffects
 				engine.DrawElementText(e.Graphics, "Text", info.Font, info.Color, rect, name);
 			else
 				engine.DrawElementBackground(e.Graphics, info.Color, rect, name);
+		}
+	
+		/// <summary>
+		/// The painter as the grid shows it: with the settings its converter lists, which are
+		/// hidden from ordinary property grids.
+		/// </summary>
+		private class PainterView : CustomTypeDescriptor, ITypeDescriptorContext
+		{
+			private SmartPainter painter;
+
+			internal PainterView(SmartPainter painter)
+				: base(TypeDescriptor.GetProvider(painter).GetTypeDescriptor(painter))
+			{
+				this.painter = painter;
+			}
+
+			public override PropertyDescriptorCollection GetProperties()
+			{
+				return GetProperties(null);
+			}
+
+			/// <summary>
+			/// The settings the painter's converter lists, marked browsable.
+			/// </summary>
+			public override PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+			{
+				PropertyDescriptorCollection settings = TypeDescriptor.GetConverter(painter).GetProperties(this, painter, attributes);
+				PropertyDescriptor[] shown = new PropertyDescriptor[settings.Count];
+				for (int i = 0; i < shown.Length; i++)
+					shown[i] = TypeDescriptor.CreateProperty(typeof(SmartPainter), settings[i], BrowsableAttribute.Yes);
+				return new PropertyDescriptorCollection(shown);
+			}
+
+			public override object GetPropertyOwner(PropertyDescriptor property)
+			{
+				return painter;
+			}
+
+			public object Instance
+			{
+				get { return painter; }
+			}
+
+			public IContainer Container
+			{
+				get { return null; }
+			}
+
+			public PropertyDescriptor PropertyDescriptor
+			{
+				get { return null; }
+			}
+
+			public object GetService(Type serviceType)
+			{
+				return null;
+			}
+
+			public void OnComponentChanged()
+			{
+			}
+
+			public bool OnComponentChanging()
+			{
+				return true;
+			}
 		}
 	}
 }
