@@ -1237,6 +1237,7 @@ namespace C1.Win.C1Chart
 		[LocalizedCategory("Data")]
 		[LocalizationText("Gets or sets the data source of the chart")]
 		[DefaultValue(null)]
+		[TypeConverter("System.Windows.Forms.Design.DataSourceConverter, System.Design, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
 		public object DataSource
 		{
 			get { return dataSource; }

@@ -13,7 +13,7 @@ namespace C1.Win.C1Chart
 	/// Describes one chart-type preset: the chart type plus the line, symbol, stacking, inversion,
 	/// 3D, explode and fill choices that go with it.
 	/// </summary>
-	internal class ChartTypeSpec
+	public class ChartTypeSpec
 	{
 		public static ChartTypeSpec CreatePie(bool explode, bool use3D)
 		{

@@ -860,7 +860,7 @@ namespace C1.Win.C1Chart
 
 		/// <summary>
 		/// Custom, wired, line-styled point styles belonging to the series take priority; otherwise
-		/// the first style whose point index matches is used. Returns -1 when nothing matches.
+		/// the first Index style whose point index matches is used. Returns -1 when nothing matches.
 		/// </summary>
 		private int _findPointStyleIndHeap(int plotSeriesIndex, int bkPointIndex, PointStyle[] psa)
 		{
@@ -880,7 +880,7 @@ namespace C1.Win.C1Chart
 			}
 			for(i = 0; i < psa.Length; i++)
 			{
-				if(psa[i].PointIndex == bkPointIndex)
+				if(psa[i].Selection == PointStyleSelectionEnum.Index && psa[i].PointIndex == bkPointIndex)
 					return i;
 			}
 			return -1;

@@ -4071,8 +4071,9 @@ namespace C1.Win.C1Chart
 			{
 				bounds.X += denominator;
 				bounds.Y -= bounds.Height / 4;
-				// "p" in the Symbol font is drawn as the pi sign.
-				A_1.DrawString("p", symbolFont, A_0, bounds.Location);
+				// "p" in the Symbol font is drawn as the pi sign; where the system has no Symbol
+				// font (Mono on Linux) and substitutes another, the pi character is drawn.
+				A_1.DrawString(symbolFont.Name == "Symbol" ? "p" : "\u03c0", symbolFont, A_0, bounds.Location);
 			}
 
 			if (colorChanged)

@@ -282,10 +282,13 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Makes the chart lay out and repaint after the data changed.
+		/// Makes the chart lay out and repaint after the data changed; the trend lines fit the new
+		/// data when next asked.
 		/// </summary>
 		internal void NotifyChanges()
 		{
+			foreach (TrendLine trendLine in trendsList)
+				trendLine.ClearCalc();
 			if (group._chart != null)
 			{
 				group._ReleaseRenderObject();

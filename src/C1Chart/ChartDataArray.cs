@@ -219,10 +219,13 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// True when a value is missing: null, DBNull, or a number the series counts as a hole.
+		/// True when a value is missing: null, DBNull, or a number the series counts as a hole (a
+		/// point whose X or Y is one).
 		/// </summary>
 		internal bool IsHole(object value)
 		{
+			if (value is PointF)
+				return IsHole(((PointF)value).X) || IsHole(((PointF)value).Y);
 			double number = value == null || value is DBNull ? double.NaN : new C1ChartDataConverter(value).DoubleVal;
 			return double.IsNaN(number) || double.IsInfinity(number) || number == Hole;
 		}

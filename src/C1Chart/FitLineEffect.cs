@@ -1,4 +1,5 @@
 using C1.Util.VisualEffects;
+using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
@@ -78,6 +79,46 @@ namespace C1.Win.C1Chart
 
 			path.Widen(pn);
 			pn.Dispose();
+			// A widened path ends in a closed outline. Mono's libgdiplus does not widen paths and
+			// leaves the line open, so the outline of the stroke is built here.
+			if (path.PointCount > 0 && (path.PathTypes[path.PointCount - 1] & (byte)PathPointType.CloseSubpath) == 0)
+				OutlineStroke(path, thickness);
+		}
+
+		/// <summary>
+		/// Replaces each figure of the path by the polygon that runs half the thickness to one side
+		/// of its flattened line and back along the other side.
+		/// </summary>
+		private static void OutlineStroke(GraphicsPath path, float thickness)
+		{
+			path.Flatten();
+			PointF[] pts = path.PathPoints;
+			byte[] types = path.PathTypes;
+			path.Reset();
+			path.FillMode = FillMode.Winding;
+			int start = 0;
+			for (int end = 1; end <= pts.Length; end++)
+			{
+				if (end < pts.Length && types[end] != (byte)PathPointType.Start)
+					continue;
+				int n = end - start;
+				PointF[] outline = new PointF[2 * n];
+				for (int i = 0; i < n; i++)
+				{
+					// The side step is square to the line through the point's neighbours.
+					PointF a = pts[start + Math.Max(i - 1, 0)];
+					PointF b = pts[start + Math.Min(i + 1, n - 1)];
+					double length = Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y));
+					float dx = length > 0 ? (float)((a.Y - b.Y) / length * thickness / 2) : 0;
+					float dy = length > 0 ? (float)((b.X - a.X) / length * thickness / 2) : 0;
+					PointF p = pts[start + i];
+					outline[i] = new PointF(p.X + dx, p.Y + dy);
+					outline[2 * n - 1 - i] = new PointF(p.X - dx, p.Y - dy);
+				}
+				if (n > 1)
+					path.AddPolygon(outline);
+				start = end;
+			}
 		}
 	}
 }

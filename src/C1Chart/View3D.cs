@@ -618,14 +618,15 @@ namespace C1.Win.C1Chart
 			GraphicsPath pathBottom = null;
 			PointF[] outer = new PointF[4];
 
-			// A full 360° arc starting at pieAngle fixes where the point list begins, and so where
-			// the silhouette scan below wraps.
-			cavity.AddArc(boundsTop, pieAngle, 360);
+			// A full turn starting at pieAngle fixes where the point list begins, and so where
+			// the silhouette scan below wraps. It is added as two halves, because Mono starts a
+			// 360° arc at 0° and runs it the other way.
+			cavity.AddArc(boundsTop, pieAngle, 180);
+			cavity.AddArc(boundsTop, pieAngle + 180, 180);
 			cavity.Transform(m1);
 			cavity.Flatten();
 
 			PointF[] pts = cavity.PathPoints;
-			byte[] types = cavity.PathTypes;
 			int minPointIndex = 0;
 			int maxPointIndex = 0;
 			switch (flag)
@@ -687,7 +688,6 @@ namespace C1.Win.C1Chart
 			}
 
 			ArrayList al = new ArrayList();
-			ArrayList at = new ArrayList();
 			// The point run between the two tangents is taken in index order whichever one comes
 			// first, so the arc never wraps past the end of the array.
 			if (maxPointIndex < minPointIndex)
@@ -695,7 +695,6 @@ namespace C1.Win.C1Chart
 				for (int eng = maxPointIndex; eng <= minPointIndex; eng ++)
 				{
 					al.Add(pts [eng]);
-					at.Add(types [eng]);
 				}
 			}
 			else
@@ -703,11 +702,14 @@ namespace C1.Win.C1Chart
 				for (int eng = minPointIndex; eng <= maxPointIndex; eng ++)
 				{
 					al.Add(pts [eng]);
-					at.Add(types [eng]);
 				}
 			}
 
-			GraphicsPath pathSide = new GraphicsPath((PointF[])al.ToArray(typeof(PointF)), (byte[])at.ToArray(typeof(byte)));
+			// Built from lines, not from points and types: Mono starts a new figure for anything
+			// added to a path built from points and types, so AddPath(..., true) would not join
+			// the shifted arc.
+			GraphicsPath pathSide = new GraphicsPath();
+			pathSide.AddLines((PointF[])al.ToArray(typeof(PointF)));
 			GraphicsPath pathShifted = (GraphicsPath)pathSide.Clone();
 			pathShifted.Transform(m);
 			// The shifted arc is reversed before it is joined, so the outline runs along one edge
@@ -759,7 +761,6 @@ namespace C1.Win.C1Chart
 													int flag, bool drawShadowPlane)
 		{	 
 			PointF[] pts = path.PathPoints;
-			byte[] types = path.PathTypes;
 			int minPointIndex = 0;
 			int maxPointIndex = 0;
 			double minAngle = 0;
@@ -812,13 +813,11 @@ namespace C1.Win.C1Chart
 			}
 
 			ArrayList al = new ArrayList();
-			ArrayList at = new ArrayList();
 			if (maxPointIndex < minPointIndex)
 			{
 				for (int eng = maxPointIndex; eng <= minPointIndex; eng ++)
 				{
 					al.Add(pts [eng]);
-					at.Add(types [eng]);
 				}
 			}
 			else
@@ -826,11 +825,12 @@ namespace C1.Win.C1Chart
 				for (int eng = minPointIndex; eng <= maxPointIndex; eng ++)
 				{
 					al.Add(pts [eng]);
-					at.Add(types [eng]);
 				}
 			}
 
-			return new GraphicsPath ((PointF[])al.ToArray(typeof(PointF)), (byte[])at.ToArray(typeof(byte)));
+			GraphicsPath arc = new GraphicsPath();
+			arc.AddLines((PointF[])al.ToArray(typeof(PointF)));
+			return arc;
 		}
 
 		/// <summary>
@@ -1259,7 +1259,8 @@ namespace C1.Win.C1Chart
 
 				return new Face[] {new PathFace(cavity), new PathFace(pathTop), new PathFace(pathSide)};
 			}
-			cavity.AddArc(boundsTop, pieAngle, 360); 
+			cavity.AddArc(boundsTop, pieAngle, 180);
+			cavity.AddArc(boundsTop, pieAngle + 180, 180);
 			cavity.Transform(m1);
 			cavity.Flatten();
 			pathTop = WorkPath(rect, cavity, pt[0], ref outer, flag, hasValueMax);
@@ -1267,7 +1268,8 @@ namespace C1.Win.C1Chart
 			if (boundsBottom.Width > 1 && boundsBottom.Height > 1)
 			{
 				pathBottom = new GraphicsPath(FillMode.Winding);
-				pathBottom.AddArc(boundsBottom, pieAngle, 360);
+				pathBottom.AddArc(boundsBottom, pieAngle, 180);
+				pathBottom.AddArc(boundsBottom, pieAngle + 180, 180);
 				pathBottom.Transform(m2);
 				pathBottom.Flatten();
 				GraphicsPath bottomPath2 = WorkPath(rect, pathBottom, pt[0], ref outer, flag, hasValueMax);

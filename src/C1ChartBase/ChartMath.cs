@@ -238,8 +238,9 @@ namespace C1.Win.C1ChartBase
 		}
 
 		/// <summary>
-		/// Index of the last value of an ascending array that is not above the limit, or -1 when
-		/// every value is above it.
+		/// Index of the last value of an ascending array that a line drawn up to the limit needs:
+		/// the first value at or above the limit, else the last value; -1 when every value is
+		/// above it.
 		/// </summary>
 		internal static int b(double[] values, double max)
 		{
@@ -255,12 +256,15 @@ namespace C1.Win.C1ChartBase
 				else
 					high = mid - 1;
 			}
+			if (found >= 0 && found < values.Length - 1 && values[found] < max)
+				found++;
 			return found;
 		}
 
 		/// <summary>
-		/// Index of the first value of an ascending array that is not below the limit, or -1 when
-		/// every value is below it.
+		/// Index of the first value of an ascending array that a line drawn from the limit needs:
+		/// the last value at or below the limit, else the first value; -1 when every value is
+		/// below it.
 		/// </summary>
 		internal static int c(double[] values, double min)
 		{
@@ -276,6 +280,8 @@ namespace C1.Win.C1ChartBase
 				else
 					low = mid + 1;
 			}
+			if (found > 0 && values[found] > min)
+				found--;
 			return found;
 		}
 

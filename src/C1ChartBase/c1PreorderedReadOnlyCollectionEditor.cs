@@ -156,6 +156,14 @@ namespace C1.Win.C1ChartBase
 			{}
 		}
 		/// <summary>
+		/// The collection keeps its items as they are; the dialog only edits their properties.
+		/// (Mono's editor would cast the read-only collection to IList.)
+		/// </summary>
+		protected override object SetItems(object editValue, object[] value)
+		{
+			return editValue;
+		}
+		/// <summary>
 		/// Disables the "Remove" button.
 		/// </summary>
 		/// <param name="obj">An object to be removed.</param>

@@ -8,6 +8,8 @@ namespace C1Chart.Tests
 
 	/// <summary>
 	/// Series bound to the fields of the chart's DataSource, as a caller's program binds them.
+	/// (Its dialog test shares the modal-dialog collection: Mono's forms cannot run modal
+	/// dialogs on two test threads at once.)
 	/// </summary>
 	public class BindingTests
 	{
@@ -66,6 +68,19 @@ namespace C1Chart.Tests
 
 			Assert.Equal(type, series.Y.DataType);
 			Assert.Equal(Column(table, field), (object[])series.Y.CopyDataOut(typeof(object)));
+		}
+
+		[Fact]
+		public void FieldOfATableOfADataSetIsNamedAfterTheTable()
+		{
+			DataSet set = new DataSet();
+			set.Tables.Add(NewTable());
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			chart.DataSource = set;
+			ChartDataSeries series = chart.ChartGroups[0].ChartData.SeriesList.AddNewSeries();
+			series.Y.DataField = set.Tables[0].TableName + ".Units";
+
+			Assert.Equal(new double[] { 10, 20, 30, 40 }, (double[])series.Y.CopyDataOut(typeof(double)));
 		}
 
 		[Fact]

@@ -5,6 +5,7 @@ namespace C1Chart.Tests
 	using System.ComponentModel.Design;
 	using System.Windows.Forms;
 	using C1.Win.C1Chart;
+	using C1.Win.C1Chart.Designer;
 	using Xunit;
 
 	/// <summary>
@@ -57,7 +58,6 @@ namespace C1Chart.Tests
 	/// The chart on a design surface, as the forms designer holds it: its designer's verbs and
 	/// smart tag, the wizard with the chart type presets.
 	/// </summary>
-	[Collection("Dialogs")]
 	public class DesignTests
 	{
 		/// <summary>
@@ -116,6 +116,25 @@ namespace C1Chart.Tests
 			RunVerb(designer, "Chart Wizard");
 			Assert.Equal(type, seen.SelectedType);
 			Assert.Equal(description, seen.SelectedStyle);
+		}
+
+		[Fact]
+		public void CallerAppliesAPresetWhichThenMatchesAndIsNamed()
+		{
+			C1.Win.C1Chart.C1Chart chart;
+			Design(out chart);
+			ChartPreset donut = ChartPreset.DonutPresets[2];
+			Assert.False(donut.Matches(chart));
+			donut.ApplyTo(chart);
+			Assert.True(donut.Matches(chart));
+			Assert.False(ChartPreset.PiePresets[2].Matches(chart));
+			Assert.Equal("Pie chart, sliced, with hole", donut.GetDescription());
+
+			ChartTypeSpec bar = ChartTypeSpec.CreateBar(true, false);
+			bar.ApplyTo(chart);
+			Assert.True(bar.Matches(chart));
+			Assert.True(chart.ChartGroups[0].Use3D);
+			Assert.Equal("Bar chart, stacked, 3D", bar.Describe());
 		}
 
 		[Fact]

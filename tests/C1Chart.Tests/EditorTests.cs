@@ -68,7 +68,6 @@ namespace C1Chart.Tests
 	/// The property editors and converters the chart's classes name, run as the property grid
 	/// runs them, each writing its value back.
 	/// </summary>
-	[Collection("Dialogs")]
 	public class EditorTests
 	{
 		private static int editedColumn;
@@ -226,6 +225,49 @@ namespace C1Chart.Tests
 		private static DialogResult CheckEnabled(Form form)
 		{
 			((CheckBox)Find(form, typeof(CheckBox), null, "Enabled")).Checked = true;
+			return DialogResult.OK;
+		}
+
+		[Fact]
+		public void VisualEffectsStylesEditorKeepsTheStyleEditedInItsGrid()
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			GridStandIn grid = new GridStandIn(chart.VisualEffects, "Styles");
+			grid.OnDialog = new GridStandIn.DialogStep(TurnTheShownStyle);
+			grid.Edit();
+			Assert.Equal(90f, chart.VisualEffects.Styles[0].Angle);
+		}
+
+		/// <summary>
+		/// Shows the styles dialog, turns the light of the style its grid shows to 90 and presses
+		/// OK.
+		/// </summary>
+		private static DialogResult TurnTheShownStyle(Form form)
+		{
+			form.Show();
+			Application.DoEvents();
+			PropertyGrid styleGrid = (PropertyGrid)Find(form, typeof(PropertyGrid), null);
+			TypeDescriptor.GetProperties(styleGrid.SelectedObject)["Angle"].SetValue(styleGrid.SelectedObject, 90f);
+			Button ok = (Button)form.AcceptButton;
+			ok.PerformClick();
+			Application.DoEvents();
+			return ok.DialogResult;
+		}
+
+		[Fact]
+		public void PointDataEditorClosedWithOkKeepsThePoints()
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			ChartDataSeries series = ControlTests.AddSeries(chart, "S", System.Drawing.Color.Red, new double[] { 1, 2, 3 }, new double[] { 4, 5, 6 });
+			GridStandIn grid = new GridStandIn(series, "PointData");
+			grid.OnDialog = new GridStandIn.DialogStep(PressOk);
+			grid.Edit();
+			Assert.Equal(new double[] { 1, 2, 3 }, Values(series.X));
+			Assert.Equal(new double[] { 4, 5, 6 }, Values(series.Y));
+		}
+
+		private static DialogResult PressOk(Form form)
+		{
 			return DialogResult.OK;
 		}
 

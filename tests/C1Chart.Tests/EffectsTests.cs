@@ -29,6 +29,24 @@ namespace C1Chart.Tests
 		}
 
 		[Fact]
+		public void VisualEffects_DrawTheLinesAsStrokes()
+		{
+			C1Chart chart = TypeChart.New(Chart2DTypeEnum.XYPlot);
+			ChartDataSeries s = TypeChart.Add(chart, TypeChart.Blue, new double[] { 1, 2, 3 }, new double[] { 1, 9, 1 });
+			s.LineStyle.Thickness = 4;
+			chart.VisualEffects.Enabled = true;
+			chart.VisualEffects.LoadPreset("Default", 3);
+			Bitmap bmp = TypeChart.Draw(chart, "effects-line");
+			Point corner = TypeChart.Pixel(chart, 1.2, 8);
+			Point inside = TypeChart.Pixel(chart, 2, 4);
+			Point leg = TypeChart.Pixel(chart, 1.5, 5);
+			Color background = bmp.GetPixel(corner.X, corner.Y);
+			// the peak's legs are drawn, the space between them is left empty
+			Assert.Equal(background, bmp.GetPixel(inside.X, inside.Y));
+			Assert.NotEqual(background, bmp.GetPixel(leg.X, leg.Y));
+		}
+
+		[Fact]
 		public void VisualEffects_SettingsRoundTripThroughText()
 		{
 			C1Chart chart = Chart();

@@ -180,6 +180,28 @@ namespace C1Chart.Tests
 		}
 
 		[Fact]
+		public void CustomPointStyleLineStartsOnlyAtTheSelectedPoint()
+		{
+			C1.Win.C1Chart.C1Chart chart = NewChart();
+			PointStyle style = chart.ChartGroups[0].ChartData.PointStylesList.AddNewPointStyle();
+			style.Selection = PointStyleSelectionEnum.Custom;
+			style.LineStyle.Color = Color.Red;
+			style.LineStyle.Pattern = LinePatternEnum.Solid;
+			style.LineStyle.Thickness = 3;
+			style.Select += delegate(object sender, PointStyleSelectEventArgs e) { e.Selected = e.PointIndex == 3; };
+			Bitmap bitmap = Draw(chart, "pointstyle-line");
+
+			// The segment from point 0 to 1 keeps the series line; from point 3 the style's line.
+			int x0 = 0, y0 = 0, x1 = 0, y1 = 0, x3 = 0, y3 = 0, x4 = 0, y4 = 0;
+			chart.ChartGroups[0].DataIndexToCoord(0, 0, ref x0, ref y0);
+			chart.ChartGroups[0].DataIndexToCoord(0, 1, ref x1, ref y1);
+			chart.ChartGroups[0].DataIndexToCoord(0, 3, ref x3, ref y3);
+			chart.ChartGroups[0].DataIndexToCoord(0, 4, ref x4, ref y4);
+			Assert.Equal(0, ControlTests.Count(bitmap, new Rectangle((x0 + x1) / 2 - 2, (y0 + y1) / 2 - 2, 5, 5), Color.Red));
+			Assert.True(ControlTests.Count(bitmap, new Rectangle((x3 + x4) / 2 - 2, (y3 + y4) / 2 - 2, 5, 5), Color.Red) > 0);
+		}
+
+		[Fact]
 		public void ValueLabelsAreDrawnAtTheirValuesWithMarkers()
 		{
 			C1.Win.C1Chart.C1Chart chart = NewChart();

@@ -57,6 +57,21 @@ namespace C1Chart.Tests
 		}
 
 		[Fact]
+		public void ScrolledLineRunsToThePlotEdges()
+		{
+			MouseChart chart = NewChart();
+			chart.ChartArea.AxisX.ScrollBar.Value = 0.25;
+			Bitmap bitmap = ControlTests.Draw(chart);
+
+			// The view is 1.5..3.5: the segments from (1, 10) and to (4, 40) cross its edges.
+			int lx = 0, ly = 0, rx = 0, ry = 0;
+			chart.ChartGroups[0].DataCoordToCoord(1.75, 25, ref lx, ref ly);
+			chart.ChartGroups[0].DataCoordToCoord(3.25, 25, ref rx, ref ry);
+			Assert.True(ControlTests.CountInk(bitmap, new Rectangle(lx - 2, ly - 2, 5, 5), Color.White) > 0);
+			Assert.True(ControlTests.CountInk(bitmap, new Rectangle(rx - 2, ry - 2, 5, 5), Color.White) > 0);
+		}
+
+		[Fact]
 		public void ArrowsTrackAndThumbMoveTheBar()
 		{
 			MouseChart chart = NewChart();

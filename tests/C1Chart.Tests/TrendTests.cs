@@ -153,6 +153,18 @@ namespace C1Chart.Tests
 			Assert.Equal(10.0 / 3, coefs[1], 6);
 		}
 
+		[Fact]
+		public void ChangedDataIsFittedAnew()
+		{
+			C1Chart chart = MakeChart(new double[] { 1, 2, 3 }, new double[] { 3, 5, 7 });
+			TrendLine trend = AddTrend(chart, TrendLineTypeEnum.Polynom);
+			Assert.Equal(2, trend.GetCoefficients()[1], 6);
+
+			chart.ChartGroups[0].ChartData.SeriesList[0].Y.CopyDataIn(new double[] { 4, 7, 10 });
+			Assert.Equal(3, trend.GetCoefficients()[1], 6);
+			Assert.Equal(13, trend.GetY(4), 6);
+		}
+
 		[Theory]
 		[InlineData(TrendLineTypeEnum.MovingAverage, 5)]
 		[InlineData(TrendLineTypeEnum.Average, 5)]

@@ -36,5 +36,18 @@ namespace C1Chart.Tests
 			int side = TypeChart.Find(deep, Top, out c);
 			Assert.True(side > front / 20 && front > 0);
 		}
+
+		[Fact]
+		public void View3D_CylinderFillsItsBodyDownToTheFrontOfItsBase()
+		{
+			C1Chart chart = Chart(Chart2DTypeEnum.Bar, 30);
+			chart.ChartGroups[0].Bar.Appearance = BarAppearanceEnum.Cylinder;
+			chart.ChartArea.AxisY.Min = 0;
+			Bitmap bmp = TypeChart.Draw(chart, "3d-cylinder");
+			Rectangle bar = chart.ChartGroups[0].DataIndexToRect(0, 1);
+			int middle = bar.Left + bar.Width / 2;
+			Assert.True(TypeChart.Is(bmp, new Point(middle, bar.Top + bar.Height / 2), TypeChart.Red));
+			Assert.True(TypeChart.Is(bmp, new Point(middle, bar.Bottom - 2), TypeChart.Red));
+		}
 	}
 }

@@ -160,6 +160,14 @@ namespace C1.Win.C1Chart.DataBinding
 			C1Chart chart = group._chart;
 			CurrencyManager manager = (CurrencyManager)chart.BindingContext[ chart.DataSource, "" ];
 			PropertyDescriptor field = manager.GetItemProperties()[ array.DataField ];
+			// "List.Field", as GetBindableColumns names the fields of a DataSet's tables, is read
+			// from that list.
+			int dot = array.DataField.LastIndexOf( '.' );
+			if ( field == null && dot > 0 && manager.GetItemProperties()[ array.DataField.Substring( 0, dot ) ] != null )
+			{
+				manager = (CurrencyManager)chart.BindingContext[ chart.DataSource, array.DataField.Substring( 0, dot ) ];
+				field = manager.GetItemProperties()[ array.DataField.Substring( dot + 1 ) ];
+			}
 			Array values = null;
 			if ( field != null )
 			{

@@ -4,9 +4,10 @@ using System.Windows.Forms;
 namespace C1.Win.C1Chart.Designer
 {
 	/// <summary>
-	/// An internal class that determines what chart type is currently used
+	/// A chart type preset of the chart wizard: applies itself to a chart, tells whether a chart
+	/// matches it and describes itself.
 	/// </summary>
-	internal class ChartPreset
+	public class ChartPreset
 	{
 		// chart type
 		private Chart2DTypeEnum chartType;
