@@ -51,10 +51,7 @@ internal class s
 		if (IsMetafile(format))
 			return Record(null, draw);
 		MemoryStream stream = new MemoryStream();
-		using (Image bitmap = a(draw))
-		{
-			bitmap.Save(stream, format);
-		}
+		a(stream, format, draw);
 		stream.Position = 0;
 		// The stream stays open: the decoded image reads from it for its lifetime.
 		return Image.FromStream(stream);

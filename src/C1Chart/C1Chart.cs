@@ -1339,44 +1339,28 @@ namespace C1.Win.C1Chart
 		#endregion
 
 		#region Events
-		private EventHandler<ShowTooltipEventArgs> showTooltip;
-		private EventHandler<HighlightChangedEventArgs> highlightChanged;
-		private PaintEventHandler paintPlotArea;
-		private EventHandler<DrawLegendEntryEventArgs> drawLegendEntry;
-		private EventHandler<DrawDataSeriesEventArgs> drawDataSeries;
-		private EventHandler beforeChartTypeChange;
-		private EventHandler afterChartTypeChange;
-
 		/// <summary>
 		/// Occurs before a tooltip is shown; the handler may change its text.
 		/// </summary>
 		[LocalizationText("Occurs before a tooltip is shown.")]
-		public event EventHandler<ShowTooltipEventArgs> ShowTooltip
-		{
-			add { showTooltip += value; }
-			remove { showTooltip -= value; }
-		}
+		public event EventHandler<ShowTooltipEventArgs> ShowTooltip;
 
 		internal void RaiseShowTooltip(object sender, ShowTooltipEventArgs e)
 		{
-			if (showTooltip != null)
-				showTooltip(sender, e);
+			if (ShowTooltip != null)
+				ShowTooltip(sender, e);
 		}
 
 		/// <summary>
 		/// Occurs when the highlighted series or point of a group changes.
 		/// </summary>
 		[LocalizationText("Occurs when the highlighted series or point changes.")]
-		public event EventHandler<HighlightChangedEventArgs> HighlightChanged
-		{
-			add { highlightChanged += value; }
-			remove { highlightChanged -= value; }
-		}
+		public event EventHandler<HighlightChangedEventArgs> HighlightChanged;
 
 		internal void RaiseHighlightChanged(DataHighlight sender, HighlightChangedEventArgs e)
 		{
-			if (highlightChanged != null)
-				highlightChanged(sender, e);
+			if (HighlightChanged != null)
+				HighlightChanged(sender, e);
 		}
 
 		/// <summary>
@@ -1384,40 +1368,32 @@ namespace C1.Win.C1Chart
 		/// PlotArea and the clip rectangle is the plot rectangle.
 		/// </summary>
 		[LocalizationText("Occurs after the plot area background is painted.")]
-		public event PaintEventHandler PaintPlotArea
-		{
-			add { paintPlotArea += value; }
-			remove { paintPlotArea -= value; }
-		}
+		public event PaintEventHandler PaintPlotArea;
 
 		internal bool HasPaintPlotArea
 		{
-			get { return paintPlotArea != null; }
+			get { return PaintPlotArea != null; }
 		}
 
 		internal void RaisePaintPlotArea(object sender, PaintEventArgs e)
 		{
-			paintPlotArea(sender, e);
+			PaintPlotArea(sender, e);
 		}
 
 		/// <summary>
 		/// Occurs before a legend entry is drawn; the handler may change its text colour.
 		/// </summary>
 		[LocalizationText("Occurs before a legend entry is drawn.")]
-		public event EventHandler<DrawLegendEntryEventArgs> DrawLegendEntry
-		{
-			add { drawLegendEntry += value; }
-			remove { drawLegendEntry -= value; }
-		}
+		public event EventHandler<DrawLegendEntryEventArgs> DrawLegendEntry;
 
 		internal bool HasDrawLegendEntry
 		{
-			get { return drawLegendEntry != null; }
+			get { return DrawLegendEntry != null; }
 		}
 
 		internal void OnDrawLegendEntry(DataSeriesLegend sender, DrawLegendEntryEventArgs e)
 		{
-			drawLegendEntry(legend, e);
+			DrawLegendEntry(legend, e);
 		}
 
 		/// <summary>
@@ -1425,53 +1401,41 @@ namespace C1.Win.C1Chart
 		/// handler may give a brush or pen to draw it with.
 		/// </summary>
 		[LocalizationText("Occurs before a data series is drawn.")]
-		public event EventHandler<DrawDataSeriesEventArgs> DrawDataSeries
-		{
-			add { drawDataSeries += value; }
-			remove { drawDataSeries -= value; }
-		}
+		public event EventHandler<DrawDataSeriesEventArgs> DrawDataSeries;
 
 		internal bool HasDrawDataSeries
 		{
-			get { return drawDataSeries != null; }
+			get { return DrawDataSeries != null; }
 		}
 
 		internal void OnDrawDataSeries(ChartDataSeries series, DrawDataSeriesEventArgs e)
 		{
-			if (drawDataSeries != null)
-				drawDataSeries(series, e);
+			if (DrawDataSeries != null)
+				DrawDataSeries(series, e);
 		}
 
 		/// <summary>
 		/// Occurs before the chart type of a group changes.
 		/// </summary>
 		[LocalizationText("Occurs before the chart type of a group changes.")]
-		public event EventHandler BeforeChartTypeChange
-		{
-			add { beforeChartTypeChange += value; }
-			remove { beforeChartTypeChange -= value; }
-		}
+		public event EventHandler BeforeChartTypeChange;
 
 		internal void OnBeforeChartTypeChange()
 		{
-			if (beforeChartTypeChange != null)
-				beforeChartTypeChange(this, EventArgs.Empty);
+			if (BeforeChartTypeChange != null)
+				BeforeChartTypeChange(this, EventArgs.Empty);
 		}
 
 		/// <summary>
 		/// Occurs after the chart type of a group has changed.
 		/// </summary>
 		[LocalizationText("Occurs after the chart type of a group has changed.")]
-		public event EventHandler AfterChartTypeChange
-		{
-			add { afterChartTypeChange += value; }
-			remove { afterChartTypeChange -= value; }
-		}
+		public event EventHandler AfterChartTypeChange;
 
 		internal void OnAfterChartTypeChange()
 		{
-			if (afterChartTypeChange != null)
-				afterChartTypeChange(this, EventArgs.Empty);
+			if (AfterChartTypeChange != null)
+				AfterChartTypeChange(this, EventArgs.Empty);
 			Invalidate();
 		}
 		#endregion

@@ -1677,8 +1677,9 @@ namespace C1.Win.C1Chart
 				{
 					// A maximum at or below the minimum drags the minimum along, keeping the old
 					// width, or one log factor apart; the width is limited so it cannot run past
-					// double.MinValue.
-					if (A_0 <= this.minimum)
+					// double.MinValue. The range is 0..0 until it is first computed, and then
+					// there is no minimum to drag yet.
+					if (A_0 <= this.minimum && this.minimum != this.maximum)
 					{
 						if (this.isLogScale)
 							this.minimum = (A_0 / this.logBase);
@@ -1728,8 +1729,9 @@ namespace C1.Win.C1Chart
 				else
 				{
 					// A minimum at or above the maximum pushes the maximum up by the old width, or
-					// one log factor, without passing double.MaxValue.
-					if (A_0 >= this.maximum)
+					// one log factor, without passing double.MaxValue; not while the range is
+					// still 0..0, not computed yet.
+					if (A_0 >= this.maximum && this.minimum != this.maximum)
 					{
 						if (this.isLogScale)
 							this.maximum = (A_0 * this.logBase);

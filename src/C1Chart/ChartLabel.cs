@@ -46,6 +46,12 @@ namespace C1.Win.C1Chart
 		internal bool m_autoPosn;
 
 		/// <summary>
+		/// The side an Auto label is tried at first: away from the centre of a pie or polar plot
+		/// for a point of one, else North.
+		/// </summary>
+		internal LabelCompassEnum m_autoCompass = LabelCompassEnum.North;
+
+		/// <summary>
 		/// Creates a label with no chart and no style yet.
 		/// </summary>
 		internal ChartLabel()
@@ -245,11 +251,13 @@ namespace C1.Win.C1Chart
 
 		/// <summary>
 		/// Finds the anchor in client coordinates; false when it has none (no plot yet, an index
-		/// out of range, or a data anchor outside the plot area).
+		/// out of range, or a data anchor outside the plot area). A point's plot cache also gives
+		/// the direction its labels move away in, kept in m_autoCompass.
 		/// </summary>
 		private bool GetAnchor(out Point anchor)
 		{
 			anchor = Point.Empty;
+			m_autoCompass = LabelCompassEnum.North;
 			if (m_attachMethod == AttachMethodEnum.Coordinate)
 			{
 				anchor = new Point((int)Math.Round(m_attachData.X), (int)Math.Round(m_attachData.Y));
@@ -278,6 +286,9 @@ namespace C1.Win.C1Chart
 					pi >= group.ChartData.SeriesList[si].PointData.Length)
 					return false;
 				ok = group.DataIndexToCoord(si, pi, ref x, ref y);
+				HighlightTracker cache = group._plotCache as HighlightTracker;
+				if (cache != null)
+					m_autoCompass = CompassOf(cache.e(si, pi));
 			}
 			if (!ok)
 				return false;
@@ -348,6 +359,21 @@ namespace C1.Win.C1Chart
 					break;
 			}
 			return new Point(x, y);
+		}
+
+		/// <summary>
+		/// The compass point nearest the direction (screen coordinates, Y down); North for no
+		/// direction (NaN).
+		/// </summary>
+		private static LabelCompassEnum CompassOf(DataPoint direction)
+		{
+			if (double.IsNaN(direction.X) || double.IsNaN(direction.Y))
+				return LabelCompassEnum.North;
+			LabelCompassEnum[] byAngle = { LabelCompassEnum.East, LabelCompassEnum.SouthEast, LabelCompassEnum.South,
+				LabelCompassEnum.SouthWest, LabelCompassEnum.West, LabelCompassEnum.NorthWest, LabelCompassEnum.North,
+				LabelCompassEnum.NorthEast };
+			int eighth = (int)Math.Round(Math.Atan2(direction.Y, direction.X) / (Math.PI / 4));
+			return byAngle[(eighth + 8) % 8];
 		}
 
 		/// <summary>

@@ -141,12 +141,8 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		object ICloneable.Clone()
 		{
-			ChartLineStyle copy = new ChartLineStyle();
-			copy.color = color;
-			copy.pattern = pattern;
-			copy.defaultPattern = defaultPattern;
-			copy.thickness = thickness;
-			copy.isDefault = isDefault;
+			ChartLineStyle copy = (ChartLineStyle)MemberwiseClone();
+			copy.owner = null;
 			return copy;
 		}
 	}

@@ -200,8 +200,8 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// A 3D shape under the pixel is a hit at distance 0; otherwise the nearest drawn point is
-		/// found.
+		/// A 3D shape under the pixel is a hit at distance 0; otherwise the nearest point is found
+		/// (<see cref="FindNearest"/>).
 		/// </summary>
 		public override bool a(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
 		{
@@ -210,6 +210,15 @@ namespace C1.Win.C1Chart
 				distance = 0;
 				return true;
 			}
+			return FindNearest(x, y, focus, ref seriesIndex, out pointIndex, out distance);
+		}
+
+		/// <summary>
+		/// Finds the point nearest the pixel when no 3D shape is under it: the nearest drawn point
+		/// here, the nearest bar in the bar caches.
+		/// </summary>
+		internal virtual bool FindNearest(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
+		{
 			return base.a(x, y, focus, ref seriesIndex, out pointIndex, out distance);
 		}
 
@@ -217,7 +226,7 @@ namespace C1.Win.C1Chart
 		/// Finds the nearest 3D shape of a point under the pixel (of seriesIndex only, when it is
 		/// a valid index).
 		/// </summary>
-		internal bool HitShape(int x, int y, ref int seriesIndex, out int pointIndex)
+		private bool HitShape(int x, int y, ref int seriesIndex, out int pointIndex)
 		{
 			pointIndex = -1;
 			if (shapes == null)

@@ -140,13 +140,8 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		object ICloneable.Clone()
 		{
-			ChartSymbolStyle copy = new ChartSymbolStyle();
-			copy.shape = shape;
-			copy.color = color;
-			copy.size = size;
-			copy.outlineColor = outlineColor;
-			copy.outlineWidth = outlineWidth;
-			copy.isDefault = isDefault;
+			ChartSymbolStyle copy = (ChartSymbolStyle)MemberwiseClone();
+			copy.owner = null;
 			return copy;
 		}
 	}

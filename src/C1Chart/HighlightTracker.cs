@@ -180,15 +180,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		internal double a(double x1, double y1, double x2, double y2, double px, double py)
 		{
-			double dx = x2 - x1;
-			double dy = y2 - y1;
-			double lengthSquared = dx * dx + dy * dy;
-			double t = 0;
-			if (lengthSquared > 0)
-				t = Math.Max(0, Math.Min(1, ((px - x1) * dx + (py - y1) * dy) / lengthSquared));
-			double cx = x1 + t * dx - px;
-			double cy = y1 + t * dy - py;
-			return Math.Sqrt(cx * cx + cy * cy);
+			return ChartMath.a(x1, y1, x2, y2, px, py);
 		}
 
 		/// <summary>
@@ -385,7 +377,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The series to search: only seriesIndex when it is valid, else all.
 		/// </summary>
-		private void SeriesRange(int seriesIndex, out int first, out int last)
+		internal void SeriesRange(int seriesIndex, out int first, out int last)
 		{
 			first = 0;
 			last = d().Count;

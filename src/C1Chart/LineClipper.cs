@@ -32,17 +32,12 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// The bar under the pixel (or its 3D shape) is a hit at distance 0; otherwise the bar
-		/// nearest the pixel is found.
+		/// The bar nearest the pixel.
 		/// </summary>
-		public override bool a(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
+		internal override bool FindNearest(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
 		{
+			pointIndex = -1;
 			distance = -1;
-			if (HitShape(x, y, ref seriesIndex, out pointIndex))
-			{
-				distance = 0;
-				return true;
-			}
 			if (valueIndex == null)
 				return false;
 			bool anySeries = seriesIndex < 0 || seriesIndex >= d().Count;

@@ -166,8 +166,12 @@ namespace C1.Win.C1Chart
 			if (freeRect.Height != 0)
 				bottom = Math.Max(bottom, freeRect.Height - plot.Bottom);
 
+			// An axis along the plot takes one column more than the plot (its end tick stands on
+			// plot.Right), which must stay inside inner when nothing is placed east of the plot;
+			// the last label keeps that column to spare, as the drawn end tick can fall a pixel
+			// right of where the label was measured (ChartAxis rounds up).
 			return new Rectangle(inner.Left + left, inner.Top + top,
-				Math.Max(0, inner.Width - left - right), Math.Max(0, inner.Height - top - bottom));
+				Math.Max(0, inner.Width - left - right - 1), Math.Max(0, inner.Height - top - bottom));
 		}
 
 		/// <summary>

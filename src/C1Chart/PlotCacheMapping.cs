@@ -27,12 +27,11 @@ namespace C1.Win.C1Chart
 		{
 			pointIndex = -1;
 			distance = -1;
-			bool anySeries = seriesIndex < 0 || seriesIndex >= d().Count;
 			double best = double.MaxValue;
-			for (int i = 0; i < d().Count; i++)
+			int first, last;
+			SeriesRange(seriesIndex, out first, out last);
+			for (int i = first; i < last; i++)
 			{
-				if (!(anySeries || i == seriesIndex))
-					continue;
 				ChartDataSeries series = d()[i];
 				for (int j = 0, count = series.Calculator.GetCount(); j < count; j++)
 				{

@@ -276,17 +276,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		internal double a(double[] values, object hole)
 		{
-			double holeValue = (double)hole;
-			double max = double.NaN;
-			for (int i = 0; i < values.Length; i++)
-			{
-				double value = values[i];
-				if (!IsHole(value, holeValue) && (double.IsNaN(max) || value > max))
-				{
-					max = value;
-				}
-			}
-			return max;
+			return Extreme(values, (double)hole, true);
 		}
 
 		/// <summary>
@@ -294,17 +284,21 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		internal double b(double[] values, object hole)
 		{
-			double holeValue = (double)hole;
-			double min = double.NaN;
+			return Extreme(values, (double)hole, false);
+		}
+
+		private static double Extreme(double[] values, double hole, bool largest)
+		{
+			double extreme = double.NaN;
 			for (int i = 0; i < values.Length; i++)
 			{
 				double value = values[i];
-				if (!IsHole(value, holeValue) && (double.IsNaN(min) || value < min))
+				if (!IsHole(value, hole) && (double.IsNaN(extreme) || (largest ? value > extreme : value < extreme)))
 				{
-					min = value;
+					extreme = value;
 				}
 			}
-			return min;
+			return extreme;
 		}
 
 		/// <summary>

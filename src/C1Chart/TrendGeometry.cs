@@ -56,45 +56,16 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Liang-Barsky clipping of the segment p1-p2 to the rectangle; false when no part of it
+		/// Clips the segment p1-p2 to the rectangle (ChartMath.ClipLine); false when no part of it
 		/// is inside.
 		/// </summary>
 		private static bool ClipSegment(Rectangle rect, ref PointF p1, ref PointF p2)
 		{
-			double dx = p2.X - p1.X, dy = p2.Y - p1.Y;
-			double t0 = 0, t1 = 1;
-			if (!ClipEdge(-dx, p1.X - rect.Left, ref t0, ref t1) ||
-				!ClipEdge(dx, rect.Right - p1.X, ref t0, ref t1) ||
-				!ClipEdge(-dy, p1.Y - rect.Top, ref t0, ref t1) ||
-				!ClipEdge(dy, rect.Bottom - p1.Y, ref t0, ref t1))
+			double x1 = p1.X, y1 = p1.Y, x2 = p2.X, y2 = p2.Y;
+			if (!C1.Win.C1ChartBase.ChartMath.ClipLine(rect, ref x1, ref y1, ref x2, ref y2))
 				return false;
-			PointF start = p1;
-			if (t1 < 1)
-				p2 = new PointF((float)(start.X + t1 * dx), (float)(start.Y + t1 * dy));
-			if (t0 > 0)
-				p1 = new PointF((float)(start.X + t0 * dx), (float)(start.Y + t0 * dy));
-			return true;
-		}
-
-		private static bool ClipEdge(double p, double q, ref double t0, ref double t1)
-		{
-			if (p == 0)
-				return q >= 0;
-			double t = q / p;
-			if (p < 0)
-			{
-				if (t > t1)
-					return false;
-				if (t > t0)
-					t0 = t;
-			}
-			else
-			{
-				if (t < t0)
-					return false;
-				if (t < t1)
-					t1 = t;
-			}
+			p1 = new PointF((float)x1, (float)y1);
+			p2 = new PointF((float)x2, (float)y2);
 			return true;
 		}
 
@@ -106,22 +77,12 @@ namespace C1.Win.C1Chart
 		{
 			double minX = axisX.GetMinimum(), maxX = axisX.GetMaximum();
 			double minY = axisY.GetMinimum(), maxY = axisY.GetMaximum();
-			return RegionCode(x0, y0, minX, minY, maxX, maxY) != 0 ||
-				RegionCode(x1, y1, minX, minY, maxX, maxY) != 0;
+			return IsOutside(x0, y0, minX, minY, maxX, maxY) || IsOutside(x1, y1, minX, minY, maxX, maxY);
 		}
 
-		private static int RegionCode(double x, double y, double minX, double minY, double maxX, double maxY)
+		private static bool IsOutside(double x, double y, double minX, double minY, double maxX, double maxY)
 		{
-			int code = 0;
-			if (x < minX)
-				code |= 1;
-			else if (x > maxX)
-				code |= 2;
-			if (y < minY)
-				code |= 4;
-			else if (y > maxY)
-				code |= 8;
-			return code;
+			return x < minX || x > maxX || y < minY || y > maxY;
 		}
 
 		/// <summary>

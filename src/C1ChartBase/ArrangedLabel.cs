@@ -51,11 +51,17 @@ namespace C1.Win.C1ChartBase
 		internal int Epsilon;
 
 		/// <summary>
+		/// The place around the anchor tried first, taken from the label's m_autoCompass.
+		/// </summary>
+		internal LabelCompassEnum Compass = LabelCompassEnum.North;
+
+		/// <summary>
 		/// Sets the label the arrangement places.
 		/// </summary>
 		internal void SetLabel(ChartLabel p0)
 		{
 			m_label = p0;
+			Compass = p0.m_autoCompass;
 		}
 
 		/// <summary>

@@ -141,7 +141,7 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Distance from the point (px, py) to the line segment (x1, y1)-(x2, y2).
 		/// </summary>
-		internal static double a(double x1, double y1, double x2, double y2, int px, int py)
+		internal static double a(double x1, double y1, double x2, double y2, double px, double py)
 		{
 			double dx = x2 - x1;
 			double dy = y2 - y1;
@@ -315,42 +315,50 @@ namespace C1.Win.C1ChartBase
 			double dx = x2 - x1;
 			double dy = y2 - y1;
 			double t0 = 0, t1 = 1;
-			double[] p = { -dx, dx, -dy, dy };
-			double[] q = { x1 - r.Left, r.Right - x1, y1 - r.Top, r.Bottom - y1 };
-
-			for (int i = 0; i < 4; i++)
-			{
-				if (p[i] == 0)
-				{
-					// parallel to this edge: outside it means nothing is visible
-					if (q[i] < 0)
-						return false;
-				}
-				else
-				{
-					double t = q[i] / p[i];
-					if (p[i] < 0)
-					{
-						if (t > t1)
-							return false;
-						if (t > t0)
-							t0 = t;
-					}
-					else
-					{
-						if (t < t0)
-							return false;
-						if (t < t1)
-							t1 = t;
-					}
-				}
-			}
-
+			if (!ClipEdge(-dx, x1 - r.Left, ref t0, ref t1) ||
+				!ClipEdge(dx, r.Right - x1, ref t0, ref t1) ||
+				!ClipEdge(-dy, y1 - r.Top, ref t0, ref t1) ||
+				!ClipEdge(dy, r.Bottom - y1, ref t0, ref t1))
+				return false;
+			// An end that is not cut keeps its exact value.
 			double sx = x1, sy = y1;
-			x1 = sx + t0 * dx;
-			y1 = sy + t0 * dy;
-			x2 = sx + t1 * dx;
-			y2 = sy + t1 * dy;
+			if (t0 > 0)
+			{
+				x1 = sx + t0 * dx;
+				y1 = sy + t0 * dy;
+			}
+			if (t1 < 1)
+			{
+				x2 = sx + t1 * dx;
+				y2 = sy + t1 * dy;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Narrows the range t0..t1 of the line by one edge: p is the line's motion across the
+		/// edge, q the room inside it at the start. False when nothing is left.
+		/// </summary>
+		private static bool ClipEdge(double p, double q, ref double t0, ref double t1)
+		{
+			// parallel to this edge: outside it means nothing is visible
+			if (p == 0)
+				return q >= 0;
+			double t = q / p;
+			if (p < 0)
+			{
+				if (t > t1)
+					return false;
+				if (t > t0)
+					t0 = t;
+			}
+			else
+			{
+				if (t < t0)
+					return false;
+				if (t < t1)
+					t1 = t;
+			}
 			return true;
 		}
 

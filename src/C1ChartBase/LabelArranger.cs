@@ -129,14 +129,17 @@ namespace C1.Win.C1ChartBase
 		}
 
 		/// <summary>
-		/// The places of a label: north, east, south, west, then the four corners, each at half
-		/// its Epsilon and then at its full Epsilon from the anchor.
+		/// The places of a label: north, east, south, west, then the four corners, with the
+		/// label's own Compass swapped to the front, each at half its Epsilon and then at its full
+		/// Epsilon from the anchor.
 		/// </summary>
 		private static Rectangle[] GetCandidates(ArrangedLabel label)
 		{
 			LabelCompassEnum[] compass = { LabelCompassEnum.North, LabelCompassEnum.East, LabelCompassEnum.South,
 				LabelCompassEnum.West, LabelCompassEnum.NorthEast, LabelCompassEnum.SouthEast,
 				LabelCompassEnum.SouthWest, LabelCompassEnum.NorthWest };
+			compass[Array.IndexOf(compass, label.Compass)] = compass[0];
+			compass[0] = label.Compass;
 			int eps = Math.Max(0, label.Epsilon);
 			int[] gaps = eps > 1 ? new int[] { eps / 2, eps } : new int[] { eps };
 			Rectangle anchor = label.GetAtt2();

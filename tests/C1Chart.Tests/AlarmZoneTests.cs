@@ -42,30 +42,16 @@ namespace C1Chart.Tests
 			return zone;
 		}
 
-		private static Bitmap Draw(C1Chart chart)
-		{
-			Bitmap bmp = new Bitmap(chart.Width, chart.Height);
-			chart.DrawToBitmap(bmp, new Rectangle(0, 0, chart.Width, chart.Height));
-			return bmp;
-		}
-
-		private static Point ToPixel(C1Chart chart, double x, double y)
-		{
-			int px = 0, py = 0;
-			chart.ChartGroups[0].DataCoordToCoord(x, y, ref px, ref py);
-			return new Point(px, py);
-		}
-
 		[Fact]
 		public void ZoneIsShadedBehindTheData()
 		{
 			C1Chart chart = MakeChart();
 			AddZone(chart, AlarmZoneShapeEnum.Rectangle, 2, 8, 2, 8);
-			using (Bitmap bmp = Draw(chart))
+			using (Bitmap bmp = ControlTests.Draw(chart))
 			{
-				Point inside = ToPixel(chart, 3, 6);
-				Point outside = ToPixel(chart, 9, 6);
-				Point onData = ToPixel(chart, 5, 5);
+				Point inside = TypeChart.Pixel(chart, 3, 6);
+				Point outside = TypeChart.Pixel(chart, 9, 6);
+				Point onData = TypeChart.Pixel(chart, 5, 5);
 				Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(inside.X, inside.Y).ToArgb());
 				Assert.NotEqual(Color.Red.ToArgb(), bmp.GetPixel(outside.X, outside.Y).ToArgb());
 				Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(onData.X, onData.Y).ToArgb());
@@ -86,9 +72,9 @@ namespace C1Chart.Tests
 			AlarmZone zone = AddZone(chart, shape, 2, 8, 2, 8);
 			zone.PolygonData.X.CopyDataIn(new double[] { 2, 8, 2 });
 			zone.PolygonData.Y.CopyDataIn(new double[] { 2, 2, 8 });
-			Draw(chart).Dispose();
+			ControlTests.Draw(chart).Dispose();
 
-			Point p = ToPixel(chart, x, y);
+			Point p = TypeChart.Pixel(chart, x, y);
 			Assert.Equal(inside, zone.IsInsideZone(p.X, p.Y));
 		}
 

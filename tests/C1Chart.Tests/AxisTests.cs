@@ -143,6 +143,50 @@ namespace C1Chart.Tests
 			}
 		}
 
+		[Theory]
+		[InlineData(310, 0)]
+		[InlineData(400, 6.5)]
+		public void AxisEndAndLastLabelLieInsideTheChartWithNothingEast(int width, double max)
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			chart.Width = width;
+			ControlTests.AddSeries(chart, "A", Color.Red, new double[] { 1, 2, 3, 4, 5, 6 }, new double[] { 20, 34, 29, 45, 52, 48 });
+			if (max > 0)
+				chart.ChartArea.AxisX.Max = max;
+			using (Bitmap bitmap = ControlTests.Draw(chart))
+			{
+				// the end tick of the X axis (on its last column) and the label "6" below it; at 310
+				// pixels the tick is drawn a pixel right of where the layout measured the label
+				Rectangle axis = chart.ChartArea.AxisX.GetAxisRect();
+				Assert.True(axis.Right < width);
+				Assert.Equal(0, ControlTests.CountInk(bitmap, new Rectangle(width - 1, axis.Top + 9, 1, axis.Height), Color.White));
+			}
+		}
+
+		[Theory]
+		[InlineData(true, 0.5, 1.5)]
+		[InlineData(false, -2.5, -1.5)]
+		public void MinAndMaxSetInEitherOrderBeforeTheFirstPaint(bool minFirst, double min, double max)
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			ControlTests.AddSeries(chart, "A", Color.Red, new double[] { 1, 2, 3 }, new double[] { 10, 20, 30 });
+			Axis axisX = chart.ChartArea.AxisX;
+			if (minFirst)
+			{
+				axisX.Min = min;
+				axisX.Max = max;
+			}
+			else
+			{
+				axisX.Max = max;
+				axisX.Min = min;
+			}
+			ControlTests.Draw(chart).Dispose();
+
+			Assert.Equal(min, axisX.Min);
+			Assert.Equal(max, axisX.Max);
+		}
+
 		[Fact]
 		public void DateTicksFallOnMonthStarts()
 		{

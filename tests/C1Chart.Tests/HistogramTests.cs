@@ -30,18 +30,10 @@ namespace C1Chart.Tests
 			return chart;
 		}
 
-		private static Bitmap Draw(C1Chart chart)
-		{
-			Bitmap bmp = new Bitmap(chart.Width, chart.Height);
-			chart.DrawToBitmap(bmp, new Rectangle(0, 0, chart.Width, chart.Height));
-			return bmp;
-		}
-
 		private static Color PixelAt(C1Chart chart, Bitmap bmp, double x, double y)
 		{
-			int px = 0, py = 0;
-			chart.ChartGroups[0].DataCoordToCoord(x, y, ref px, ref py);
-			return bmp.GetPixel(px, py);
+			Point p = TypeChart.Pixel(chart, x, y);
+			return bmp.GetPixel(p.X, p.Y);
 		}
 
 		[Fact]
@@ -52,7 +44,7 @@ namespace C1Chart.Tests
 			chart.ChartArea.AxisY.Min = 0;
 			chart.ChartArea.AxisY.Max = 5;
 			double[] counts = { 1, 2, 4 };
-			using (Bitmap bmp = Draw(chart))
+			using (Bitmap bmp = ControlTests.Draw(chart))
 			{
 				for (int i = 0; i < counts.Length; i++)
 				{
@@ -111,7 +103,7 @@ namespace C1Chart.Tests
 			curve.ForegroundDisplay = true;
 			curve.LineStyle.Color = Color.Red;
 			curve.LineStyle.Thickness = 3;
-			using (Bitmap bmp = Draw(chart))
+			using (Bitmap bmp = ControlTests.Draw(chart))
 			{
 				int red = 0;
 				for (int x = 0; x < bmp.Width; x++)

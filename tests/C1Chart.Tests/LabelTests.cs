@@ -223,5 +223,39 @@ namespace C1Chart.Tests
 			chart.ChartGroups[0].DataCoordToCoord(3, 10, ref px, ref py);
 			Assert.Equal(0, ControlTests.CountInk(bitmap, new Rectangle(px - 8, axisRect.Top + 8, 17, axisRect.Height - 8), Color.White));
 		}
+
+		[Fact]
+		public void AutoDataLabelsOfAPieStandOutsideThePie()
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			chart.ChartGroups[0].ChartType = Chart2DTypeEnum.Pie;
+			double[] values = { 3, 2, 4, 1, 2 };
+			for (int i = 0; i < values.Length; i++)
+			{
+				ChartDataSeries series = ControlTests.AddSeries(chart, "S" + i, Color.Blue, new double[] { 1 }, new double[] { values[i] });
+				series.FillStyle.Color1 = Color.Blue;
+				series.DataLabel.Text = "{#TEXT}";
+				series.DataLabel.Compass = LabelCompassEnum.Auto;
+				series.DataLabel.Style.ForeColor = Color.Red;
+				series.DataLabel.Visible = true;
+			}
+			Bitmap bitmap = Draw(chart, "pie-auto");
+
+			// The pie is the blue disc; no label text (red, reddish where smoothed over blue) lies
+			// inside it.
+			Rectangle pie = Rectangle.Empty;
+			for (int x = 0; x < bitmap.Width; x++)
+				for (int y = 0; y < bitmap.Height; y++)
+					if (bitmap.GetPixel(x, y).ToArgb() == Color.Blue.ToArgb())
+						pie = pie.IsEmpty ? new Rectangle(x, y, 1, 1) : Rectangle.Union(pie, new Rectangle(x, y, 1, 1));
+			double cx = pie.Left + pie.Width / 2.0, cy = pie.Top + pie.Height / 2.0, r = pie.Width / 2.0 - 2;
+			int inside = 0;
+			for (int x = pie.Left; x < pie.Right; x++)
+				for (int y = pie.Top; y < pie.Bottom; y++)
+					if ((x - cx) * (x - cx) + (y - cy) * (y - cy) < r * r && bitmap.GetPixel(x, y).R > 100)
+						inside++;
+			Assert.True(ControlTests.Count(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height), Color.Red) > 0);
+			Assert.Equal(0, inside);
+		}
 	}
 }

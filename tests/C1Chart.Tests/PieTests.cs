@@ -44,8 +44,7 @@ namespace C1Chart.Tests
 
 		internal static Bitmap Draw(C1Chart chart, string name)
 		{
-			Bitmap bmp = new Bitmap(chart.Width, chart.Height);
-			chart.DrawToBitmap(bmp, new Rectangle(0, 0, chart.Width, chart.Height));
+			Bitmap bmp = ControlTests.Draw(chart);
 			bmp.Save(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "types-" + name + ".png"));
 			return bmp;
 		}
@@ -60,6 +59,19 @@ namespace C1Chart.Tests
 		internal static bool Is(Bitmap bmp, Point p, Color color)
 		{
 			return bmp.GetPixel(p.X, p.Y).ToArgb() == color.ToArgb();
+		}
+
+		/// <summary>
+		/// Whether a pixel of the colour lies within radius pixels of the data point (x, y).
+		/// </summary>
+		internal static bool ColourNear(C1Chart chart, Bitmap bmp, double x, double y, Color color, int radius)
+		{
+			Point p = Pixel(chart, x, y);
+			for (int dx = -radius; dx <= radius; dx++)
+				for (int dy = -radius; dy <= radius; dy++)
+					if (bmp.GetPixel(p.X + dx, p.Y + dy).ToArgb() == color.ToArgb())
+						return true;
+			return false;
 		}
 
 		/// <summary>

@@ -7,8 +7,8 @@ namespace C1Chart.Tests
 
 	public class RenderTests
 	{
-		private static readonly Color Red = Color.FromArgb(220, 0, 0);
-		private static readonly Color Blue = Color.FromArgb(0, 0, 220);
+		private static readonly Color Red = TypeChart.Red;
+		private static readonly Color Blue = TypeChart.Blue;
 
 		/// <summary>
 		/// A 400x300 chart of the given type with a series per Y array (red, then blue) over
@@ -16,75 +16,38 @@ namespace C1Chart.Tests
 		/// </summary>
 		private static C1Chart MakeChart(Chart2DTypeEnum type, params double[][] ys)
 		{
-			C1Chart chart = new C1Chart();
-			chart.Size = new Size(400, 300);
-			ChartGroup group = chart.ChartGroups[0];
-			group.ChartType = type;
-			group.ShowOutline = false;
+			C1Chart chart = TypeChart.New(type);
 			for (int i = 0; i < ys.Length; i++)
 			{
 				double[] x = new double[ys[i].Length];
 				for (int k = 0; k < x.Length; k++)
 					x[k] = k + 1;
-				ChartDataSeries series = group.ChartData.SeriesList.AddNewSeries();
-				series.X.CopyDataIn(x);
-				series.Y.CopyDataIn(ys[i]);
-				Color color = i == 0 ? Red : Blue;
-				series.LineStyle.Color = color;
+				ChartDataSeries series = TypeChart.Add(chart, i == 0 ? Red : Blue, x, ys[i]);
 				series.LineStyle.Thickness = 2;
-				series.FillStyle.Color1 = color;
 				series.SymbolStyle.Shape = SymbolShapeEnum.None;
 			}
 			return chart;
-		}
-
-		private static Bitmap Draw(C1Chart chart, string name)
-		{
-			Bitmap bmp = new Bitmap(chart.Width, chart.Height);
-			chart.DrawToBitmap(bmp, new Rectangle(0, 0, chart.Width, chart.Height));
-			bmp.Save(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "render-" + name + ".png"));
-			return bmp;
-		}
-
-		private static Point Pixel(C1Chart chart, double x, double y)
-		{
-			int px = 0, py = 0;
-			Assert.True(chart.ChartGroups[0].DataCoordToCoord(x, y, ref px, ref py));
-			return new Point(px, py);
-		}
-
-		/// <summary>
-		/// Whether a pixel of the colour lies within radius pixels of the data point (x, y).
-		/// </summary>
-		private static bool ColourNear(C1Chart chart, Bitmap bmp, double x, double y, Color color, int radius)
-		{
-			Point p = Pixel(chart, x, y);
-			for (int dx = -radius; dx <= radius; dx++)
-				for (int dy = -radius; dy <= radius; dy++)
-					if (bmp.GetPixel(p.X + dx, p.Y + dy).ToArgb() == color.ToArgb())
-						return true;
-			return false;
 		}
 
 		[Fact]
 		public void XyPlot_DrawsEachSeriesAlongItsData()
 		{
 			C1Chart chart = MakeChart(Chart2DTypeEnum.XYPlot, new double[] { 2, 5, 3, 8, 6 }, new double[] { 1, 2, 4, 2, 3 });
-			Bitmap bmp = Draw(chart, "xy");
-			Assert.True(ColourNear(chart, bmp, 1.5, 3.5, Red, 1));
-			Assert.True(ColourNear(chart, bmp, 3.5, 5.5, Red, 1));
-			Assert.True(ColourNear(chart, bmp, 2.5, 3, Blue, 1));
-			Assert.False(ColourNear(chart, bmp, 1.5, 3.5, Blue, 1));
+			Bitmap bmp = TypeChart.Draw(chart, "xy");
+			Assert.True(TypeChart.ColourNear(chart, bmp, 1.5, 3.5, Red, 1));
+			Assert.True(TypeChart.ColourNear(chart, bmp, 3.5, 5.5, Red, 1));
+			Assert.True(TypeChart.ColourNear(chart, bmp, 2.5, 3, Blue, 1));
+			Assert.False(TypeChart.ColourNear(chart, bmp, 1.5, 3.5, Blue, 1));
 		}
 
 		[Fact]
 		public void Step_RunsAcrossThenUp()
 		{
 			C1Chart chart = MakeChart(Chart2DTypeEnum.Step, new double[] { 2, 6, 4 });
-			Bitmap bmp = Draw(chart, "step");
-			Assert.True(ColourNear(chart, bmp, 1.5, 2, Red, 1));
-			Assert.True(ColourNear(chart, bmp, 2, 4, Red, 1));
-			Assert.False(ColourNear(chart, bmp, 1.5, 4, Red, 2));
+			Bitmap bmp = TypeChart.Draw(chart, "step");
+			Assert.True(TypeChart.ColourNear(chart, bmp, 1.5, 2, Red, 1));
+			Assert.True(TypeChart.ColourNear(chart, bmp, 2, 4, Red, 1));
+			Assert.False(TypeChart.ColourNear(chart, bmp, 1.5, 4, Red, 2));
 		}
 
 		[Fact]
@@ -95,9 +58,9 @@ namespace C1Chart.Tests
 			chart.ChartGroups[0].ChartData.SeriesList[0].SymbolStyle.Shape = SymbolShapeEnum.Box;
 			chart.ChartArea.AxisY.Min = -5;
 			chart.ChartArea.AxisY.Max = 15;
-			Bitmap bmp = Draw(chart, "spline");
-			Assert.False(ColourNear(chart, bmp, 2.5, 10, Red, 1));
-			Point chord = Pixel(chart, 2.5, 10);
+			Bitmap bmp = TypeChart.Draw(chart, "spline");
+			Assert.False(TypeChart.ColourNear(chart, bmp, 2.5, 10, Red, 1));
+			Point chord = TypeChart.Pixel(chart, 2.5, 10);
 			bool above = false;
 			for (int dy = 2; dy < 40; dy++)
 				above |= bmp.GetPixel(chord.X, chord.Y - dy).ToArgb() == Red.ToArgb();
@@ -110,10 +73,10 @@ namespace C1Chart.Tests
 			C1Chart chart = MakeChart(Chart2DTypeEnum.XYPlot, new double[] { 2, 4, 99, 4, 2 });
 			chart.ChartGroups[0].ChartData.Hole = 99;
 			chart.ChartArea.AxisY.Max = 10;
-			Bitmap bmp = Draw(chart, "hole");
-			Assert.True(ColourNear(chart, bmp, 1.5, 3, Red, 1));
-			Assert.True(ColourNear(chart, bmp, 4.5, 3, Red, 1));
-			Assert.False(ColourNear(chart, bmp, 3, 4, Red, 3));
+			Bitmap bmp = TypeChart.Draw(chart, "hole");
+			Assert.True(TypeChart.ColourNear(chart, bmp, 1.5, 3, Red, 1));
+			Assert.True(TypeChart.ColourNear(chart, bmp, 4.5, 3, Red, 1));
+			Assert.False(TypeChart.ColourNear(chart, bmp, 3, 4, Red, 3));
 		}
 
 		[Fact]
@@ -121,9 +84,9 @@ namespace C1Chart.Tests
 		{
 			C1Chart chart = MakeChart(Chart2DTypeEnum.XYPlot, new double[] { 2, 2, 2 }, new double[] { 1, 3, 1 });
 			chart.ChartGroups[0].Stacked = true;
-			Bitmap bmp = Draw(chart, "stacked-xy");
-			Assert.True(ColourNear(chart, bmp, 2, 5, Blue, 1));
-			Assert.False(ColourNear(chart, bmp, 2, 3, Blue, 1));
+			Bitmap bmp = TypeChart.Draw(chart, "stacked-xy");
+			Assert.True(TypeChart.ColourNear(chart, bmp, 2, 5, Blue, 1));
+			Assert.False(TypeChart.ColourNear(chart, bmp, 2, 3, Blue, 1));
 		}
 
 		[Fact]
@@ -132,9 +95,9 @@ namespace C1Chart.Tests
 			C1Chart chart = MakeChart(Chart2DTypeEnum.Bar, new double[] { 3, 8, 5 });
 			chart.ChartArea.AxisY.Min = 0;
 			chart.ChartArea.AxisY.Max = 10;
-			Bitmap bmp = Draw(chart, "bar");
-			Point inside = Pixel(chart, 2, 7.5);
-			Point above = Pixel(chart, 2, 8.5);
+			Bitmap bmp = TypeChart.Draw(chart, "bar");
+			Point inside = TypeChart.Pixel(chart, 2, 7.5);
+			Point above = TypeChart.Pixel(chart, 2, 8.5);
 			Assert.Equal(Red.ToArgb(), bmp.GetPixel(inside.X, inside.Y).ToArgb());
 			Assert.NotEqual(Red.ToArgb(), bmp.GetPixel(above.X, above.Y).ToArgb());
 		}
@@ -146,10 +109,10 @@ namespace C1Chart.Tests
 			chart.ChartGroups[0].Stacked = true;
 			chart.ChartArea.AxisY.Min = 0;
 			chart.ChartArea.AxisY.Max = 10;
-			Bitmap bmp = Draw(chart, "stacked-bar");
-			Point lower = Pixel(chart, 2, 3.5);
-			Point upper = Pixel(chart, 2, 8.5);
-			Point top = Pixel(chart, 2, 9.5);
+			Bitmap bmp = TypeChart.Draw(chart, "stacked-bar");
+			Point lower = TypeChart.Pixel(chart, 2, 3.5);
+			Point upper = TypeChart.Pixel(chart, 2, 8.5);
+			Point top = TypeChart.Pixel(chart, 2, 9.5);
 			Assert.Equal(Red.ToArgb(), bmp.GetPixel(lower.X, lower.Y).ToArgb());
 			Assert.Equal(Blue.ToArgb(), bmp.GetPixel(upper.X, upper.Y).ToArgb());
 			Assert.NotEqual(Blue.ToArgb(), bmp.GetPixel(top.X, top.Y).ToArgb());
@@ -163,10 +126,10 @@ namespace C1Chart.Tests
 			C1Chart chart = MakeChart(type, new double[] { 1, 1, 1 }, new double[] { 3, 3, 3 });
 			chart.ChartGroups[0].Stacked = true;
 			chart.ChartGroups[0].Is100Percent = true;
-			Bitmap bmp = Draw(chart, "percent-" + type);
-			Point lower = Pixel(chart, 2, 0.2);
-			Point upper = Pixel(chart, 2, 0.3);
-			Point top = Pixel(chart, 2, 0.95);
+			Bitmap bmp = TypeChart.Draw(chart, "percent-" + type);
+			Point lower = TypeChart.Pixel(chart, 2, 0.2);
+			Point upper = TypeChart.Pixel(chart, 2, 0.3);
+			Point top = TypeChart.Pixel(chart, 2, 0.95);
 			Assert.Equal(Red.ToArgb(), bmp.GetPixel(lower.X, lower.Y).ToArgb());
 			Assert.Equal(Blue.ToArgb(), bmp.GetPixel(upper.X, upper.Y).ToArgb());
 			Assert.Equal(Blue.ToArgb(), bmp.GetPixel(top.X, top.Y).ToArgb());
@@ -178,9 +141,9 @@ namespace C1Chart.Tests
 			C1Chart chart = MakeChart(Chart2DTypeEnum.Area, new double[] { 4, 8, 6 });
 			chart.ChartArea.AxisY.Min = 0;
 			chart.ChartArea.AxisY.Max = 10;
-			Bitmap bmp = Draw(chart, "area");
-			Point below = Pixel(chart, 2, 1);
-			Point above = Pixel(chart, 2, 9);
+			Bitmap bmp = TypeChart.Draw(chart, "area");
+			Point below = TypeChart.Pixel(chart, 2, 1);
+			Point above = TypeChart.Pixel(chart, 2, 9);
 			Assert.Equal(Red.ToArgb(), bmp.GetPixel(below.X, below.Y).ToArgb());
 			Assert.NotEqual(Red.ToArgb(), bmp.GetPixel(above.X, above.Y).ToArgb());
 		}
@@ -192,13 +155,13 @@ namespace C1Chart.Tests
 			chart.ChartArea.Inverted = true;
 			chart.ChartArea.AxisY.Min = 0;
 			chart.ChartArea.AxisY.Max = 10;
-			Bitmap bmp = Draw(chart, "inverted-bar");
-			Point start = Pixel(chart, 2, 1);
-			Point end = Pixel(chart, 2, 7.5);
+			Bitmap bmp = TypeChart.Draw(chart, "inverted-bar");
+			Point start = TypeChart.Pixel(chart, 2, 1);
+			Point end = TypeChart.Pixel(chart, 2, 7.5);
 			Assert.Equal(start.Y, end.Y);
 			Assert.True(end.X > start.X + 50);
 			Assert.Equal(Red.ToArgb(), bmp.GetPixel(end.X, end.Y).ToArgb());
-			Assert.NotEqual(Red.ToArgb(), bmp.GetPixel(Pixel(chart, 2, 8.5).X, end.Y).ToArgb());
+			Assert.NotEqual(Red.ToArgb(), bmp.GetPixel(TypeChart.Pixel(chart, 2, 8.5).X, end.Y).ToArgb());
 		}
 
 		[Fact]
@@ -209,13 +172,13 @@ namespace C1Chart.Tests
 			chart.ChartGroups[0].Bar.ClusterOverlap = 50;
 			chart.ChartArea.AxisY.Min = 0;
 			chart.ChartArea.AxisY.Max = 10;
-			Draw(chart, "cluster");
+			TypeChart.Draw(chart, "cluster");
 			// Two bars overlapping by half share 0.6 units: each is 0.6 / 1.5 = 0.4 wide, the
 			// first from 1.7 to 2.1, the second from 1.9 to 2.3.
 			RectangleF first = chart.ChartGroups[0].DataIndexToRect(0, 1);
 			RectangleF second = chart.ChartGroups[0].DataIndexToRect(1, 1);
-			Point left = Pixel(chart, 1.7, 0);
-			Point right = Pixel(chart, 2.3, 0);
+			Point left = TypeChart.Pixel(chart, 1.7, 0);
+			Point right = TypeChart.Pixel(chart, 2.3, 0);
 			Assert.InRange(first.Left, left.X - 1, left.X + 1);
 			Assert.InRange(second.Right, right.X - 1, right.X + 1);
 			Assert.InRange(second.Left - first.Left, first.Width / 2 - 1, first.Width / 2 + 1);
@@ -230,10 +193,10 @@ namespace C1Chart.Tests
 			chart.ChartGroups[0].Bar.Appearance = appearance;
 			chart.ChartArea.AxisY.Min = 0;
 			chart.ChartArea.AxisY.Max = 10;
-			Bitmap bmp = Draw(chart, "shape-" + appearance);
+			Bitmap bmp = TypeChart.Draw(chart, "shape-" + appearance);
 			Rectangle bar = chart.ChartGroups[0].DataIndexToRect(0, 1);
-			Point baseMiddle = Pixel(chart, 2, 0.5);
-			Point topMiddle = Pixel(chart, 2, 7.5);
+			Point baseMiddle = TypeChart.Pixel(chart, 2, 0.5);
+			Point topMiddle = TypeChart.Pixel(chart, 2, 7.5);
 			Assert.Equal(Red.ToArgb(), bmp.GetPixel(bar.Left + 3, baseMiddle.Y).ToArgb());
 			Assert.Equal(Red.ToArgb(), bmp.GetPixel(topMiddle.X, topMiddle.Y).ToArgb());
 			Assert.NotEqual(Red.ToArgb(), bmp.GetPixel(bar.Left + 3, topMiddle.Y).ToArgb());
@@ -250,7 +213,7 @@ namespace C1Chart.Tests
 			chart.ChartArea.AxisY.IsLogarithmic = log;
 			chart.ChartArea.AxisY.Reversed = reversed;
 			chart.ChartArea.Inverted = inverted;
-			Draw(chart, "map");
+			TypeChart.Draw(chart, "map");
 			ChartGroup group = chart.ChartGroups[0];
 			float px = 0, py = 0;
 			Assert.True(group.DataCoordToCoord(2.5, 40.0, ref px, ref py));
@@ -265,10 +228,10 @@ namespace C1Chart.Tests
 		{
 			C1Chart chart = MakeChart(Chart2DTypeEnum.XYPlot, new double[] { 1, 10, 100, 1000 });
 			chart.ChartArea.AxisY.IsLogarithmic = true;
-			Draw(chart, "log");
-			Point p1 = Pixel(chart, 1, 1);
-			Point p10 = Pixel(chart, 1, 10);
-			Point p100 = Pixel(chart, 1, 100);
+			TypeChart.Draw(chart, "log");
+			Point p1 = TypeChart.Pixel(chart, 1, 1);
+			Point p10 = TypeChart.Pixel(chart, 1, 10);
+			Point p100 = TypeChart.Pixel(chart, 1, 100);
 			Assert.True(p10.Y < p1.Y);
 			Assert.InRange((p1.Y - p10.Y) - (p10.Y - p100.Y), -1, 1);
 			int x = 0, y = 0;
@@ -280,8 +243,8 @@ namespace C1Chart.Tests
 		{
 			C1Chart chart = MakeChart(Chart2DTypeEnum.XYPlot, new double[] { 1, 5, 9 });
 			chart.ChartArea.AxisY.Reversed = true;
-			Draw(chart, "reversed");
-			Assert.True(Pixel(chart, 1, 9).Y > Pixel(chart, 1, 1).Y);
+			TypeChart.Draw(chart, "reversed");
+			Assert.True(TypeChart.Pixel(chart, 1, 9).Y > TypeChart.Pixel(chart, 1, 1).Y);
 		}
 
 		[Fact]
@@ -289,13 +252,13 @@ namespace C1Chart.Tests
 		{
 			C1Chart chart = MakeChart(Chart2DTypeEnum.XYPlot, new double[] { 1, 5, 9 });
 			chart.ChartArea.Inverted = true;
-			Bitmap bmp = Draw(chart, "inverted-xy");
-			Point low = Pixel(chart, 1, 1);
-			Point high = Pixel(chart, 3, 9);
+			Bitmap bmp = TypeChart.Draw(chart, "inverted-xy");
+			Point low = TypeChart.Pixel(chart, 1, 1);
+			Point high = TypeChart.Pixel(chart, 3, 9);
 			Assert.True(high.Y < low.Y);
 			Assert.True(high.X > low.X);
-			Assert.Equal(low.X, Pixel(chart, 3, 1).X);
-			Assert.True(ColourNear(chart, bmp, 1.5, 3, Red, 1));
+			Assert.Equal(low.X, TypeChart.Pixel(chart, 3, 1).X);
+			Assert.True(TypeChart.ColourNear(chart, bmp, 1.5, 3, Red, 1));
 		}
 
 		[Theory]
@@ -305,7 +268,7 @@ namespace C1Chart.Tests
 		{
 			C1Chart chart = MakeChart(type, new double[] { 3, 8, 5 }, new double[] { 2, 4, 1 });
 			chart.ChartArea.AxisY.Min = 0;
-			Draw(chart, "hit-" + type);
+			TypeChart.Draw(chart, "hit-" + type);
 			ChartGroup group = chart.ChartGroups[0];
 			int x = 0, y = 0;
 			Assert.True(group.DataIndexToCoord(1, 2, ref x, ref y));

@@ -36,27 +36,6 @@ namespace C1Chart.Tests
 			return trend;
 		}
 
-		private static Bitmap Draw(C1Chart chart)
-		{
-			Bitmap bmp = new Bitmap(chart.Width, chart.Height);
-			chart.DrawToBitmap(bmp, new Rectangle(0, 0, chart.Width, chart.Height));
-			return bmp;
-		}
-
-		/// <summary>
-		/// Whether a trend-coloured pixel lies within 2 pixels of the data point (x, y).
-		/// </summary>
-		private static bool TrendAt(C1Chart chart, Bitmap bmp, double x, double y)
-		{
-			int px = 0, py = 0;
-			chart.ChartGroups[0].DataCoordToCoord(x, y, ref px, ref py);
-			for (int dx = -2; dx <= 2; dx++)
-				for (int dy = -2; dy <= 2; dy++)
-					if (bmp.GetPixel(px + dx, py + dy).ToArgb() == TrendColor.ToArgb())
-						return true;
-			return false;
-		}
-
 		private static double[] Range(double from, double to, int count)
 		{
 			double[] values = new double[count];
@@ -82,8 +61,8 @@ namespace C1Chart.Tests
 			Assert.True(trend.RegressionStatistics.Rsq > 0.99);
 			Assert.Equal(9, trend.RegressionStatistics.DF);
 
-			using (Bitmap bmp = Draw(chart))
-				Assert.True(TrendAt(chart, bmp, 5, trend.GetY(5)));
+			using (Bitmap bmp = ControlTests.Draw(chart))
+				Assert.True(TypeChart.ColourNear(chart, bmp, 5, trend.GetY(5), TrendColor, 2));
 		}
 
 		public static TheoryData<TrendLineTypeEnum, int, double[], double, double> Kinds()
@@ -182,10 +161,10 @@ namespace C1Chart.Tests
 			chart.ChartArea.AxisY.Max = 15;
 			AddTrend(chart, type).Period = 2;
 
-			using (Bitmap bmp = Draw(chart))
+			using (Bitmap bmp = ControlTests.Draw(chart))
 			{
-				Assert.True(TrendAt(chart, bmp, 6.5, level));
-				Assert.False(TrendAt(chart, bmp, 6.5, level + 2));
+				Assert.True(TypeChart.ColourNear(chart, bmp, 6.5, level, TrendColor, 2));
+				Assert.False(TypeChart.ColourNear(chart, bmp, 6.5, level + 2, TrendColor, 2));
 			}
 		}
 
@@ -198,18 +177,18 @@ namespace C1Chart.Tests
 			chart.ChartArea.AxisY.Min = -10;
 			chart.ChartArea.AxisY.Max = 20;
 			TrendLine trend = AddTrend(chart, TrendLineTypeEnum.Polynom);
-			using (Bitmap bmp = Draw(chart))
+			using (Bitmap bmp = ControlTests.Draw(chart))
 			{
-				Assert.False(TrendAt(chart, bmp, 15, 15));
-				Assert.False(TrendAt(chart, bmp, -5, -5));
+				Assert.False(TypeChart.ColourNear(chart, bmp, 15, 15, TrendColor, 2));
+				Assert.False(TypeChart.ColourNear(chart, bmp, -5, -5, TrendColor, 2));
 			}
 
 			trend.ForecastForward = 6;
 			trend.ForecastBackward = 6;
-			using (Bitmap bmp = Draw(chart))
+			using (Bitmap bmp = ControlTests.Draw(chart))
 			{
-				Assert.True(TrendAt(chart, bmp, 15, 15));
-				Assert.True(TrendAt(chart, bmp, -5, -5));
+				Assert.True(TypeChart.ColourNear(chart, bmp, 15, 15, TrendColor, 2));
+				Assert.True(TypeChart.ColourNear(chart, bmp, -5, -5, TrendColor, 2));
 			}
 		}
 
@@ -238,8 +217,8 @@ namespace C1Chart.Tests
 
 			Assert.Equal(3, trend.GetY(6));
 			Assert.Equal("half", trend.Label);
-			using (Bitmap bmp = Draw(chart))
-				Assert.True(TrendAt(chart, bmp, 6, 3));
+			using (Bitmap bmp = ControlTests.Draw(chart))
+				Assert.True(TypeChart.ColourNear(chart, bmp, 6, 3, TrendColor, 2));
 		}
 	}
 }

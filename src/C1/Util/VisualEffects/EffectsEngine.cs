@@ -436,7 +436,7 @@ namespace C1.Util.VisualEffects
 			}
 			FillEffect fill = effect as FillEffect;
 			if (fill != null)
-				return RoundedRectangle(fill.Area, Units(values, "Rounding"));
+				return GraphicsPathFactory.RoundedRectangle(fill.Area, Units(values, "Rounding"));
 			return ((PathEffect)effect).Path;
 		}
 
@@ -460,7 +460,7 @@ namespace C1.Util.VisualEffects
 		internal void DrawElementBackground(Graphics g, Color color, Rectangle rect, string elementName)
 		{
 			float[] v = GetElementValues(elementName);
-			GraphicsPath path = RoundedRectangle(rect, Units(v, "Rounding"));
+			GraphicsPath path = GraphicsPathFactory.RoundedRectangle(rect, Units(v, "Rounding"));
 			PaintSmooth(g, path, rect, color, v, 1, true);
 			path.Dispose();
 		}
@@ -487,7 +487,7 @@ namespace C1.Util.VisualEffects
 		/// </summary>
 		internal void DrawColorRectangle(Graphics g, Color color, RectangleF rect, int rounded, float edgeShare, bool shadow)
 		{
-			GraphicsPath path = RoundedRectangle(rect, rounded == 1 ? Units(values, "Rounding") : 0);
+			GraphicsPath path = GraphicsPathFactory.RoundedRectangle(rect, rounded == 1 ? Units(values, "Rounding") : 0);
 			PaintSmooth(g, path, rect, color, values, edgeShare, shadow);
 			path.Dispose();
 		}
@@ -617,26 +617,6 @@ namespace C1.Util.VisualEffects
 				copy.Dispose();
 			}
 			brush.Dispose();
-		}
-
-		/// <summary>
-		/// A rectangle with the corners rounded by the radius in pixels (none for 0).
-		/// </summary>
-		private static GraphicsPath RoundedRectangle(RectangleF r, float radius)
-		{
-			GraphicsPath path = new GraphicsPath();
-			float d = Math.Min(2 * radius, Math.Min(r.Width, r.Height));
-			if (d <= 0)
-			{
-				path.AddRectangle(r);
-				return path;
-			}
-			path.AddArc(r.X, r.Y, d, d, 180, 90);
-			path.AddArc(r.Right - d, r.Y, d, d, 270, 90);
-			path.AddArc(r.Right - d, r.Bottom - d, d, d, 0, 90);
-			path.AddArc(r.X, r.Bottom - d, d, d, 90, 90);
-			path.CloseFigure();
-			return path;
 		}
 
 		/// <summary>

@@ -5,7 +5,7 @@ namespace C1.Util.VisualEffects
 	using System.Drawing.Drawing2D;
 
 	/// <summary>
-	/// Makes the outlines the visual effects dialogs draw.
+	/// Makes the outlines the visual effects and their dialogs draw.
 	/// </summary>
 	internal static class GraphicsPathFactory
 	{
@@ -13,7 +13,7 @@ namespace C1.Util.VisualEffects
 		/// A rectangle whose corners are rounded by the radius; a radius of zero or less gives
 		/// square corners, and the radius never exceeds half the smaller side.
 		/// </summary>
-		internal static GraphicsPath RoundedRectangle(Rectangle rect, float radius)
+		internal static GraphicsPath RoundedRectangle(RectangleF rect, float radius)
 		{
 			GraphicsPath path = new GraphicsPath();
 			float diameter = Math.Min(2 * radius, Math.Min(rect.Width, rect.Height));
