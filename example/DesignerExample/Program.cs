@@ -96,9 +96,13 @@ namespace DesignerExample
 					list.GetType().GetMethod(method.MemberName).Invoke(list, null);
 					return true;
 				}
-				// A property item sets the smart-tag list's property to the value given.
+				// A property item sets the smart-tag list's property to the value given, or shows
+				// it when none is given.
 				PropertyDescriptor property = TypeDescriptor.GetProperties(list)[((DesignerActionPropertyItem)item).MemberName];
-				property.SetValue(list, property.Converter.ConvertFromString(args[1]));
+				if (args.Length < 2)
+					Console.WriteLine(property.Name + "=" + property.GetValue(list));
+				else
+					property.SetValue(list, property.Converter.ConvertFromString(args[1]));
 				return true;
 			}
 			return false;

@@ -24,16 +24,9 @@ namespace C1.Win.C1Chart
 
 		private object value;
 
-		internal C1ChartDataConverter(double value)
-		{
-			this.value = value;
-		}
-
-		internal C1ChartDataConverter(DateTime value)
-		{
-			this.value = value;
-		}
-
+		/// <summary>
+		/// A converter of the value: a number, a date, a string, or an array of them.
+		/// </summary>
 		internal C1ChartDataConverter(object value)
 		{
 			this.value = value;

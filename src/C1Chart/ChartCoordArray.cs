@@ -90,7 +90,7 @@ namespace C1.Win.C1Chart
 			Array result = Array.CreateInstance(elementType, values.Length);
 			for (int i = 0; i < values.Length; i++)
 			{
-				result.SetValue(elementType == typeof(object) ? values[i] : new C1ChartDataConverter(values[i]).a(elementType), i);
+				result.SetValue(new C1ChartDataConverter(values[i]).a(elementType), i);
 			}
 			return result;
 		}

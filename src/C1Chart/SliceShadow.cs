@@ -176,16 +176,16 @@ namespace C1.Win.C1Chart
 			return (a.X - o.X) * (b.Y - o.Y) - (a.Y - o.Y) * (b.X - o.X);
 		}
 
-		private static int ComparePoints(PointF a, PointF b)
-		{
-			return a.X != b.X ? a.X.CompareTo(b.X) : a.Y.CompareTo(b.Y);
-		}
-
+		/// <summary>
+		/// Orders points by X, then by Y.
+		/// </summary>
 		private class PointComparer : IComparer
 		{
 			public int Compare(object a, object b)
 			{
-				return ComparePoints((PointF)a, (PointF)b);
+				PointF p = (PointF)a;
+				PointF q = (PointF)b;
+				return p.X != q.X ? p.X.CompareTo(q.X) : p.Y.CompareTo(q.Y);
 			}
 		}
 

@@ -10,29 +10,14 @@ namespace C1.Win.C1ChartBase
 	/// <summary>
 	/// The editor of a fixed collection, the chart groups: the dialog shows the items' properties
 	/// and adds or removes none; its up and down buttons go to the subclass, and Cancel puts
-	/// back the chart as it was when the dialog opened.
+	/// back the chart as it was when the dialog opened (the subclass sets m_chart).
 	/// </summary>
-	public class c1ReadOnlyCollectionEditor : CollectionEditor
+	public class c1ReadOnlyCollectionEditor : c1CollectionEditor
 	{
 		private PropertyGrid grid;
-		private string savedChart;
 
 		public c1ReadOnlyCollectionEditor(Type type) : base(type)
 		{
-		}
-
-		/// <summary>
-		/// The chart the collection belongs to; the subclass sets it before the dialog opens.
-		/// </summary>
-		internal C1.Win.C1Chart.C1Chart m_chart;
-
-		/// <summary>
-		/// Keeps the chart as text, then opens the dialog.
-		/// </summary>
-		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
-		{
-			savedChart = m_chart == null ? null : m_chart.SaveChartToString();
-			return base.EditValue(context, provider, value);
 		}
 
 		/// <summary>
@@ -42,18 +27,18 @@ namespace C1.Win.C1ChartBase
 		protected override CollectionForm CreateCollectionForm()
 		{
 			CollectionForm form = base.CreateCollectionForm();
-			grid = (PropertyGrid)c1CollectionEditor.FindControl(form, typeof(PropertyGrid), null, null);
+			grid = (PropertyGrid)FindControl(form, typeof(PropertyGrid), null, null);
 			// The buttons are found by their names in the .NET dialog and by their text in Mono's.
-			Control button = c1CollectionEditor.FindControl(form, typeof(Button), "addButton", "Add");
+			Control button = FindControl(form, typeof(Button), "addButton", "Add");
 			if (button != null)
 				button.Visible = false;
-			button = c1CollectionEditor.FindControl(form, typeof(Button), "removeButton", "Remove");
+			button = FindControl(form, typeof(Button), "removeButton", "Remove");
 			if (button != null)
 				button.Visible = false;
-			button = c1CollectionEditor.FindControl(form, typeof(Button), "upButton", "Up");
+			button = FindControl(form, typeof(Button), "upButton", "Up");
 			if (button != null)
 				button.Click += new EventHandler(OnUpButtonClick);
-			button = c1CollectionEditor.FindControl(form, typeof(Button), "downButton", "Dn");
+			button = FindControl(form, typeof(Button), "downButton", "Dn");
 			if (button != null)
 				button.Click += new EventHandler(OnDownButtonClick);
 			return form;
@@ -83,24 +68,6 @@ namespace C1.Win.C1ChartBase
 		protected override bool CanRemoveInstance(object value)
 		{
 			return false;
-		}
-
-		/// <summary>
-		/// Runs the subclass's Cancel handling when the dialog is cancelled.
-		/// </summary>
-		protected override void CancelChanges()
-		{
-			base.CancelChanges();
-			OnCancelButtonClick(this, EventArgs.Empty);
-		}
-
-		/// <summary>
-		/// Puts back the chart kept when the dialog opened.
-		/// </summary>
-		protected virtual void OnCancelButtonClick(object sender, EventArgs e)
-		{
-			if (savedChart != null)
-				m_chart.LoadChartFromString(savedChart);
 		}
 
 		/// <summary>

@@ -71,7 +71,15 @@ namespace C1.Util.VisualEffects
 
 		private float Get(string name)
 		{
-			return values[SmartPainter.GetPropertyIndex(name)];
+			return Value(values, name);
+		}
+
+		/// <summary>
+		/// The named setting of the settings v.
+		/// </summary>
+		private static float Value(float[] v, string name)
+		{
+			return v[SmartPainter.GetPropertyIndex(name)];
 		}
 
 		private void Set(string name, float value)
@@ -356,8 +364,8 @@ namespace C1.Util.VisualEffects
 		/// </summary>
 		private float Units(float[] v, string name)
 		{
-			float value = v[SmartPainter.GetPropertyIndex(name)];
-			if (v[SmartPainter.GetPropertyIndex("Scalable")] != 0)
+			float value = Value(v, name);
+			if (Value(v, "Scalable") != 0)
 				return value * OwnerSide / 100f;
 			return value;
 		}
@@ -517,21 +525,21 @@ namespace C1.Util.VisualEffects
 		{
 			if (path.PointCount == 0 || color.A == 0)
 				return;
-			color = AdjustColor(color, v[SmartPainter.GetPropertyIndex("Brightness")], v[SmartPainter.GetPropertyIndex("Saturation")], v[SmartPainter.GetPropertyIndex("HueShift")]);
+			color = AdjustColor(color, Value(v, "Brightness"), Value(v, "Saturation"), Value(v, "HueShift"));
 			float offset = Units(v, "Offset");
-			int alpha = (255 - (int)v[SmartPainter.GetPropertyIndex("Transparency")]) * color.A / 255;
+			int alpha = (255 - (int)Value(v, "Transparency")) * color.A / 255;
 			if (shadow && offset > 0 && alpha > 0)
-				PaintShadow(g, path, offset, alpha, v[SmartPainter.GetPropertyIndex("Soft")] != 0);
+				PaintShadow(g, path, offset, alpha, Value(v, "Soft") != 0);
 
 			if (light.Width < 1)
 				light.Inflate(1, 0);
 			if (light.Height < 1)
 				light.Inflate(0, 1);
-			float intensity = v[SmartPainter.GetPropertyIndex("Intensity")];
+			float intensity = Value(v, "Intensity");
 			Color high = Blend(color, Color.White, intensity * 0.8f);
 			Color low = Blend(color, Color.Black, intensity * 0.35f);
-			float angle = v[SmartPainter.GetPropertyIndex("Angle")];
-			LightShape shape = (LightShape)(int)v[SmartPainter.GetPropertyIndex("Shape")];
+			float angle = Value(v, "Angle");
+			LightShape shape = (LightShape)(int)Value(v, "Shape");
 			Brush brush = shape == LightShape.Edge ? (Brush)new SolidBrush(color) : MakeLightBrush(light, high, low, angle, shape, v);
 			g.FillPath(brush, path);
 			brush.Dispose();
@@ -561,8 +569,8 @@ namespace C1.Util.VisualEffects
 		/// </summary>
 		private static Brush MakeLightBrush(RectangleF light, Color high, Color low, float angle, LightShape shape, float[] v)
 		{
-			LightGradient gradient = (LightGradient)(int)v[SmartPainter.GetPropertyIndex("Gradient")];
-			float focus = v[SmartPainter.GetPropertyIndex("Focus")];
+			LightGradient gradient = (LightGradient)(int)Value(v, "Gradient");
+			float focus = Value(v, "Focus");
 			if (shape == LightShape.Ellipse)
 			{
 				GraphicsPath spot = new GraphicsPath();
@@ -573,11 +581,11 @@ namespace C1.Util.VisualEffects
 				PathGradientBrush pb = new PathGradientBrush(spot);
 				spot.Dispose();
 				double a = (angle + 180) * Math.PI / 180;
-				float shift = v[SmartPainter.GetPropertyIndex("Shift")];
+				float shift = Value(v, "Shift");
 				pb.CenterPoint = new PointF(light.X + light.Width / 2 + (float)(shift * light.Width / 2 * Math.Cos(a)), light.Y + light.Height / 2 + (float)(shift * light.Height / 2 * Math.Sin(a)));
 				pb.CenterColor = high;
 				pb.SurroundColors = new Color[] { low };
-				float size = v[SmartPainter.GetPropertyIndex("Size")];
+				float size = Value(v, "Size");
 				pb.FocusScales = new PointF(size, size);
 				if (gradient == LightGradient.Triangular)
 					pb.SetBlendTriangularShape(focus);
@@ -585,7 +593,7 @@ namespace C1.Util.VisualEffects
 					pb.SetSigmaBellShape(focus);
 				return pb;
 			}
-			float scale = v[SmartPainter.GetPropertyIndex("Scale")];
+			float scale = Value(v, "Scale");
 			if (scale <= 0 || scale > 1)
 				scale = 1;
 			RectangleF tile = new RectangleF(light.X, light.Y, light.Width * scale, light.Height * scale);
