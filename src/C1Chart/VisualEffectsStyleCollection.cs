@@ -91,7 +91,7 @@ namespace C1.Win.C1Chart
 								if (m_chart.m_isWeb)
 									vc.ve.Core.Changed += new EventHandler(OnChartChanged);
 								else
-									m_chart.DisableEvents++;
+									m_chart.ChartChangedLockCount++;
 							}
 						}	
 					}			
@@ -115,7 +115,7 @@ namespace C1.Win.C1Chart
 						}
 					}
 					else
-						m_chart.DisableEvents--;
+						m_chart.ChartChangedLockCount--;
 				}
 				return obj; 
 			}

@@ -43,7 +43,6 @@ namespace C1.Win.C1ChartBase
 		protected Bitmap	m_dblBuffer;
 
 		internal int UpdateDepth;
-		internal int DisableEvents;
 		internal int m_editorsActive;
 		internal bool isDeserializing;
 		private bool m_deferStyleChange;

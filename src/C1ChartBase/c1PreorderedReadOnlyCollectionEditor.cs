@@ -119,7 +119,7 @@ namespace C1.Win.C1ChartBase
 				// Events stay disabled for the whole dialog on non-web charts; the counter is
 				// decremented after it closes so calls must stay paired.
 				if (!m_chart.m_isWeb)
-					m_chart.DisableEvents++;
+					m_chart.ChartChangedLockCount++;
 			}
 			object obj = base.EditValue (context, provider, value);
 			if (m_chart != null)
@@ -135,7 +135,7 @@ namespace C1.Win.C1ChartBase
 					}
 				}
 				else
-					m_chart.DisableEvents--;
+					m_chart.ChartChangedLockCount--;
 			}
 			return obj; 
 		}
