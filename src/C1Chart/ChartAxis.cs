@@ -2211,7 +2211,8 @@ namespace C1.Win.C1Chart
 				return;
 			}
 
-			if (this.GetCrossValue() != A_0)
+			// An automatic cross is turned off by any value, even one equal to the automatic one.
+			if (this.autoCross || this.GetCrossValue() != A_0)
 			{
 				// make certain we fall between the valid min/max values:
 				var other = this.GetAxesArea().AxisX();

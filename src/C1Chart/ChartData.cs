@@ -121,7 +121,8 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// True when any series has a hole in its X or Y values.
+		/// True when any series has a hole in its X or Y values, or is fitted with a curve
+		/// (SeriesCalculator.ack).
 		/// </summary>
 		internal bool _hasHoles()
 		{

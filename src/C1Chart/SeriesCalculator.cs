@@ -315,12 +315,12 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// True when the last check by a(xHole, yHole) found a hole, so the points must be drawn
-		/// in pieces.
+		/// True when the points must be handed back for drawing: the last check by a(xHole, yHole)
+		/// found a hole, so they are drawn in pieces, or the series is fitted with a curve.
 		/// </summary>
 		internal bool ack
 		{
-			get { return hasHoles; }
+			get { return hasHoles || series.FitType != FitTypeEnum.Line; }
 		}
 
 		/// <summary>

@@ -109,8 +109,8 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Tick values from minimum to maximum, one unit apart. When rounding is asked for (number
 		/// axes) the values sit on whole multiples of the unit and are rounded to the given
-		/// decimals; otherwise (time axes, values in days) they sit on whole units of the
-		/// calendar, for example on the first day of each month for a unit of a month.
+		/// decimals, or to those of the unit when it has more; otherwise (time axes, values in
+		/// days) they sit on whole units of the calendar, for example on the first day of each month for a unit of a month.
 		/// </summary>
 		internal static double[] a(double max, double min, double unit, int decimals, bool round)
 		{
@@ -130,6 +130,12 @@ namespace C1.Win.C1ChartBase
 					}
 					return (double[])values.ToArray(typeof(double));
 				}
+				// A value is never rounded coarser than the unit it steps by: 0.5 keeps one
+				// decimal, 0.25 two.
+				int unitDecimals = b(unit);
+				while (unitDecimals < 15 && Math.Abs(roundDecimals(unit, unitDecimals) - unit) > tolerance)
+					unitDecimals++;
+				decimals = Math.Max(decimals, unitDecimals);
 				double first = Math.Ceiling((min - tolerance) / unit) * unit;
 				long count = (long)Math.Floor((max - first + tolerance) / unit);
 				for (long i = 0; i <= count; i++)

@@ -216,18 +216,38 @@ namespace C1Chart.Tests
 		}
 
 		[Fact]
+		public void FractionalMinorUnitKeepsItsStep()
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			ControlTests.AddSeries(chart, "A", Color.Red, new double[] { 1, 2 }, new double[] { 1, 2 });
+			Axis axisY = chart.ChartArea.AxisY;
+			axisY.Min = 0;
+			axisY.Max = 10;
+			axisY.UnitMajor = 2;
+			axisY.UnitMinor = 0.5;
+			axisY.GridMinor.Visible = true;
+			axisY.GridMinor.Color = Color.Lime;
+			using (Bitmap bitmap = ControlTests.Draw(chart))
+			{
+				// a minor grid line every 0.5 between the major ones, not only at odd numbers
+				Assert.True(Lines(bitmap, ControlTests.PlotRect(chart), Color.Lime) >= 12);
+			}
+		}
+
+		[Fact]
 		public void OriginSetBeforeTheFirstPaintMovesTheOtherAxis()
 		{
 			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
-			ControlTests.AddSeries(chart, "A", Color.Red, new double[] { 1, 2, 3, 4, 5 }, new double[] { 10, 20, 30, 40, 50 });
-			chart.ChartArea.AxisX.Origin = 3;
+			ControlTests.AddSeries(chart, "A", Color.Red, new double[] { 1, 2, 3, 4, 5 }, new double[] { -8, 0, 10, 20, 30 });
+			// 0 is also the automatic cross value before the first layout
+			chart.ChartArea.AxisY.Origin = 0;
 			ControlTests.Draw(chart).Dispose();
 
-			// the Y axis crosses the X axis at 3, in the middle of the plot
-			Assert.False(chart.ChartArea.AxisX.AutoOrigin);
+			// the X axis crosses the Y axis at 0, above the plot's bottom
+			Assert.False(chart.ChartArea.AxisY.AutoOrigin);
 			int x = 0, y = 0;
-			chart.ChartGroups[0].DataCoordToCoord(3, 30, ref x, ref y);
-			Assert.InRange(chart.ChartArea.AxisY.GetAxisRect().Right, x - 2, x + 2);
+			chart.ChartGroups[0].DataCoordToCoord(3, 0, ref x, ref y);
+			Assert.InRange(chart.ChartArea.AxisX.GetAxisRect().Top, y - 2, y + 2);
 		}
 	}
 }

@@ -55,7 +55,6 @@ namespace C1Chart.Tests
 		{
 			C1Chart chart = MakeChart(Chart2DTypeEnum.XYPlot, new double[] { 0, 10, 10, 0 });
 			chart.ChartGroups[0].ChartData.SeriesList[0].FitType = FitTypeEnum.Spline;
-			chart.ChartGroups[0].ChartData.SeriesList[0].SymbolStyle.Shape = SymbolShapeEnum.Box;
 			chart.ChartArea.AxisY.Min = -5;
 			chart.ChartArea.AxisY.Max = 15;
 			Bitmap bmp = TypeChart.Draw(chart, "spline");
