@@ -71,11 +71,14 @@ namespace C1.Win.C1ChartBase
 		}
 
 		/// <summary>
-		/// Gets the entries laid out by the last layout, or null before the first one; a derived
-		/// legend builds its entries when this gives null.
+		/// Gets the entries laid out by the last layout, or null before the first one and while
+		/// the legend is hidden, as the layout then leaves it out; a derived legend builds its
+		/// entries when this gives null.
 		/// </summary>
 		protected virtual IChartSeriesInfo GetSeriesInfo()
 		{
+			if (!m_visible)
+				m_seriesInfo = null;
 			return m_seriesInfo;
 		}
 

@@ -523,11 +523,12 @@ namespace C1.Win.C1ChartBase
 		}
 
 		/// <summary>
-		/// Gets the region code of the part when the point lies on it, else 0.
+		/// Gets the region code of the part when the point lies on it, its right and bottom edge
+		/// included (the data mapping puts the plot's axis ends there), else 0.
 		/// </summary>
 		internal virtual int getRegionCode(int x, int y)
 		{
-			if (m_visible && _rect.Contains(x, y))
+			if (m_visible && x >= _rect.Left && x <= _rect.Right && y >= _rect.Top && y <= _rect.Bottom)
 				return m_gPointZ;
 			return 0;
 		}

@@ -47,6 +47,40 @@ namespace C1Chart.Tests
 		}
 
 		[Fact]
+		public void VisualEffects_OfAnElementSwitchOffAndOn()
+		{
+			C1Chart chart = Chart();
+			chart.Header.Text = "Title";
+			chart.Header.Style.BackColor = Color.Yellow;
+			chart.Header.Style.Opaque = true;
+			chart.VisualEffects.Enabled = true;
+			chart.VisualEffects.LoadPreset("Header", 4);
+			string lit = Pixels(TypeChart.Draw(chart, "effects-header"), chart);
+
+			chart.VisualEffects["Header"].Enabled = false;
+			Assert.False(chart.VisualEffects["Header"].Enabled);
+			string plain = Pixels(TypeChart.Draw(chart, "effects-header-off"), chart);
+			Assert.NotEqual(lit, plain);
+
+			chart.VisualEffects["Header"].Enabled = true;
+			Assert.True(chart.VisualEffects["Header"].Enabled);
+			Assert.Equal(lit, Pixels(TypeChart.Draw(chart, "effects-header-on"), chart));
+		}
+
+		/// <summary>
+		/// The colours of the header's pixels, in one string.
+		/// </summary>
+		private static string Pixels(Bitmap bmp, C1Chart chart)
+		{
+			Rectangle r = new Rectangle(chart.Header.Location, chart.Header.Size);
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			for (int x = r.Left; x < r.Right; x += 3)
+				for (int y = r.Top; y < r.Bottom; y += 3)
+					sb.Append(bmp.GetPixel(x, y).ToArgb()).Append(' ');
+			return sb.ToString();
+		}
+
+		[Fact]
 		public void VisualEffects_SettingsRoundTripThroughText()
 		{
 			C1Chart chart = Chart();

@@ -80,6 +80,12 @@ namespace C1Chart.Tests
 			Assert.True(chart.Legend.SeriesFromCoord(entry.X + entry.Width / 2, entry.Y + entry.Height / 2, ref group, ref series));
 			Assert.Equal(0, group);
 			Assert.Equal(1, series);
+
+			// a legend that isn't shown names no series
+			chart.Legend.Visible = false;
+			ControlTests.Draw(chart);
+			Assert.False(chart.Legend.SeriesFromCoord(entry.X + entry.Width / 2, entry.Y + entry.Height / 2, ref group, ref series));
+			Assert.Equal(Rectangle.Empty, chart.Legend.RectFromSeries(0, 1));
 		}
 	}
 }

@@ -92,6 +92,26 @@ namespace C1Chart.Tests
 		}
 
 		[Fact]
+		public void TooltipOverPointsOnThePlotEdges()
+		{
+			MouseChart chart = new MouseChart();
+			chart.ChartGroups[0].ChartData.SeriesList[0].Y.CopyDataIn(new double[] { 20, 30, 10, 40, 25 });
+			chart.ChartGroups[0].ChartData.SeriesList[0].TooltipText = "p{#IPOINT}";
+			chart.ToolTip.Enabled = true;
+			string text = null;
+			chart.ShowTooltip += delegate(object sender, ShowTooltipEventArgs e) { text = e.TooltipText; };
+			ControlTests.Draw(chart);
+
+			// the first point on the left edge, the third on the bottom, the last two on the right
+			// and top edges
+			for (int i = 0; i < 5; i++)
+			{
+				chart.MoveTo(chart.PointPixel(i));
+				Assert.Equal("p" + i, text);
+			}
+		}
+
+		[Fact]
 		public void TooltipOverALabelFillsItsTemplate()
 		{
 			MouseChart chart = new MouseChart();

@@ -171,6 +171,9 @@ namespace C1.Util.VisualEffects
 					int n = GetPropertyIndex(parameter);
 					if (n >= 0)
 						e.Values[n] = val;
+					// The Values getter writes the element's own flag back into its slot.
+					if (parameter == "Enabled")
+						e.Enabled = val != 0.0f;
 				}
 			}
 		}
