@@ -71,7 +71,7 @@ namespace C1Chart.Tests
 		}
 
 		[Fact]
-		public void FieldOfATableOfADataSetIsNamedAfterTheTable()
+		public void FieldOfATableOfADataSetIsNamedAfterTheTableAndFollowsItsRows()
 		{
 			DataSet set = new DataSet();
 			set.Tables.Add(NewTable());
@@ -81,6 +81,11 @@ namespace C1Chart.Tests
 			series.Y.DataField = set.Tables[0].TableName + ".Units";
 
 			Assert.Equal(new double[] { 10, 20, 30, 40 }, (double[])series.Y.CopyDataOut(typeof(double)));
+
+			// the table's rows are followed
+			set.Tables[0].Rows[1]["Units"] = 99;
+			set.Tables[0].Rows.RemoveAt(3);
+			Assert.Equal(new double[] { 10, 99, 30 }, (double[])series.Y.CopyDataOut(typeof(double)));
 		}
 
 		[Fact]

@@ -9,7 +9,7 @@ namespace C1.Win.C1Chart.DataBinding
 	internal class SeriesBinder
 	{
 		private C1Chart _chart;
-		private CurrencyManager _manager;
+		private ArrayList _managers = new ArrayList();
 
 		#region constructors
 		/// <summary>
@@ -109,17 +109,25 @@ namespace C1.Win.C1Chart.DataBinding
 
 		/// <summary>
 		/// Follows the rows of the chart's DataSource through the chart's BindingContext: the
-		/// arrays bound to its fields are filled now and again whenever its list changes.
+		/// arrays bound to its fields are filled now and again whenever its list, or a list it
+		/// holds (a table of a DataSet, read by fields named "List.Field"), changes.
 		/// </summary>
 		public void Attach()
 		{
-			if ( _manager != null )
-				_manager.ListChanged -= new ListChangedEventHandler( OnListChanged );
-			_manager = null;
+			foreach ( CurrencyManager manager in _managers )
+				manager.ListChanged -= new ListChangedEventHandler( OnListChanged );
+			_managers.Clear();
 			if ( _chart.DataSource != null )
 			{
-				_manager = (CurrencyManager)_chart.BindingContext[ _chart.DataSource, "" ];
-				_manager.ListChanged += new ListChangedEventHandler( OnListChanged );
+				CurrencyManager manager = (CurrencyManager)_chart.BindingContext[ _chart.DataSource, "" ];
+				_managers.Add( manager );
+				foreach ( PropertyDescriptor list in manager.GetItemProperties() )
+				{
+					if ( typeof( IList ).IsAssignableFrom( list.PropertyType ) )
+						_managers.Add( _chart.BindingContext[ _chart.DataSource, list.Name ] );
+				}
+				foreach ( CurrencyManager listManager in _managers )
+					listManager.ListChanged += new ListChangedEventHandler( OnListChanged );
 			}
 			FillAll();
 		}
