@@ -106,6 +106,18 @@ namespace C1Chart.Tests
 			return DialogResult.OK;
 		}
 
+		/// <summary>
+		/// Shows the table, as the dialog does, types two rows into it and closes it with OK.
+		/// </summary>
+		private static DialogResult TypeTwoRows(Form form)
+		{
+			form.Show();
+			DataTable table = (DataTable)((DataGridView)Find(form, typeof(DataGridView), null)).DataSource;
+			table.Rows.Add(1.0, 5.0);
+			table.Rows.Add(2.0, 6.0);
+			return DialogResult.OK;
+		}
+
 		private static void PickItem(Control control)
 		{
 			ListBox box = (ListBox)control;
@@ -144,6 +156,19 @@ namespace C1Chart.Tests
 			editedColumn = 1;
 			grid.Edit();
 			Assert.Equal(new double[] { 4, 7, 6 }, (double[])zone.PolygonData.Y.CopyDataOut());
+		}
+
+		[Fact]
+		public void DataEditorOfAnEmptySeriesAddsOnlyTheRowsTyped()
+		{
+			C1.Win.C1Chart.C1Chart chart = ControlTests.NewChart();
+			ChartDataSeries series = chart.ChartGroups[0].ChartData.SeriesList.AddNewSeries();
+			GridStandIn grid = new GridStandIn(series, "Y");
+			grid.OnDialog = new GridStandIn.DialogStep(TypeTwoRows);
+			grid.Edit();
+			// the grid's pending new row, never filled in, is not written back
+			Assert.Equal(new double[] { 1, 2 }, Values(series.X));
+			Assert.Equal(new double[] { 5, 6 }, Values(series.Y));
 		}
 
 		[Theory]

@@ -50,9 +50,18 @@ namespace C1.Win.C1Chart.DataEditor
 		{
 			get
 			{
-				// Commits the cell and the row being edited, a new row included.
+				// Commits the cell and the row being edited, a new row included, but drops a new
+				// row the user never filled in (Mono's grid keeps one pending).
 				grid.EndEdit();
-				BindingContext[table].EndCurrentEdit();
+				CurrencyManager manager = (CurrencyManager)BindingContext[table];
+				DataRowView current = manager.Position >= 0 ? manager.Current as DataRowView : null;
+				bool untouched = current != null && current.IsNew;
+				for (int c = 0; untouched && c < table.Columns.Count; c++)
+					untouched = current.Row.IsNull(c);
+				if (untouched)
+					manager.CancelCurrentEdit();
+				else
+					manager.EndCurrentEdit();
 				for (int c = 0; c < columns.Length; c++)
 				{
 					ExtraShapeList column = columns[c];
