@@ -121,15 +121,13 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// True when any series has a hole in its X or Y values, or is fitted with a curve
-		/// (SeriesCalculator.ack).
+		/// True when any series has a hole in its X or Y values.
 		/// </summary>
 		internal bool _hasHoles()
 		{
 			foreach (ChartDataSeries series in seriesList)
 			{
-				series.Calculator.a(hole, hole);
-				if (series.Calculator.ack)
+				if (series.Calculator.a(hole, hole))
 				{
 					return true;
 				}

@@ -302,9 +302,10 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Checks the X and Y values against the given hole values; ack tells the result.
+		/// Checks the X and Y values against the given hole values; true when one is a hole. ack
+		/// tells whether the points are then handed back for drawing.
 		/// </summary>
-		internal void a(double xHole, double yHole)
+		internal bool a(double xHole, double yHole)
 		{
 			Prepare();
 			hasHoles = false;
@@ -312,6 +313,7 @@ namespace C1.Win.C1Chart
 			{
 				hasHoles = IsHole(xValues[i], xHole) || IsHole(yValues[i], yHole);
 			}
+			return hasHoles;
 		}
 
 		/// <summary>

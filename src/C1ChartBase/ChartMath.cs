@@ -110,7 +110,8 @@ namespace C1.Win.C1ChartBase
 		/// Tick values from minimum to maximum, one unit apart. When rounding is asked for (number
 		/// axes) the values sit on whole multiples of the unit and are rounded to the given
 		/// decimals, or to those of the unit when it has more; otherwise (time axes, values in
-		/// days) they sit on whole units of the calendar, for example on the first day of each month for a unit of a month.
+		/// days) they sit on whole units of the calendar, for example on the first day of each
+		/// month for a unit of a month.
 		/// </summary>
 		internal static double[] a(double max, double min, double unit, int decimals, bool round)
 		{
