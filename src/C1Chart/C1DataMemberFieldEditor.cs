@@ -75,9 +75,8 @@ namespace C1.Win.C1Chart
 						}
 
 						edSvc.DropDownControl(this.lis);
-						// Clicking away without choosing returns the current selection, which may
-						// be null.
-						return this.lis.SelectedItem;
+						// Clicking away without choosing keeps the incoming value.
+						return this.lis.SelectedItem != null ? this.lis.SelectedItem : value;
 					}
 				}
 			}
