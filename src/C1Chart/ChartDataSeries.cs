@@ -129,7 +129,7 @@ namespace C1.Win.C1Chart
                 }
                 labelFormatter["#TEXT"] = this.Label;
                 labelFormatter["#ISERIES"] = seriesIndex;
-                for (int i = 0; i < PointData.Length; i++)
+                for (int i = 0; i < Length; i++)
                 {
                     // Only every Filter-th point gets a label, counting from point 0. With Filter
                     // 3, points 0, 3, 6 and so on are labelled.
@@ -137,7 +137,7 @@ namespace C1.Win.C1Chart
                     {
                         labelFormatter["#IPOINT"] = i;
                         // The index is checked against each array's own length, because the arrays
-                        // can differ in size from PointData. A token whose array is too short
+                        // can differ in size from the point count. A token whose array is too short
                         // keeps the value it had for an earlier point.
                         if (i < X.Length)
                         {
