@@ -141,12 +141,12 @@ namespace C1.Win.C1Chart
 		}
 		
 		/// <summary>
-		/// Does nothing while the group has no parent collection, for example a group made by the
-		/// internal constructor.
+		/// Does nothing while the group has no chart, for example a group made by the internal
+		/// constructor or one in a ChartGroups made without a chart.
 		/// </summary>
 		internal void RefreshChart()
 		{
-			if(m_chartGroups != null)
+			if(_chart != null)
 			{
 				// Marks the chart dirty before invalidating, so the repaint rebuilds the plot and
 				// does not reuse the old one.
