@@ -431,6 +431,8 @@ namespace C1.Win.C1Chart
 			if (_group == null)
 				return;
 			this.UpdateHighlight();
+			if (_chart == null)
+				return;
 			// Waits for any paint in progress before raising the event and repainting.
 			_chart.WaitOnPaint();
 			HighlightChangedEventArgs args = new HighlightChangedEventArgs(_group, _iSeries, _iPoint);
