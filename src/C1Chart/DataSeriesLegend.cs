@@ -143,9 +143,9 @@ namespace C1.Win.C1Chart
             foreach (SeriesInfoList.LegendEntry data in si)
             {
                 // The first entry with a matching pair wins. A trend line or point style entry
-                // holds its own collection index as itemIndex, so a pair can match a non-series
-                // entry listed earlier; when nothing matches, Rectangle.Empty is returned.
-                if (data.groupIndex == group && data.itemIndex == index)
+                // holds its own collection index as itemIndex, so only data series entries are
+                // compared; when nothing matches, Rectangle.Empty is returned.
+                if (data.groupIndex == group && data.itemIndex == index && (data.item is ChartDataSeries))
                 {
                     rect = data.rect; ;
                     break;
