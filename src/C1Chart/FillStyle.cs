@@ -132,6 +132,7 @@ namespace C1.Win.C1Chart {
 			m_gradientStyle = source.m_gradientStyle;
 			m_hatchStyle = source.m_hatchStyle;
 			m_image = source.m_image;
+			_ResetBrushes();
 		}
 
 		#endregion
