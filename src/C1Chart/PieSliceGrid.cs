@@ -386,7 +386,7 @@ namespace C1.Win.C1Chart
 			double tdist;
 			// Exploded 3D polygons for this pie can replace the result, but only when the point is
 			// not already a direct hit.
-			if (this.polys != null && dist != 0 && polys.Length > pIndex && polys[pIndex].a(xd, yd, dist, out si, out di, out tdist))
+			if (this.polys != null && dist != 0 && polys.Length > pIndex && polys[pIndex] != null && polys[pIndex].a(xd, yd, dist, out si, out di, out tdist))
 			{
 				start = GetIndex(si, di);
 				dist = tdist;
