@@ -59,7 +59,7 @@ namespace C1.Win.C1Chart
 						// them.
 						VisualEffectsDialog picker1 = new VisualEffectsDialog(picker.Core, context, this.GetChart(context.Instance));
 						this._winSvc.ShowDialog(picker1);
-						picker1.Dispose();
+						((System.IDisposable)picker1).Dispose();
 						// Notify change service that we've changed the value.
 						context.OnComponentChanged();
 					}
