@@ -442,6 +442,7 @@ namespace C1.Win.C1Chart
 			{
 				C1ChartDataConverter c1CDC = new C1ChartDataConverter( value );
 				m_value = c1CDC.DoubleVal;
+				NotifyChanges();
 			}
 		}
 
@@ -542,9 +543,12 @@ namespace C1.Win.C1Chart
 					n3++;
 			}
 
+			int lastText = -1;
 			for( n = 1; n < labelVectorLength; n++ )
 			{
-				if( ( labelTextVector[n - 1].Length > 0 && labelValueVector[n] == labelValueVector[n - 1] )
+				if( labelTextVector[n - 1].Length > 0 )
+					lastText = n - 1;
+				if( ( lastText >= 0 && labelValueVector[n] == labelValueVector[lastText] )
 					|| ( labelValueVector[n] < vectorMin || labelValueVector[n] > vectorMax || labelTextVector[n].Length == 0 ) )
 				{
 					n3++;
@@ -862,6 +866,7 @@ namespace C1.Win.C1Chart
 				// Detaching the owner lets the removed label be added to another axis.
 				vl.notifyClass = null;
 			}
+			NotifyChanges();
 		}
 
 		/// <summary>
