@@ -592,7 +592,7 @@ namespace C1.Win.C1Chart
 						{
 							new PointF(boundsTop.X   , boundsTop.Y),
 							new PointF(boundsTop.Right, boundsTop.Y),
-							new PointF(boundsTop.Left + deltaX, boundsTop.Bottom)
+							new PointF(boundsTop.Left + deltaXG1, boundsTop.Bottom)
 						};
 					m1 = new Matrix(rDown, pointsDown);
 					m.Translate(0, rect.Height);
