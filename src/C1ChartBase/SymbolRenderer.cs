@@ -151,10 +151,19 @@ namespace C1.Win.C1ChartBase
 			}
 			set 
 			{
-				// A live border pen is updated in place instead of being recreated.
+				// A live border pen is updated in place instead of being recreated; an empty
+				// color drops it, so the normal outline is drawn again.
 				if (!this.borderColor.Equals(value) && this.borderPen != null)
 				{
-					this.borderPen.Color = value;
+					if (value.IsEmpty)
+					{
+						this.borderPen.Dispose();
+						this.borderPen = null;
+					}
+					else
+					{
+						this.borderPen.Color = value;
+					}
 				}
 				this.borderColor = value;
 			}
@@ -567,7 +576,7 @@ namespace C1.Win.C1ChartBase
 					}
 					points = new Point[] {new Point(0, -(height + height)), new Point(halfBase, height), new Point(-halfBase, height)};
 					// Full height is 3h, the apex to base distance.
-					extent = 3 * height + ToPixelsFromFloat(pen.Width / 2f);
+					extent = 3 * System.Math.Abs(height) + ToPixelsFromFloat(pen.Width / 2f);
 				}
 				Point[] shapePoints = this.OffsetPoints(center);
 				if (this.borderPen == null)
