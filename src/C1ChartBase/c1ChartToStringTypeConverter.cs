@@ -160,7 +160,12 @@ namespace C1.Win.C1ChartBase
 																				 object value )
 		{
 			if( value is string )
-				return ObjFromString( context, (string)value );
+			{
+				object target = null;
+				if( context != null && context.PropertyDescriptor != null )
+					target = context.PropertyDescriptor.GetValue( context.Instance );
+				return ObjFromString( target, (string)value );
+			}
 			return base.ConvertFrom( context, culture, value );
 		}
 
