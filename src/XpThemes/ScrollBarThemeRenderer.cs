@@ -182,9 +182,9 @@ namespace C1.Win.XpThemes
 				Rectangle rc = new Rectangle(0, 0, rectangle.Width, rectangle.Height);
 				buffer = Graphics.FromImage(bmp);
 
-				// The part is drawn straight onto e, not into buffer, so bmp stays blank and the
-				// DrawImage copy paints that blank bitmap over the area.
-				DrawScrollBarPart(e, rc, orientation, state, drawthumb);
+				// The part is drawn into buffer at the origin, and DrawImage then copies bmp onto
+				// the requested area of e.
+				DrawScrollBarPart(buffer, rc, orientation, state, drawthumb);
 				e.DrawImage(bmp, rectangle, rc, GraphicsUnit.Pixel);
 			}
 			
