@@ -920,6 +920,7 @@ namespace C1.Win.C1Chart
 			C1Chart chart = this.Control as C1Chart;
 			VisualEffectsDialog dialog = new VisualEffectsDialog(chart.SmartPainterEngine, chart);
 			dialog.ShowDialog();
+			((System.IDisposable)dialog).Dispose();
 			this.RefreshChart();
 		}
 	}
