@@ -157,6 +157,20 @@ namespace C1Chart.Tests
 		}
 
 		[Fact]
+		public void GroupOfAChartlessCollectionTakesItsSettings()
+		{
+			ChartData data;
+			NewSeries(out data);
+			ChartGroup group = data.SeriesList[0].Group;
+
+			group.Visible = false;
+			data.HighLight.SeriesIndex = 0;
+
+			Assert.False(group.Visible);
+			Assert.Equal(0, data.HighLight.SeriesIndex);
+		}
+
+		[Fact]
 		public void RemovedSeriesLeavesTheGroup()
 		{
 			ChartData data;

@@ -72,6 +72,9 @@ namespace C1Chart.Tests
 		{
 			C1.Win.C1Chart.C1Chart chart = LabelTests.NewChart();
 			ControlTests.AddSeries(chart, "S1", Color.Red, new double[] { 1, 2, 3 }, new double[] { 5, 6, 7 });
+			// the two trend lines of S0 are listed between S0 and S1
+			chart.ChartGroups[0].ChartData.TrendsList.Add(new TrendLine());
+			chart.ChartGroups[0].ChartData.TrendsList.Add(new TrendLine());
 			chart.Legend.Visible = true;
 			ControlTests.Draw(chart);
 
