@@ -1,221 +1,163 @@
-namespace C1.Win.C1Chart.DataBinding
-{
-	using System;
-	using System.Collections;
-	using System.ComponentModel;
-	using System.Windows.Forms;
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Drawing;
 
-	// simple data binding helper
-	internal class SeriesBinder
-	{
-		private C1Chart _chart;
-		private ArrayList _managers = new ArrayList();
 
-		#region constructors
+namespace C1.Win.C1Chart.DataBinding {
+	/// <summary>
+	/// Design-time helpers for listing bindable fields and data sources and for placing drop-down
+	/// forms.
+	/// </summary>
+	internal class DataBindingHelper {
 		/// <summary>
-		/// The binder works on this chart only; every bind goes through BindCore.
+		/// Returns the bindable field names of the specified data source.
 		/// </summary>
-		public SeriesBinder( C1Chart chart )
-		{
-            _chart = chart;
-		}
-		#endregion
-	
-		#region data binding methods
-
-		// binds a single y field to the data source
-		public void BindSingleField( object dataSource, string xList, string yList ) 
-		{ 
-			this.BindCore( dataSource, xList, new string[] { yList }, DataBindingFlags.Default, null ); 
-		}
-
-		// binds y fields to the data source with enumerated x values
-		public void BindFieldArray( object dataSource, string[] yLists ) 
-		{ 
-            this.BindCore( dataSource, null, yLists, DataBindingFlags.Default, null ); 
-        }
-
-		// binds y fields to the data source with a common x field
-		public void BindFieldsToX( object dataSource, string xList, string[] yLists ) 
-		{ 
-            this.BindCore( dataSource, xList, yLists, DataBindingFlags.Default, null ); 
-        }
-
-		// binds x and y fields to the data source
-		public void BindCore( object dataSource, string xList, string[] yLists, 
-			DataBindingFlags flags, System.Drawing.Color[] barColors ) 
-		{ 
-			C1Chart chart = _chart;
-			ChartGroup group = chart.ChartGroups[0];
-			ChartDataSeriesCollection seriesCollection = group.ChartData.SeriesList;
-
-			// use the second group if requested
-			if ( (flags & DataBindingFlags.Use2Group) > 0 )
-			{
-				group = chart.ChartGroups[1];
-				seriesCollection = group.ChartData.SeriesList;
-			}
-
-			// if it is not requested to keep data then reset it
-			if ( (flags & DataBindingFlags.KeepData) == 0 )
-                group.ChartData.SeriesList.Clear();
-
-			// set data source
-			chart.DataSource = dataSource;
-			bool autoX = xList == null || xList.Length == 0;
-			int nlists = 0;
-			if ( yLists != null )
-				nlists = yLists.Length;
-
-			// set series (x-y) data fields
-			if ( (flags & DataBindingFlags.Combine) > 0 )
-			{
-				// Combine puts every field into one series, mapping up to four names onto Y, Y1,
-				// Y2 and Y3. For example, three names fill Y, Y1 and Y2 and leave Y3 unbound;
-				// names beyond four are ignored.
-				ChartDataSeries ptd = seriesCollection.AddNewSeries();
-				if ( autoX )
-					ptd.AutoEnumerate = true;
-				else
-					ptd.X.DataField = xList;
-				if ( nlists >= 1 )
-					ptd.Y.DataField = yLists[0];
-				if ( nlists >= 2 )
-					ptd.Y1.DataField = yLists[1];
-				if ( nlists >= 3 )
-					ptd.Y2.DataField = yLists[2];
-				if ( nlists >= 4 )
-					ptd.Y3.DataField = yLists[3];
-			}
-			else
-			{
-				// Each y name becomes its own series, labelled with the field name. barColors are
-				// applied by index only where a colour exists, so a shorter colour array leaves
-				// the later series uncoloured.
-				for ( int i=0; i<nlists; i++ ) 
-				{
-					ChartDataSeries ptd = seriesCollection.AddNewSeries();
-					ptd.Label = yLists[i];
-					if ( autoX )
-						ptd.AutoEnumerate = true;
-					else
-						ptd.X.DataField = xList;
-					ptd.Y.DataField = yLists[i];
-					if ( barColors != null && i < barColors.Length )
-						ptd.FillStyle.Color1 = barColors[i];
+		/// <param name="ctrl">The bound control.</param>
+		/// <param name="dataSource">The data source object, or null to use the control's own data source.</param>
+		/// <returns>The field names, or null if there are none.</returns>
+		public static string[] GetBindableColumns(Control ctrl, object dataSource) {
+			ArrayList list = new ArrayList();
+			if (ctrl != null) {
+				PropertyDescriptorCollection pdParentColl = TypeDescriptor.GetProperties(ctrl);
+				PropertyDescriptor pdParent = pdParentColl["DataSource"];
+				if (pdParent != null) {
+					// A null dataSource falls back to the control's own DataSource property value.
+					object ds = (dataSource != null) ? dataSource : pdParent.GetValue(ctrl);
+					if (ds != null) {
+						// An empty data member asks the binding context for the list of the source
+						// itself.
+						CurrencyManager cm = (CurrencyManager)ctrl.BindingContext[ds, ""];
+						if (cm != null) {
+							try {
+								PropertyDescriptorCollection pdc = cm.GetItemProperties();
+								foreach (PropertyDescriptor pd in pdc) {
+									try {
+										// Only single, double, date, 16/32/64-bit integer, string
+										// and decimal fields are listed. Other types are treated
+										// as possible nested lists and searched one level down.
+										if (pd.PropertyType == typeof(System.Single)
+											|| pd.PropertyType == typeof(System.Double)
+											|| pd.PropertyType == typeof(System.DateTime)
+											|| pd.PropertyType == typeof(System.Int16)
+											|| pd.PropertyType == typeof(System.Int32)
+											|| pd.PropertyType == typeof(System.Int64)
+											|| pd.PropertyType == typeof(System.String)
+											|| pd.PropertyType == typeof(System.Decimal)) {
+											list.Add(pd.DisplayName);
+										} else {
+											// The nested member path is the parent's display name,
+											// giving entries such as "Parent.Child".
+											CurrencyManager cm2 = (CurrencyManager)ctrl.BindingContext[ds, pd.DisplayName];
+											PropertyDescriptorCollection pdc2 = cm2.GetItemProperties();
+											foreach (PropertyDescriptor pd2 in pdc2) {
+												if (pd2.PropertyType == typeof(System.Single)
+													|| pd2.PropertyType == typeof(System.Double)
+													|| pd2.PropertyType == typeof(System.DateTime)
+													|| pd2.PropertyType == typeof(System.Int16)
+													|| pd2.PropertyType == typeof(System.Int32)
+													|| pd2.PropertyType == typeof(System.Int64)
+													|| pd2.PropertyType == typeof(System.String)
+													|| pd2.PropertyType == typeof(System.Decimal)) {
+													list.Add(pd.DisplayName + "." + pd2.DisplayName);
+												}
+											}
+										}
+									} catch {
+										// If the nested lookup throws, a scalar field is still
+										// listed under its own name; others are dropped.
+										if (pd.PropertyType == typeof(System.Single)
+											|| pd.PropertyType == typeof(System.Double)
+											|| pd.PropertyType == typeof(System.DateTime)
+											|| pd.PropertyType == typeof(System.Int16)
+											|| pd.PropertyType == typeof(System.Int32)
+											|| pd.PropertyType == typeof(System.Int64)
+											|| pd.PropertyType == typeof(System.String)
+											|| pd.PropertyType == typeof(System.Decimal)) {
+											list.Add(pd.DisplayName);
+										}
+									}
+								}
+							} catch {
+								// Any failure reading the top-level properties discards all fields
+								// found so far.
+								list.Clear();
+							}
+						}
+					}
 				}
 			}
+			// Callers get null rather than an empty array when nothing qualifies.
+			if (list.Count > 0) {
+				return (string[])list.ToArray(typeof(string));
+			} else return null;
 		}
 
 		/// <summary>
-		/// Follows the rows of the chart's DataSource through the chart's BindingContext: the
-		/// arrays bound to its fields are filled now and again whenever its list, or a list it
-		/// holds (a table of a DataSet, read by fields named "List.Field"), changes.
+		/// Returns the standard values of the control's DataSource property.
 		/// </summary>
-		public void Attach()
-		{
-			foreach ( CurrencyManager manager in _managers )
-				manager.ListChanged -= new ListChangedEventHandler( OnListChanged );
-			_managers.Clear();
-			if ( _chart.DataSource != null )
-			{
-				CurrencyManager manager = (CurrencyManager)_chart.BindingContext[ _chart.DataSource, "" ];
-				_managers.Add( manager );
-				foreach ( PropertyDescriptor list in manager.GetItemProperties() )
-				{
-					if ( typeof( IList ).IsAssignableFrom( list.PropertyType ) )
-						_managers.Add( _chart.BindingContext[ _chart.DataSource, list.Name ] );
+		/// <param name="ctrl">The bound control.</param>
+		/// <param name="context">The context object.</param>
+		/// <returns>The data sources, or null if there are none.</returns>
+		public static object[] GetDataSourceValues(Control ctrl, ITypeDescriptorContext context) {
+			ArrayList list = new ArrayList();
+			if (ctrl != null) {
+				PropertyDescriptorCollection pdParentColl = TypeDescriptor.GetProperties(ctrl);
+				PropertyDescriptor pdParent = pdParentColl["DataSource"];
+				if (pdParent != null) {
+					// Candidates come from the DataSource property's type converter, so the
+					// context decides what is offered.
+					ICollection sources = pdParent.Converter.GetStandardValues(context);
+					if (sources != null) {
+						list.AddRange(sources);
+					}
 				}
-				foreach ( CurrencyManager listManager in _managers )
-					listManager.ListChanged += new ListChangedEventHandler( OnListChanged );
 			}
-			FillAll();
-		}
-
-		private void OnListChanged( object sender, ListChangedEventArgs e )
-		{
-			FillAll();
-		}
-
-		// fills every bound array of every series of the chart
-		private void FillAll()
-		{
-			foreach ( ChartGroup group in _chart.ChartGroups.ChartGroupsCollection )
-			{
-				foreach ( ChartDataSeries series in group.ChartData.SeriesList )
-				{
-					Fill( series.X );
-					Fill( series.Y );
-					Fill( series.Y1 );
-					Fill( series.Y2 );
-					Fill( series.Y3 );
-				}
+			if (list.Count > 0) {
+				return (object[])list.ToArray(typeof(object));
+			} else {
+				return null;
 			}
 		}
 
 		/// <summary>
-		/// Copies the values of the array's DataField from every row of its chart's DataSource
-		/// into the array, in the field's own type (object values where a row holds none, so they
-		/// are holes). A field the source lacks leaves the array empty. An unbound array, or one
-		/// whose chart has no DataSource, keeps its values.
+		/// Ensure that the passed in Form does not extend past the
+		/// bounds of the working area for the monitor and that it is
+		/// aligned with the specified control.
 		/// </summary>
-		public static void Fill( ChartDataArray array )
-		{
-			ChartGroup group = array.Owner._group;
-			if ( array.DataField.Length == 0 || group == null || group._chart == null || group._chart.DataSource == null )
-				return;
+		/// <param name="alignCtl">
+		/// Control to align the newly located form with.
+		/// </param>
+		/// <param name="theForm">The form object.</param>
+		public static void PositionDropDownForm(Control alignCtl, Form theForm) {
+			if (alignCtl != null) {
+				// The form first opens directly below the control's bottom-left corner.
+				theForm.Location = alignCtl.PointToScreen(new Point(0, alignCtl.Height));
+				Rectangle rcWorkArea = Screen.GetWorkingArea(alignCtl);
 
-			C1Chart chart = group._chart;
-			CurrencyManager manager = (CurrencyManager)chart.BindingContext[ chart.DataSource, "" ];
-			PropertyDescriptor field = manager.GetItemProperties()[ array.DataField ];
-			// "List.Field", as GetBindableColumns names the fields of a DataSet's tables, is read
-			// from that list.
-			int dot = array.DataField.LastIndexOf( '.' );
-			if ( field == null && dot > 0 && manager.GetItemProperties()[ array.DataField.Substring( 0, dot ) ] != null )
-			{
-				manager = (CurrencyManager)chart.BindingContext[ chart.DataSource, array.DataField.Substring( 0, dot ) ];
-				field = manager.GetItemProperties()[ array.DataField.Substring( dot + 1 ) ];
-			}
-			Array values = null;
-			if ( field != null )
-			{
-				IList rows = manager.List;
-				object[] items = new object[ rows.Count ];
-				bool typed = true;
-				for ( int i=0; i<items.Length; i++ )
-				{
-					items[i] = field.GetValue( rows[i] );
-					if ( items[i] == null || items[i] is DBNull )
-						typed = false;
-				}
-				values = items;
-				if ( typed )
-				{
-					values = Array.CreateInstance( field.PropertyType, items.Length );
-					Array.Copy( items, values, items.Length );
+				// adjust the left side of the form if it extends past the working area
+				Point loc = theForm.Location;
+				// Left is corrected before right; a form wider than the work area ends up flush
+				// with the right edge.
+				if (loc.X < rcWorkArea.Left)
+					theForm.Location = new Point(rcWorkArea.Left, theForm.Location.Y);
+
+				// now adjust the right side
+				loc = theForm.Location;
+				if (loc.X + theForm.Size.Width > rcWorkArea.Right)
+					theForm.Location = new Point(rcWorkArea.Right - theForm.Size.Width, theForm.Location.Y);
+
+				// now adjust the bottom by moving it up
+				loc = theForm.Location;
+				// When it overflows the bottom, the form flips to sit just above the control
+				// instead of being clipped. For example, a control at screen Y 700 with a form
+				// height of 200 places the form at Y 500.
+				if (loc.Y + theForm.Size.Height > rcWorkArea.Bottom) {
+					Point parentLoc = alignCtl.PointToScreen(new Point(0, 0));
+					theForm.Location = new Point(theForm.Location.X, parentLoc.Y - theForm.Size.Height);
 				}
 			}
-			array.CopyDataIn( values );
-		}
-		#endregion
-	}
-
-	internal class BindingOptions
-	{
-		int _count;
-		string columnName = "";
-		string dataMember = "YValues";
-		string label = "";
-
-		public BindingOptions()
-		{
-		}
-	}
-
-	internal class BindingMarker
-	{
-		public BindingMarker()
-		{
 		}
 	}
 }
