@@ -1440,7 +1440,7 @@ namespace C1.Win.C1Chart
 		}
 		#endregion
 
-		#region Files and data binding (owned by the files and binding issues)
+		#region Files and data binding
 		/// <summary>
 		/// Unbinds every value array of every series; the values already read stay.
 		/// </summary>
