@@ -251,9 +251,9 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Sets the axis to the window the bar shows; with A_0 the chart is told to redraw.
+		/// Sets the axis to the window the bar shows; with notify the chart is told to redraw.
 		/// </summary>
-		internal void a(bool A_0)
+		internal void a(bool notify)
 		{
 			if (this.axis == null || !this.IsVisible)
 				return;
@@ -262,7 +262,7 @@ namespace C1.Win.C1Chart
 			// the axis has computed it; before that a change only asks for a new layout.
 			if (this.min == this.max)
 			{
-				if (A_0)
+				if (notify)
 				{
 					this.NotifyAxis();
 					return;
@@ -276,22 +276,22 @@ namespace C1.Win.C1Chart
 			double start = this.min + this.value * span * (1 - this.scale);
 			this.axis.SetRangeInternal(start, start + span * this.scale);
 			this.axis.ComputeRange((Graphics)null);
-			if (A_0)
+			if (notify)
 				this.axis.NotifyChanges();
 		}
 
 		/// <summary>
 		/// Sets the rectangle the bar is drawn in.
 		/// </summary>
-		internal void a(Rectangle A_0)
+		internal void a(Rectangle rect)
 		{
-			this.bounds = A_0;
+			this.bounds = rect;
 		}
 
 		/// <summary>
 		/// Draws the bar: arrow buttons at both ends, the track and the thumb.
 		/// </summary>
-		internal void b(Graphics A_0)
+		internal void b(Graphics g)
 		{
 			if (this.bounds.Width <= 0 || this.bounds.Height <= 0)
 				return;
@@ -304,22 +304,22 @@ namespace C1.Win.C1Chart
 			{
 				if (this.themeRenderer == null)
 					this.themeRenderer = new ScrollBarThemeRenderer(this.parent);
-				this.themeRenderer.DrawTrack(A_0, track, orientation, ScrollBarPart.Normal, false);
-				this.themeRenderer.DrawScrollBarPart(A_0, first, orientation, ScrollBarPart.Normal, false);
+				this.themeRenderer.DrawTrack(g, track, orientation, ScrollBarPart.Normal, false);
+				this.themeRenderer.DrawScrollBarPart(g, first, orientation, ScrollBarPart.Normal, false);
 				// The last argument picks the down/right arrow of the theme.
-				this.themeRenderer.DrawScrollBarPart(A_0, second, orientation, ScrollBarPart.Normal, true);
-				this.themeRenderer.DrawThumbButton(A_0, thumb, orientation, ScrollBarPart.Normal);
+				this.themeRenderer.DrawScrollBarPart(g, second, orientation, ScrollBarPart.Normal, true);
+				this.themeRenderer.DrawThumbButton(g, thumb, orientation, ScrollBarPart.Normal);
 				return;
 			}
 
 			using (Brush brush = new HatchBrush(HatchStyle.Percent50, SystemColors.ControlLightLight, SystemColors.Control))
 			{
-				A_0.FillRectangle(brush, track);
+				g.FillRectangle(brush, track);
 			}
-			ControlPaint.DrawScrollButton(A_0, first, this.aae ? ScrollButton.Up : ScrollButton.Left, ButtonState.Normal);
-			ControlPaint.DrawScrollButton(A_0, second, this.aae ? ScrollButton.Down : ScrollButton.Right, ButtonState.Normal);
+			ControlPaint.DrawScrollButton(g, first, this.aae ? ScrollButton.Up : ScrollButton.Left, ButtonState.Normal);
+			ControlPaint.DrawScrollButton(g, second, this.aae ? ScrollButton.Down : ScrollButton.Right, ButtonState.Normal);
 			if (thumb.Width > 0 && thumb.Height > 0)
-				ControlPaint.DrawButton(A_0, thumb, ButtonState.Normal);
+				ControlPaint.DrawButton(g, thumb, ButtonState.Normal);
 		}
 
 		/// <summary>
@@ -432,13 +432,13 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Moves the window by A_0 in Value units toward the low pixel end when A_1 is set.
+		/// Moves the window by delta in Value units toward the low pixel end when towardLowEnd is set.
 		/// </summary>
-		void Step(double A_0, bool A_1)
+		void Step(double delta, bool towardLowEnd)
 		{
-			if (A_1 == this.Forward())
-				A_0 = -A_0;
-			this.Value = this.value + A_0;
+			if (towardLowEnd == this.Forward())
+				delta = -delta;
+			this.Value = this.value + delta;
 		}
 
 		#endregion
@@ -534,15 +534,15 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// True when A_0 is one of the keys ScrollKeys names for this bar: Left/Right on a
+		/// True when key is one of the keys ScrollKeys names for this bar: Left/Right on a
 		/// horizontal bar and Up/Down on a vertical one for Arrows.
 		/// </summary>
-		bool IsScrollKey(Keys A_0)
+		bool IsScrollKey(Keys key)
 		{
 			if (this.axis == null || !this.axis.HasScrollKeys())
 				return false;
 
-			switch (A_0)
+			switch (key)
 			{
 				case Keys.Left:
 				case Keys.Right:

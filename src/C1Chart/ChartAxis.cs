@@ -201,9 +201,9 @@ namespace C1.Win.C1Chart
 			Initialize();
 		}
 
-		internal ChartAxis(AxisIdEnum A_0)
+		internal ChartAxis(AxisIdEnum whichAxis)
 		{
-			axisId = A_0;
+			axisId = whichAxis;
 
 			Initialize();
 		}
@@ -211,12 +211,12 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Axis Constructor
 		/// </summary>
-		public ChartAxis(baseChartStyle A_0, PlotAxesArea A_1, AxisIdEnum A_2)
-			: base(A_0, (iChartRect)A_1)
+		public ChartAxis(baseChartStyle style, PlotAxesArea owner, AxisIdEnum whichAxis)
+			: base(style, (iChartRect)owner)
 		{
 			this.m_ChartStyle.Border.BorderStyle = C1ChartBase.BorderStyleEnum.None;
-			axisId = A_2;
-			AxisIdEnum id = A_2;
+			axisId = whichAxis;
+			AxisIdEnum id = whichAxis;
 
 			switch (id)
 			{
@@ -279,60 +279,60 @@ namespace C1.Win.C1Chart
 
 		#region Internal Methods
 
-		internal void CopyFrom(ChartAxis A_0)
+		internal void CopyFrom(ChartAxis source)
 		{
-			base.Assign(A_0);
+			base.Assign(source);
 
-			this.plotRect = A_0.plotRect;
-			this.lineWidth = A_0.lineWidth;
-			this.isReversed = A_0.isReversed;
-			this.showMode = A_0.showMode;
-			this.autoMaximum = A_0.autoMaximum;
-			this.autoMinimum = A_0.autoMinimum;
-			this.autoMajorUnit = A_0.autoMajorUnit;
-			this.autoMinorUnit = A_0.autoMinorUnit;
-			this.autoCompass = A_0.autoCompass;
-			this.majorTickMarks = A_0.majorTickMarks;
-			this.minorTickMarks = A_0.minorTickMarks;
-			this.tickLabels = A_0.tickLabels;
-			this.annotation = A_0.annotation;
-			this.dataMinimum = A_0.dataMinimum;
-			this.dataMaximum = A_0.dataMaximum;
-			this.maximum = A_0.maximum;
-			this.minimum = A_0.minimum;
-			this.majorUnit = A_0.majorUnit;
-			this.minorUnit = A_0.minorUnit;
-			this.barBase = A_0.barBase;
-			this.exponent = A_0.exponent;
-			this.decimals = A_0.decimals;
-			this.isVisibleAxis = A_0.isVisibleAxis;
+			this.plotRect = source.plotRect;
+			this.lineWidth = source.lineWidth;
+			this.isReversed = source.isReversed;
+			this.showMode = source.showMode;
+			this.autoMaximum = source.autoMaximum;
+			this.autoMinimum = source.autoMinimum;
+			this.autoMajorUnit = source.autoMajorUnit;
+			this.autoMinorUnit = source.autoMinorUnit;
+			this.autoCompass = source.autoCompass;
+			this.majorTickMarks = source.majorTickMarks;
+			this.minorTickMarks = source.minorTickMarks;
+			this.tickLabels = source.tickLabels;
+			this.annotation = source.annotation;
+			this.dataMinimum = source.dataMinimum;
+			this.dataMaximum = source.dataMaximum;
+			this.maximum = source.maximum;
+			this.minimum = source.minimum;
+			this.majorUnit = source.majorUnit;
+			this.minorUnit = source.minorUnit;
+			this.barBase = source.barBase;
+			this.exponent = source.exponent;
+			this.decimals = source.decimals;
+			this.isVisibleAxis = source.isVisibleAxis;
 
-			if (A_0.majorGrid != null)
+			if (source.majorGrid != null)
 			{
-				this.majorGrid = A_0.majorGrid;
+				this.majorGrid = source.majorGrid;
 				this.majorGrid.a((iNotifyChanges)this);
 			}
 
-			if (A_0.minorGrid != null)
+			if (source.minorGrid != null)
 			{
-				this.minorGrid = A_0.minorGrid;
+				this.minorGrid = source.minorGrid;
 				this.minorGrid.a((iNotifyChanges)this);
 			}
 
-			this.symbolFont = A_0.symbolFont;
+			this.symbolFont = source.symbolFont;
 
-			this.valueLabels.copyItems(A_0.valueLabels);
-			this.annotationMethod = A_0.annotationMethod;
-			this.isLogScale = A_0.isLogScale;
+			this.valueLabels.copyItems(source.valueLabels);
+			this.annotationMethod = source.annotationMethod;
+			this.isLogScale = source.isLogScale;
 
-			this.logBase = A_0.logBase;
+			this.logBase = source.logBase;
 
-			this.autoCross = A_0.autoCross;
-			this.crossValue = A_0.crossValue;
+			this.autoCross = source.autoCross;
+			this.crossValue = source.crossValue;
 
-			if (A_0.scrollBar != null)
+			if (source.scrollBar != null)
 			{
-				this.scrollBar = A_0.scrollBar;
+				this.scrollBar = source.scrollBar;
 				this.scrollBar.Axis = this;
 				this.scrollBar.j();
 			}
@@ -465,12 +465,12 @@ namespace C1.Win.C1Chart
 				return this._width;
 		}
 
-		internal void SetLength(int A_0)
+		internal void SetLength(int length)
 		{
 			if (this.IsInverted())
-				this._height = A_0;
+				this._height = length;
 			else
-				this._width = A_0;
+				this._width = length;
 		}
 
 		internal bool IsFilledArea()
@@ -480,9 +480,9 @@ namespace C1.Win.C1Chart
 				(this.GetChartGroups().HasChartType(Chart2DTypeEnum.Radar) && this.GetChartGroups()[0].Radar.Filled);
 		}
 
-		internal void SetOwner(PlotAxesArea A_0)
+		internal void SetOwner(PlotAxesArea owner)
 		{
-			base.a((iChartRect)A_0);
+			base.a((iChartRect)owner);
 			this.ComputeRange((Graphics)null);
 		}
 
@@ -491,9 +491,9 @@ namespace C1.Win.C1Chart
 			return this.m_ChartStyle.Rotation;
 		}
 
-		internal void SetRotation(C1.Util.Styles.RotationEnum A_0)
+		internal void SetRotation(C1.Util.Styles.RotationEnum rotation)
 		{
-			this.m_ChartStyle.Rotation = A_0;
+			this.m_ChartStyle.Rotation = rotation;
 		}
 
 		internal ChartAxis GetPairedAxis()
@@ -564,21 +564,21 @@ namespace C1.Win.C1Chart
 		/// Padding for bar charts: 1.25 percent of the range per bar slot, scaled by cluster width;
 		/// with one point a 0..1 range first becomes -1..1.
 		/// </summary>
-		private double GetBarPadding(ChartGroup A_0)
+		private double GetBarPadding(ChartGroup group)
 		{
 			int i = 0;
 
-			if (A_0.ChartType == Chart2DTypeEnum.Bar)
+			if (group.ChartType == Chart2DTypeEnum.Bar)
 			{
-				for (int j = 0; j < A_0.ChartData.SeriesList.Count; j++)
+				for (int j = 0; j < group.ChartData.SeriesList.Count; j++)
 				{
-					if (A_0.ChartData[j].Display != SeriesDisplayEnum.Exclude && i < A_0.ChartData[j].PointData.Length)
-						i = A_0.ChartData[j].PointData.Length;
+					if (group.ChartData[j].Display != SeriesDisplayEnum.Exclude && i < group.ChartData[j].PointData.Length)
+						i = group.ChartData[j].PointData.Length;
 				}
 			}
 
 			if (i > 1)
-				return (this.maximum - this.minimum) / i * A_0.Bar.ClusterWidth * 0.0125;
+				return (this.maximum - this.minimum) / i * group.Bar.ClusterWidth * 0.0125;
 			else if (i == 1)
 			{
 				if (this.minimum == 0 && this.maximum == 1)
@@ -614,10 +614,10 @@ namespace C1.Win.C1Chart
 
 		/// <summary>
 		/// Picks the major and minor tick units from how many labels of the measured width fit on
-		/// the axis; A_1 marks time formatting, A_2 is its format string and A_3 the smallest time
+		/// the axis; timeFormat marks time formatting, format is its format string and timeUnit the smallest time
 		/// unit.
 		/// </summary>
-		private void ComputeUnits(Graphics A_0, bool A_1, string A_2, double A_3)
+		private void ComputeUnits(Graphics g, bool timeFormat, string format, double timeUnit)
 		{
 			if (this.autoMajorUnit || this.autoMinorUnit)
 			{
@@ -634,26 +634,26 @@ namespace C1.Win.C1Chart
 
 				// Without a Graphics one is created from the chart only for measuring and is
 				// disposed again once the sizes are known.
-				if (A_0 == null)
+				if (g == null)
 				{
 					if (this.GetChart() != null)
 					{
 						try
 						{
-							A_0 = this.GetChart().CreateGraphics();
+							g = this.GetChart().CreateGraphics();
 						}
 						catch
 						{
-							A_0 = null;
+							g = null;
 						}
 
-						if (A_0 != null)
+						if (g != null)
 							ownsGraphics = true;
 					}
 				}
 
 				// If nothing can be measured the whole range becomes one major unit.
-				if (A_0 == null)
+				if (g == null)
 				{
 					this.majorUnit = (range);
 				}
@@ -662,10 +662,10 @@ namespace C1.Win.C1Chart
 					SizeF maxSize;
 					SizeF minSize;
 
-					if (A_1)
+					if (timeFormat)
 					{
-						maxSize = A_0.MeasureString(this.annotation.getAnnoFormatString(this.maximum, this.isLogScale ? this.logBase : -1), this.m_ChartStyle.Font);
-						minSize = A_0.MeasureString(this.annotation.getAnnoFormatString(this.minimum, this.isLogScale ? this.logBase : -1), this.m_ChartStyle.Font);
+						maxSize = g.MeasureString(this.annotation.getAnnoFormatString(this.maximum, this.isLogScale ? this.logBase : -1), this.m_ChartStyle.Font);
+						minSize = g.MeasureString(this.annotation.getAnnoFormatString(this.minimum, this.isLogScale ? this.logBase : -1), this.m_ChartStyle.Font);
 					}
 					else
 					{
@@ -682,20 +682,20 @@ namespace C1.Win.C1Chart
 							// range/100*e, about 2.7 percent, since the exact ends are not what is
 							// shown.
 							var margin = range / 100 * Math.E;
-							maxSize = A_0.MeasureString(this.annotation.getAnnoFormatString(System.Math.Round(this.maximum - margin, digits)), this.m_ChartStyle.Font);
-							minSize = A_0.MeasureString(this.annotation.getAnnoFormatString(System.Math.Round(this.minimum + margin, digits)), this.m_ChartStyle.Font);
+							maxSize = g.MeasureString(this.annotation.getAnnoFormatString(System.Math.Round(this.maximum - margin, digits)), this.m_ChartStyle.Font);
+							minSize = g.MeasureString(this.annotation.getAnnoFormatString(System.Math.Round(this.minimum + margin, digits)), this.m_ChartStyle.Font);
 						}
 						else
 						{
-							maxSize = A_0.MeasureString(this.annotation.getAnnoFormatString(System.Math.Round(this.maximum, digits)), this.m_ChartStyle.Font);
-							minSize = A_0.MeasureString(this.annotation.getAnnoFormatString(System.Math.Round(this.minimum, digits)), this.m_ChartStyle.Font);
+							maxSize = g.MeasureString(this.annotation.getAnnoFormatString(System.Math.Round(this.maximum, digits)), this.m_ChartStyle.Font);
+							minSize = g.MeasureString(this.annotation.getAnnoFormatString(System.Math.Round(this.minimum, digits)), this.m_ChartStyle.Font);
 						}
 					}
 
 					if (ownsGraphics)
 					{
-						A_0.Dispose();
-						A_0 = null;
+						g.Dispose();
+						g = null;
 						ownsGraphics = false;
 					}
 
@@ -766,13 +766,13 @@ namespace C1.Win.C1Chart
 					{
 						range /= count;
 
-						if (A_1)
+						if (timeFormat)
 						{
 							// A time interval is never made smaller than the time unit.
-							if (range < A_3)
-								majorUnit = A_3;
+							if (range < timeUnit)
+								majorUnit = timeUnit;
 							else
-								majorUnit = C1ChartBase.o.a(range, (C1ChartBase.AnnotationFormatEnum)this.GetAnnotationFormat(), A_2);
+								majorUnit = C1ChartBase.o.a(range, (C1ChartBase.AnnotationFormatEnum)this.GetAnnotationFormat(), format);
 						}
 						else
 						{
@@ -810,13 +810,13 @@ namespace C1.Win.C1Chart
 
 		/// <summary>
 		/// Computes minimum, maximum and tick units for a rectangular axis, or hands off to
-		/// ComputeCircularRange for polar and radar charts; A_0 may be null.
+		/// ComputeCircularRange for polar and radar charts; g may be null.
 		/// </summary>
-		internal void ComputeRange(Graphics A_0)
+		internal void ComputeRange(Graphics g)
 		{
 			if (this.IsPolarOrRadar())
 			{
-				this.ComputeCircularRange(A_0);
+				this.ComputeCircularRange(g);
 				return;
 			}
 
@@ -960,7 +960,7 @@ namespace C1.Win.C1Chart
 				range = this.maximum - this.minimum;
 				// ComputeUnits can overwrite majorUnit, so the alignment below has to run after it
 				// and use the new value.
-				this.ComputeUnits(A_0, timeFormat, format, timeUnit); // note: majorUnit will change during these calcs if it's auto
+				this.ComputeUnits(g, timeFormat, format, timeUnit); // note: majorUnit will change during these calcs if it's auto
 
 				// Time and value-label axes skip this alignment because their ticks do not lie on
 				// plain multiples of majorUnit.
@@ -1023,7 +1023,7 @@ namespace C1.Win.C1Chart
 						this.maximum = (this.maximum + padding);
 					// Units are computed again because padding has changed the range they were
 					// based on.
-					this.ComputeUnits(A_0, timeFormat, format, timeUnit);
+					this.ComputeUnits(g, timeFormat, format, timeUnit);
 				}
 				else if (this.GetChartGroups().HasChartType(Chart2DTypeEnum.HiLoOpenClose) || this.GetChartGroups().HasChartType(Chart2DTypeEnum.Candle))
 				{
@@ -1037,7 +1037,7 @@ namespace C1.Win.C1Chart
 
 					if (this.autoMaximum)
 						this.maximum = (this.maximum + this.minorUnit);
-					this.ComputeUnits(A_0, timeFormat, format, timeUnit);
+					this.ComputeUnits(g, timeFormat, format, timeUnit);
 				}
 			}
 			else if (this.IsXAxis() && this.isLogScale)
@@ -1100,7 +1100,7 @@ namespace C1.Win.C1Chart
 		/// Range and units for a polar or radar axis: the polar X axis always runs from 0 to the
 		/// circular maximum.
 		/// </summary>
-		private void ComputeCircularRange(Graphics A_0)
+		private void ComputeCircularRange(Graphics g)
 		{
 			bool xAxis = this.IsXAxis();
 
@@ -1147,14 +1147,14 @@ namespace C1.Win.C1Chart
 			{
 				bool ownsGraphics = false;
 
-				if (A_0 == null && this.GetChart() != null)
+				if (g == null && this.GetChart() != null)
 				{
-					A_0 = this.GetChart().CreateGraphics();
-					if (A_0 != null)
+					g = this.GetChart().CreateGraphics();
+					if (g != null)
 						ownsGraphics = true;
 				}
 
-				if (A_0 == null)
+				if (g == null)
 				{
 					this.majorUnit = (range);
 				}
@@ -1165,8 +1165,8 @@ namespace C1.Win.C1Chart
 
 					if (!this.tickLabels.Equals(TickLabelsEnum.None))
 					{
-						maxSize = A_0.MeasureString(this.annotation.getAnnoFormatString(this.maximum), this.m_ChartStyle.Font);
-						minSize = A_0.MeasureString(this.annotation.getAnnoFormatString(this.minimum), this.m_ChartStyle.Font);
+						maxSize = g.MeasureString(this.annotation.getAnnoFormatString(this.maximum), this.m_ChartStyle.Font);
+						minSize = g.MeasureString(this.annotation.getAnnoFormatString(this.minimum), this.m_ChartStyle.Font);
 					}
 					else
 					{
@@ -1176,8 +1176,8 @@ namespace C1.Win.C1Chart
 
 					if (ownsGraphics)
 					{
-						A_0.Dispose();
-						A_0 = null;
+						g.Dispose();
+						g = null;
 						ownsGraphics = false;
 					}
 
@@ -1291,53 +1291,53 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Folds A_2 into the running extreme A_1; A_3 picks the maximum. NaN and hole values are
+		/// Folds value into the running extreme; isMaximum picks the maximum. NaN and hole values are
 		/// skipped, and on a rectangular log axis non-positive values never start or lower the
 		/// minimum.
 		/// </summary>
-		private double UpdateExtreme(ChartGroup A_0, double A_1, double A_2, bool A_3)
+		private double UpdateExtreme(ChartGroup group, double extreme, double value, bool isMaximum)
 		{
-			if (!Double.IsNaN(A_2) && !A_0.ChartData.IsHole(A_2))
+			if (!Double.IsNaN(value) && !group.ChartData.IsHole(value))
 			{
-				if (Double.IsNaN(A_1))
+				if (Double.IsNaN(extreme))
 				{
 					if (this.isLogScale && this.IsCartesian())
 					{
-						if (A_2 > 0)
-							A_1 = A_2;
+						if (value > 0)
+							extreme = value;
 					}
 					else
 					{
-						A_1 = A_2;
+						extreme = value;
 					}
 				}
-				else if (A_3)
+				else if (isMaximum)
 				{
-					if (A_2 > A_1)
-						A_1 = A_2;
+					if (value > extreme)
+						extreme = value;
 				}
-				else if (A_2 < A_1)
+				else if (value < extreme)
 				{
 					if (this.isLogScale && this.IsCartesian())
 					{
-						if (A_2 > 0)
-							A_1 = A_2;
+						if (value > 0)
+							extreme = value;
 					}
 					else
 					{
-						A_1 = A_2;
+						extreme = value;
 					}
 				}
 			}
 
-			return A_1;
+			return extreme;
 		}
 
 		/// <summary>
-		/// Returns the data maximum (A_0 true) or minimum for this axis; extremes for all axes are
+		/// Returns the data maximum (isMaximum true) or minimum for this axis; extremes for all axes are
 		/// worked out once and cached in the axes area layout until it is reset to null.
 		/// </summary>
-		private double GetDataExtreme(bool A_0)
+		private double GetDataExtreme(bool isMaximum)
 		{
 			double value = double.NaN;
 
@@ -1463,19 +1463,19 @@ namespace C1.Win.C1Chart
 			switch (id)
 			{
 				case AxisIdEnum.X:
-					if (A_0)
+					if (isMaximum)
 						value = extremes.b;
 					else
 						value = extremes.a;
 					break;
 				case AxisIdEnum.Y:
-					if (A_0)
+					if (isMaximum)
 						value = extremes.d;
 					else
 						value = extremes.c;
 					break;
 				case AxisIdEnum.Y2:
-					if (A_0)
+					if (isMaximum)
 						value = extremes.f;
 					else
 						value = extremes.wg;
@@ -1504,14 +1504,14 @@ namespace C1.Win.C1Chart
 
 		#region  Methods
 
-		protected override int GetContentWidth(Graphics A_0, int A_1)
+		protected override int GetContentWidth(Graphics g, int height)
 		{
-			return base.GetContentWidth(A_0, A_1);
+			return base.GetContentWidth(g, height);
 		}
 
-		protected override int GetContentHeight(Graphics A_0, int A_1)
+		protected override int GetContentHeight(Graphics g, int width)
 		{
-			var height = base.GetContentHeight(A_0, A_1);
+			var height = base.GetContentHeight(g, width);
 
 			return height;
 		}
@@ -1541,21 +1541,21 @@ namespace C1.Win.C1Chart
 				return StringAlignment.Center;
 		}
 
-		internal void SetVerticalAlignment(StringAlignment A_0)
+		internal void SetVerticalAlignment(StringAlignment alignment)
 		{
-			if (A_0 == StringAlignment.Near)
+			if (alignment == StringAlignment.Near)
 				this.Style.VerticalAlignment = C1.Util.Styles.AlignVertEnum.Bottom;
-			else if (A_0 == StringAlignment.Far)
+			else if (alignment == StringAlignment.Far)
 				this.Style.VerticalAlignment = C1.Util.Styles.AlignVertEnum.Top;
 			else
 				this.Style.VerticalAlignment = C1.Util.Styles.AlignVertEnum.Center;
 		}
 
-		internal void SetHorizontalAlignment(StringAlignment A_0)
+		internal void SetHorizontalAlignment(StringAlignment alignment)
 		{
-			if (A_0 == StringAlignment.Near)
+			if (alignment == StringAlignment.Near)
 				this.Style.HorizontalAlignment = C1.Util.Styles.AlignHorzEnum.Near;
-			else if (A_0 == StringAlignment.Far)
+			else if (alignment == StringAlignment.Far)
 				this.Style.HorizontalAlignment = C1.Util.Styles.AlignHorzEnum.Far;
 			else
 				this.Style.HorizontalAlignment = C1.Util.Styles.AlignHorzEnum.Center;
@@ -1569,12 +1569,12 @@ namespace C1.Win.C1Chart
 				return this.GetHorizontalAlignment();
 		}
 
-		internal void SetAlignment(StringAlignment A_0)
+		internal void SetAlignment(StringAlignment alignment)
 		{
 			if (this.IsHorizontalCompass())
-				this.SetVerticalAlignment(A_0);
+				this.SetVerticalAlignment(alignment);
 			else
-				this.SetHorizontalAlignment(A_0);
+				this.SetHorizontalAlignment(alignment);
 		}
 
 		internal void RotateNext()
@@ -1597,13 +1597,13 @@ namespace C1.Win.C1Chart
 			this.SetRotation(values[i]);
 		}
 
-		internal void ToggleCompass(bool A_0)
+		internal void ToggleCompass(bool inverted)
 		{
 			var compass = (CompassEnum)this.m_compass;
 			StringAlignment alignment = this.GetAlignment();
 			var previous = compass;
 
-			if (A_0.Equals(this.IsXAxis()))
+			if (inverted.Equals(this.IsXAxis()))
 			{
 				if (compass == CompassEnum.North)
 				{
@@ -1650,26 +1650,26 @@ namespace C1.Win.C1Chart
 		/// With no owner the value is only stored; otherwise an explicit maximum switches off
 		/// automatic selection.
 		/// </summary>
-		public void SetMaximum(double A_0)
+		public void SetMaximum(double max)
 		{
 			if (this.m_owner == null)
 			{
-				this.maximum = A_0;
+				this.maximum = max;
 				return;
 			}
 
 			this.autoMaximum = false;
 
-			if (this.maximum != A_0)
+			if (this.maximum != max)
 			{
-				// With the scroll bar shown the maximum is only a scroll position: Value = (A_0 -
+				// With the scroll bar shown the maximum is only a scroll position: Value = (max -
 				// span*Scale - Min) / span / (1-Scale), and values outside the bar's range are
 				// ignored.
 				if (this.scrollBar.IsVisible)
 				{
-					if (A_0 >= this.scrollBar.Min && A_0 <= this.scrollBar.Max)
+					if (max >= this.scrollBar.Min && max <= this.scrollBar.Max)
 					{
-						var start = A_0 - (scrollBar.Max - scrollBar.Min) * scrollBar.Scale;
+						var start = max - (scrollBar.Max - scrollBar.Min) * scrollBar.Scale;
 						this.scrollBar.Value = (start - scrollBar.Min) / (scrollBar.Max - scrollBar.Min) / (1 - scrollBar.Scale);
 					}
 				}
@@ -1679,19 +1679,19 @@ namespace C1.Win.C1Chart
 					// width, or one log factor apart; the width is limited so it cannot run past
 					// double.MinValue. The range is 0..0 until it is first computed, and then
 					// there is no minimum to drag yet.
-					if (A_0 <= this.minimum && this.minimum != this.maximum)
+					if (max <= this.minimum && this.minimum != this.maximum)
 					{
 						if (this.isLogScale)
-							this.minimum = (A_0 / this.logBase);
-						else if (A_0 > double.MinValue + (this.maximum - this.minimum))
-							this.minimum = (A_0 - (this.maximum - this.minimum));
+							this.minimum = (max / this.logBase);
+						else if (max > double.MinValue + (this.maximum - this.minimum))
+							this.minimum = (max - (this.maximum - this.minimum));
 						else
 							this.minimum = (double.MinValue);
 
 						this.autoMinimum = false;
 					}
 
-					this.maximum = A_0;
+					this.maximum = max;
 					this.ComputeRange((Graphics)null);
 					this.NotifyChanges();
 				}
@@ -1703,25 +1703,25 @@ namespace C1.Win.C1Chart
 			return this.minimum;
 		}
 
-		public void SetMinimum(double A_0)
+		public void SetMinimum(double min)
 		{
 			if (this.m_owner == null)
 			{
-				this.minimum = A_0;
+				this.minimum = min;
 				return;
 			}
 
 			this.autoMinimum = false;
 
-			if (this.minimum != A_0)
+			if (this.minimum != min)
 			{
 				if (this.scrollBar.IsVisible)
 				{
-					if (A_0 >= this.scrollBar.Min && A_0 <= this.scrollBar.Max)
+					if (min >= this.scrollBar.Min && min <= this.scrollBar.Max)
 					{
-						// Scroll position for a new minimum: (A_0 - Min) / ((Max - Min) * (1 -
+						// Scroll position for a new minimum: (min - Min) / ((Max - Min) * (1 -
 						// Scale)).
-						var position = A_0 - this.scrollBar.Min;
+						var position = min - this.scrollBar.Min;
 						position /= (this.scrollBar.Max - this.scrollBar.Min) * (1 - this.scrollBar.Scale);
 						this.scrollBar.Value = position;
 					}
@@ -1731,19 +1731,19 @@ namespace C1.Win.C1Chart
 					// A minimum at or above the maximum pushes the maximum up by the old width, or
 					// one log factor, without passing double.MaxValue; not while the range is
 					// still 0..0, not computed yet.
-					if (A_0 >= this.maximum && this.minimum != this.maximum)
+					if (min >= this.maximum && this.minimum != this.maximum)
 					{
 						if (this.isLogScale)
-							this.maximum = (A_0 * this.logBase);
-						else if (A_0 < double.MaxValue - (this.maximum - this.minimum))
-							this.maximum = (A_0 + (this.maximum - this.minimum));
+							this.maximum = (min * this.logBase);
+						else if (min < double.MaxValue - (this.maximum - this.minimum))
+							this.maximum = (min + (this.maximum - this.minimum));
 						else
 							this.maximum = (double.MaxValue);
 
 						this.autoMaximum = false;
 					}
 
-					this.minimum = A_0;
+					this.minimum = min;
 					this.ComputeRange((Graphics)null);
 
 					this.NotifyChanges();
@@ -1756,13 +1756,13 @@ namespace C1.Win.C1Chart
 			return new ArgumentException(C1.Util.Localization.ControlLocalizer.GetString("Arrays cannot be used for min and max axis values"));
 		}
 
-		public void SetRange(double A_0, double A_1)
+		public void SetRange(double min, double max)
 		{
 			this.autoMinimum = false;
 			this.autoMaximum = false;
 
-			this.minimum = A_0;
-			this.maximum = A_1;
+			this.minimum = min;
+			this.maximum = max;
 
 			this.ComputeRange((Graphics)null);
 			this.NotifyChanges();
@@ -1771,45 +1771,45 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Sets both bounds as fixed without recomputing or notifying; the caller does that.
 		/// </summary>
-		internal void SetRangeInternal(double A_0, double A_1)
+		internal void SetRangeInternal(double min, double max)
 		{
 			this.autoMinimum = false;
 			this.autoMaximum = false;
 
-			this.minimum = A_0;
-			this.maximum = A_1;
+			this.minimum = min;
+			this.maximum = max;
 		}
 
-		public void SetRangeValues(object A_0, object A_1)
+		public void SetRangeValues(object minValue, object maxValue)
 		{
 			double max = 0.0, min = 0.0;
 
-			if (A_0 == null)
+			if (minValue == null)
 			{
 				min = this.minimum;
 			}
 			else
 			{
-				if (A_0 is System.Array)
+				if (minValue is System.Array)
 					throw ArrayRangeException();
 
-				var converter = new C1ChartDataConverter(A_0);
+				var converter = new C1ChartDataConverter(minValue);
 
 				min = converter.DoubleVal;
 
 				this.autoMinimum = false;
 			}
 
-			if (A_1 == null)
+			if (maxValue == null)
 			{
 				max = this.maximum;
 			}
 			else
 			{
-				if (A_1 is System.Array)
+				if (maxValue is System.Array)
 					throw ArrayRangeException();
 
-				var converter = new C1ChartDataConverter(A_1);
+				var converter = new C1ChartDataConverter(maxValue);
 
 				max = converter.DoubleVal;
 
@@ -1833,24 +1833,24 @@ namespace C1.Win.C1Chart
 			this.NotifyChanges();
 		}
 
-		public object GetMinimumAs(Type A_0)
+		public object GetMinimumAs(Type targetType)
 		{
-			if (A_0 == null)
-				A_0 = typeof(double);
+			if (targetType == null)
+				targetType = typeof(double);
 
 			C1ChartDataConverter converter = new C1ChartDataConverter(this.minimum);
 
-			return converter.a(A_0);
+			return converter.a(targetType);
 		}
 
-		public object GetMaximumAs(Type A_0)
+		public object GetMaximumAs(Type targetType)
 		{
-			if (A_0 == null)
-				A_0 = typeof(double);
+			if (targetType == null)
+				targetType = typeof(double);
 
 			C1ChartDataConverter converter = new C1ChartDataConverter(this.maximum);
 
-			return converter.a(A_0);
+			return converter.a(targetType);
 		}
 
 		private Type GetDataType()
@@ -1899,9 +1899,9 @@ namespace C1.Win.C1Chart
 			return this.annotation.AnnotationRotation;
 		}
 
-		public void SetAnnotationRotation(int A_0)
+		public void SetAnnotationRotation(int rotation)
 		{
-			this.annotation.AnnotationRotation = A_0;
+			this.annotation.AnnotationRotation = rotation;
 			this.NotifyChanges();
 		}
 
@@ -1910,9 +1910,9 @@ namespace C1.Win.C1Chart
 			return (FormatEnum)this.annotation.AnnoFormat;
 		}
 
-		public virtual void SetAnnotationFormat(FormatEnum A_0)
+		public virtual void SetAnnotationFormat(FormatEnum format)
 		{
-			this.annotation.AnnoFormat = (C1ChartBase.AnnotationFormatEnum)A_0;
+			this.annotation.AnnoFormat = (C1ChartBase.AnnotationFormatEnum)format;
 			this.NotifyChanges();
 		}
 
@@ -1921,9 +1921,9 @@ namespace C1.Win.C1Chart
 			return this.annotation.AnnoFormatString;
 		}
 
-		public virtual void SetAnnotationFormatString(string A_0)
+		public virtual void SetAnnotationFormatString(string formatString)
 		{
-			this.annotation.AnnoFormatString = A_0;
+			this.annotation.AnnoFormatString = formatString;
 			this.NotifyChanges();
 		}
 
@@ -1932,10 +1932,10 @@ namespace C1.Win.C1Chart
 			return this.lineWidth;
 		}
 
-		public void SetLineWidth(int A_0)
+		public void SetLineWidth(int width)
 		{
-			if (A_0 > 0)
-				this.lineWidth = A_0;
+			if (width > 0)
+				this.lineWidth = width;
 			else
 				this.lineWidth = 1;
 
@@ -1947,9 +1947,9 @@ namespace C1.Win.C1Chart
 			return this.isReversed;
 		}
 
-		public void SetReversed(bool A_0)
+		public void SetReversed(bool reversed)
 		{
-			this.isReversed = A_0;
+			this.isReversed = reversed;
 			this.NotifyChanges();
 		}
 
@@ -1965,10 +1965,10 @@ namespace C1.Win.C1Chart
 			return this.majorUnit;
 		}
 
-		public void SetMajorUnit(double A_0)
+		public void SetMajorUnit(double unit)
 		{
 			// Before an owner is set the unit is stored but does not turn off automatic selection.
-			this.majorUnit = A_0;
+			this.majorUnit = unit;
 
 			if (this.m_owner != null)
 			{
@@ -1985,9 +1985,9 @@ namespace C1.Win.C1Chart
 			return this.minorUnit;
 		}
 
-		public void SetMinorUnit(double A_0)
+		public void SetMinorUnit(double unit)
 		{
-			this.minorUnit = A_0;
+			this.minorUnit = unit;
 
 			if (this.m_owner != null)
 			{
@@ -2001,9 +2001,9 @@ namespace C1.Win.C1Chart
 			return this.autoMajorUnit;
 		}
 
-		public void SetAutoMajorUnit(bool A_0)
+		public void SetAutoMajorUnit(bool auto)
 		{
-			this.autoMajorUnit = A_0;
+			this.autoMajorUnit = auto;
 			this.NotifyChanges();
 		}
 
@@ -2012,9 +2012,9 @@ namespace C1.Win.C1Chart
 			return this.autoMinorUnit;
 		}
 
-		public void SetAutoMinorUnit(bool A_0)
+		public void SetAutoMinorUnit(bool auto)
 		{
-			this.autoMinorUnit = A_0;
+			this.autoMinorUnit = auto;
 			this.NotifyChanges();
 		}
 
@@ -2023,19 +2023,19 @@ namespace C1.Win.C1Chart
 			return this.autoMaximum;
 		}
 
-		public void SetAutoMaximum(bool A_0)
+		public void SetAutoMaximum(bool auto)
 		{
 			if (this.m_owner == null)
 			{
-				this.autoMaximum = A_0;
+				this.autoMaximum = auto;
 				return;
 			}
 
-			if (A_0 != this.autoMaximum)
+			if (auto != this.autoMaximum)
 			{
-				this.autoMaximum = A_0;
+				this.autoMaximum = auto;
 				// Clearing an automatic flag keeps the current bound; only setting it recomputes.
-				if (A_0)
+				if (auto)
 				{
 					this.ComputeRange((Graphics)null);
 					this.NotifyChanges();
@@ -2048,18 +2048,18 @@ namespace C1.Win.C1Chart
 			return this.autoMinimum;
 		}
 
-		public void SetAutoMinimum(bool A_0)
+		public void SetAutoMinimum(bool auto)
 		{
 			if (this.m_owner == null)
 			{
-				this.autoMinimum = A_0;
+				this.autoMinimum = auto;
 				return;
 			}
 
-			if (A_0 != this.autoMinimum)
+			if (auto != this.autoMinimum)
 			{
-				this.autoMinimum = A_0;
-				if (A_0)
+				this.autoMinimum = auto;
+				if (auto)
 				{
 					this.ComputeRange((Graphics)null);
 					this.NotifyChanges();
@@ -2072,9 +2072,9 @@ namespace C1.Win.C1Chart
 			return this.majorTickMarks;
 		}
 
-		public void SetMajorTickMarks(TickMarksEnum A_0)
+		public void SetMajorTickMarks(TickMarksEnum tickMarks)
 		{
-			this.majorTickMarks = A_0;
+			this.majorTickMarks = tickMarks;
 			this.NotifyChanges();
 		}
 
@@ -2083,9 +2083,9 @@ namespace C1.Win.C1Chart
 			return this.minorTickMarks;
 		}
 
-		public void SetMinorTickMarks(TickMarksEnum A_0)
+		public void SetMinorTickMarks(TickMarksEnum tickMarks)
 		{
-			this.minorTickMarks = A_0;
+			this.minorTickMarks = tickMarks;
 			this.NotifyChanges();
 		}
 
@@ -2094,9 +2094,9 @@ namespace C1.Win.C1Chart
 			return this.tickLabels;
 		}
 
-		public void SetTickLabels(TickLabelsEnum A_0)
+		public void SetTickLabels(TickLabelsEnum labels)
 		{
-			this.tickLabels = A_0;
+			this.tickLabels = labels;
 			this.NotifyChanges();
 		}
 
@@ -2105,10 +2105,10 @@ namespace C1.Win.C1Chart
 			return this.majorGrid;
 		}
 
-		public void SetMajorGrid(ChartGridStyle A_0)
+		public void SetMajorGrid(ChartGridStyle grid)
 		{
-			A_0.a((iNotifyChanges)this);
-			this.majorGrid = A_0;
+			grid.a((iNotifyChanges)this);
+			this.majorGrid = grid;
 			this.NotifyChanges();
 		}
 
@@ -2117,10 +2117,10 @@ namespace C1.Win.C1Chart
 			return this.minorGrid;
 		}
 
-		public void SetMinorGrid(ChartGridStyle A_0)
+		public void SetMinorGrid(ChartGridStyle grid)
 		{
-			A_0.a((iNotifyChanges)this);
-			this.minorGrid = A_0;
+			grid.a((iNotifyChanges)this);
+			this.minorGrid = grid;
 			this.NotifyChanges();
 		}
 
@@ -2129,9 +2129,9 @@ namespace C1.Win.C1Chart
 			return this.annotationMethod;
 		}
 
-		public void SetAnnotationMethod(AnnotationMethodEnum A_0)
+		public void SetAnnotationMethod(AnnotationMethodEnum method)
 		{
-			this.annotationMethod = A_0;
+			this.annotationMethod = method;
 			this.NotifyChanges();
 		}
 
@@ -2148,17 +2148,17 @@ namespace C1.Win.C1Chart
 			return this.isLogScale;
 		}
 
-		public void SetLogScale(bool A_0)
+		public void SetLogScale(bool logScale)
 		{
 			if (this.m_owner == null)
 			{
-				this.isLogScale = A_0;
+				this.isLogScale = logScale;
 				return;
 			}
 
-			if (this.isLogScale != A_0)
+			if (this.isLogScale != logScale)
 			{
-				this.isLogScale = A_0;
+				this.isLogScale = logScale;
 
 				if (!this.IsPolarOrRadar())
 				{
@@ -2203,16 +2203,16 @@ namespace C1.Win.C1Chart
 			return this.crossValue;
 		}
 
-		public void SetCrossValue(double A_0)
+		public void SetCrossValue(double value)
 		{
 			if (this.m_owner == null)
 			{
-				this.crossValue = A_0;
+				this.crossValue = value;
 				return;
 			}
 
 			// An automatic cross is turned off by any value, even one equal to the automatic one.
-			if (this.autoCross || this.GetCrossValue() != A_0)
+			if (this.autoCross || this.GetCrossValue() != value)
 			{
 				// make certain we fall between the valid min/max values:
 				var other = this.GetAxesArea().AxisX();
@@ -2222,10 +2222,10 @@ namespace C1.Win.C1Chart
 
 				// A cross value outside the other axis's range is ignored once that range is known;
 				// it is 0..0 until the first layout, and the layout skips a value outside it.
-				if (other.GetMinimum() == other.GetMaximum() || (A_0 >= other.GetMinimum() && A_0 <= other.GetMaximum()))
+				if (other.GetMinimum() == other.GetMaximum() || (value >= other.GetMinimum() && value <= other.GetMaximum()))
 				{
 					this.autoCross = false;
-					this.crossValue = A_0;
+					this.crossValue = value;
 					this.NotifyChanges();
 				}
 			}
@@ -2236,17 +2236,17 @@ namespace C1.Win.C1Chart
 			return this.autoCross;
 		}
 
-		public void SetAutoCross(bool A_0)
+		public void SetAutoCross(bool auto)
 		{
 			if (this.m_owner == null)
 			{
-				this.autoCross = A_0;
+				this.autoCross = auto;
 				return;
 			}
 
-			if (this.autoCross != A_0)
+			if (this.autoCross != auto)
 			{
-				this.autoCross = A_0;
+				this.autoCross = auto;
 				this.NotifyChanges();
 			}
 		}
@@ -2256,9 +2256,9 @@ namespace C1.Win.C1Chart
 			return this.showMode;
 		}
 
-		internal void SetShowMode(int A_0)
+		internal void SetShowMode(int mode)
 		{
-			this.showMode = A_0;
+			this.showMode = mode;
 		}
 
 		/// <summary>
@@ -2281,11 +2281,11 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Before an owner exists, false resets to automatic (0); afterwards it forces hidden (-1).
 		/// </summary>
-		public void SetShown(bool A_0)
+		public void SetShown(bool shown)
 		{
 			if (this.m_owner == null)
 			{
-				if (A_0)
+				if (shown)
 					this.showMode = +1;
 				else
 					this.showMode = 0;
@@ -2293,7 +2293,7 @@ namespace C1.Win.C1Chart
 				return;
 			}
 
-			if (A_0)
+			if (shown)
 			{
 				if (this.showMode <= 0)
 					this.showMode = +1;
@@ -2312,10 +2312,10 @@ namespace C1.Win.C1Chart
 			return (CompassEnum)this.Compass;
 		}
 
-		public void SetCompass(CompassEnum A_0)
+		public void SetCompass(CompassEnum compass)
 		{
 			this.autoCompass = false;
-			this.Compass = (BaseCompassEnum)(A_0);
+			this.Compass = (BaseCompassEnum)(compass);
 		}
 
 		/// <summary>
@@ -2500,10 +2500,10 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Sets the axis thickness A_0 and fixes the compass; North and West move their inner edge
+		/// Sets the axis thickness and fixes the compass; North and West move their inner edge
 		/// so the outer edge stays where it was.
 		/// </summary>
-		internal void LayoutAxis(int A_0)
+		internal void LayoutAxis(int thickness)
 		{
 			if (!this.IsCartesian())
 				return;
@@ -2544,37 +2544,37 @@ namespace C1.Win.C1Chart
 			switch (this.m_compass)
 			{
 				case BaseCompassEnum.North:
-					this.plotRect.Y += (A_0 - (this._height));
-					this._height = (A_0);
+					this.plotRect.Y += (thickness - (this._height));
+					this._height = (thickness);
 					break;
 
 				case BaseCompassEnum.South:
 					edge = this._bottom;
-					this._height = (A_0);
+					this._height = (thickness);
 					this._bottom = (edge);
 					break;
 
 				case BaseCompassEnum.East:
-					this._width = (A_0);
+					this._width = (thickness);
 					break;
 
 				case BaseCompassEnum.West:
-					this.plotRect.X += (A_0 - (this._width));
+					this.plotRect.X += (thickness - (this._width));
 					edge = this._right;
-					this._width = (A_0);
+					this._width = (thickness);
 					this._right = (edge);
 					break;
 			}
 		}
 
-		public override void AutoPosition(Graphics A_0, Rectangle A_1)
+		public override void AutoPosition(Graphics g, Rectangle cr)
 		{
 			// An axis with no data, marked by double.MinValue, takes no space.
 			this.isVisibleAxis = this.GetDataExtreme(true) != double.MinValue;
 
 			if (!this.isVisibleAxis)
 			{
-				this.m_location = (A_1.Location);
+				this.m_location = (cr.Location);
 				this.m_size = (Size.Empty);
 				return;
 			}
@@ -2634,15 +2634,15 @@ namespace C1.Win.C1Chart
 					this.CorrectCompass();
 			}
 
-			base.AutoPosition(A_0, A_1);
+			base.AutoPosition(g, cr);
 
 			if (this.IsCartesian())
-				this.LayoutAxisRect(A_0, A_1);
+				this.LayoutAxisRect(g, cr);
 			else
-				this.LayoutCircularAxis(A_0, A_1);
+				this.LayoutCircularAxis(g, cr);
 		}
 
-		internal override int _calculateRectMargin(int A_0, int A_1)
+		internal override int _calculateRectMargin(int margin, int length)
 		{
 			return 0;
 		}
@@ -2727,14 +2727,14 @@ namespace C1.Win.C1Chart
 		/// Works out the rectangle for a rectangular axis: title, ticks, markers, labels and, with
 		/// a fixed cross, the distance to the crossing point.
 		/// </summary>
-		public void LayoutAxisRect(Graphics A_0, Rectangle A_1)
+		public void LayoutAxisRect(Graphics g, Rectangle bounds)
 		{
 			this.titleSize = this.m_size;
 
-			int max_top = A_1.Top;
-			int max_lft = A_1.Left;
-			int max_wid = A_1.Width;
-			int max_hei = A_1.Height;
+			int max_top = bounds.Top;
+			int max_lft = bounds.Left;
+			int max_wid = bounds.Width;
+			int max_hei = bounds.Height;
 
 			switch (this.m_compass)
 			{
@@ -2765,14 +2765,14 @@ namespace C1.Win.C1Chart
 						this.m_size.Width = (max_wid);
 
 						// The range is computed here because label sizes depend on it.
-						this.ComputeRange(A_0);
+						this.ComputeRange(g);
 
 						this.markerExtent = this.GetMaxMarkerSize();
 						if (this.markerExtent > labelArea.Height)
 							max_hei += this.markerExtent - labelArea.Height;
 
 						this.scrollBar.a(false);
-						labelArea = this.GetAnnotationBounds(A_0, tickArea);
+						labelArea = this.GetAnnotationBounds(g, tickArea);
 						this.labelRect = labelArea;
 
 						// The labels stand two pixels off the ticks (GetLabelTextRect).
@@ -2805,11 +2805,11 @@ namespace C1.Win.C1Chart
 									// With a fixed cross, the axis loses the part of the plot
 									// between its edge and the crossing, e.g. cross 25 on 0..100
 									// at South with height 200 removes 50 pixels.
-									offset = ChartMath.e(((this.crossValue - paired.minimum) / (paired.maximum - paired.minimum)) * A_1.Height);
+									offset = ChartMath.e(((this.crossValue - paired.minimum) / (paired.maximum - paired.minimum)) * bounds.Height);
 								}
 								else
 								{
-									offset = ChartMath.e(((paired.maximum - this.crossValue) / (paired.maximum - paired.minimum)) * A_1.Height);
+									offset = ChartMath.e(((paired.maximum - this.crossValue) / (paired.maximum - paired.minimum)) * bounds.Height);
 								}
 
 								if (this.m_sizeDefault.Height == -1)
@@ -2818,9 +2818,9 @@ namespace C1.Win.C1Chart
 						}
 
 						if (this.m_compass == BaseCompassEnum.South)
-							max_top = A_1.Bottom - max_hei;
+							max_top = bounds.Bottom - max_hei;
 						else
-							max_top = A_1.Y;
+							max_top = bounds.Y;
 					}
 					break;
 
@@ -2850,14 +2850,14 @@ namespace C1.Win.C1Chart
 						this.m_location.Y = (max_top);
 						this.m_size.Height = (max_hei);
 
-						this.ComputeRange(A_0);
+						this.ComputeRange(g);
 						this.scrollBar.a(false);
 
 						this.markerExtent = this.GetMaxMarkerSize();
 						if (this.markerExtent > labelArea.Width)
 							max_wid += this.markerExtent - labelArea.Width;
 
-						labelArea = this.GetAnnotationBounds(A_0, tickArea);
+						labelArea = this.GetAnnotationBounds(g, tickArea);
 						this.labelRect = labelArea;
 
 						if (this.m_sizeDefault.Width == -1)
@@ -2885,11 +2885,11 @@ namespace C1.Win.C1Chart
 									(this.m_compass == BaseCompassEnum.East && paired.isReversed)
 									)
 								{
-									offset = ChartMath.e(((this.crossValue - paired.minimum) / (paired.maximum - paired.minimum)) * A_1.Width);
+									offset = ChartMath.e(((this.crossValue - paired.minimum) / (paired.maximum - paired.minimum)) * bounds.Width);
 								}
 								else
 								{
-									offset = ChartMath.e(((paired.maximum - this.crossValue) / (paired.maximum - paired.minimum)) * A_1.Width);
+									offset = ChartMath.e(((paired.maximum - this.crossValue) / (paired.maximum - paired.minimum)) * bounds.Width);
 								}
 
 								if (this.m_sizeDefault.Width == -1)
@@ -2898,9 +2898,9 @@ namespace C1.Win.C1Chart
 						}
 
 						if (this.m_compass == BaseCompassEnum.West)
-							max_lft = A_1.X;
+							max_lft = bounds.X;
 						else
-							max_lft = A_1.Right - max_wid;
+							max_lft = bounds.Right - max_wid;
 					}
 					break;
 			}
@@ -2921,20 +2921,20 @@ namespace C1.Win.C1Chart
 		/// Fills value labels from Gantt series labels; returns false when X values are to be used
 		/// as they are.
 		/// </summary>
-		private bool ApplyGanttLabels(ChartGroup A_0)
+		private bool ApplyGanttLabels(ChartGroup group)
 		{
-			var seriesList = A_0.ChartData.SeriesList;
+			var seriesList = group.ChartData.SeriesList;
 
-			if (A_0.Gantt.AxisLabelsSource == AxisLabelsSourceEnum.XValues)
+			if (group.Gantt.AxisLabelsSource == AxisLabelsSourceEnum.XValues)
 				return false;
 
-			if (A_0.Gantt.AxisLabelsSource == AxisLabelsSourceEnum.None)
+			if (group.Gantt.AxisLabelsSource == AxisLabelsSourceEnum.None)
 			{
 				this.valueLabels.ClearInnerList();
 				return true;
 			}
 
-			if (A_0.Gantt.AxisLabelsSource == AxisLabelsSourceEnum.Labels)
+			if (group.Gantt.AxisLabelsSource == AxisLabelsSourceEnum.Labels)
 			{
 				int i = 0;
 				foreach (ChartDataSeries series in seriesList)
@@ -3047,7 +3047,7 @@ namespace C1.Win.C1Chart
 			return values;
 		}
 
-		internal virtual double[] GetTickValuesAt(double A_0, bool A_1)
+		internal virtual double[] GetTickValuesAt(double unit, bool isMajor)
 		{
 			bool timeFormat = this.UsesTimeFormat();
 
@@ -3055,7 +3055,7 @@ namespace C1.Win.C1Chart
 
 			if (this.IsPolar() && this.IsXAxis())
 			{
-				values = ChartMath.a(this.GetCircularMax(), 0, A_0, this.decimals, true);
+				values = ChartMath.a(this.GetCircularMax(), 0, unit, this.decimals, true);
 			}
 			else if (this.IsRadar() && this.IsXAxis())
 			{
@@ -3064,11 +3064,11 @@ namespace C1.Win.C1Chart
 			}
 			else if (this.isLogScale && this.IsCartesian())
 			{
-				values = ChartMath.a(this.maximum, this.minimum, A_0, this.logBase);
+				values = ChartMath.a(this.maximum, this.minimum, unit, this.logBase);
 			}
 			else
 			{
-				values = ChartMath.a(this.maximum, this.minimum, A_0, this.decimals, !timeFormat);
+				values = ChartMath.a(this.maximum, this.minimum, unit, this.decimals, !timeFormat);
 			}
 
 			return values;
@@ -3078,49 +3078,49 @@ namespace C1.Win.C1Chart
 		/// Log values are mapped through their logarithm; values at or below zero pass through
 		/// unchanged. The result is rounded up to a whole pixel.
 		/// </summary>
-		protected virtual int ValueToPixel(double A_0)
+		protected virtual int ValueToPixel(double value)
 		{
-			if (this.isLogScale && this.IsCartesian() && A_0 > 0)
-				A_0 = this.ComputeLogValue(A_0);
+			if (this.isLogScale && this.IsCartesian() && value > 0)
+				value = this.ComputeLogValue(value);
 
-			double pixel = A_0 * this.GetScale() + this.GetOffset();
+			double pixel = value * this.GetScale() + this.GetOffset();
 
 			return (int)(System.Math.Ceiling(pixel));
 		}
 
-		protected virtual float ValueToPixelF(double A_0)
+		protected virtual float ValueToPixelF(double value)
 		{
-			if (this.isLogScale && this.IsCartesian() && A_0 > 0)
-				A_0 = this.ComputeLogValue(A_0);
+			if (this.isLogScale && this.IsCartesian() && value > 0)
+				value = this.ComputeLogValue(value);
 
-			double pixel = A_0 * this.GetScale() + this.GetOffset();
+			double pixel = value * this.GetScale() + this.GetOffset();
 
 			return (float)(pixel);
 		}
 
 		/// <summary>
-		/// The offset A_1 is only applied on a log axis, in log units, so half a line width can be
+		/// The offset logOffset is only applied on a log axis, in log units, so half a line width can be
 		/// taken off before scaling.
 		/// </summary>
-		protected virtual int ValueToPixelOffset(double A_0, double A_1)
+		protected virtual int ValueToPixelOffset(double value, double logOffset)
 		{
-			if (this.isLogScale && this.IsCartesian() && A_0 > 0)
-				A_0 = this.ComputeLogValue(A_0) - A_1;
+			if (this.isLogScale && this.IsCartesian() && value > 0)
+				value = this.ComputeLogValue(value) - logOffset;
 
-			double pixel = A_0 * this.GetScale() + this.GetOffset();
+			double pixel = value * this.GetScale() + this.GetOffset();
 
 			return (int)(System.Math.Ceiling(pixel));
 		}
 
 		/// <summary>
-		/// Tick rectangle for major (A_0) or minor ticks next to A_2; A_1 asks only for the outer
+		/// Tick rectangle for major (isMajor) or minor ticks next to tickArea; forLabels asks only for the outer
 		/// part used to place labels, so Inside ticks then count as zero length.
 		/// </summary>
-		virtual protected Rectangle GetTickRect(bool A_0, bool A_1, Rectangle A_2)
+		virtual protected Rectangle GetTickRect(bool isMajor, bool forLabels, Rectangle tickArea)
 		{
 			int factor = 0;
 			TickMarksEnum tickMarks;
-			if (A_0)
+			if (isMajor)
 			{
 				tickMarks = this.majorTickMarks;
 				factor = MajorTickFactor;
@@ -3131,7 +3131,7 @@ namespace C1.Win.C1Chart
 				factor = MinorTickFactor;
 			}
 
-			if ((tickMarks).Equals(TickMarksEnum.None) || ((tickMarks).Equals(TickMarksEnum.Inside) && A_1 != false))
+			if ((tickMarks).Equals(TickMarksEnum.None) || ((tickMarks).Equals(TickMarksEnum.Inside) && forLabels != false))
 				factor = 0;
 
 			int width = this.lineWidth;
@@ -3145,46 +3145,46 @@ namespace C1.Win.C1Chart
 				// Ticks are factor times the line width long, 3 for major and 2 for minor; X or Y
 				// is -1 to mark the direction.
 				tick = new Rectangle(0, -1, factor * width, width);
-				if ((this.m_compass == BaseCompassEnum.East && (tickMarks == TickMarksEnum.Outside || (tickMarks == TickMarksEnum.Cross && A_1 != false))) ||
+				if ((this.m_compass == BaseCompassEnum.East && (tickMarks == TickMarksEnum.Outside || (tickMarks == TickMarksEnum.Cross && forLabels != false))) ||
 					(this.m_compass == BaseCompassEnum.West && tickMarks == TickMarksEnum.Inside))
 				{
-					tick.X = A_2.X;
-					if (A_1)
-						tick.X += A_2.Width;
+					tick.X = tickArea.X;
+					if (forLabels)
+						tick.X += tickArea.Width;
 					else
-						tick.Width += A_2.Width;
+						tick.Width += tickArea.Width;
 				}
 				else
 				{
-					tick.X = A_2.X - factor * width;
-					if (!A_1)
+					tick.X = tickArea.X - factor * width;
+					if (!forLabels)
 					{
 						if (tickMarks == TickMarksEnum.Cross)
 							tick.Width <<= 1;
-						tick.Width += A_2.Width;
+						tick.Width += tickArea.Width;
 					}
 				}
 			}
 			else
 			{
 				tick = new Rectangle(-1, 0, width, factor * width);
-				if ((this.m_compass == BaseCompassEnum.South && (tickMarks == TickMarksEnum.Outside || (tickMarks == TickMarksEnum.Cross && A_1 != false))) ||
+				if ((this.m_compass == BaseCompassEnum.South && (tickMarks == TickMarksEnum.Outside || (tickMarks == TickMarksEnum.Cross && forLabels != false))) ||
 					(this.m_compass == BaseCompassEnum.North && tickMarks == TickMarksEnum.Inside))
 				{
-					tick.Y = A_2.Y;
-					if (A_1)
-						tick.Y += A_2.Height;
+					tick.Y = tickArea.Y;
+					if (forLabels)
+						tick.Y += tickArea.Height;
 					else
-						tick.Height += A_2.Height;
+						tick.Height += tickArea.Height;
 				}
 				else
 				{
-					tick.Y = A_2.Y - factor * width;
-					if (!A_1)
+					tick.Y = tickArea.Y - factor * width;
+					if (!forLabels)
 					{
 						if (tickMarks == TickMarksEnum.Cross)
 							tick.Height <<= 1;
-						tick.Height += A_2.Height;
+						tick.Height += tickArea.Height;
 					}
 				}
 			}
@@ -3195,9 +3195,9 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Anchor, size and rotation of one label beside a tick for the current compass.
 		/// </summary>
-		private baseChartAnnotation.baseAnnoTextRectData GetLabelTextRect(Graphics A_0, string A_1, float A_2, Rectangle A_3)
+		private baseChartAnnotation.baseAnnoTextRectData GetLabelTextRect(Graphics g, string labelText, float rotation, Rectangle tickRect)
 		{
-			RectangleF textRect = base.d(A_3);
+			RectangleF textRect = base.d(tickRect);
 
 			switch (this.m_compass)
 			{
@@ -3274,17 +3274,17 @@ namespace C1.Win.C1Chart
 
 			// On a log axis "**" marks an exponent; it is dropped when measuring and the height
 			// grows by a quarter for the raised text.
-			if (this.GetLogScale() && A_1.IndexOf("**") >= 0)
+			if (this.GetLogScale() && labelText.IndexOf("**") >= 0)
 			{
-				text = A_1.Replace("**", "");
-				textRect.Size = A_0.MeasureString(text, this.Style.Font, 10000);
+				text = labelText.Replace("**", "");
+				textRect.Size = g.MeasureString(text, this.Style.Font, 10000);
 
 				size = textRect.Size;
 				textRect.Size = new SizeF(size.Width, this.Style.Font.Height * 1.25f);
 			}
 			else
 			{
-				textRect.Size = A_0.MeasureString(A_1, this.Style.Font, 10000);
+				textRect.Size = g.MeasureString(labelText, this.Style.Font, 10000);
 			}
 
 			bool leftAligned = true;
@@ -3297,7 +3297,7 @@ namespace C1.Win.C1Chart
 					textRect.Y -= (textRect.Height / 2);
 
 					// Labels at plus or minus 90 degrees are centred on the tick.
-					if (A_2 == 90 || A_2 == -90) // auto angle labels
+					if (rotation == 90 || rotation == -90) // auto angle labels
 					{
 						textRect.X += 0.5f * (textRect.Width - textRect.Height);
 						anchor.X = textRect.X + 0.5f * textRect.Width;
@@ -3317,7 +3317,7 @@ namespace C1.Win.C1Chart
 					textRect.X += 1;
 					textRect.Y -= textRect.Height / 2;
 
-					if (A_2 == 90 || A_2 == -90) // auto angle labels
+					if (rotation == 90 || rotation == -90) // auto angle labels
 					{
 						textRect.X -= 0.5f * (textRect.Width - textRect.Height);
 						anchor.X = textRect.X + 0.5f * textRect.Width;
@@ -3335,13 +3335,13 @@ namespace C1.Win.C1Chart
 
 				case BaseCompassEnum.North:
 					textRect.Y -= (textRect.Height + 1);
-					if (A_2 > 0) // auto angle labels
+					if (rotation > 0) // auto angle labels
 					{
 						textRect.X -= textRect.Width;
 						anchor.Y -= (textRect.Height / 2);
 						leftAligned = false;
 					}
-					else if (A_2 == 0)
+					else if (rotation == 0)
 					{
 						textRect.X -= textRect.Width / 2;
 					}
@@ -3354,13 +3354,13 @@ namespace C1.Win.C1Chart
 
 				case BaseCompassEnum.South:
 					textRect.Y += 1;
-					if (A_2 < 0) // auto angle labels
+					if (rotation < 0) // auto angle labels
 					{
 						textRect.X -= textRect.Width;
 						anchor.Y += (textRect.Height / 2);
 						leftAligned = false;
 					}
-					else if (A_2 == 0)
+					else if (rotation == 0)
 					{
 						textRect.X -= textRect.Width / 2;
 					}
@@ -3376,29 +3376,29 @@ namespace C1.Win.C1Chart
 
 			// Rotated labels are shifted by half their height times |sin angle| before rotating
 			// about the anchor.
-			if (A_2 != 0)
+			if (rotation != 0)
 			{
 				data.half = half;
 
 				switch (this.m_compass)
 				{
 					case BaseCompassEnum.North:
-						data.m.Translate(0, (textRect.Height * 0.5f) * (float)Math.Abs(System.Math.Sin(A_2 * System.Math.PI / 180)));
+						data.m.Translate(0, (textRect.Height * 0.5f) * (float)Math.Abs(System.Math.Sin(rotation * System.Math.PI / 180)));
 						break;
 					case BaseCompassEnum.South:
-						data.m.Translate(0, (-textRect.Height * 0.5f) * (float)Math.Abs(Math.Sin(A_2 * System.Math.PI / 180)));
+						data.m.Translate(0, (-textRect.Height * 0.5f) * (float)Math.Abs(Math.Sin(rotation * System.Math.PI / 180)));
 						break;
 				}
 
-				data.m.RotateAt(A_2, anchor);
+				data.m.RotateAt(rotation, anchor);
 			}
 
 			return data;
 		}
 
-		virtual protected RectangleF GetLabelBounds(Graphics A_0, string A_1, Rectangle A_2)
+		virtual protected RectangleF GetLabelBounds(Graphics g, string text, Rectangle tickRect)
 		{
-			baseChartAnnotation.baseAnnoTextRectData data = this.GetLabelTextRect(A_0, A_1, this.annotation.AnnotationRotation, A_2);
+			baseChartAnnotation.baseAnnoTextRectData data = this.GetLabelTextRect(g, text, this.annotation.AnnotationRotation, tickRect);
 			RectangleF bounds;
 
 			if (this.annotation.AnnotationRotation == 0)
@@ -3411,80 +3411,80 @@ namespace C1.Win.C1Chart
 			return base.d(Rectangle.Ceiling(bounds));
 		}
 
-		virtual protected void DrawLabelText(Graphics A_0, Rectangle A_1, Brush A_2, string A_3, Rectangle A_4)
+		virtual protected void DrawLabelText(Graphics g, Rectangle bounds, Brush brush, string text, Rectangle tickRect)
 		{
 			if (this.tickLabels.Equals(TickLabelsEnum.None))
 				return;
 
-			baseChartAnnotation.baseAnnoTextRectData data = this.GetLabelTextRect(A_0, A_3, this.annotation.AnnotationRotation, A_4);
-			GraphicsState state = A_0.Save();
+			baseChartAnnotation.baseAnnoTextRectData data = this.GetLabelTextRect(g, text, this.annotation.AnnotationRotation, tickRect);
+			GraphicsState state = g.Save();
 
-			A_0.MultiplyTransform(data.m, MatrixOrder.Prepend);
+			g.MultiplyTransform(data.m, MatrixOrder.Prepend);
 			int index = -1;
 
 			if (this.GetLogScale())
-				index = A_3.IndexOf("**");
+				index = text.IndexOf("**");
 
 			// The text after "**" is drawn at 75 percent size, raised by a quarter of the font
 			// height, right after the base.
 			if (index >= 0)
 			{
 				data.rf.Y += this.Style.Font.Height / 4;
-				A_0.DrawString(A_3.Substring(0, index), this.Style.Font, A_2, data.rf.Location);
-				var baseSize = A_0.MeasureString(A_3.Substring(0, index), this.Style.Font);
+				g.DrawString(text.Substring(0, index), this.Style.Font, brush, data.rf.Location);
+				var baseSize = g.MeasureString(text.Substring(0, index), this.Style.Font);
 				Font font = new Font(this.Style.Font.FontFamily, 0.75f * this.Style.Font.Size, this.Style.Font.Style);
 
 				data.rf.Y -= this.Style.Font.Height / 4;
 				data.rf.X += baseSize.Width;
-				A_0.DrawString(A_3.Substring(index + 2), font, A_2, data.rf.Location);
+				g.DrawString(text.Substring(index + 2), font, brush, data.rf.Location);
 				font.Dispose();
 			}
 			else
 			{
-				A_0.DrawString(A_3, this.Style.Font, A_2, data.rf.Location);
+				g.DrawString(text, this.Style.Font, brush, data.rf.Location);
 			}
 
-			A_0.Restore(state);
+			g.Restore(state);
 			data.Dispose();
 		}
 
-		virtual protected void DrawValueLabel(Graphics A_0, Rectangle A_1, Brush A_2, ValueLabel A_3, Rectangle A_4)
+		virtual protected void DrawValueLabel(Graphics g, Rectangle bounds, Brush textBrush, ValueLabel label, Rectangle tickRect)
 		{
 			if (this.tickLabels.Equals(TickLabelsEnum.None))
 				return;
 
-			string text = A_3.Text;
+			string text = label.Text;
 			Font font = this.Style.Font;
-			baseChartAnnotation.baseAnnoTextRectData data = this.GetLabelTextRect(A_0, text, this.annotation.AnnotationRotation, A_4);
-			GraphicsState state = A_0.Save();
+			baseChartAnnotation.baseAnnoTextRectData data = this.GetLabelTextRect(g, text, this.annotation.AnnotationRotation, tickRect);
+			GraphicsState state = g.Save();
 
-			A_0.MultiplyTransform(data.m, MatrixOrder.Prepend);
+			g.MultiplyTransform(data.m, MatrixOrder.Prepend);
 
-			if (!A_3.BackColor.IsEmpty)
+			if (!label.BackColor.IsEmpty)
 			{
-				SolidBrush brush = new SolidBrush(A_3.BackColor);
-				A_0.FillRectangle(brush, data.rf);
+				SolidBrush brush = new SolidBrush(label.BackColor);
+				g.FillRectangle(brush, data.rf);
 				brush.Dispose();
 			}
 
-			A_0.DrawString(text, font, A_2, data.rf.Location);
+			g.DrawString(text, font, textBrush, data.rf.Location);
 			// The drawn label rectangle is stored on the label for mouse hit tests.
-			A_3.m_rect = (Rectangle.Round(data.rf));
+			label.m_rect = (Rectangle.Round(data.rf));
 
-			A_0.Restore(state);
+			g.Restore(state);
 			data.Dispose();
 		}
 
 		/// <summary>
 		/// Union of all label rectangles plus space for a scroll bar; the result sizes the axis.
 		/// </summary>
-		private Rectangle GetAnnotationBounds(Graphics A_0, Rectangle A_1)
+		private Rectangle GetAnnotationBounds(Graphics g, Rectangle tickArea)
 		{
-			Rectangle tickRect = this.GetTickRect(true, true, A_1);
+			Rectangle tickRect = this.GetTickRect(true, true, tickArea);
 
 			if (this.tickLabels.Equals(TickLabelsEnum.None))
 			{
-				Rectangle result = A_1;
+				Rectangle result = tickArea;
 				if (this.IsHorizontalCompass())
 				{
 					if (this.scrollBar.IsVisible)
@@ -3540,15 +3540,15 @@ namespace C1.Win.C1Chart
 
 						if (this.UsesValueLabels())
 						{
-							labelBounds = this.GetLabelBounds(A_0, this.valueLabels.Chart_Axis_GetVectorTextAt(i), tickRect);
+							labelBounds = this.GetLabelBounds(g, this.valueLabels.Chart_Axis_GetVectorTextAt(i), tickRect);
 						}
 						else if (percent && this.GetAnnotationFormat() == FormatEnum.NumericGeneral)
 						{
-							labelBounds = this.GetLabelBounds(A_0, this.FormatPercent(val), tickRect);
+							labelBounds = this.GetLabelBounds(g, this.FormatPercent(val), tickRect);
 						}
 						else
 						{
-							labelBounds = this.GetLabelBounds(A_0, this.annotation.getAnnoFormatString(val, this.isLogScale ? this.logBase : -1), tickRect);
+							labelBounds = this.GetLabelBounds(g, this.annotation.getAnnoFormatString(val, this.isLogScale ? this.logBase : -1), tickRect);
 						}
 
 						if (bounds.IsEmpty)
@@ -3583,7 +3583,7 @@ namespace C1.Win.C1Chart
 						tickRect.Y = pixel - base.i(tickRect.Height);
 					}
 
-					RectangleF labelBounds = this.GetLabelBounds(A_0, vl.Text, tickRect);
+					RectangleF labelBounds = this.GetLabelBounds(g, vl.Text, tickRect);
 					if (bounds.IsEmpty)
 					{
 						bounds = labelBounds;
@@ -3597,7 +3597,7 @@ namespace C1.Win.C1Chart
 
 			if (bounds.IsEmpty)
 			{
-				bounds = A_1;
+				bounds = tickArea;
 			}
 
 			// When any axis has a scroll bar the cross-axis extent is reset to the tick area, so
@@ -3606,8 +3606,8 @@ namespace C1.Win.C1Chart
 			{
 				if (this.IsHorizontalCompass())
 				{
-					bounds.Y = (float)A_1.Y;
-					bounds.Height = (float)A_1.Height;
+					bounds.Y = (float)tickArea.Y;
+					bounds.Height = (float)tickArea.Height;
 
 					if (this.scrollBar.Visible)
 					{
@@ -3618,8 +3618,8 @@ namespace C1.Win.C1Chart
 				}
 				else
 				{
-					bounds.X = (float)A_1.X;
-					bounds.Width = (float)A_1.Width;
+					bounds.X = (float)tickArea.X;
+					bounds.Width = (float)tickArea.Width;
 
 					if (this.scrollBar.Visible)
 					{
@@ -3674,7 +3674,7 @@ namespace C1.Win.C1Chart
 			return false;
 		}
 
-		public void DrawAxisLine(Graphics A_0)
+		public void DrawAxisLine(Graphics g)
 		{
 			if (!this.Visible || !this.isVisibleAxis || this.lineWidth <= 0)
 				return;
@@ -3682,7 +3682,7 @@ namespace C1.Win.C1Chart
 			if (this.IsCartesian())
 			{
 				Brush brush = new SolidBrush(this.Style.ForeColor);
-				A_0.FillRectangle(brush, this.plotRect);
+				g.FillRectangle(brush, this.plotRect);
 				brush.Dispose();
 				return;
 			}
@@ -3690,7 +3690,7 @@ namespace C1.Win.C1Chart
 			Pen pen = new Pen(this.Style.ForeColor, this.lineWidth);
 			if (this.IsXAxis())
 			{
-				A_0.DrawEllipse(pen, this.plotRect);
+				g.DrawEllipse(pen, this.plotRect);
 			}
 			else if (this.IsPolarOrRadar())
 			{
@@ -3707,7 +3707,7 @@ namespace C1.Win.C1Chart
 				Point center = this.GetCenterPoint();
 				Size first = new Size(ChartMath.e(radius * cos), ChartMath.e(radius * sin));
 				Size second = new Size(ChartMath.e(-radius * cos), ChartMath.e(-radius * sin));
-				A_0.DrawLine(pen, center.X + first.Width, center.Y + first.Height, center.X + second.Width, center.Y + second.Height);
+				g.DrawLine(pen, center.X + first.Width, center.Y + first.Height, center.X + second.Width, center.Y + second.Height);
 
 				int width = first.Width;
 				first = new Size(first.Height, -width);
@@ -3716,13 +3716,13 @@ namespace C1.Win.C1Chart
 				if (this.IsRadar())
 					second = Size.Empty;
 
-				A_0.DrawLine(pen, center.X + first.Width, center.Y + first.Height, center.X + second.Width, center.Y + second.Height);
+				g.DrawLine(pen, center.X + first.Width, center.Y + first.Height, center.X + second.Width, center.Y + second.Height);
 			}
 
 			pen.Dispose();
 		}
 
-		public override void Draw(System.Drawing.Graphics A_0, System.Drawing.Rectangle A_1)
+		public override void Draw(System.Drawing.Graphics g, System.Drawing.Rectangle r)
 		{
 			if ((!Visible || !this.isVisibleAxis))
 				return;
@@ -3775,7 +3775,7 @@ namespace C1.Win.C1Chart
 					{
 						if (this.IsHorizontalCompass())
 						{
-							if (this.GetContentWidth(A_0, m_size.Height) > this.titleSize.Width)
+							if (this.GetContentWidth(g, m_size.Height) > this.titleSize.Width)
 							{
 								m_location = unshiftedLocation;
 								m_size = unshiftedSize;
@@ -3783,7 +3783,7 @@ namespace C1.Win.C1Chart
 						}
 						else
 						{
-							if (this.GetContentHeight(A_0, m_size.Width) > this.titleSize.Height)
+							if (this.GetContentHeight(g, m_size.Width) > this.titleSize.Height)
 							{
 								this.m_location = this.unshiftedLocation;
 								this.m_size = this.unshiftedSize;
@@ -3810,7 +3810,7 @@ namespace C1.Win.C1Chart
 						}
 					}
 
-					base.Draw(A_0, new Rectangle(m_location, m_size));
+					base.Draw(g, new Rectangle(m_location, m_size));
 					this.m_location = savedLocation;
 					this.m_size = savedSize;
 					titleDrawn = true;
@@ -3818,20 +3818,20 @@ namespace C1.Win.C1Chart
 			}
 
 			if (!titleDrawn)
-				base.Draw(A_0, A_1);
+				base.Draw(g, r);
 
 			m_size.Width -= 1;
 			m_size.Height -= 1;
 
 			if (this.IsCartesian())
-				this.DrawRectAxis(A_0, A_1);
+				this.DrawRectAxis(g, r);
 			else
-				this.DrawCircularAxis(A_0, A_1);
+				this.DrawCircularAxis(g, r);
 		}
 
-		void iChartRect.Draw(Graphics A_0, System.Drawing.Rectangle A_1)
+		void iChartRect.Draw(Graphics g, System.Drawing.Rectangle rect)
 		{
-			this.Draw(A_0, A_1);
+			this.Draw(g, rect);
 		}
 
 		internal System.Drawing.Rectangle GetBounds()
@@ -3871,7 +3871,7 @@ namespace C1.Win.C1Chart
 			return this._rect;
 		}
 
-		private Size GetMaxLabelSize(Graphics A_0)
+		private Size GetMaxLabelSize(Graphics g)
 		{
 			SizeF maxSize = SizeF.Empty;
 			double[] values = this.GetLabelValues();
@@ -3888,10 +3888,10 @@ namespace C1.Win.C1Chart
 					switch (this.annotationMethod)
 					{
 						case AnnotationMethodEnum.Values:
-							size = A_0.MeasureString(this.annotation.getAnnoFormatString(value), this.Style.Font);
+							size = g.MeasureString(this.annotation.getAnnoFormatString(value), this.Style.Font);
 							break;
 						case AnnotationMethodEnum.ValueLabels:
-							size = A_0.MeasureString(this.valueLabels.Chart_Axis_GetVectorTextAt(i), this.Style.Font);
+							size = g.MeasureString(this.valueLabels.Chart_Axis_GetVectorTextAt(i), this.Style.Font);
 							break;
 					}
 
@@ -3908,65 +3908,65 @@ namespace C1.Win.C1Chart
 			return maxSize.ToSize();
 		}
 
-		private bool InRange(double A_0, double A_1, double A_2)
+		private bool InRange(double min, double value, double max)
 		{
-			return A_0 <= A_1 && A_1 <= A_2;
+			return min <= value && value <= max;
 		}
 
 		/// <summary>
 		/// Moves a label rectangle so it lies outside the circle for its angle in degrees; 8 angle
 		/// bands place it right, above, left or below.
 		/// </summary>
-		private void AlignPolarLabel(double A_0, ref RectangleF A_1)
+		private void AlignPolarLabel(double angle, ref RectangleF rect)
 		{
 			if (this.GetAxesArea().AxisX().isReversed && IsPolar())
-				A_0 = 360 - A_0; // polar graphs get messed up w/ reverse x axis if angle is not corrected.
+				angle = 360 - angle; // polar graphs get messed up w/ reverse x axis if angle is not corrected.
 
 			if (this.IsRadar())
 			{
-				A_0 -= this.GetCircular().GetStartDegrees();
+				angle -= this.GetCircular().GetStartDegrees();
 
-				if (A_0 < 0)
-					A_0 += 360;
+				if (angle < 0)
+					angle += 360;
 			}
 
-			if (this.InRange(0, A_0, 30) || this.InRange(330, A_0, 360))
+			if (this.InRange(0, angle, 30) || this.InRange(330, angle, 360))
 			{
-				A_1.X += 1;
-				A_1.Y -= A_1.Height / 2;
+				rect.X += 1;
+				rect.Y -= rect.Height / 2;
 			}
-			else if (this.InRange(30, A_0, 74))
+			else if (this.InRange(30, angle, 74))
 			{
-				A_1.X += 1;
-				A_1.Y -= A_1.Height;
+				rect.X += 1;
+				rect.Y -= rect.Height;
 			}
-			else if (this.InRange(74, A_0, 105))
+			else if (this.InRange(74, angle, 105))
 			{
-				A_1.X -= A_1.Width / 2;
-				A_1.Y -= A_1.Height + 1;
+				rect.X -= rect.Width / 2;
+				rect.Y -= rect.Height + 1;
 			}
-			else if (this.InRange(105, A_0, 150))
+			else if (this.InRange(105, angle, 150))
 			{
-				A_1.X -= A_1.Width + 1;
-				A_1.Y -= A_1.Height;
+				rect.X -= rect.Width + 1;
+				rect.Y -= rect.Height;
 			}
-			else if (this.InRange(150, A_0, 210))
+			else if (this.InRange(150, angle, 210))
 			{
-				A_1.X -= A_1.Width + 1;
-				A_1.Y -= A_1.Height / 2;
+				rect.X -= rect.Width + 1;
+				rect.Y -= rect.Height / 2;
 			}
-			else if (this.InRange(210, A_0, 254))
+			else if (this.InRange(210, angle, 254))
 			{
-				A_1.X -= A_1.Width + 1;
+				rect.X -= rect.Width + 1;
 			}
-			else if (this.InRange(254, A_0, 285))
+			else if (this.InRange(254, angle, 285))
 			{
-				A_1.X -= A_1.Width / 2;
-				A_1.Y += 1;
+				rect.X -= rect.Width / 2;
+				rect.Y += 1;
 			}
-			else if (this.InRange(285, A_0, 330))
+			else if (this.InRange(285, angle, 330))
 			{
-				A_1.X += 1;
+				rect.X += 1;
 			}
 		}
 
@@ -3976,10 +3976,10 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Draws one angle label at A_2 in the direction (A_4, A_5); pi ratios are drawn in
+		/// Draws one angle label at location in the direction (dirX, dirY); pi ratios are drawn in
 		/// multiples of pi/8.
 		/// </summary>
-		protected void DrawPolarLabel(Brush A_0, Graphics A_1, PointF A_2, double A_3, double A_4, double A_5)
+		protected void DrawPolarLabel(Brush brush, Graphics g, PointF location, double value, double dirX, double dirY)
 		{
 			double radians, degrees;
 			int numerator = 0;
@@ -3987,25 +3987,25 @@ namespace C1.Win.C1Chart
 
 			if (this.IsRadar())
 			{
-				radians = Math.Atan2(-A_5, A_4);
+				radians = Math.Atan2(-dirY, dirX);
 				degrees = this.GetCircular().RadiansToDegrees(radians);
 			}
 			else
 			{
 				if (this.IsPiRatio() && this.annotationMethod != AnnotationMethodEnum.ValueLabels)
 				{
-					numerator = (int)System.Math.Round(A_3);
-					A_3 = numerator * System.Math.PI / denominator;
+					numerator = (int)System.Math.Round(value);
+					value = numerator * System.Math.PI / denominator;
 				}
 
 				if (this.IsDegrees())
 				{
-					degrees = A_3;
+					degrees = value;
 					radians = this.GetCircular().DegreesToRadians(degrees);
 				}
 				else
 				{
-					radians = A_3;
+					radians = value;
 					degrees = this.GetCircular().RadiansToDegrees(radians);
 				}
 			}
@@ -4022,29 +4022,29 @@ namespace C1.Win.C1Chart
 			if (this.annotationMethod.Equals(AnnotationMethodEnum.ValueLabels))
 			{
 				numerator = 0;
-				ValueLabel label = this.valueLabels.FindLabel(A_3, false);
+				ValueLabel label = this.valueLabels.FindLabel(value, false);
 
 				if (label != null)
 				{
 					if (!label.Color.IsEmpty)
 					{
-						((SolidBrush)A_0).Color = label.Color;
+						((SolidBrush)brush).Color = label.Color;
 						colorChanged = true;
 					}
 
 					text = label.Text;
 				}
 
-				var size = A_1.MeasureString(text, this.Style.Font);
+				var size = g.MeasureString(text, this.Style.Font);
 
-				bounds = new RectangleF(A_2, size);
+				bounds = new RectangleF(location, size);
 			}
 			else if (numerator == 0)
 			{
-				text = this.annotation.getAnnoFormatString(A_3);
-				SizeF size = A_1.MeasureString(text, this.Style.Font);
+				text = this.annotation.getAnnoFormatString(value);
+				SizeF size = g.MeasureString(text, this.Style.Font);
 
-				bounds = new RectangleF(A_2, size);
+				bounds = new RectangleF(location, size);
 			}
 			else
 			{
@@ -4060,15 +4060,15 @@ namespace C1.Win.C1Chart
 					text = numerator.ToString() + "/" + denominator.ToString();
 
 				text += " ";
-				SizeF size = A_1.MeasureString(text, this.Style.Font);
+				SizeF size = g.MeasureString(text, this.Style.Font);
 				// denominator is reused here as the pixel offset where the pi symbol starts.
 				denominator = ChartMath.e(size.Width + 1);
-				size = A_1.MeasureString(text + "p", this.Style.Font);
-				bounds = new RectangleF(A_2, size);
+				size = g.MeasureString(text + "p", this.Style.Font);
+				bounds = new RectangleF(location, size);
 			}
 
 			this.AlignPolarLabel(angle, ref bounds);
-			A_1.DrawString(text, this.Style.Font, A_0, bounds.Location);
+			g.DrawString(text, this.Style.Font, brush, bounds.Location);
 
 			if (numerator != 0)
 			{
@@ -4076,14 +4076,14 @@ namespace C1.Win.C1Chart
 				bounds.Y -= bounds.Height / 4;
 				// "p" in the Symbol font is drawn as the pi sign; where the system has no Symbol
 				// font (Mono on Linux) and substitutes another, the pi character is drawn.
-				A_1.DrawString(symbolFont.Name == "Symbol" ? "p" : "\u03c0", symbolFont, A_0, bounds.Location);
+				g.DrawString(symbolFont.Name == "Symbol" ? "p" : "\u03c0", symbolFont, brush, bounds.Location);
 			}
 
 			if (colorChanged)
-				((SolidBrush)A_0).Color = this.Style.ForeColor;
+				((SolidBrush)brush).Color = this.Style.ForeColor;
 		}
 
-		public void LayoutCircularAxis(Graphics A_0, Rectangle A_1)
+		public void LayoutCircularAxis(Graphics g, Rectangle bounds)
 		{
 			if (this.IsXAxis())
 			{
@@ -4105,13 +4105,13 @@ namespace C1.Win.C1Chart
 					this.symbolFont = null;
 				}
 
-				this.plotRect = A_1;
+				this.plotRect = bounds;
 				// fit within free space, if it can be:
 				this.AdjustContainingRect(ref this.plotRect, this.m_location, this.m_size);
 				// The plot shrinks by the largest label plus three line widths on every side, then
 				// becomes a centred square.
 				int margin = ChartMath.e((1f + this.lineWidth) * 3f);
-				Size size = this.GetMaxLabelSize(A_0);
+				Size size = this.GetMaxLabelSize(g);
 				size.Width = -(size.Width + margin);
 				size.Height = -(size.Height + margin);
 				this.plotRect.Inflate(size);
@@ -4136,30 +4136,30 @@ namespace C1.Win.C1Chart
 				{
 					case BaseCompassEnum.North:
 					case BaseCompassEnum.West:
-						this.m_location = A_1.Location;
+						this.m_location = bounds.Location;
 						break;
 
 					case BaseCompassEnum.South:
 					case BaseCompassEnum.East:
-						this.m_location = new Point(A_1.Right, A_1.Bottom);
+						this.m_location = new Point(bounds.Right, bounds.Bottom);
 						break;
 				}
 
 				this.m_size = Size.Empty;
 			}
 
-			this.ComputeCircularRange(A_0);
+			this.ComputeCircularRange(g);
 		}
 
-		private bool ContainsPoint(Point A_0, Point[] A_1)
+		private bool ContainsPoint(Point point, Point[] points)
 		{
 			bool found = false;
-			if (A_1 != null)
+			if (points != null)
 			{
-				int count = A_1.Length;
+				int count = points.Length;
 				for (int i = 0; i < count; i++)
 				{
-					if (A_0.X == A_1[i].X && A_0.Y == A_1[i].Y)
+					if (point.X == points[i].X && point.Y == points[i].Y)
 					{
 						found = true;
 						break;
@@ -4170,13 +4170,13 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Draws one spoke tick at A_3, skipping points already used by major ticks; a major tick
+		/// Draws one spoke tick at point, skipping points already used by major ticks; a major tick
 		/// also draws its label.
 		/// </summary>
-		private void DrawRadialTick(Brush A_0, Pen A_1, Graphics A_2, Point A_3, double A_4, bool A_5, Point[] A_6)
+		private void DrawRadialTick(Brush brush, Pen pen, Graphics g, Point point, double value, bool isMajor, Point[] majorPoints)
 		{
 			TickMarksEnum tickMarks;
-			if (A_5)
+			if (isMajor)
 			{
 				tickMarks = this.majorTickMarks;
 			}
@@ -4184,12 +4184,12 @@ namespace C1.Win.C1Chart
 			{
 				tickMarks = this.minorTickMarks;
 			}
-			if (this.ContainsPoint(A_3, A_6))
+			if (this.ContainsPoint(point, majorPoints))
 			{
 				return;
 			}
 			PointF inner = this.GetCenterPointF();
-			PointF outer = base.c(A_3);
+			PointF outer = base.c(point);
 			double dx = (double)(outer.X - inner.X);
 			double dy = (double)(outer.Y - inner.Y);
 			double innerLength = System.Math.Sqrt(dx * dx + dy * dy);
@@ -4202,7 +4202,7 @@ namespace C1.Win.C1Chart
 			double unitX = dx / innerLength;
 			double unitY = dy / innerLength;
 			double factor = 0.5;
-			if (A_5)
+			if (isMajor)
 			{
 				factor += 3.0;
 			}
@@ -4233,42 +4233,42 @@ namespace C1.Win.C1Chart
 			outer.Y += (float)(outerLength * unitY);
 			if (!tickMarks.Equals(TickMarksEnum.None))
 			{
-				A_2.DrawLine(A_1, inner, outer);
+				g.DrawLine(pen, inner, outer);
 			}
-			if (A_5 && !this.tickLabels.Equals(TickLabelsEnum.None) && !double.IsNaN(A_4) && !double.IsInfinity(A_4))
+			if (isMajor && !this.tickLabels.Equals(TickLabelsEnum.None) && !double.IsNaN(value) && !double.IsInfinity(value))
 			{
-				this.DrawPolarLabel(A_0, A_2, outer, A_4, unitX, unitY);
+				this.DrawPolarLabel(brush, g, outer, value, unitX, unitY);
 			}
 		}
 
-		private void DrawTransformedLine(Graphics A_0, Pen A_1, Point A_2, Point A_3, Matrix A_4)
+		private void DrawTransformedLine(Graphics g, Pen pen, Point start, Point end, Matrix transform)
 		{
-			if (A_4 == null)
+			if (transform == null)
 			{
-				A_0.DrawLine(A_1, A_2, A_3);
+				g.DrawLine(pen, start, end);
 				return;
 			}
 			Point[] points = new Point[]
 			{
-				A_2,
-				A_3
+				start,
+				end
 			};
-			A_4.TransformPoints(points);
-			A_0.DrawLine(A_1, points[0], points[1]);
+			transform.TransformPoints(points);
+			g.DrawLine(pen, points[0], points[1]);
 		}
 
 		/// <summary>
-		/// Draws a radius tick at A_3 pixels on all four spokes, rotated to the start angle, and
+		/// Draws a radius tick at radius pixels on all four spokes, rotated to the start angle, and
 		/// labels the one on the compass side.
 		/// </summary>
-		private void DrawRadiusTick(Brush A_0, Pen A_1, Graphics A_2, int A_3, double A_4, bool A_5)
+		private void DrawRadiusTick(Brush brush, Pen pen, Graphics g, int radius, double value, bool isMajor)
 		{
-			if (A_4 > this.maximum || A_4 < this.minimum)
+			if (value > this.maximum || value < this.minimum)
 			{
 				return;
 			}
 			TickMarksEnum tickMarks;
-			if (A_5)
+			if (isMajor)
 			{
 				tickMarks = this.majorTickMarks;
 			}
@@ -4284,7 +4284,7 @@ namespace C1.Win.C1Chart
 			if (!this.IsRadar())
 			{
 				int factor;
-				if (A_5)
+				if (isMajor)
 				{
 					factor = MajorTickFactor;
 				}
@@ -4311,17 +4311,17 @@ namespace C1.Win.C1Chart
 			}
 			string text = null;
 			bool colorChanged = false;
-			if (!double.IsNaN(A_4) && !double.IsInfinity(A_4) && !this.tickLabels.Equals(TickLabelsEnum.None))
+			if (!double.IsNaN(value) && !double.IsInfinity(value) && !this.tickLabels.Equals(TickLabelsEnum.None))
 			{
 				if (this.annotationMethod.Equals(AnnotationMethodEnum.ValueLabels))
 				{
-					ValueLabel valueLabel = this.valueLabels.FindLabel(A_4, false);
+					ValueLabel valueLabel = this.valueLabels.FindLabel(value, false);
 					if (valueLabel != null)
 					{
 						Color color = valueLabel.Color;
 						if (!color.IsEmpty)
 						{
-							((SolidBrush)A_0).Color = valueLabel.Color;
+							((SolidBrush)brush).Color = valueLabel.Color;
 							colorChanged = true;
 						}
 						text = valueLabel.Text;
@@ -4329,45 +4329,45 @@ namespace C1.Win.C1Chart
 				}
 				else
 				{
-					text = this.annotation.getAnnoFormatString(A_4);
+					text = this.annotation.getAnnoFormatString(value);
 				}
 				if (text != null && text.Length > 0)
 				{
-					SizeF textSize = A_2.MeasureString(text, this.Style.Font);
+					SizeF textSize = g.MeasureString(text, this.Style.Font);
 					labelBounds = new RectangleF(PointF.Empty, textSize);
 				}
 			}
 			bool reversed = this.GetAxesArea().AxisX().isReversed;
-			Point start = new Point(center.X - tickHalf, center.Y + A_3);
+			Point start = new Point(center.X - tickHalf, center.Y + radius);
 			Point end = start;
 			end.X = start.X + tickHalf + tickHalf;
 			if (drawTicks)
 			{
-				this.DrawTransformedLine(A_2, A_1, start, end, rotation);
+				this.DrawTransformedLine(g, pen, start, end, rotation);
 			}
 			if (this.m_compass == BaseCompassEnum.South)
 			{
 				labelBounds.Location = base.c(end);
 				startDegrees += 270.0;
 			}
-			start.Y = center.Y - A_3;
+			start.Y = center.Y - radius;
 			end.Y = start.Y;
 			if (drawTicks)
 			{
-				this.DrawTransformedLine(A_2, A_1, start, end, rotation);
+				this.DrawTransformedLine(g, pen, start, end, rotation);
 			}
 			if (this.m_compass == BaseCompassEnum.North)
 			{
 				labelBounds.Location = base.c(start);
 				startDegrees += 90.0;
 			}
-			start.X = center.X + A_3;
+			start.X = center.X + radius;
 			end.X = start.X;
 			start.Y = center.Y - tickHalf;
 			end.Y = center.Y + tickHalf;
 			if (drawTicks)
 			{
-				this.DrawTransformedLine(A_2, A_1, start, end, rotation);
+				this.DrawTransformedLine(g, pen, start, end, rotation);
 			}
 			if (this.m_compass == BaseCompassEnum.East)
 			{
@@ -4380,11 +4380,11 @@ namespace C1.Win.C1Chart
 					labelBounds.Location = base.c(start);
 				}
 			}
-			start.X = center.X - A_3;
+			start.X = center.X - radius;
 			end.X = start.X;
 			if (drawTicks)
 			{
-				this.DrawTransformedLine(A_2, A_1, start, end, rotation);
+				this.DrawTransformedLine(g, pen, start, end, rotation);
 			}
 			if (this.m_compass == BaseCompassEnum.West)
 			{
@@ -4412,11 +4412,11 @@ namespace C1.Win.C1Chart
 				startDegrees += 90.0;
 				startDegrees %= 360.0;
 				this.AlignPolarLabel(startDegrees, ref labelBounds);
-				A_2.DrawString(text, this.Style.Font, A_0, labelBounds.Location);
+				g.DrawString(text, this.Style.Font, brush, labelBounds.Location);
 			}
 			if (colorChanged)
 			{
-				((SolidBrush)A_0).Color = this.Style.ForeColor;
+				((SolidBrush)brush).Color = this.Style.ForeColor;
 			}
 			if (rotation != null)
 			{
@@ -4425,15 +4425,15 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Pixel points for angles in A_0; on radar (A_2) major spokes are spread evenly at
-		/// i*A_5/count, and radar minor ticks return null.
+		/// Pixel points for angles in values; on radar (isRadar) major spokes are spread evenly at
+		/// i*circularMax/count, and radar minor ticks return null.
 		/// </summary>
-		private Point[] GetCircularPoints(double[] A_0, bool A_1, bool A_2, double A_3, double A_4, double A_5, PointF A_6)
+		private Point[] GetCircularPoints(double[] values, bool isMajor, bool isRadar, double radius, double start, double circularMax, PointF center)
 		{
-			if (A_0 == null || (!A_1 && A_2))
+			if (values == null || (!isMajor && isRadar))
 				return null;
 
-			int count = A_0.Length;
+			int count = values.Length;
 			Point[] points = new Point[count];
 			double value = 0;
 			double angle = 0;
@@ -4442,25 +4442,25 @@ namespace C1.Win.C1Chart
 
 			for (int i = 0; i < count; i++)
 			{
-				if (A_1 && A_2)
-					value = i * (A_5 / count);
+				if (isMajor && isRadar)
+					value = i * (circularMax / count);
 				else
-					value = A_0[i];
+					value = values[i];
 
-				angle = value + A_4;
+				angle = value + start;
 				angle = this.GetCircular().DisplayToRadians(angle);
-				dx = A_3 * System.Math.Cos(angle);
-				dy = A_3 * System.Math.Sin(angle);
+				dx = radius * System.Math.Cos(angle);
+				dy = radius * System.Math.Sin(angle);
 
 				if (this.isReversed)
 				{
-					if (A_2)
+					if (isRadar)
 						dx = -dx;
 					else
 						dy = -dy;
 				}
 
-				DataPoint point = new DataPoint(A_6);
+				DataPoint point = new DataPoint(center);
 				point.X = point.X + dx;
 				point.Y = point.Y - dy;
 				points[i] = point.h();
@@ -4469,7 +4469,7 @@ namespace C1.Win.C1Chart
 			return points;
 		}
 
-		protected void DrawCircularAxis(Graphics A_0, Rectangle A_1)
+		protected void DrawCircularAxis(Graphics g, Rectangle bounds)
 		{
 			bool piRatio = this.IsPiRatio();
 			bool radar = this.IsRadar();
@@ -4546,7 +4546,7 @@ namespace C1.Win.C1Chart
 						{
 							Point point = minorGridPoints[index];
 							if (!this.ContainsPoint(point, gridPoints))
-								A_0.DrawLine(minorPen, center, point);
+								g.DrawLine(minorPen, center, point);
 						}
 					}
 				}
@@ -4555,14 +4555,14 @@ namespace C1.Win.C1Chart
 				{
 					count = gridPoints.Length;
 					for (index = 0; index < count; index++)
-						A_0.DrawLine(majorPen, center, gridPoints[index]);
+						g.DrawLine(majorPen, center, gridPoints[index]);
 				}
 
 				if (this.minorTickMarks != TickMarksEnum.None && minorPoints != null)
 				{
 					count = minorPoints.Length;
 					for (index = 0; index < count; index++)
-						this.DrawRadialTick(brush, axisPen, A_0, minorPoints[index], double.NaN, false, majorPoints);
+						this.DrawRadialTick(brush, axisPen, g, minorPoints[index], double.NaN, false, majorPoints);
 				}
 
 				if (majorPoints != null)
@@ -4575,7 +4575,7 @@ namespace C1.Win.C1Chart
 						if (piRatio && !this.IsRadar() && this.annotationMethod != AnnotationMethodEnum.ValueLabels)
 							value = value / System.Math.PI * 8;
 
-						this.DrawRadialTick(brush, axisPen, A_0, majorPoints[index], value, true, null);
+						this.DrawRadialTick(brush, axisPen, g, majorPoints[index], value, true, null);
 					}
 				}
 			}
@@ -4678,7 +4678,7 @@ namespace C1.Win.C1Chart
 								{
 									diameter = gridRadius + gridRadius;
 									circle = new Rectangle(center.X - gridRadius, center.Y - gridRadius, diameter, diameter);
-									A_0.DrawEllipse(minorPen, circle);
+									g.DrawEllipse(minorPen, circle);
 								}
 							}
 						}
@@ -4693,7 +4693,7 @@ namespace C1.Win.C1Chart
 						gridRadius = gridRadii[index];
 						diameter = gridRadius + gridRadius;
 						circle = new Rectangle(center.X - gridRadius, center.Y - gridRadius, diameter, diameter);
-						A_0.DrawEllipse(majorPen, circle);
+						g.DrawEllipse(majorPen, circle);
 					}
 				}
 
@@ -4704,7 +4704,7 @@ namespace C1.Win.C1Chart
 					{
 						int tickRadius = minorRadii[index];
 						if (majorRadii == null || Array.BinarySearch<int>(majorRadii, tickRadius) < 0)
-							this.DrawRadiusTick(brush, axisPen, A_0, tickRadius, double.NaN, false);
+							this.DrawRadiusTick(brush, axisPen, g, tickRadius, double.NaN, false);
 					}
 				}
 
@@ -4712,11 +4712,11 @@ namespace C1.Win.C1Chart
 				{
 					count = majorRadii.Length;
 					for (index = 0; index < count; index++)
-						this.DrawRadiusTick(brush, axisPen, A_0, majorRadii[index], majorValues[index], true);
+						this.DrawRadiusTick(brush, axisPen, g, majorRadii[index], majorValues[index], true);
 				}
 			}
 
-			this.DrawAxisLine(A_0);
+			this.DrawAxisLine(g);
 
 			if (minorPen != null)
 				minorPen.Dispose();
@@ -4732,65 +4732,65 @@ namespace C1.Win.C1Chart
 		/// Draws a grid line moved by the 3D depth offset, with a joining segment back to the
 		/// front; ends that would leave the plot keep their unshifted position.
 		/// </summary>
-		private void DrawShiftedLine(Graphics A_0, Pen A_1, Point A_2, Point A_3, int A_4, int A_5)
+		private void DrawShiftedLine(Graphics g, Pen pen, Point start, Point end, int deltaX, int deltaY)
 		{
 			PlotRect plot = this.GetAxesArea().GetPlotArea();
 
 			if (this.IsHorizontalCompass())
 			{
-				int startX = A_2.X + A_4;
+				int startX = start.X + deltaX;
 				if (startX < plot._left || startX > plot._right)
-					startX = A_2.X;
+					startX = start.X;
 
-				int endX = A_3.X + A_4;
+				int endX = end.X + deltaX;
 				if (endX < plot._left || endX > plot._right)
-					endX = A_3.X;
+					endX = end.X;
 
-				int lineY = A_2.Y + A_5;
+				int lineY = start.Y + deltaY;
 				if (lineY > plot._top && lineY < plot._bottom)
 				{
-					A_0.DrawLine(A_1, startX, lineY, endX, lineY);
+					g.DrawLine(pen, startX, lineY, endX, lineY);
 
-					if (A_4 < 0)
-						A_0.DrawLine(A_1, A_3.X, A_3.Y, endX, lineY);
+					if (deltaX < 0)
+						g.DrawLine(pen, end.X, end.Y, endX, lineY);
 					else
-						A_0.DrawLine(A_1, A_2.X, A_2.Y, startX, lineY);
+						g.DrawLine(pen, start.X, start.Y, startX, lineY);
 				}
 			}
 			else
 			{
-				int startY = A_2.Y + A_5;
+				int startY = start.Y + deltaY;
 				if (startY < plot._top || startY > plot._bottom)
-					startY = A_2.Y;
+					startY = start.Y;
 
-				int endY = A_3.Y + A_5;
+				int endY = end.Y + deltaY;
 				if (endY < plot._top || endY > plot._bottom)
-					endY = A_3.Y;
+					endY = end.Y;
 
-				int lineX = A_2.X + A_4;
+				int lineX = start.X + deltaX;
 				if (lineX > plot._left && lineX < plot._right)
 				{
-					A_0.DrawLine(A_1, lineX, startY, lineX, endY);
+					g.DrawLine(pen, lineX, startY, lineX, endY);
 
-					if (A_5 < 0)
-						A_0.DrawLine(A_1, A_3.X, A_3.Y, lineX, endY);
+					if (deltaY < 0)
+						g.DrawLine(pen, end.X, end.Y, lineX, endY);
 					else
-						A_0.DrawLine(A_1, A_2.X, A_2.Y, lineX, startY);
+						g.DrawLine(pen, start.X, start.Y, lineX, startY);
 				}
 			}
 		}
 
-		private string FormatPercent(double A_0)
+		private string FormatPercent(double value)
 		{
 			string text = "";
 
 			try
 			{
-				text = A_0.ToString("p0");
+				text = value.ToString("p0");
 			}
 			catch (FormatException)
 			{
-				text = A_0.ToString();
+				text = value.ToString();
 			}
 
 			return text;
@@ -4800,7 +4800,7 @@ namespace C1.Win.C1Chart
 		/// Draws a rectangular axis in this order: line, grid, minor ticks, major ticks with
 		/// labels, value labels, so later items are on top.
 		/// </summary>
-		protected void DrawRectAxis(Graphics A_0, Rectangle A_1)
+		protected void DrawRectAxis(Graphics g, Rectangle bounds)
 		{
 			int axisX = this.m_location.X;
 			int axisY = this.m_location.Y;
@@ -4863,7 +4863,7 @@ namespace C1.Win.C1Chart
 			}
 
 			// The scroll bar is placed before plotRect is taken over for the axis line.
-			this.DrawScrollBar(A_0, axisX, axisY, axisWidth, axisHeight);
+			this.DrawScrollBar(g, axisX, axisY, axisWidth, axisHeight);
 			this.plotRect = new Rectangle(axisX, axisY, axisWidth, axisHeight);
 
 			if (this.lineWidth > 0 && !isEmpty)
@@ -4887,7 +4887,7 @@ namespace C1.Win.C1Chart
 					}
 				}
 
-				A_0.FillRectangle(brush, this.plotRect);
+				g.FillRectangle(brush, this.plotRect);
 			}
 
 			Rectangle majorTick = this.GetTickRect(true, false, this.plotRect);
@@ -5059,9 +5059,9 @@ namespace C1.Win.C1Chart
 									if (inside && (gridPositions == null || Array.BinarySearch<int>(gridPositions, position) < 0))
 									{
 										if (is3D)
-											this.DrawShiftedLine(A_0, pen, lineStart, lineEnd, deltaX, deltaY);
+											this.DrawShiftedLine(g, pen, lineStart, lineEnd, deltaX, deltaY);
 										else
-											A_0.DrawLine(pen, lineStart, lineEnd);
+											g.DrawLine(pen, lineStart, lineEnd);
 									}
 								}
 							}
@@ -5107,9 +5107,9 @@ namespace C1.Win.C1Chart
 							if (inside)
 							{
 								if (is3D)
-									this.DrawShiftedLine(A_0, pen, lineStart, lineEnd, deltaX, deltaY);
+									this.DrawShiftedLine(g, pen, lineStart, lineEnd, deltaX, deltaY);
 								else
-									A_0.DrawLine(pen, lineStart, lineEnd);
+									g.DrawLine(pen, lineStart, lineEnd);
 							}
 						}
 					}
@@ -5194,7 +5194,7 @@ namespace C1.Win.C1Chart
 							if (majorPositions == null || Array.BinarySearch<int>(majorPositions, position) < 0)
 							{
 								if (!isEmpty)
-									A_0.FillRectangle(brush, minorTick);
+									g.FillRectangle(brush, minorTick);
 							}
 						}
 					}
@@ -5221,14 +5221,14 @@ namespace C1.Win.C1Chart
 					if (value >= this.minimum && value <= this.maximum)
 					{
 						if (majorTick.Width != 0 && majorTick.Height != 0)
-							A_0.FillRectangle(brush, majorTick);
+							g.FillRectangle(brush, majorTick);
 
 						if (!labelled)
 						{
 							if (percent && this.GetAnnotationFormat() == FormatEnum.NumericGeneral)
-								this.DrawLabelText(A_0, A_1, brush, this.FormatPercent(value), majorTick);
+								this.DrawLabelText(g, bounds, brush, this.FormatPercent(value), majorTick);
 							else
-								this.DrawLabelText(A_0, A_1, brush, this.annotation.getAnnoFormatString(value, this.isLogScale ? this.logBase : -1), majorTick);
+								this.DrawLabelText(g, bounds, brush, this.annotation.getAnnoFormatString(value, this.isLogScale ? this.logBase : -1), majorTick);
 						}
 					}
 				}
@@ -5236,111 +5236,111 @@ namespace C1.Win.C1Chart
 
 			// Value labels are drawn after the ticks so their markers and text lie on top.
 			if (this.annotationMethod != AnnotationMethodEnum.Values || labelled)
-				this.DrawValueLabels(A_0, brush, A_1, majorTick, horizontal, is3D, deltaX, deltaY);
+				this.DrawValueLabels(g, brush, bounds, majorTick, horizontal, is3D, deltaX, deltaY);
 
 			brush.Dispose();
 		}
 
-		private PointF[] GetMarkerPoints(ValueLabel A_0, float A_1)
+		private PointF[] GetMarkerPoints(ValueLabel label, float pixel)
 		{
-			switch (A_0.Appearance)
+			switch (label.Appearance)
 			{
 				case ValueLabelAppearanceEnum.ArrowMarker:
-					return this.GetArrowMarker(A_0, A_1);
+					return this.GetArrowMarker(label, pixel);
 				case ValueLabelAppearanceEnum.TriangleMarker:
-					return this.GetTriangleMarker(A_0, A_1);
+					return this.GetTriangleMarker(label, pixel);
 				default:
 					return null;
 			}
 		}
 
-		private void SetCustomMarkerRect(ValueLabel A_0, float A_1)
+		private void SetCustomMarkerRect(ValueLabel label, float pixel)
 		{
 			Point location = default(Point);
-			int markerSize = A_0.MarkerSize;
-			Size size = new Size(A_0.MarkerSize, A_0.MarkerSize);
+			int markerSize = label.MarkerSize;
+			Size size = new Size(label.MarkerSize, label.MarkerSize);
 			switch (GetCompass())
 			{
 				case CompassEnum.South:
-					location.X = (int)(A_1 - markerSize / 2);
+					location.X = (int)(pixel - markerSize / 2);
 					location.Y = plotRect.Bottom;
 					break;
 				case CompassEnum.North:
-					location.X = (int)(A_1 - markerSize / 2);
+					location.X = (int)(pixel - markerSize / 2);
 					location.Y = plotRect.Top - markerSize;
 					break;
 				case CompassEnum.West:
 					location.X = plotRect.Left - markerSize;
-					location.Y = (int)(A_1 - markerSize / 2);
+					location.Y = (int)(pixel - markerSize / 2);
 					break;
 				case CompassEnum.East:
 					location.X = plotRect.Right;
-					location.Y = (int)(A_1 - markerSize / 2);
+					location.Y = (int)(pixel - markerSize / 2);
 					break;
 			}
-			A_0.m_rectMarker = new Rectangle(location, size);
+			label.m_rectMarker = new Rectangle(location, size);
 		}
 
-		private PointF[] GetTriangleMarker(ValueLabel A_0, float A_1)
+		private PointF[] GetTriangleMarker(ValueLabel label, float pixel)
 		{
 			PointF[] array = new PointF[4];
-			int markerSize = A_0.MarkerSize;
+			int markerSize = label.MarkerSize;
 			switch (GetCompass())
 			{
 				case CompassEnum.South:
-					array[0].X = A_1;
+					array[0].X = pixel;
 					array[0].Y = (float)plotRect.Bottom;
-					array[1].X = A_1 + (float)markerSize;
+					array[1].X = pixel + (float)markerSize;
 					array[1].Y = array[0].Y + (float)markerSize;
-					array[2].X = A_1 - (float)markerSize;
+					array[2].X = pixel - (float)markerSize;
 					array[2].Y = array[1].Y;
 					// Marker bounds are stored on the label for hit testing while dragging.
-					A_0.m_rectMarker = new Rectangle((int)array[2].X, (int)array[0].Y, 2 * markerSize, markerSize);
+					label.m_rectMarker = new Rectangle((int)array[2].X, (int)array[0].Y, 2 * markerSize, markerSize);
 					break;
 				case CompassEnum.North:
-					array[0].X = A_1;
+					array[0].X = pixel;
 					array[0].Y = (float)plotRect.Top;
-					array[1].X = A_1 + (float)markerSize;
+					array[1].X = pixel + (float)markerSize;
 					array[1].Y = array[0].Y - (float)markerSize;
-					array[2].X = A_1 - (float)markerSize;
+					array[2].X = pixel - (float)markerSize;
 					array[2].Y = array[1].Y;
-					A_0.m_rectMarker = new Rectangle((int)array[2].X, (int)array[2].Y, 2 * markerSize, markerSize);
+					label.m_rectMarker = new Rectangle((int)array[2].X, (int)array[2].Y, 2 * markerSize, markerSize);
 					break;
 				case CompassEnum.West:
 					array[0].X = (float)plotRect.Left;
-					array[0].Y = A_1;
+					array[0].Y = pixel;
 					array[1].X = array[0].X - (float)markerSize;
-					array[1].Y = A_1 + (float)markerSize;
+					array[1].Y = pixel + (float)markerSize;
 					array[2].X = array[1].X;
-					array[2].Y = A_1 - (float)markerSize;
-					A_0.m_rectMarker = new Rectangle((int)array[2].X, (int)array[2].Y, markerSize, 2 * markerSize);
+					array[2].Y = pixel - (float)markerSize;
+					label.m_rectMarker = new Rectangle((int)array[2].X, (int)array[2].Y, markerSize, 2 * markerSize);
 					break;
 				case CompassEnum.East:
 					array[0].X = (float)plotRect.Right;
-					array[0].Y = A_1;
+					array[0].Y = pixel;
 					array[1].X = array[0].X + (float)markerSize;
-					array[1].Y = A_1 + (float)markerSize;
+					array[1].Y = pixel + (float)markerSize;
 					array[2].X = array[1].X;
-					array[2].Y = A_1 - (float)markerSize;
-					A_0.m_rectMarker = new Rectangle((int)array[0].X, (int)array[2].Y, markerSize, 2 * markerSize);
+					array[2].Y = pixel - (float)markerSize;
+					label.m_rectMarker = new Rectangle((int)array[0].X, (int)array[2].Y, markerSize, 2 * markerSize);
 					break;
 			}
 			array[3] = array[0];
 			return array;
 		}
 
-		private PointF[] GetArrowMarker(ValueLabel A_0, float A_1)
+		private PointF[] GetArrowMarker(ValueLabel label, float pixel)
 		{
 			PointF[] array = new PointF[8];
-			int markerSize = A_0.MarkerSize;
+			int markerSize = label.MarkerSize;
 			float half = (float)markerSize * 0.5f;
 			float quarter = half * 0.5f;
 			switch (GetCompass())
 			{
 				case CompassEnum.South:
-					array[0].X = A_1;
+					array[0].X = pixel;
 					array[0].Y = (float)plotRect.Bottom;
-					array[1].X = A_1 + half;
+					array[1].X = pixel + half;
 					array[1].Y = array[0].Y + half;
 					array[2].X = array[1].X - quarter;
 					array[2].Y = array[1].Y;
@@ -5353,12 +5353,12 @@ namespace C1.Win.C1Chart
 					array[6].X = array[5].X - quarter;
 					array[6].Y = array[5].Y;
 					array[7] = array[0];
-					A_0.m_rectMarker = new Rectangle((int)array[6].X, (int)array[0].Y, markerSize, markerSize);
+					label.m_rectMarker = new Rectangle((int)array[6].X, (int)array[0].Y, markerSize, markerSize);
 					break;
 				case CompassEnum.North:
-					array[0].X = A_1;
+					array[0].X = pixel;
 					array[0].Y = (float)plotRect.Top;
-					array[1].X = A_1 + half;
+					array[1].X = pixel + half;
 					array[1].Y = array[0].Y - half;
 					array[2].X = array[1].X - quarter;
 					array[2].Y = array[1].Y;
@@ -5371,13 +5371,13 @@ namespace C1.Win.C1Chart
 					array[6].X = array[5].X - quarter;
 					array[6].Y = array[5].Y;
 					array[7] = array[0];
-					A_0.m_rectMarker = new Rectangle((int)(array[0].X - half), (int)array[0].Y - markerSize, markerSize, markerSize);
+					label.m_rectMarker = new Rectangle((int)(array[0].X - half), (int)array[0].Y - markerSize, markerSize, markerSize);
 					break;
 				case CompassEnum.West:
 					array[0].X = (float)plotRect.Left;
-					array[0].Y = A_1;
+					array[0].Y = pixel;
 					array[1].X = array[0].X - half;
-					array[1].Y = A_1 + half;
+					array[1].Y = pixel + half;
 					array[2].X = array[1].X;
 					array[2].Y = array[1].Y - quarter;
 					array[3].X = array[2].X - half;
@@ -5389,13 +5389,13 @@ namespace C1.Win.C1Chart
 					array[6].X = array[5].X;
 					array[6].Y = array[5].Y - quarter;
 					array[7] = array[0];
-					A_0.m_rectMarker = new Rectangle((int)(array[0].X - (float)markerSize), (int)(array[0].Y - half), markerSize, markerSize);
+					label.m_rectMarker = new Rectangle((int)(array[0].X - (float)markerSize), (int)(array[0].Y - half), markerSize, markerSize);
 					break;
 				case CompassEnum.East:
 					array[0].X = (float)plotRect.Right;
-					array[0].Y = A_1;
+					array[0].Y = pixel;
 					array[1].X = array[0].X + half;
-					array[1].Y = A_1 + half;
+					array[1].Y = pixel + half;
 					array[2].X = array[1].X;
 					array[2].Y = array[1].Y - quarter;
 					array[3].X = array[2].X + half;
@@ -5407,78 +5407,78 @@ namespace C1.Win.C1Chart
 					array[6].X = array[5].X;
 					array[6].Y = array[5].Y - quarter;
 					array[7] = array[0];
-					A_0.m_rectMarker = new Rectangle((int)array[0].X, (int)(array[0].Y - half), markerSize, markerSize);
+					label.m_rectMarker = new Rectangle((int)array[0].X, (int)(array[0].Y - half), markerSize, markerSize);
 					break;
 			}
 			return array;
 		}
 
-		private void DrawMarker(Graphics A_0, SolidBrush A_1, ValueLabel A_2, float A_3)
+		private void DrawMarker(Graphics g, SolidBrush brush, ValueLabel label, float pixel)
 		{
-			if (A_2.Appearance == ValueLabelAppearanceEnum.CustomMarker)
+			if (label.Appearance == ValueLabelAppearanceEnum.CustomMarker)
 			{
-				this.SetCustomMarkerRect(A_2, A_3);
-				PaintEventArgs e = new PaintEventArgs(A_0, A_2.MarkerRectangle);
-				A_2.OnDrawMarker(this, e);
+				this.SetCustomMarkerRect(label, pixel);
+				PaintEventArgs e = new PaintEventArgs(g, label.MarkerRectangle);
+				label.OnDrawMarker(this, e);
 				return;
 			}
-			PointF[] array = this.GetMarkerPoints(A_2, A_3);
+			PointF[] array = this.GetMarkerPoints(label, pixel);
 			if (array != null)
 			{
-				A_0.FillPolygon(A_1, array);
+				g.FillPolygon(brush, array);
 			}
 		}
 
-		private void DrawTriangleMarker(Graphics A_0, SolidBrush A_1, ValueLabel A_2, float A_3)
+		private void DrawTriangleMarker(Graphics g, SolidBrush brush, ValueLabel label, float pixel)
 		{
 			PointF[] array = new PointF[4];
-			int markerSize = A_2.MarkerSize;
+			int markerSize = label.MarkerSize;
 			switch (GetCompass())
 			{
 				case CompassEnum.South:
-					array[0].X = A_3;
+					array[0].X = pixel;
 					array[0].Y = (float)plotRect.Bottom;
-					array[1].X = A_3 + (float)markerSize;
+					array[1].X = pixel + (float)markerSize;
 					array[1].Y = array[0].Y + (float)markerSize;
-					array[2].X = A_3 - (float)markerSize;
+					array[2].X = pixel - (float)markerSize;
 					array[2].Y = array[1].Y;
 					array[3] = array[0];
-					A_2.m_rectMarker = new Rectangle((int)array[2].X, (int)array[0].Y, 2 * markerSize, markerSize);
+					label.m_rectMarker = new Rectangle((int)array[2].X, (int)array[0].Y, 2 * markerSize, markerSize);
 					break;
 				case CompassEnum.North:
-					array[0].X = A_3;
+					array[0].X = pixel;
 					array[0].Y = (float)plotRect.Top;
-					array[1].X = A_3 + (float)markerSize;
+					array[1].X = pixel + (float)markerSize;
 					array[1].Y = array[0].Y - (float)markerSize;
-					array[2].X = A_3 - (float)markerSize;
+					array[2].X = pixel - (float)markerSize;
 					array[2].Y = array[1].Y;
 					array[3] = array[0];
-					A_2.m_rectMarker = new Rectangle((int)array[2].X, (int)array[2].Y, 2 * markerSize, markerSize);
+					label.m_rectMarker = new Rectangle((int)array[2].X, (int)array[2].Y, 2 * markerSize, markerSize);
 					break;
 				case CompassEnum.West:
 					array[0].X = (float)plotRect.Left;
-					array[0].Y = A_3;
+					array[0].Y = pixel;
 					array[1].X = array[0].X - (float)markerSize;
-					array[1].Y = A_3 + (float)markerSize;
+					array[1].Y = pixel + (float)markerSize;
 					array[2].X = array[1].X;
-					array[2].Y = A_3 - (float)markerSize;
+					array[2].Y = pixel - (float)markerSize;
 					array[3] = array[0];
-					A_2.m_rectMarker = new Rectangle((int)array[2].X, (int)array[2].Y, markerSize, 2 * markerSize);
+					label.m_rectMarker = new Rectangle((int)array[2].X, (int)array[2].Y, markerSize, 2 * markerSize);
 					break;
 				case CompassEnum.East:
 					array[0].X = (float)plotRect.Right;
-					array[0].Y = A_3;
+					array[0].Y = pixel;
 					array[1].X = array[0].X + (float)markerSize;
-					array[1].Y = A_3 + (float)markerSize;
+					array[1].Y = pixel + (float)markerSize;
 					array[2].X = array[1].X;
-					array[2].Y = A_3 - (float)markerSize;
+					array[2].Y = pixel - (float)markerSize;
 					array[3] = array[0];
-					A_2.m_rectMarker = new Rectangle((int)array[0].X, (int)array[2].Y, markerSize, 2 * markerSize);
+					label.m_rectMarker = new Rectangle((int)array[0].X, (int)array[2].Y, markerSize, 2 * markerSize);
 					break;
 				default:
 					return;
 			}
-			A_0.FillPolygon(A_1, array);
+			g.FillPolygon(brush, array);
 		}
 
 		private int GetMaxMarkerSize()
@@ -5497,91 +5497,91 @@ namespace C1.Win.C1Chart
 			return size;
 		}
 
-		private void DrawValueLabels(Graphics A_0, SolidBrush A_1, Rectangle A_2, Rectangle A_3, bool A_4, bool A_5, int A_6, int A_7)
+		private void DrawValueLabels(Graphics g, SolidBrush brush, Rectangle bounds, Rectangle tickRect, bool horizontal, bool is3D, int deltaX, int deltaY)
 		{
 			foreach (ValueLabel current in this.valueLabels)
 			{
 				if (current.Value >= this.minimum && current.Value <= this.maximum)
 				{
 					int position = this.ValueToPixel(current.Value) - base.i(this.lineWidth);
-					if (A_5 && this.isThreeDShifted)
+					if (is3D && this.isThreeDShifted)
 					{
 						if (this.IsHorizontalCompass())
 						{
-							position += A_7;
+							position += deltaY;
 						}
 						else
 						{
-							position += A_6;
+							position += deltaX;
 						}
 					}
-					if (A_4)
+					if (horizontal)
 					{
-						A_3.X = position;
+						tickRect.X = position;
 					}
 					else
 					{
-						A_3.Y = position;
+						tickRect.Y = position;
 					}
-					if (this.annotationMethod == AnnotationMethodEnum.Mixed && current.Appearance.Equals(ValueLabelAppearanceEnum.None) && A_3.Width != 0 && A_3.Height != 0)
+					if (this.annotationMethod == AnnotationMethodEnum.Mixed && current.Appearance.Equals(ValueLabelAppearanceEnum.None) && tickRect.Width != 0 && tickRect.Height != 0)
 					{
 						// In mixed mode a label without a marker gets a normal major tick.
-						A_0.FillRectangle(A_1, A_3);
+						g.FillRectangle(brush, tickRect);
 					}
 					Color color = current.Color;
 					if (!color.IsEmpty)
 					{
-						A_1.Color = current.Color;
+						brush.Color = current.Color;
 					}
 					float pixel = this.ValueToPixelF(current.Value);
-					if (A_5 && this.isThreeDShifted)
+					if (is3D && this.isThreeDShifted)
 					{
 						if (this.IsHorizontalCompass())
 						{
-							pixel += (float)A_7;
+							pixel += (float)deltaY;
 						}
 						else
 						{
-							pixel += (float)A_6;
+							pixel += (float)deltaX;
 						}
 					}
 					if (!current.Appearance.Equals(ValueLabelAppearanceEnum.None))
 					{
-						this.DrawMarker(A_0, A_1, current, pixel);
+						this.DrawMarker(g, brush, current, pixel);
 					}
-					this.DrawValueLabel(A_0, A_2, A_1, current, A_3);
+					this.DrawValueLabel(g, bounds, brush, current, tickRect);
 					if (current.GridLine)
 					{
-						Pen pen = new Pen(A_1);
+						Pen pen = new Pen(brush);
 						pen.Width = (float)this.GetMajorGrid().Thickness;
 						if (!this.GetMajorGrid().Pattern.Equals(LinePatternEnum.None))
 						{
 							pen.DashStyle = (DashStyle)this.GetMajorGrid().Pattern;
 						}
-						if (A_5)
+						if (is3D)
 						{
-							if (A_4)
+							if (horizontal)
 							{
-								this.DrawShiftedLine(A_0, pen, new Point(position, this.GetOwnerArea().GetPlotArea()._top), new Point(position, this.GetOwnerArea().GetPlotArea()._bottom), A_6, A_7);
+								this.DrawShiftedLine(g, pen, new Point(position, this.GetOwnerArea().GetPlotArea()._top), new Point(position, this.GetOwnerArea().GetPlotArea()._bottom), deltaX, deltaY);
 							}
 							else
 							{
-								this.DrawShiftedLine(A_0, pen, new Point(this.GetOwnerArea().GetPlotArea()._left, position), new Point(this.GetOwnerArea().GetPlotArea()._right, position), A_6, A_7);
+								this.DrawShiftedLine(g, pen, new Point(this.GetOwnerArea().GetPlotArea()._left, position), new Point(this.GetOwnerArea().GetPlotArea()._right, position), deltaX, deltaY);
 							}
 						}
-						else if (A_4)
+						else if (horizontal)
 						{
-							A_0.DrawLine(pen, pixel, (float)this.GetOwnerArea().GetPlotArea()._top, pixel, (float)this.GetOwnerArea().GetPlotArea()._bottom);
+							g.DrawLine(pen, pixel, (float)this.GetOwnerArea().GetPlotArea()._top, pixel, (float)this.GetOwnerArea().GetPlotArea()._bottom);
 						}
 						else
 						{
-							A_0.DrawLine(pen, (float)this.GetOwnerArea().GetPlotArea()._left, pixel, (float)this.GetOwnerArea().GetPlotArea()._right, pixel);
+							g.DrawLine(pen, (float)this.GetOwnerArea().GetPlotArea()._left, pixel, (float)this.GetOwnerArea().GetPlotArea()._right, pixel);
 						}
 						pen.Dispose();
 					}
 					if (!current.Color.IsEmpty)
 					{
-						A_1.Color = this.Style.ForeColor;
+						brush.Color = this.Style.ForeColor;
 					}
 				}
 			}
@@ -5600,26 +5600,26 @@ namespace C1.Win.C1Chart
 		/// Mouse handlers are added when the count first becomes positive and removed when it
 		/// returns to zero, so they are never attached twice.
 		/// </summary>
-		internal void SetMouseState(int A_0)
+		internal void SetMouseState(int count)
 		{
-			if (this.movableLabelCount == 0 && A_0 > 0)
+			if (this.movableLabelCount == 0 && count > 0)
 			{
 				this.GetChart().MouseMove += new System.Windows.Forms.MouseEventHandler(this.OnChartMouseMove);
 				this.GetChart().MouseDown += new System.Windows.Forms.MouseEventHandler(this.OnChartMouseDown);
 				this.GetChart().MouseUp += new System.Windows.Forms.MouseEventHandler(this.OnChartMouseUp);
 			}
-			else if (this.movableLabelCount > 0 && A_0 == 0)
+			else if (this.movableLabelCount > 0 && count == 0)
 			{
 				this.GetChart().MouseMove -= new System.Windows.Forms.MouseEventHandler(this.OnChartMouseMove);
 				this.GetChart().MouseDown -= new System.Windows.Forms.MouseEventHandler(this.OnChartMouseDown);
 				this.GetChart().MouseUp -= new System.Windows.Forms.MouseEventHandler(this.OnChartMouseUp);
 			}
-			this.movableLabelCount = A_0;
+			this.movableLabelCount = count;
 		}
 
-		private void OnChartMouseDown(object A_0, System.Windows.Forms.MouseEventArgs A_1)
+		private void OnChartMouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			if (this._rect.Contains(A_1.X, A_1.Y))
+			if (this._rect.Contains(e.X, e.Y))
 			{
 				foreach (ValueLabel vl in this.GetValueLabels())
 				{
@@ -5628,8 +5628,8 @@ namespace C1.Win.C1Chart
 
 					Rectangle markerRect = vl.MarkerRectangle;
 					Rectangle textRect = vl.Rectangle;
-					bool onMarker = markerRect.Contains(A_1.X, A_1.Y);
-					bool onText = textRect.Contains(A_1.X, A_1.Y);
+					bool onMarker = markerRect.Contains(e.X, e.Y);
+					bool onText = textRect.Contains(e.X, e.Y);
 
 					if (onMarker || onText)
 					{
@@ -5656,7 +5656,7 @@ namespace C1.Win.C1Chart
 			}
 		}
 
-		private void OnChartMouseUp(object A_0, System.Windows.Forms.MouseEventArgs A_1)
+		private void OnChartMouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if (this.draggedLabel != null)
 			{
@@ -5674,11 +5674,11 @@ namespace C1.Win.C1Chart
 				if (this.IsHorizontalCompass())
 				{
 					// The release pixel is turned back into a value and clamped to the axis range.
-					value = (A_1.Y - deltaY - this.GetOffset()) / this.GetScale();
+					value = (e.Y - deltaY - this.GetOffset()) / this.GetScale();
 				}
 				else
 				{
-					value = (A_1.X - deltaX - this.GetOffset()) / this.GetScale();
+					value = (e.X - deltaX - this.GetOffset()) / this.GetScale();
 				}
 
 				if (this.isLogScale)
@@ -5707,7 +5707,7 @@ namespace C1.Win.C1Chart
 			}
 		}
 
-		private void OnChartMouseMove(object A_0, System.Windows.Forms.MouseEventArgs A_1)
+		private void OnChartMouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if (this.draggedLabel != null)
 			{
@@ -5739,7 +5739,7 @@ namespace C1.Win.C1Chart
 						bottom = this.plotRect.Bottom;
 					}
 
-					int y = A_1.Y;
+					int y = e.Y;
 					if (y < top)
 						y = top;
 					if (y > bottom)
@@ -5757,7 +5757,7 @@ namespace C1.Win.C1Chart
 						right = this.plotRect.Right;
 					}
 
-					int x = A_1.X;
+					int x = e.X;
 					if (x < left)
 						x = left;
 					if (x > right)
@@ -5850,27 +5850,27 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// XOR version of DrawShiftedLine for the 3D drag line, in screen coordinates.
 		/// </summary>
-		private void DrawReversibleShiftedLine(Point A_0, Point A_1, int A_2, int A_3)
+		private void DrawReversibleShiftedLine(Point start, Point end, int deltaX, int deltaY)
 		{
 			PlotRect plot = this.GetAxesArea().GetPlotArea();
 			Color backColor = plot.Style.BackColor;
 			C1Chart chart = this.GetChart();
 			if (this.IsHorizontalCompass())
 			{
-				int startX = A_0.X + A_2;
+				int startX = start.X + deltaX;
 				if (startX < plot._left || startX > plot._right)
 				{
-					startX = A_0.X;
+					startX = start.X;
 				}
-				int endX = A_1.X + A_2;
+				int endX = end.X + deltaX;
 				if (endX < plot._left || endX > plot._right)
 				{
-					endX = A_1.X;
+					endX = end.X;
 				}
-				int lineY = A_0.Y;
+				int lineY = start.Y;
 				if (!this.isThreeDShifted)
 				{
-					lineY += A_3;
+					lineY += deltaY;
 				}
 				if (lineY > plot._top && lineY < plot._bottom)
 				{
@@ -5879,14 +5879,14 @@ namespace C1.Win.C1Chart
 					pt = chart.PointToScreen(pt);
 					pt2 = chart.PointToScreen(pt2);
 					ControlPaint.DrawReversibleLine(pt, pt2, backColor);
-					if (A_2 < 0)
+					if (deltaX < 0)
 					{
 						pt2 = new Point(endX, lineY);
 						if (this.isThreeDShifted)
 						{
-							A_1.Y -= A_3;
+							end.Y -= deltaY;
 						}
-						pt = chart.PointToScreen(A_1);
+						pt = chart.PointToScreen(end);
 						pt2 = chart.PointToScreen(pt2);
 						ControlPaint.DrawReversibleLine(pt, pt2, backColor);
 						return;
@@ -5894,9 +5894,9 @@ namespace C1.Win.C1Chart
 					pt2 = new Point(startX, lineY);
 					if (this.isThreeDShifted)
 					{
-						A_0.Y -= A_3;
+						start.Y -= deltaY;
 					}
-					pt = chart.PointToScreen(A_0);
+					pt = chart.PointToScreen(start);
 					pt2 = chart.PointToScreen(pt2);
 					ControlPaint.DrawReversibleLine(pt, pt2, backColor);
 					return;
@@ -5904,20 +5904,20 @@ namespace C1.Win.C1Chart
 			}
 			else
 			{
-				int startY = A_0.Y + A_3;
+				int startY = start.Y + deltaY;
 				if (startY < plot._top || startY > plot._bottom)
 				{
-					startY = A_0.Y;
+					startY = start.Y;
 				}
-				int endY = A_1.Y + A_3;
+				int endY = end.Y + deltaY;
 				if (endY < plot._top || endY > plot._bottom)
 				{
-					endY = A_1.Y;
+					endY = end.Y;
 				}
-				int lineX = A_0.X;
+				int lineX = start.X;
 				if (!this.isThreeDShifted)
 				{
-					lineX += A_2;
+					lineX += deltaX;
 				}
 				if (lineX > plot._left && lineX < plot._right)
 				{
@@ -5926,14 +5926,14 @@ namespace C1.Win.C1Chart
 					pt3 = chart.PointToScreen(pt3);
 					pt4 = chart.PointToScreen(pt4);
 					ControlPaint.DrawReversibleLine(pt3, pt4, backColor);
-					if (A_3 < 0)
+					if (deltaY < 0)
 					{
 						pt4 = new Point(lineX, endY);
 						if (this.isThreeDShifted)
 						{
-							A_1.X -= A_2;
+							end.X -= deltaX;
 						}
-						pt3 = chart.PointToScreen(A_1);
+						pt3 = chart.PointToScreen(end);
 						pt4 = chart.PointToScreen(pt4);
 						ControlPaint.DrawReversibleLine(pt3, pt4, backColor);
 						return;
@@ -5941,9 +5941,9 @@ namespace C1.Win.C1Chart
 					pt4 = new Point(lineX, startY);
 					if (this.isThreeDShifted)
 					{
-						A_0.X -= A_2;
+						start.X -= deltaX;
 					}
-					pt3 = chart.PointToScreen(A_0);
+					pt3 = chart.PointToScreen(start);
 					pt4 = chart.PointToScreen(pt4);
 					ControlPaint.DrawReversibleLine(pt3, pt4, backColor);
 				}
@@ -5959,12 +5959,12 @@ namespace C1.Win.C1Chart
 			return this.scrollBar;
 		}
 
-		public void SetScrollBar(AxisScrollBar A_0)
+		public void SetScrollBar(AxisScrollBar axisScrollBar)
 		{
-			this.scrollBar = A_0;
+			this.scrollBar = axisScrollBar;
 		}
 
-		private void DrawScrollBar(Graphics A_0, int A_1, int A_2, int A_3, int A_4)
+		private void DrawScrollBar(Graphics g, int x, int y, int width, int height)
 		{
 			// Scroll bars are not drawn on log axes.
 			if (!this.scrollBar.Visible || this.GetLogScale())
@@ -5977,8 +5977,8 @@ namespace C1.Win.C1Chart
 
 			if (this.IsHorizontalCompass())
 			{
-				rect.Y = A_2;
-				rect.Height = A_4;
+				rect.Y = y;
+				rect.Height = height;
 				rect.Width = this.scrollBar.Size;
 
 				switch (this.m_compass)
@@ -6017,8 +6017,8 @@ namespace C1.Win.C1Chart
 			}
 			else
 			{
-				rect.X = A_1;
-				rect.Width = A_3;
+				rect.X = x;
+				rect.Width = width;
 				rect.Height = this.scrollBar.Size;
 
 				switch (this.m_compass)
@@ -6057,7 +6057,7 @@ namespace C1.Win.C1Chart
 
 			this.scrollBar.aae = this.IsHorizontalCompass();
 			this.scrollBar.a(rect);
-			this.scrollBar.b(A_0);
+			this.scrollBar.b(g);
 		}
 
 		internal bool HasScrollKeys()
