@@ -127,7 +127,7 @@ namespace C1.Win.C1Chart
 		{
 			foreach (ChartDataSeries series in seriesList)
 			{
-				if (series.Calculator.a(hole, hole))
+				if (series.Calculator.CheckHoles(hole, hole))
 				{
 					return true;
 				}
@@ -204,19 +204,19 @@ namespace C1.Win.C1Chart
 				}
 				else if (logY && !series._isHistogram)
 				{
-					int count = calculator.e();
+					int count = calculator.GetValueAxisArrayCount();
 					FoldAll(calculator.Array_Y, ref maxY, ref minY, true);
 					if (count > 1)
 					{
-						FoldAll(calculator.c(), ref maxY, ref minY, true);
+						FoldAll(calculator.GetY1Array(), ref maxY, ref minY, true);
 					}
 					if (count > 2)
 					{
-						FoldAll(calculator.i(), ref maxY, ref minY, true);
+						FoldAll(calculator.GetY2Array(), ref maxY, ref minY, true);
 					}
 					if (count > 3)
 					{
-						FoldAll(calculator.b(), ref maxY, ref minY, true);
+						FoldAll(calculator.GetY3Array(), ref maxY, ref minY, true);
 					}
 				}
 				else

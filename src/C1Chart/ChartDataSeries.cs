@@ -444,7 +444,7 @@ namespace C1.Win.C1Chart
             CacheValid = false;
             if (Calculator != null)
             {
-                Calculator.acj = false;
+                Calculator.IsValid = false;
             }
         }
 
@@ -628,12 +628,12 @@ namespace C1.Win.C1Chart
             {
                 return HistogramIntervals.GetPoints();
             }
-            return Calculator.l();
+            return Calculator.GetPoints();
         }
 
         internal double[,] GetValues2D()
         {
-            return Calculator.f();
+            return Calculator.GetValues2D();
         }
 
         internal double[] GetDoubleValues(int index)
@@ -721,7 +721,7 @@ namespace C1.Win.C1Chart
             {
                 return double.NaN;
             }
-            return Calculator.a(values, hole);
+            return Calculator.GetMax(values, hole);
         }
 
         internal double ComputeMin(double[] values, object hole)
@@ -730,7 +730,7 @@ namespace C1.Win.C1Chart
             {
                 return double.NaN;
             }
-            return Calculator.b(values, hole);
+            return Calculator.GetMin(values, hole);
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -781,24 +781,24 @@ namespace C1.Win.C1Chart
                 // Without a parent ChartData only the main Y array is taken into account.
                 if (Data != null)
                 {
-                    int valueCount = Calculator.e();
+                    int valueCount = Calculator.GetValueAxisArrayCount();
                     if (valueCount > 1)
                     {
-                        double value = ComputeMax(Calculator.c(), Y1DataArray.Hole);
+                        double value = ComputeMax(Calculator.GetY1Array(), Y1DataArray.Hole);
                         if (value > max)
                         {
                             max = value;
                         }
                         if (valueCount > 2)
                         {
-                            value = ComputeMax(Calculator.i(), Y2DataArray.Hole);
+                            value = ComputeMax(Calculator.GetY2Array(), Y2DataArray.Hole);
                             if (value > max)
                             {
                                 max = value;
                             }
                             if (valueCount > 3)
                             {
-                                value = ComputeMax(Calculator.b(), Y3DataArray.Hole);
+                                value = ComputeMax(Calculator.GetY3Array(), Y3DataArray.Hole);
                                 if (value > max)
                                 {
                                     max = value;
@@ -825,24 +825,24 @@ namespace C1.Win.C1Chart
                 double min = ComputeMin(Calculator.Array_Y, YDataArray.Hole);
                 if (Data != null)
                 {
-                    int valueCount = Calculator.e();
+                    int valueCount = Calculator.GetValueAxisArrayCount();
                     if (valueCount > 1)
                     {
-                        double value = ComputeMin(Calculator.c(), Y1DataArray.Hole);
+                        double value = ComputeMin(Calculator.GetY1Array(), Y1DataArray.Hole);
                         if (value < min)
                         {
                             min = value;
                         }
                         if (valueCount > 2)
                         {
-                            value = ComputeMin(Calculator.i(), Y2DataArray.Hole);
+                            value = ComputeMin(Calculator.GetY2Array(), Y2DataArray.Hole);
                             if (value < min)
                             {
                                 min = value;
                             }
                             if (valueCount > 3)
                             {
-                                value = ComputeMin(Calculator.b(), Y3DataArray.Hole);
+                                value = ComputeMin(Calculator.GetY3Array(), Y3DataArray.Hole);
                                 if (value < min)
                                 {
                                     min = value;
@@ -1103,7 +1103,7 @@ namespace C1.Win.C1Chart
                 }
                 int first = 0;
                 int last = count - 1;
-                if (Calculator.acl)
+                if (Calculator.IsXSorted)
                 {
                     // The visible index range is found only when one data array is sorted.
                     // Otherwise every point from 0 to count-1 is projected, including points off
@@ -1118,7 +1118,7 @@ namespace C1.Win.C1Chart
                         return;
                     }
                 }
-                else if (Calculator.acm)
+                else if (Calculator.IsYSorted)
                 {
                     first = C1.Win.C1ChartBase.ChartMath.c(yValues, context.YAxis.GetMinimum());
                     last = C1.Win.C1ChartBase.ChartMath.b(yValues, context.YAxis.GetMaximum());
@@ -1223,7 +1223,7 @@ namespace C1.Win.C1Chart
                 }
                 int first = 0;
                 int last = count - 1;
-                if (Calculator.acl)
+                if (Calculator.IsXSorted)
                 {
                     first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.XAxis.GetMinimum());
                     last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.XAxis.GetMaximum());
@@ -1232,7 +1232,7 @@ namespace C1.Win.C1Chart
                         return new DataPoint[0];
                     }
                 }
-                else if (Calculator.acm)
+                else if (Calculator.IsYSorted)
                 {
                     first = C1.Win.C1ChartBase.ChartMath.c(yValues, context.YAxis.GetMinimum());
                     last = C1.Win.C1ChartBase.ChartMath.b(yValues, context.YAxis.GetMaximum());
@@ -1322,7 +1322,7 @@ namespace C1.Win.C1Chart
                 // sorted: X when the X data is sorted and the chart is not inverted, or Y when Y
                 // is sorted and the chart is inverted, because inversion swaps which data array
                 // lies along the horizontal pixel axis.
-                bool alongX = Calculator.acl && !context.IsTransposed || !Calculator.acl && context.IsTransposed;
+                bool alongX = Calculator.IsXSorted && !context.IsTransposed || !Calculator.IsXSorted && context.IsTransposed;
                 double scaleX = context.HorizontalScale;
                 double offsetX = context.HorizontalOffset;
                 double scaleY = context.VerticalScale;
@@ -1336,7 +1336,7 @@ namespace C1.Win.C1Chart
                 }
                 int first = 0;
                 int last = count - 1;
-                if (Calculator.acl)
+                if (Calculator.IsXSorted)
                 {
                     first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.XAxis.GetMinimum());
                     last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.XAxis.GetMaximum());
@@ -1467,7 +1467,7 @@ namespace C1.Win.C1Chart
                 {
                     pointBuffer.Clear();
                 }
-                bool alongX = Calculator.acl && !context.IsTransposed || !Calculator.acl && context.IsTransposed;
+                bool alongX = Calculator.IsXSorted && !context.IsTransposed || !Calculator.IsXSorted && context.IsTransposed;
                 double scaleX = context.HorizontalScale;
                 double offsetX = context.HorizontalOffset;
                 double scaleY = context.VerticalScale;
@@ -1481,7 +1481,7 @@ namespace C1.Win.C1Chart
                 }
                 int first = 0;
                 int last = count - 1;
-                if (Calculator.acl)
+                if (Calculator.IsXSorted)
                 {
                     first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.XAxis.GetMinimum());
                     last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.XAxis.GetMaximum());
@@ -1613,7 +1613,7 @@ namespace C1.Win.C1Chart
             }
             // The hole values are passed to the calculator before Array_X and Array_Y are read by
             // the drawing helpers below.
-            Calculator.a(XDataArray.Hole, YDataArray.Hole);
+            Calculator.CheckHoles(XDataArray.Hole, YDataArray.Hole);
             // The cached points hold pixels, so a new scale or offset of the axes (a zoom or a
             // scroll) drops them.
             double[] mapping = { context.HorizontalScale, context.HorizontalOffset, context.VerticalScale, context.VerticalOffset };
@@ -1624,11 +1624,11 @@ namespace C1.Win.C1Chart
                 cachedMapping = mapping;
             }
             // Plain line drawing, used when there are no symbols, draws here and returns an empty
-            // array. When symbols are shown, or when Calculator.ack is set, the thinned data
+            // array. When symbols are shown, or when Calculator.MustReturnPoints is set, the thinned data
             // points are returned for the caller to render.
-            if (SymbolStyle.Shape == SymbolShapeEnum.None && !Calculator.ack)
+            if (SymbolStyle.Shape == SymbolShapeEnum.None && !Calculator.MustReturnPoints)
             {
-                if (PlotFilterMethodValue == PlotFilterMethodEnum.Alternative && Calculator.acl)
+                if (PlotFilterMethodValue == PlotFilterMethodEnum.Alternative && Calculator.IsXSorted)
                 {
                     DrawAlternative(g, pen, context);
                 }
@@ -1638,7 +1638,7 @@ namespace C1.Win.C1Chart
                 }
                 return new DataPoint[0];
             }
-            if (PlotFilterMethodValue == PlotFilterMethodEnum.Alternative && Calculator.acl)
+            if (PlotFilterMethodValue == PlotFilterMethodEnum.Alternative && Calculator.IsXSorted)
             {
                 return GetAlternativePoints(context);
             }

@@ -38,7 +38,7 @@ namespace C1.Win.C1Chart
 		/// Gets or sets whether the values worked out are still valid; false makes the next read
 		/// work them out again.
 		/// </summary>
-		internal bool acj
+		internal bool IsValid
 		{
 			get { return ready; }
 			set { ready = value; }
@@ -144,7 +144,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The Y1 value of each point.
 		/// </summary>
-		internal double[] c()
+		internal double[] GetY1Array()
 		{
 			Prepare();
 			return y1Values;
@@ -153,7 +153,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The Y2 value of each point.
 		/// </summary>
-		internal double[] i()
+		internal double[] GetY2Array()
 		{
 			Prepare();
 			return y2Values;
@@ -162,7 +162,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The Y3 value of each point.
 		/// </summary>
-		internal double[] b()
+		internal double[] GetY3Array()
 		{
 			Prepare();
 			return y3Values;
@@ -172,7 +172,7 @@ namespace C1.Win.C1Chart
 		/// How many Y arrays (Y, Y1, Y2, Y3 in this order) hold values plotted on the value axis
 		/// for the chart type of the series' group.
 		/// </summary>
-		internal int e()
+		internal int GetValueAxisArrayCount()
 		{
 			ChartGroup group = series._group;
 			if (group == null)
@@ -203,7 +203,7 @@ namespace C1.Win.C1Chart
 			{
 				return 2;
 			}
-			return e();
+			return GetValueAxisArrayCount();
 		}
 
 		private double[] YArray(int index)
@@ -241,7 +241,7 @@ namespace C1.Win.C1Chart
 		/// The values of all points: row 0 holds X, the next rows Y and the other Y values the
 		/// chart type uses, one column per point.
 		/// </summary>
-		internal double[,] f()
+		internal double[,] GetValues2D()
 		{
 			Prepare();
 			int n = ValueCount();
@@ -260,7 +260,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// A new (X, Y) point for every point of the series.
 		/// </summary>
-		internal DataPoint[] l()
+		internal DataPoint[] GetPoints()
 		{
 			Prepare();
 			DataPoint[] points = new DataPoint[count];
@@ -274,7 +274,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The largest value that is not a hole, or NaN when there is none.
 		/// </summary>
-		internal double a(double[] values, object hole)
+		internal double GetMax(double[] values, object hole)
 		{
 			return Extreme(values, (double)hole, true);
 		}
@@ -282,7 +282,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The smallest value that is not a hole, or NaN when there is none.
 		/// </summary>
-		internal double b(double[] values, object hole)
+		internal double GetMin(double[] values, object hole)
 		{
 			return Extreme(values, (double)hole, false);
 		}
@@ -302,10 +302,10 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Checks the X and Y values against the given hole values; true when one is a hole. ack
+		/// Checks the X and Y values against the given hole values; true when one is a hole. MustReturnPoints
 		/// tells whether the points are then handed back for drawing.
 		/// </summary>
-		internal bool a(double xHole, double yHole)
+		internal bool CheckHoles(double xHole, double yHole)
 		{
 			Prepare();
 			hasHoles = false;
@@ -320,7 +320,7 @@ namespace C1.Win.C1Chart
 		/// True when the points must be handed back for drawing: the last check by a(xHole, yHole)
 		/// found a hole, so they are drawn in pieces, or the series is fitted with a curve.
 		/// </summary>
-		internal bool ack
+		internal bool MustReturnPoints
 		{
 			get { return hasHoles || series.FitType != FitTypeEnum.Line; }
 		}
@@ -328,7 +328,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// True when the X values are sorted in increasing order.
 		/// </summary>
-		internal bool acl
+		internal bool IsXSorted
 		{
 			get
 			{
@@ -340,7 +340,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// True when the Y values are sorted in increasing order.
 		/// </summary>
-		internal bool acm
+		internal bool IsYSorted
 		{
 			get
 			{
