@@ -37,7 +37,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// True when the bar is drawn vertically, beside an East or West axis.
 		/// </summary>
-		internal bool aae;
+		internal bool isVertical;
 
 		#region public properties
 
@@ -65,7 +65,7 @@ namespace C1.Win.C1Chart
 						this.axis.SetAutoMaximum(true);
 					}
 					if (value)
-						this.a(true);
+						this.ApplyToAxis(true);
 					else
 						this.NotifyAxis();
 				}
@@ -86,7 +86,7 @@ namespace C1.Win.C1Chart
 			{
 				this.min = value;
 				this.rangeFromAxis = false;
-				this.a(true);
+				this.ApplyToAxis(true);
 			}
 		}
 
@@ -103,7 +103,7 @@ namespace C1.Win.C1Chart
 			{
 				this.max = value;
 				this.rangeFromAxis = false;
-				this.a(true);
+				this.ApplyToAxis(true);
 			}
 		}
 
@@ -122,7 +122,7 @@ namespace C1.Win.C1Chart
 				if (value > 0 && value <= 1 && value != this.scale)
 				{
 					this.scale = value;
-					this.a(true);
+					this.ApplyToAxis(true);
 				}
 			}
 		}
@@ -145,7 +145,7 @@ namespace C1.Win.C1Chart
 				if (value != this.value)
 				{
 					this.value = value;
-					this.a(true);
+					this.ApplyToAxis(true);
 				}
 			}
 		}
@@ -253,7 +253,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Sets the axis to the window the bar shows; with notify the chart is told to redraw.
 		/// </summary>
-		internal void a(bool notify)
+		internal void ApplyToAxis(bool notify)
 		{
 			if (this.axis == null || !this.IsVisible)
 				return;
@@ -283,7 +283,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Sets the rectangle the bar is drawn in.
 		/// </summary>
-		internal void a(Rectangle rect)
+		internal void SetBounds(Rectangle rect)
 		{
 			this.bounds = rect;
 		}
@@ -291,14 +291,14 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Draws the bar: arrow buttons at both ends, the track and the thumb.
 		/// </summary>
-		internal void b(Graphics g)
+		internal void Draw(Graphics g)
 		{
 			if (this.bounds.Width <= 0 || this.bounds.Height <= 0)
 				return;
 
 			Rectangle first, second, track, thumb;
 			this.GetParts(out first, out second, out track, out thumb);
-			Orientation orientation = this.aae ? Orientation.Vertical : Orientation.Horizontal;
+			Orientation orientation = this.isVertical ? Orientation.Vertical : Orientation.Horizontal;
 
 			if (this.IsThemed())
 			{
@@ -316,8 +316,8 @@ namespace C1.Win.C1Chart
 			{
 				g.FillRectangle(brush, track);
 			}
-			ControlPaint.DrawScrollButton(g, first, this.aae ? ScrollButton.Up : ScrollButton.Left, ButtonState.Normal);
-			ControlPaint.DrawScrollButton(g, second, this.aae ? ScrollButton.Down : ScrollButton.Right, ButtonState.Normal);
+			ControlPaint.DrawScrollButton(g, first, this.isVertical ? ScrollButton.Up : ScrollButton.Left, ButtonState.Normal);
+			ControlPaint.DrawScrollButton(g, second, this.isVertical ? ScrollButton.Down : ScrollButton.Right, ButtonState.Normal);
 			if (thumb.Width > 0 && thumb.Height > 0)
 				ControlPaint.DrawButton(g, thumb, ButtonState.Normal);
 		}
@@ -325,7 +325,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// True when every setting has its default value, so the bar need not be serialized.
 		/// </summary>
-		internal bool h()
+		internal bool IsDefault()
 		{
 			return !this.visible && this.min == this.max && this.scale == 1 && this.value == 0 &&
 				this.size == 17 && this.alignment == StringAlignment.Center && this.scrollKeys == ScrollKeyEnum.None;
@@ -334,7 +334,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Attaches the bar, taken over from another axis, to its new axis's chart.
 		/// </summary>
-		internal void j()
+		internal void AttachToAxisChart()
 		{
 			if (this.axis != null)
 				this.Parent = this.axis.GetChart();
@@ -343,7 +343,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Puts every setting back to its default.
 		/// </summary>
-		internal void o()
+		internal void Reset()
 		{
 			this.visible = false;
 			this.min = this.max = this.value = 0;
@@ -365,7 +365,7 @@ namespace C1.Win.C1Chart
 		bool Forward()
 		{
 			bool reversed = this.axis != null && this.axis.IsReversed();
-			return this.aae ? reversed : !reversed;
+			return this.isVertical ? reversed : !reversed;
 		}
 
 		/// <summary>
@@ -375,15 +375,15 @@ namespace C1.Win.C1Chart
 		void GetParts(out Rectangle first, out Rectangle second, out Rectangle track, out Rectangle thumb)
 		{
 			Rectangle r = this.bounds;
-			int length = this.aae ? r.Height : r.Width;
-			int button = Math.Min(this.aae ? r.Width : r.Height, length / 3);
+			int length = this.isVertical ? r.Height : r.Width;
+			int button = Math.Min(this.isVertical ? r.Width : r.Height, length / 3);
 			int trackLength = length - 2 * button;
 			int thumbLength = Math.Max(Math.Min(8, trackLength), (int)Math.Round(trackLength * this.scale));
 			int pos = (int)Math.Round((trackLength - thumbLength) * this.value);
 			if (!this.Forward())
 				pos = trackLength - thumbLength - pos;
 
-			if (this.aae)
+			if (this.isVertical)
 			{
 				first = new Rectangle(r.X, r.Y, r.Width, button);
 				second = new Rectangle(r.X, r.Bottom - button, r.Width, button);
@@ -460,16 +460,16 @@ namespace C1.Win.C1Chart
 
 			Rectangle first, second, track, thumb;
 			this.GetParts(out first, out second, out track, out thumb);
-			int p = this.aae ? e.Y : e.X;
+			int p = this.isVertical ? e.Y : e.X;
 
 			if (first.Contains(e.X, e.Y))
 				this.Step(this.SmallChange(), true);
 			else if (second.Contains(e.X, e.Y))
 				this.Step(this.SmallChange(), false);
 			else if (thumb.Contains(e.X, e.Y))
-				this.dragOffset = p - (this.aae ? thumb.Y : thumb.X);
+				this.dragOffset = p - (this.isVertical ? thumb.Y : thumb.X);
 			else if (track.Contains(e.X, e.Y))
-				this.Step(this.LargeChange(), p < (this.aae ? thumb.Y : thumb.X));
+				this.Step(this.LargeChange(), p < (this.isVertical ? thumb.Y : thumb.X));
 		}
 
 		void OnMouseMove(object sender, MouseEventArgs e)
@@ -479,11 +479,11 @@ namespace C1.Win.C1Chart
 
 			Rectangle first, second, track, thumb;
 			this.GetParts(out first, out second, out track, out thumb);
-			int room = this.aae ? track.Height - thumb.Height : track.Width - thumb.Width;
+			int room = this.isVertical ? track.Height - thumb.Height : track.Width - thumb.Width;
 			if (room <= 0)
 				return;
 
-			int pos = (this.aae ? e.Y - track.Y : e.X - track.X) - this.dragOffset;
+			int pos = (this.isVertical ? e.Y - track.Y : e.X - track.X) - this.dragOffset;
 			double v = (double)pos / room;
 			this.Value = this.Forward() ? v : 1 - v;
 		}
@@ -546,10 +546,10 @@ namespace C1.Win.C1Chart
 			{
 				case Keys.Left:
 				case Keys.Right:
-					return !this.aae && (this.scrollKeys & ScrollKeyEnum.Arrows) != 0;
+					return !this.isVertical && (this.scrollKeys & ScrollKeyEnum.Arrows) != 0;
 				case Keys.Up:
 				case Keys.Down:
-					return this.aae && (this.scrollKeys & ScrollKeyEnum.Arrows) != 0;
+					return this.isVertical && (this.scrollKeys & ScrollKeyEnum.Arrows) != 0;
 				case Keys.PageUp:
 				case Keys.PageDown:
 					return (this.scrollKeys & ScrollKeyEnum.PageKeys) != 0;

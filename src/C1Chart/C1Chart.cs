@@ -915,7 +915,7 @@ namespace C1.Win.C1Chart
 		public bool ShouldSerializeSB()
 		{
 			// The null check guards the call on SB when the core has no scroll bar.
-			return SB != null && !SB.h();
+			return SB != null && !SB.IsDefault();
 		}
 		/// <exclude/>
 		[DefaultValue("")]

@@ -334,11 +334,11 @@ namespace C1.Win.C1Chart
 			{
 				this.scrollBar = source.scrollBar;
 				this.scrollBar.Axis = this;
-				this.scrollBar.j();
+				this.scrollBar.AttachToAxisChart();
 			}
 			else
 			{
-				this.scrollBar.o();
+				this.scrollBar.Reset();
 			}
 
 			this.SetMouseState(0);
@@ -2771,7 +2771,7 @@ namespace C1.Win.C1Chart
 						if (this.markerExtent > labelArea.Height)
 							max_hei += this.markerExtent - labelArea.Height;
 
-						this.scrollBar.a(false);
+						this.scrollBar.ApplyToAxis(false);
 						labelArea = this.GetAnnotationBounds(g, tickArea);
 						this.labelRect = labelArea;
 
@@ -2851,7 +2851,7 @@ namespace C1.Win.C1Chart
 						this.m_size.Height = (max_hei);
 
 						this.ComputeRange(g);
-						this.scrollBar.a(false);
+						this.scrollBar.ApplyToAxis(false);
 
 						this.markerExtent = this.GetMaxMarkerSize();
 						if (this.markerExtent > labelArea.Width)
@@ -6055,9 +6055,9 @@ namespace C1.Win.C1Chart
 				}
 			}
 
-			this.scrollBar.aae = this.IsHorizontalCompass();
-			this.scrollBar.a(rect);
-			this.scrollBar.b(g);
+			this.scrollBar.isVertical = this.IsHorizontalCompass();
+			this.scrollBar.SetBounds(rect);
+			this.scrollBar.Draw(g);
 		}
 
 		internal bool HasScrollKeys()
