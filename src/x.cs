@@ -38,7 +38,7 @@ internal class x : System.Collections.ArrayList
 			if (points == null || points.Length < 2)
 				continue;
 			double d = double.MaxValue;
-			if (points.Length > 2 && ChartMath.a(points.Length, points, (float)px, (float)py))
+			if (points.Length > 2 && ChartMath.PointInPolygon(points.Length, points, (float)px, (float)py))
 			{
 				d = 0;
 			}
@@ -48,7 +48,7 @@ internal class x : System.Collections.ArrayList
 				{
 					PointF p1 = points[j];
 					PointF p2 = points[(j + 1) % points.Length];
-					d = Math.Min(d, ChartMath.a(p1.X, p1.Y, p2.X, p2.Y, (int)Math.Round(px), (int)Math.Round(py)));
+					d = Math.Min(d, ChartMath.DistanceToSegment(p1.X, p1.Y, p2.X, p2.Y, (int)Math.Round(px), (int)Math.Round(py)));
 				}
 			}
 			if (d < distance)

@@ -593,7 +593,7 @@ namespace C1.Win.C1Chart
                 PointF[] points = this.m_shapeInfo as PointF[];
                 // Polygons need more than two stored points.
                 if (points != null && points.Length > 2)
-                    return ChartMath.a(points.Length, points, (float)XCoord, (float)YCoord);
+                    return ChartMath.PointInPolygon(points.Length, points, (float)XCoord, (float)YCoord);
             }
             else
             {
@@ -1121,11 +1121,11 @@ namespace C1.Win.C1Chart
 
         private string AssignDoubleArray(double[] adata)
         {
-            return ChartMath.a(adata, ';'); // Same delimiter as the coordinate types string
+            return ChartMath.JoinValues(adata, ';'); // Same delimiter as the coordinate types string
         }
         private double[] AssignDoubleArray(string sdata)
         {
-            return ChartMath.a(sdata, ';');
+            return ChartMath.SplitValues(sdata, ';');
         }
 
         internal double[] ArrayDataX

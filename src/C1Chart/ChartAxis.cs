@@ -672,7 +672,7 @@ namespace C1.Win.C1Chart
 						// digits is the number of decimal places used to round the end values
 						// before measuring; values outside 0..15 fall back to zero, the limit
 						// accepted by Math.Round.
-						int digits = ChartMath.b(range) + 1;
+						int digits = ChartMath.DecimalsOfMagnitude(range) + 1;
 						if (digits < 0 || digits > 15)
 							digits = 0;
 
@@ -747,7 +747,7 @@ namespace C1.Win.C1Chart
 						if (double.IsInfinity(fit))
 							count = 0;
 						else
-							count = (int)ChartMath.e(fit);
+							count = (int)ChartMath.RoundToPixel(fit);
 					}
 					else
 					{
@@ -756,7 +756,7 @@ namespace C1.Win.C1Chart
 						if (double.IsInfinity(fit))
 							count = 0;
 						else
-							count = (int)ChartMath.e(fit);
+							count = (int)ChartMath.RoundToPixel(fit);
 					}
 
 					fit = range;
@@ -776,21 +776,21 @@ namespace C1.Win.C1Chart
 						}
 						else
 						{
-							decimals = (ChartMath.b(range));
+							decimals = (ChartMath.DecimalsOfMagnitude(range));
 							// The interval per label is doubled and rounded at the current
 							// exponent; if that still falls short, it is rounded one place coarser
 							// and then to a general nice value, so the unit never ends up below
 							// the interval per label.
-							fit = (ChartMath.a((2 * range), -exponent, true));
+							fit = (ChartMath.RoundToPower((2 * range), -exponent, true));
 
 							if (fit < range)
 							{
-								fit = (ChartMath.a((range), (-exponent + 1), false));
+								fit = (ChartMath.RoundToPower((range), (-exponent + 1), false));
 							}
 
 							if (fit < range)
 							{
-								fit = (ChartMath.a(range));
+								fit = (ChartMath.NiceNumber(range));
 							}
 
 							if (this.autoMajorUnit)
@@ -880,7 +880,7 @@ namespace C1.Win.C1Chart
 
 			// exponent and decimals start from the magnitude of the raw range and steer the
 			// rounding of the bounds and of the tick values that follow.
-			this.exponent = ChartMath.b(range);
+			this.exponent = ChartMath.DecimalsOfMagnitude(range);
 			this.decimals = this.exponent;
 
 			if (this.autoMaximum)
@@ -904,7 +904,7 @@ namespace C1.Win.C1Chart
 				}
 				else
 				{
-					var val = ChartMath.b(-exponent, this.maximum);
+					var val = ChartMath.RoundUpToPower(-exponent, this.maximum);
 
 					// The rounding result is kept only when it is finite, so a degenerate range
 					// never leaves an infinite or NaN bound.
@@ -932,7 +932,7 @@ namespace C1.Win.C1Chart
 				}
 				else
 				{
-					var val = ChartMath.a(-exponent, this.minimum);
+					var val = ChartMath.RoundDownToPower(-exponent, this.minimum);
 
 					if (!double.IsInfinity(val) && !double.IsNaN(val))
 						this.minimum = (val);
@@ -973,7 +973,7 @@ namespace C1.Win.C1Chart
 					if (range != 0)
 					{
 						this.maximum += this.majorUnit - range;
-						this.maximum = (ChartMath.b(-this.exponent, this.maximum));
+						this.maximum = (ChartMath.RoundUpToPower(-this.exponent, this.maximum));
 					}
 				}
 				if (this.autoMinimum && this.majorUnit != 0 && !timeFormat && !labelled)
@@ -988,7 +988,7 @@ namespace C1.Win.C1Chart
 							range += this.majorUnit;
 
 						this.minimum = (this.minimum - System.Math.Abs(range));
-						this.minimum = (ChartMath.a(-this.exponent, this.minimum));
+						this.minimum = (ChartMath.RoundDownToPower(-this.exponent, this.minimum));
 					}
 				}
 			}
@@ -1083,12 +1083,12 @@ namespace C1.Win.C1Chart
 			// update exponent for max and min:
 			if (!this.autoMajorUnit && !this.autoMinorUnit)
 			{
-				int digits = ChartMath.b(this.maximum - this.minimum);
+				int digits = ChartMath.DecimalsOfMagnitude(this.maximum - this.minimum);
 
 				if (this.decimals < digits)
 					this.decimals = digits;
 
-				digits = ChartMath.b(this.majorUnit);
+				digits = ChartMath.DecimalsOfMagnitude(this.majorUnit);
 
 				if (this.decimals < digits)
 					this.decimals = digits;
@@ -1133,14 +1133,14 @@ namespace C1.Win.C1Chart
 			}
 
 			double range = this.maximum - this.minimum;
-			this.exponent = ChartMath.b(range);
+			this.exponent = ChartMath.DecimalsOfMagnitude(range);
 
 			if (!xAxis)
 			{
 				if (this.autoMaximum)
-					this.maximum = (ChartMath.b(-exponent, this.maximum));
+					this.maximum = (ChartMath.RoundUpToPower(-exponent, this.maximum));
 				if (this.autoMinimum)
-					this.minimum = (ChartMath.a(-exponent, this.minimum));
+					this.minimum = (ChartMath.RoundDownToPower(-exponent, this.minimum));
 			}
 
 			if (this.autoMajorUnit || this.autoMinorUnit)
@@ -1190,7 +1190,7 @@ namespace C1.Win.C1Chart
 					double unit = range;
 
 					// Label count comes from how many label heights fit in the plot rectangle.
-					int count = ChartMath.e(this.plotRect.Height / maxSize.Height);
+					int count = ChartMath.RoundToPixel(this.plotRect.Height / maxSize.Height);
 
 					if (count > 0)
 					{
@@ -1224,7 +1224,7 @@ namespace C1.Win.C1Chart
 								if (count > 5)
 								{
 									count = 5;
-									int widthCount = ChartMath.e(this.plotRect.Width / maxSize.Width);
+									int widthCount = ChartMath.RoundToPixel(this.plotRect.Width / maxSize.Width);
 									if (widthCount > 5)
 										count = widthCount;
 								}
@@ -1243,7 +1243,7 @@ namespace C1.Win.C1Chart
 						else
 						{
 							if (this.m_compass == BaseCompassEnum.East || this.m_compass == BaseCompassEnum.West)
-								count = ChartMath.e(this.plotRect.Width / maxSize.Width);
+								count = ChartMath.RoundToPixel(this.plotRect.Width / maxSize.Width);
 
 							// Only a quarter of the fitting labels are used along the radius.
 							count /= 4;
@@ -1261,17 +1261,17 @@ namespace C1.Win.C1Chart
 						}
 						else
 						{
-							decimals = (ChartMath.b(range));
-							unit = (ChartMath.a((2 * range), -exponent, true));
+							decimals = (ChartMath.DecimalsOfMagnitude(range));
+							unit = (ChartMath.RoundToPower((2 * range), -exponent, true));
 
 							if (unit < range)
 							{
-								unit = (ChartMath.a((range), (-exponent + 1), false));
+								unit = (ChartMath.RoundToPower((range), (-exponent + 1), false));
 							}
 
 							if (unit < range)
 							{
-								unit = (ChartMath.a(range));
+								unit = (ChartMath.NiceNumber(range));
 							}
 						}
 
@@ -2384,7 +2384,7 @@ namespace C1.Win.C1Chart
 					offset = this.m_location.Y;
 
 					if (this.isThreeDShifted)
-						offset -= ChartMath.e(this.GetAxesArea().GetPlotArea().view3D.DeltaY);
+						offset -= ChartMath.RoundToPixel(this.GetAxesArea().GetPlotArea().view3D.DeltaY);
 
 					if (this.isLogScale)
 					{
@@ -2406,7 +2406,7 @@ namespace C1.Win.C1Chart
 					offset = this.m_location.X;
 
 					if (this.isThreeDShifted)
-						offset -= ChartMath.e(this.GetAxesArea().GetPlotArea().view3D.DeltaX);
+						offset -= ChartMath.RoundToPixel(this.GetAxesArea().GetPlotArea().view3D.DeltaX);
 
 					if (!this.isLogScale)
 					{
@@ -2663,8 +2663,8 @@ namespace C1.Win.C1Chart
 
 				View3D view = this.GetAxesArea().GetPlotArea().view3D;
 
-				var moveX = ChartMath.e(view.DeltaX);
-				var moveY = ChartMath.e(view.DeltaY);
+				var moveX = ChartMath.RoundToPixel(view.DeltaX);
+				var moveY = ChartMath.RoundToPixel(view.DeltaY);
 
 				switch (this.m_compass)
 				{
@@ -2805,11 +2805,11 @@ namespace C1.Win.C1Chart
 									// With a fixed cross, the axis loses the part of the plot
 									// between its edge and the crossing, e.g. cross 25 on 0..100
 									// at South with height 200 removes 50 pixels.
-									offset = ChartMath.e(((this.crossValue - paired.minimum) / (paired.maximum - paired.minimum)) * bounds.Height);
+									offset = ChartMath.RoundToPixel(((this.crossValue - paired.minimum) / (paired.maximum - paired.minimum)) * bounds.Height);
 								}
 								else
 								{
-									offset = ChartMath.e(((paired.maximum - this.crossValue) / (paired.maximum - paired.minimum)) * bounds.Height);
+									offset = ChartMath.RoundToPixel(((paired.maximum - this.crossValue) / (paired.maximum - paired.minimum)) * bounds.Height);
 								}
 
 								if (this.m_sizeDefault.Height == -1)
@@ -2885,11 +2885,11 @@ namespace C1.Win.C1Chart
 									(this.m_compass == BaseCompassEnum.East && paired.isReversed)
 									)
 								{
-									offset = ChartMath.e(((this.crossValue - paired.minimum) / (paired.maximum - paired.minimum)) * bounds.Width);
+									offset = ChartMath.RoundToPixel(((this.crossValue - paired.minimum) / (paired.maximum - paired.minimum)) * bounds.Width);
 								}
 								else
 								{
-									offset = ChartMath.e(((paired.maximum - this.crossValue) / (paired.maximum - paired.minimum)) * bounds.Width);
+									offset = ChartMath.RoundToPixel(((paired.maximum - this.crossValue) / (paired.maximum - paired.minimum)) * bounds.Width);
 								}
 
 								if (this.m_sizeDefault.Width == -1)
@@ -3001,7 +3001,7 @@ namespace C1.Win.C1Chart
 			// Polar angles are built from the top down to 0; the full circle is left out since it
 			// coincides with 0.
 			if (this.IsPolar() && this.IsXAxis())
-				values = ChartMath.a(this.GetCircularMax() - this.majorUnit, 0, this.majorUnit, this.decimals, true);
+				values = ChartMath.TickValues(this.GetCircularMax() - this.majorUnit, 0, this.majorUnit, this.decimals, true);
 			else if (this.IsRadar() && this.IsXAxis())
 			{
 				var index = new SeriesValueIndex(this.GetChartGroup().ChartData);
@@ -3021,11 +3021,11 @@ namespace C1.Win.C1Chart
 			}
 			else if (this.isLogScale && this.IsCartesian())
 			{
-				values = ChartMath.a(this.maximum, this.minimum, this.majorUnit, this.logBase);
+				values = ChartMath.LogTickValues(this.maximum, this.minimum, this.majorUnit, this.logBase);
 			}
 			else
 			{
-				values = ChartMath.a(this.maximum, min, this.majorUnit, this.decimals, !timeFormat);
+				values = ChartMath.TickValues(this.maximum, min, this.majorUnit, this.decimals, !timeFormat);
 			}
 
 			return values;
@@ -3037,7 +3037,7 @@ namespace C1.Win.C1Chart
 
 			if (this.isLogScale && this.IsCartesian())
 			{
-				values = ChartMath.a(this.maximum, this.minimum, this.minorUnit, this.logBase);
+				values = ChartMath.LogTickValues(this.maximum, this.minimum, this.minorUnit, this.logBase);
 			}
 			else
 			{
@@ -3055,7 +3055,7 @@ namespace C1.Win.C1Chart
 
 			if (this.IsPolar() && this.IsXAxis())
 			{
-				values = ChartMath.a(this.GetCircularMax(), 0, unit, this.decimals, true);
+				values = ChartMath.TickValues(this.GetCircularMax(), 0, unit, this.decimals, true);
 			}
 			else if (this.IsRadar() && this.IsXAxis())
 			{
@@ -3064,11 +3064,11 @@ namespace C1.Win.C1Chart
 			}
 			else if (this.isLogScale && this.IsCartesian())
 			{
-				values = ChartMath.a(this.maximum, this.minimum, unit, this.logBase);
+				values = ChartMath.LogTickValues(this.maximum, this.minimum, unit, this.logBase);
 			}
 			else
 			{
-				values = ChartMath.a(this.maximum, this.minimum, unit, this.decimals, !timeFormat);
+				values = ChartMath.TickValues(this.maximum, this.minimum, unit, this.decimals, !timeFormat);
 			}
 
 			return values;
@@ -3557,7 +3557,7 @@ namespace C1.Win.C1Chart
 						}
 						else
 						{
-							ChartMath.a(ref bounds, ref labelBounds);
+							ChartMath.UnionRect(ref bounds, ref labelBounds);
 						}
 					}
 				}
@@ -3590,7 +3590,7 @@ namespace C1.Win.C1Chart
 					}
 					else
 					{
-						ChartMath.a(ref bounds, ref labelBounds);
+						ChartMath.UnionRect(ref bounds, ref labelBounds);
 					}
 				}
 			}
@@ -3705,8 +3705,8 @@ namespace C1.Win.C1Chart
 				}
 
 				Point center = this.GetCenterPoint();
-				Size first = new Size(ChartMath.e(radius * cos), ChartMath.e(radius * sin));
-				Size second = new Size(ChartMath.e(-radius * cos), ChartMath.e(-radius * sin));
+				Size first = new Size(ChartMath.RoundToPixel(radius * cos), ChartMath.RoundToPixel(radius * sin));
+				Size second = new Size(ChartMath.RoundToPixel(-radius * cos), ChartMath.RoundToPixel(-radius * sin));
 				g.DrawLine(pen, center.X + first.Width, center.Y + first.Height, center.X + second.Width, center.Y + second.Height);
 
 				int width = first.Width;
@@ -3741,16 +3741,16 @@ namespace C1.Win.C1Chart
 					switch (this.m_compass)
 					{
 						case BaseCompassEnum.North:
-							this.m_location.Y = ChartMath.e((this.crossValue * paired.GetScale() + paired.GetOffset())) - this.m_size.Height;
+							this.m_location.Y = ChartMath.RoundToPixel((this.crossValue * paired.GetScale() + paired.GetOffset())) - this.m_size.Height;
 							break;
 						case BaseCompassEnum.South:
-							this.m_location.Y = ChartMath.e((this.crossValue * paired.GetScale() + paired.GetOffset()));
+							this.m_location.Y = ChartMath.RoundToPixel((this.crossValue * paired.GetScale() + paired.GetOffset()));
 							break;
 						case BaseCompassEnum.East:
-							this.m_location.X = ChartMath.e((this.crossValue * paired.GetScale() + paired.GetOffset()));
+							this.m_location.X = ChartMath.RoundToPixel((this.crossValue * paired.GetScale() + paired.GetOffset()));
 							break;
 						case BaseCompassEnum.West:
-							this.m_location.X = ChartMath.e((this.crossValue * paired.GetScale() + paired.GetOffset())) - this.m_size.Width;
+							this.m_location.X = ChartMath.RoundToPixel((this.crossValue * paired.GetScale() + paired.GetOffset())) - this.m_size.Width;
 							break;
 					}
 				}
@@ -4062,7 +4062,7 @@ namespace C1.Win.C1Chart
 				text += " ";
 				SizeF size = g.MeasureString(text, this.Style.Font);
 				// denominator is reused here as the pixel offset where the pi symbol starts.
-				denominator = ChartMath.e(size.Width + 1);
+				denominator = ChartMath.RoundToPixel(size.Width + 1);
 				size = g.MeasureString(text + "p", this.Style.Font);
 				bounds = new RectangleF(location, size);
 			}
@@ -4110,7 +4110,7 @@ namespace C1.Win.C1Chart
 				this.AdjustContainingRect(ref this.plotRect, this.m_location, this.m_size);
 				// The plot shrinks by the largest label plus three line widths on every side, then
 				// becomes a centred square.
-				int margin = ChartMath.e((1f + this.lineWidth) * 3f);
+				int margin = ChartMath.RoundToPixel((1f + this.lineWidth) * 3f);
 				Size size = this.GetMaxLabelSize(g);
 				size.Width = -(size.Width + margin);
 				size.Height = -(size.Height + margin);
@@ -4292,7 +4292,7 @@ namespace C1.Win.C1Chart
 				{
 					factor = MinorTickFactor;
 				}
-				tickHalf = ChartMath.e((double)this.lineWidth * ((double)factor + 0.5));
+				tickHalf = ChartMath.RoundToPixel((double)this.lineWidth * ((double)factor + 0.5));
 			}
 			int direction;
 			if (this.GetAxesArea().AxisX().isReversed)
@@ -4852,11 +4852,11 @@ namespace C1.Win.C1Chart
 					{
 						case BaseCompassEnum.North:
 						case BaseCompassEnum.South:
-							axisY = ChartMath.e(this.crossValue * paired.GetScale() + paired.GetOffset());
+							axisY = ChartMath.RoundToPixel(this.crossValue * paired.GetScale() + paired.GetOffset());
 							break;
 						case BaseCompassEnum.East:
 						case BaseCompassEnum.West:
-							axisX = ChartMath.e(this.crossValue * paired.GetScale() + paired.GetOffset());
+							axisX = ChartMath.RoundToPixel(this.crossValue * paired.GetScale() + paired.GetOffset());
 							break;
 					}
 				}

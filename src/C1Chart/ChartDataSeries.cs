@@ -1108,8 +1108,8 @@ namespace C1.Win.C1Chart
                     // The visible index range is found only when one data array is sorted.
                     // Otherwise every point from 0 to count-1 is projected, including points off
                     // screen.
-                    first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.XAxis.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.XAxis.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.FirstVisibleIndex(xValues, context.XAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.LastVisibleIndex(xValues, context.XAxis.GetMaximum());
                     // A result of -1 or a reversed pair means no data point lies within the
                     // visible axis range, so nothing is drawn and the pixel cache stays null. It
                     // will be rebuilt on the next call.
@@ -1120,8 +1120,8 @@ namespace C1.Win.C1Chart
                 }
                 else if (Calculator.IsYSorted)
                 {
-                    first = C1.Win.C1ChartBase.ChartMath.c(yValues, context.YAxis.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(yValues, context.YAxis.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.FirstVisibleIndex(yValues, context.YAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.LastVisibleIndex(yValues, context.YAxis.GetMaximum());
                     if (first == -1 || last == -1 || last < first)
                     {
                         return;
@@ -1225,8 +1225,8 @@ namespace C1.Win.C1Chart
                 int last = count - 1;
                 if (Calculator.IsXSorted)
                 {
-                    first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.XAxis.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.XAxis.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.FirstVisibleIndex(xValues, context.XAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.LastVisibleIndex(xValues, context.XAxis.GetMaximum());
                     if (first == -1 || last == -1 || last < first)
                     {
                         return new DataPoint[0];
@@ -1234,8 +1234,8 @@ namespace C1.Win.C1Chart
                 }
                 else if (Calculator.IsYSorted)
                 {
-                    first = C1.Win.C1ChartBase.ChartMath.c(yValues, context.YAxis.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(yValues, context.YAxis.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.FirstVisibleIndex(yValues, context.YAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.LastVisibleIndex(yValues, context.YAxis.GetMaximum());
                     if (first == -1 || last == -1 || last < first)
                     {
                         return new DataPoint[0];
@@ -1338,8 +1338,8 @@ namespace C1.Win.C1Chart
                 int last = count - 1;
                 if (Calculator.IsXSorted)
                 {
-                    first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.XAxis.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.XAxis.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.FirstVisibleIndex(xValues, context.XAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.LastVisibleIndex(xValues, context.XAxis.GetMaximum());
                     if (first == -1 || last == -1 || last < first)
                     {
                         return;
@@ -1350,8 +1350,8 @@ namespace C1.Win.C1Chart
                     // This branch runs whenever X is not sorted, so it assumes Y is sorted;
                     // ChartMath.c and ChartMath.b return -1 when no index falls within the axis
                     // limits.
-                    first = C1.Win.C1ChartBase.ChartMath.c(yValues, context.YAxis.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(yValues, context.YAxis.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.FirstVisibleIndex(yValues, context.YAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.LastVisibleIndex(yValues, context.YAxis.GetMaximum());
                     if (first == -1 || last == -1 || last < first)
                     {
                         return;
@@ -1483,8 +1483,8 @@ namespace C1.Win.C1Chart
                 int last = count - 1;
                 if (Calculator.IsXSorted)
                 {
-                    first = C1.Win.C1ChartBase.ChartMath.c(xValues, context.XAxis.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(xValues, context.XAxis.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.FirstVisibleIndex(xValues, context.XAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.LastVisibleIndex(xValues, context.XAxis.GetMaximum());
                     if (first == -1 || last == -1 || last < first)
                     {
                         return new DataPoint[0];
@@ -1492,8 +1492,8 @@ namespace C1.Win.C1Chart
                 }
                 else
                 {
-                    first = C1.Win.C1ChartBase.ChartMath.c(yValues, context.YAxis.GetMinimum());
-                    last = C1.Win.C1ChartBase.ChartMath.b(yValues, context.YAxis.GetMaximum());
+                    first = C1.Win.C1ChartBase.ChartMath.FirstVisibleIndex(yValues, context.YAxis.GetMinimum());
+                    last = C1.Win.C1ChartBase.ChartMath.LastVisibleIndex(yValues, context.YAxis.GetMaximum());
                     if (first == -1 || last == -1 || last < first)
                     {
                         return new DataPoint[0];

@@ -180,7 +180,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		internal double a(double x1, double y1, double x2, double y2, double px, double py)
 		{
-			return ChartMath.a(x1, y1, x2, y2, px, py);
+			return ChartMath.DistanceToSegment(x1, y1, x2, y2, px, py);
 		}
 
 		/// <summary>

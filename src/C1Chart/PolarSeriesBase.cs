@@ -314,7 +314,7 @@ namespace C1.Win.C1Chart
 
 					p1 = this.h(i, k);
 					p2 = this.h(i, k + 1);
-					curr = C1.Win.C1ChartBase.ChartMath.a(p1.X, p1.Y, p2.X, p2.Y, x, y);
+					curr = C1.Win.C1ChartBase.ChartMath.DistanceToSegment(p1.X, p1.Y, p2.X, p2.Y, x, y);
 
 					if (curr < diff)
 					{

@@ -51,7 +51,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		internal virtual bool Contains(float x, float y)
 		{
-			return points != null && points.Length > 2 && ChartMath.a(points.Length, points, x, y);
+			return points != null && points.Length > 2 && ChartMath.PointInPolygon(points.Length, points, x, y);
 		}
 
 		/// <summary>

@@ -29,7 +29,7 @@ namespace C1.Win.C1ChartBase
 		/// Gets the smallest "nice" value, 1, 2 or 5 times a power of ten, that is not below the
 		/// given value; for example 37 gives 50 and 0.12 gives 0.2.
 		/// </summary>
-		internal static double a(double value)
+		internal static double NiceNumber(double value)
 		{
 			if (value <= 0 || double.IsNaN(value) || double.IsInfinity(value))
 				return value;
@@ -53,7 +53,7 @@ namespace C1.Win.C1ChartBase
 		/// Rounds a value down to a multiple of 10 to the given power; for example power 2 turns
 		/// 350 into 300. Used for an automatic axis minimum.
 		/// </summary>
-		internal static double a(int power, double value)
+		internal static double RoundDownToPower(int power, double value)
 		{
 			double step = Math.Pow(10, power);
 			return roundDecimals(Math.Floor(value / step) * step, -power);
@@ -65,7 +65,7 @@ namespace C1.Win.C1ChartBase
 		/// gives 1 and (260, 2, false) gives 300. Axis units take the doubled label interval
 		/// rounded up, so neighbouring labels keep a gap.
 		/// </summary>
-		internal static double a(double value, int power, bool up)
+		internal static double RoundToPower(double value, int power, bool up)
 		{
 			double step = Math.Pow(10, power);
 			double count = up ? Math.Ceiling(value / step) : Math.Round(value / step);
@@ -78,7 +78,7 @@ namespace C1.Win.C1ChartBase
 		/// power, and so on); a smaller unit puts values at 1, 1+unit, 1+2*unit... times each
 		/// power, so a unit of 1 with base 10 gives 1, 2, ... 9, 10, 20, ...
 		/// </summary>
-		internal static double[] a(double max, double min, double unit, double logBase)
+		internal static double[] LogTickValues(double max, double min, double unit, double logBase)
 		{
 			ArrayList values = new ArrayList();
 			if (min > 0 && max >= min && logBase > 1 && unit > 0)
@@ -113,7 +113,7 @@ namespace C1.Win.C1ChartBase
 		/// days) they sit on whole units of the calendar, for example on the first day of each
 		/// month for a unit of a month.
 		/// </summary>
-		internal static double[] a(double max, double min, double unit, int decimals, bool round)
+		internal static double[] TickValues(double max, double min, double unit, int decimals, bool round)
 		{
 			ArrayList values = new ArrayList();
 			if (unit > 0 && max >= min && !double.IsInfinity(max - min))
@@ -133,7 +133,7 @@ namespace C1.Win.C1ChartBase
 				}
 				// A value is never rounded coarser than the unit it steps by: 0.5 keeps one
 				// decimal, 0.25 two.
-				int unitDecimals = b(unit);
+				int unitDecimals = DecimalsOfMagnitude(unit);
 				while (unitDecimals < 15 && Math.Abs(roundDecimals(unit, unitDecimals) - unit) > tolerance)
 					unitDecimals++;
 				decimals = Math.Max(decimals, unitDecimals);
@@ -148,7 +148,7 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Distance from the point (px, py) to the line segment (x1, y1)-(x2, y2).
 		/// </summary>
-		internal static double a(double x1, double y1, double x2, double y2, double px, double py)
+		internal static double DistanceToSegment(double x1, double y1, double x2, double y2, double px, double py)
 		{
 			double dx = x2 - x1;
 			double dy = y2 - y1;
@@ -165,7 +165,7 @@ namespace C1.Win.C1ChartBase
 		/// Joins numbers into one string with the delimiter, in the invariant culture and round
 		/// trip format, so that the string reads back to the same values.
 		/// </summary>
-		internal static string a(double[] values, char delimiter)
+		internal static string JoinValues(double[] values, char delimiter)
 		{
 			if (values == null)
 				return string.Empty;
@@ -181,10 +181,10 @@ namespace C1.Win.C1ChartBase
 		}
 
 		/// <summary>
-		/// Reads numbers written by <see cref="a(double[], char)"/>; an empty string gives an empty
+		/// Reads numbers written by <see cref="JoinValues(double[], char)"/>; an empty string gives an empty
 		/// array.
 		/// </summary>
-		internal static double[] a(string text, char delimiter)
+		internal static double[] SplitValues(string text, char delimiter)
 		{
 			if (text == null || text.Length == 0)
 				return new double[0];
@@ -200,7 +200,7 @@ namespace C1.Win.C1ChartBase
 		/// Whether the point (x, y) lies inside the polygon made of the first count points (even
 		/// odd rule).
 		/// </summary>
-		internal static bool a(int count, PointF[] points, float x, float y)
+		internal static bool PointInPolygon(int count, PointF[] points, float x, float y)
 		{
 			bool inside = false;
 			for (int i = 0, j = count - 1; i < count; j = i++)
@@ -217,7 +217,7 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Grows the first rectangle so that it also holds the second one.
 		/// </summary>
-		internal static void a(ref RectangleF bounds, ref RectangleF other)
+		internal static void UnionRect(ref RectangleF bounds, ref RectangleF other)
 		{
 			bounds = RectangleF.Union(bounds, other);
 		}
@@ -226,7 +226,7 @@ namespace C1.Win.C1ChartBase
 		/// Number of decimals that the magnitude of a value asks for: minus the power of ten of its
 		/// leading digit, so 350 gives -2, 7 gives 0 and 0.05 gives 2. Zero gives 0.
 		/// </summary>
-		internal static int b(double value)
+		internal static int DecimalsOfMagnitude(double value)
 		{
 			value = Math.Abs(value);
 			if (value == 0 || double.IsNaN(value) || double.IsInfinity(value))
@@ -238,7 +238,7 @@ namespace C1.Win.C1ChartBase
 		/// Rounds a value up to a multiple of 10 to the given power; for example power 2 turns 350
 		/// into 400. Used for an automatic axis maximum.
 		/// </summary>
-		internal static double b(int power, double value)
+		internal static double RoundUpToPower(int power, double value)
 		{
 			double step = Math.Pow(10, power);
 			return roundDecimals(Math.Ceiling(value / step) * step, -power);
@@ -249,7 +249,7 @@ namespace C1.Win.C1ChartBase
 		/// the first value at or above the limit, else the last value; -1 when every value is
 		/// above it.
 		/// </summary>
-		internal static int b(double[] values, double max)
+		internal static int LastVisibleIndex(double[] values, double max)
 		{
 			int low = 0, high = values.Length - 1, found = -1;
 			while (low <= high)
@@ -273,7 +273,7 @@ namespace C1.Win.C1ChartBase
 		/// the last value at or below the limit, else the first value; -1 when every value is
 		/// below it.
 		/// </summary>
-		internal static int c(double[] values, double min)
+		internal static int FirstVisibleIndex(double[] values, double min)
 		{
 			int low = 0, high = values.Length - 1, found = -1;
 			while (low <= high)
@@ -372,7 +372,7 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Converts a coordinate to a whole pixel, rounding to the nearest one.
 		/// </summary>
-		internal static int e(double value)
+		internal static int RoundToPixel(double value)
 		{
 			return (int)Math.Round(value);
 		}

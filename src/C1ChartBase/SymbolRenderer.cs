@@ -102,12 +102,12 @@ namespace C1.Win.C1ChartBase
 
 		internal int ToPixelsFromFloat(float value)
 		{
-			return ChartMath.e(value);
+			return ChartMath.RoundToPixel(value);
 		}
 
 		internal int ToPixelsFromDouble(double value)
 		{
-			return ChartMath.e(value);
+			return ChartMath.RoundToPixel(value);
 		}
 
 		/// <summary>

@@ -61,7 +61,7 @@ namespace C1.Win.C1ChartBase
 					return steps[i];
 			}
 			// beyond one year: a nice number of years
-			return ChartMath.a(interval / Year) * Year;
+			return ChartMath.NiceNumber(interval / Year) * Year;
 		}
 
 		/// <summary>
