@@ -482,7 +482,7 @@ namespace C1.Win.C1Chart
 
 		internal void SetOwner(PlotAxesArea owner)
 		{
-			base.a((iChartRect)owner);
+			base.SetOwnerRect((iChartRect)owner);
 			this.ComputeRange((Graphics)null);
 		}
 
@@ -2363,7 +2363,7 @@ namespace C1.Win.C1Chart
 					diff = 1;
 
 				// Circular axes scale half the plot width over the Y range.
-				length = base.i(this.plotRect.Width);
+				length = base.Half(this.plotRect.Width);
 			}
 
 			length /= diff;
@@ -3197,7 +3197,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		private baseChartAnnotation.baseAnnoTextRectData GetLabelTextRect(Graphics g, string labelText, float rotation, Rectangle tickRect)
 		{
-			RectangleF textRect = base.d(tickRect);
+			RectangleF textRect = base.ToRectangleF(tickRect);
 
 			switch (this.m_compass)
 			{
@@ -3383,14 +3383,14 @@ namespace C1.Win.C1Chart
 				switch (this.m_compass)
 				{
 					case BaseCompassEnum.North:
-						data.m.Translate(0, (textRect.Height * 0.5f) * (float)Math.Abs(System.Math.Sin(rotation * System.Math.PI / 180)));
+						data.transform.Translate(0, (textRect.Height * 0.5f) * (float)Math.Abs(System.Math.Sin(rotation * System.Math.PI / 180)));
 						break;
 					case BaseCompassEnum.South:
-						data.m.Translate(0, (-textRect.Height * 0.5f) * (float)Math.Abs(Math.Sin(rotation * System.Math.PI / 180)));
+						data.transform.Translate(0, (-textRect.Height * 0.5f) * (float)Math.Abs(Math.Sin(rotation * System.Math.PI / 180)));
 						break;
 				}
 
-				data.m.RotateAt(rotation, anchor);
+				data.transform.RotateAt(rotation, anchor);
 			}
 
 			return data;
@@ -3402,13 +3402,13 @@ namespace C1.Win.C1Chart
 			RectangleF bounds;
 
 			if (this.annotation.AnnotationRotation == 0)
-				bounds = data.rf;
+				bounds = data.unrotatedRect;
 			else
 				bounds = this.annotation.getAnnoExtents(data);
 
 			data.Dispose();
 
-			return base.d(Rectangle.Ceiling(bounds));
+			return base.ToRectangleF(Rectangle.Ceiling(bounds));
 		}
 
 		virtual protected void DrawLabelText(Graphics g, Rectangle bounds, Brush brush, string text, Rectangle tickRect)
@@ -3419,7 +3419,7 @@ namespace C1.Win.C1Chart
 			baseChartAnnotation.baseAnnoTextRectData data = this.GetLabelTextRect(g, text, this.annotation.AnnotationRotation, tickRect);
 			GraphicsState state = g.Save();
 
-			g.MultiplyTransform(data.m, MatrixOrder.Prepend);
+			g.MultiplyTransform(data.transform, MatrixOrder.Prepend);
 			int index = -1;
 
 			if (this.GetLogScale())
@@ -3429,19 +3429,19 @@ namespace C1.Win.C1Chart
 			// height, right after the base.
 			if (index >= 0)
 			{
-				data.rf.Y += this.Style.Font.Height / 4;
-				g.DrawString(text.Substring(0, index), this.Style.Font, brush, data.rf.Location);
+				data.unrotatedRect.Y += this.Style.Font.Height / 4;
+				g.DrawString(text.Substring(0, index), this.Style.Font, brush, data.unrotatedRect.Location);
 				var baseSize = g.MeasureString(text.Substring(0, index), this.Style.Font);
 				Font font = new Font(this.Style.Font.FontFamily, 0.75f * this.Style.Font.Size, this.Style.Font.Style);
 
-				data.rf.Y -= this.Style.Font.Height / 4;
-				data.rf.X += baseSize.Width;
-				g.DrawString(text.Substring(index + 2), font, brush, data.rf.Location);
+				data.unrotatedRect.Y -= this.Style.Font.Height / 4;
+				data.unrotatedRect.X += baseSize.Width;
+				g.DrawString(text.Substring(index + 2), font, brush, data.unrotatedRect.Location);
 				font.Dispose();
 			}
 			else
 			{
-				g.DrawString(text, this.Style.Font, brush, data.rf.Location);
+				g.DrawString(text, this.Style.Font, brush, data.unrotatedRect.Location);
 			}
 
 			g.Restore(state);
@@ -3458,18 +3458,18 @@ namespace C1.Win.C1Chart
 			baseChartAnnotation.baseAnnoTextRectData data = this.GetLabelTextRect(g, text, this.annotation.AnnotationRotation, tickRect);
 			GraphicsState state = g.Save();
 
-			g.MultiplyTransform(data.m, MatrixOrder.Prepend);
+			g.MultiplyTransform(data.transform, MatrixOrder.Prepend);
 
 			if (!label.BackColor.IsEmpty)
 			{
 				SolidBrush brush = new SolidBrush(label.BackColor);
-				g.FillRectangle(brush, data.rf);
+				g.FillRectangle(brush, data.unrotatedRect);
 				brush.Dispose();
 			}
 
-			g.DrawString(text, font, textBrush, data.rf.Location);
+			g.DrawString(text, font, textBrush, data.unrotatedRect.Location);
 			// The drawn label rectangle is stored on the label for mouse hit tests.
-			label.m_rect = (Rectangle.Round(data.rf));
+			label.m_rect = (Rectangle.Round(data.unrotatedRect));
 
 			g.Restore(state);
 			data.Dispose();
@@ -3529,11 +3529,11 @@ namespace C1.Win.C1Chart
 
 						if (horz)
 						{
-							tickRect.X = pixel - base.i(tickRect.Width);
+							tickRect.X = pixel - base.Half(tickRect.Width);
 						}
 						else
 						{
-							tickRect.Y = pixel - base.i(tickRect.Height);
+							tickRect.Y = pixel - base.Half(tickRect.Height);
 						}
 
 						RectangleF labelBounds = RectangleF.Empty;
@@ -3576,11 +3576,11 @@ namespace C1.Win.C1Chart
 
 					if (horz)
 					{
-						tickRect.X = pixel - base.i(tickRect.Width);
+						tickRect.X = pixel - base.Half(tickRect.Width);
 					}
 					else
 					{
-						tickRect.Y = pixel - base.i(tickRect.Height);
+						tickRect.Y = pixel - base.Half(tickRect.Height);
 					}
 
 					RectangleF labelBounds = this.GetLabelBounds(g, vl.Text, tickRect);
@@ -3635,12 +3635,12 @@ namespace C1.Win.C1Chart
 
 		internal Point GetCenterPoint()
 		{
-			return new Point(base.i(this.plotRect.Left + this.plotRect.Right), base.i(this.plotRect.Top + this.plotRect.Bottom));
+			return new Point(base.Half(this.plotRect.Left + this.plotRect.Right), base.Half(this.plotRect.Top + this.plotRect.Bottom));
 		}
 
 		internal PointF GetCenterPointF()
 		{
-			return new PointF(base.i(this.plotRect.Left + this.plotRect.Right), base.i(this.plotRect.Top + this.plotRect.Bottom));
+			return new PointF(base.Half(this.plotRect.Left + this.plotRect.Right), base.Half(this.plotRect.Top + this.plotRect.Bottom));
 		}
 
 		internal Rectangle GetPlotRect()
@@ -3654,7 +3654,7 @@ namespace C1.Win.C1Chart
 		internal RectangleF GetPlotRectF()
 		{
 			if (this.IsPolarOrRadar())
-				return base.d(this.plotRect);
+				return base.ToRectangleF(this.plotRect);
 			else
 				return RectangleF.Empty;
 		}
@@ -3728,7 +3728,7 @@ namespace C1.Win.C1Chart
 				return;
 
 			if (m_ChartStyle != null)
-				m_ChartStyle.utilStyle().d["Opaque"] = false;
+				m_ChartStyle.utilStyle().Attributes["Opaque"] = false;
 
 			if (this.IsCartesian() && !this.autoCross && this.GetAxesArea().GetPlotArea().view3D.Depth == 0)
 			{
@@ -4052,8 +4052,8 @@ namespace C1.Win.C1Chart
 				// and 8/8 shows only the pi symbol.
 				while (numerator % 2 == 0)
 				{
-					numerator = base.i(numerator);
-					denominator = base.i(denominator);
+					numerator = base.Half(numerator);
+					denominator = base.Half(denominator);
 				}
 
 				if (numerator != denominator)
@@ -4189,7 +4189,7 @@ namespace C1.Win.C1Chart
 				return;
 			}
 			PointF inner = this.GetCenterPointF();
-			PointF outer = base.c(point);
+			PointF outer = base.ToPointF(point);
 			double dx = (double)(outer.X - inner.X);
 			double dy = (double)(outer.Y - inner.Y);
 			double innerLength = System.Math.Sqrt(dx * dx + dy * dy);
@@ -4307,7 +4307,7 @@ namespace C1.Win.C1Chart
 			if (startDegrees != 0.0)
 			{
 				rotation = new Matrix();
-				rotation.RotateAt((float)((double)direction * startDegrees), base.c(center), MatrixOrder.Append);
+				rotation.RotateAt((float)((double)direction * startDegrees), base.ToPointF(center), MatrixOrder.Append);
 			}
 			string text = null;
 			bool colorChanged = false;
@@ -4347,7 +4347,7 @@ namespace C1.Win.C1Chart
 			}
 			if (this.m_compass == BaseCompassEnum.South)
 			{
-				labelBounds.Location = base.c(end);
+				labelBounds.Location = base.ToPointF(end);
 				startDegrees += 270.0;
 			}
 			start.Y = center.Y - radius;
@@ -4358,7 +4358,7 @@ namespace C1.Win.C1Chart
 			}
 			if (this.m_compass == BaseCompassEnum.North)
 			{
-				labelBounds.Location = base.c(start);
+				labelBounds.Location = base.ToPointF(start);
 				startDegrees += 90.0;
 			}
 			start.X = center.X + radius;
@@ -4373,11 +4373,11 @@ namespace C1.Win.C1Chart
 			{
 				if (reversed)
 				{
-					labelBounds.Location = base.c(end);
+					labelBounds.Location = base.ToPointF(end);
 				}
 				else
 				{
-					labelBounds.Location = base.c(start);
+					labelBounds.Location = base.ToPointF(start);
 				}
 			}
 			start.X = center.X - radius;
@@ -4390,11 +4390,11 @@ namespace C1.Win.C1Chart
 			{
 				if (reversed)
 				{
-					labelBounds.Location = base.c(start);
+					labelBounds.Location = base.ToPointF(start);
 				}
 				else
 				{
-					labelBounds.Location = base.c(end);
+					labelBounds.Location = base.ToPointF(end);
 				}
 				startDegrees += 180.0;
 			}
@@ -4978,12 +4978,12 @@ namespace C1.Win.C1Chart
 							if (this.isLogScale)
 							{
 								value = gridValues[index];
-								position = this.ValueToPixelOffset(value, halfWidth) + base.i(this.majorGrid.Thickness);
+								position = this.ValueToPixelOffset(value, halfWidth) + base.Half(this.majorGrid.Thickness);
 							}
 							else
 							{
 								value = gridValues[index] - halfWidth;
-								position = this.ValueToPixel(value) + base.i(this.majorGrid.Thickness);
+								position = this.ValueToPixel(value) + base.Half(this.majorGrid.Thickness);
 							}
 
 							gridPositions[index] = position;
@@ -5035,12 +5035,12 @@ namespace C1.Win.C1Chart
 								{
 									if (this.isLogScale)
 									{
-										position = this.ValueToPixelOffset(value, halfWidth) + base.i(this.minorGrid.Thickness);
+										position = this.ValueToPixelOffset(value, halfWidth) + base.Half(this.minorGrid.Thickness);
 									}
 									else
 									{
 										value -= halfWidth;
-										position = this.ValueToPixel(value) + base.i(this.minorGrid.Thickness);
+										position = this.ValueToPixel(value) + base.Half(this.minorGrid.Thickness);
 									}
 
 									if (this.IsHorizontalCompass())
@@ -5135,12 +5135,12 @@ namespace C1.Win.C1Chart
 					if (this.isLogScale)
 					{
 						value = majorValues[index];
-						position = this.ValueToPixelOffset(value, halfWidth) + base.i(this.lineWidth);
+						position = this.ValueToPixelOffset(value, halfWidth) + base.Half(this.lineWidth);
 					}
 					else
 					{
 						value = majorValues[index] - halfWidth;
-						position = this.ValueToPixel(value) + base.i(this.lineWidth);
+						position = this.ValueToPixel(value) + base.Half(this.lineWidth);
 					}
 
 					if (is3D && this.isThreeDShifted)
@@ -5188,7 +5188,7 @@ namespace C1.Win.C1Chart
 							else
 								minorTick.Y = position;
 
-							position += base.i(this.GetLineWidth());
+							position += base.Half(this.GetLineWidth());
 
 							// A minor tick on the same pixel as a major tick is not drawn.
 							if (majorPositions == null || Array.BinarySearch<int>(majorPositions, position) < 0)
@@ -5209,7 +5209,7 @@ namespace C1.Win.C1Chart
 
 				for (index = 0; index < majorPositions.Length; index++)
 				{
-					position = majorPositions[index] - base.i(this.lineWidth);
+					position = majorPositions[index] - base.Half(this.lineWidth);
 
 					if (horizontal)
 						majorTick.X = position;
@@ -5503,7 +5503,7 @@ namespace C1.Win.C1Chart
 			{
 				if (current.Value >= this.minimum && current.Value <= this.maximum)
 				{
-					int position = this.ValueToPixel(current.Value) - base.i(this.lineWidth);
+					int position = this.ValueToPixel(current.Value) - base.Half(this.lineWidth);
 					if (is3D && this.isThreeDShifted)
 					{
 						if (this.IsHorizontalCompass())

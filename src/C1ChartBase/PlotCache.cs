@@ -38,25 +38,25 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Prints the chart scaled into the page margins.
 		/// </summary>
-		internal void a(PrintScale scaling)
+		internal void PrintChart(PrintScale scaling)
 		{
-			a(scaling, Rectangle.Empty);
+			PrintChart(scaling, Rectangle.Empty);
 		}
 
 		/// <summary>
 		/// Prints the chart scaled into the rectangle of the page (in hundredths of an inch); an
 		/// empty rectangle stands for the page margins.
 		/// </summary>
-		internal void a(PrintScale scaling, Rectangle r)
+		internal void PrintChart(PrintScale scaling, Rectangle r)
 		{
-			a(scaling, r, null);
+			PrintChart(scaling, r, null);
 		}
 
 		/// <summary>
 		/// Prints the chart scaled into the rectangle on pages set up by the page settings (the
 		/// document's own when null).
 		/// </summary>
-		internal void a(PrintScale scaling, Rectangle r, PageSettings ps)
+		internal void PrintChart(PrintScale scaling, Rectangle r, PageSettings ps)
 		{
 			scale = scaling;
 			area = r;
@@ -65,13 +65,13 @@ namespace C1.Win.C1ChartBase
 				document.DefaultPageSettings = ps;
 				document.PrinterSettings = ps.PrinterSettings;
 			}
-			f();
+			PrintChart();
 		}
 
 		/// <summary>
 		/// Sets whether printing first shows the print dialog.
 		/// </summary>
-		internal void a(bool showDialog)
+		internal void SetPrintDialogUsage(bool showDialog)
 		{
 			useDialog = showDialog;
 		}
@@ -79,7 +79,7 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Whether printing first shows the print dialog.
 		/// </summary>
-		internal bool d()
+		internal bool GetPrintDialogUsage()
 		{
 			return useDialog;
 		}
@@ -87,7 +87,7 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Shows the print dialog (the printer and its settings) for the document.
 		/// </summary>
-		internal void c()
+		internal void ShowPrintDialog()
 		{
 			using (PrintDialog dialog = new PrintDialog())
 			{
@@ -100,7 +100,7 @@ namespace C1.Win.C1ChartBase
 		/// Prints the chart, after the print dialog when that is in use; cancelling the dialog
 		/// prints nothing.
 		/// </summary>
-		internal void f()
+		internal void PrintChart()
 		{
 			if (useDialog)
 			{
@@ -117,7 +117,7 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Shows the page setup dialog (paper, orientation, margins) for the document.
 		/// </summary>
-		internal void k()
+		internal void ShowPageSetupDialog()
 		{
 			using (PageSetupDialog dialog = new PageSetupDialog())
 			{

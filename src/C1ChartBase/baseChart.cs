@@ -1064,7 +1064,7 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		internal virtual void PrintChart(PrintScale scaling, Rectangle r, PageSettings ps)
 		{
-			Printer.a(scaling, r, ps);
+			Printer.PrintChart(scaling, r, ps);
 		}
 
 		/// <summary>
@@ -1072,7 +1072,7 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		internal virtual void PrintChart(PrintScale scaling, Rectangle r)
 		{
-			Printer.a(scaling, r);
+			Printer.PrintChart(scaling, r);
 		}
 
 		/// <summary>
@@ -1080,7 +1080,7 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		internal virtual void PrintChart(PrintScale scaling)
 		{
-			Printer.a(scaling);
+			Printer.PrintChart(scaling);
 		}
 
 		/// <summary>
@@ -1088,7 +1088,7 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		public virtual void PrintChart()
 		{
-			Printer.f();
+			Printer.PrintChart();
 		}
 
 		/// <summary>
@@ -1100,8 +1100,8 @@ namespace C1.Win.C1ChartBase
 		]
 		public virtual bool PrintDialogUsage
 		{
-			get{ return Printer.d();}
-			set{ Printer.a(value);}
+			get{ return Printer.GetPrintDialogUsage();}
+			set{ Printer.SetPrintDialogUsage(value);}
 		}
 
 		/// <summary>
@@ -1119,7 +1119,7 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		public virtual void PageSetup()
 		{
-			Printer.k();
+			Printer.ShowPageSetupDialog();
 		}
 
 		/// <summary>
@@ -1127,7 +1127,7 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		public virtual void PrintSetup()
 		{
-			Printer.c();
+			Printer.ShowPrintDialog();
 		}
 		#endregion
 
@@ -1256,7 +1256,7 @@ namespace C1.Win.C1ChartBase
 				m_footer.AdjustContainingRect(ref ContainingRect);
 			}
 				
-			if ( LegendPart	 != null && LegendPart.Visible && !LegendPart.d())
+			if ( LegendPart	 != null && LegendPart.Visible && !LegendPart.IsFixedLocation())
 			{
 				LegendPart.AutoPosition(g, ContainingRect);
 				LegendPart.Draw (g, r);
@@ -1269,7 +1269,7 @@ namespace C1.Win.C1ChartBase
 				m_chartarea.Draw (g, r);
 			}
 
-			if ( LegendPart	 != null && LegendPart.Visible && LegendPart.d())
+			if ( LegendPart	 != null && LegendPart.Visible && LegendPart.IsFixedLocation())
 			{
 				LegendPart.AutoPosition(g, ContainingRect);
 				LegendPart.Draw (g, r);

@@ -58,13 +58,13 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		internal RectangleF getAnnoExtents(baseChartAnnotation.baseAnnoTextRectData data)
 		{
-			RectangleF rf = data.rf;
+			RectangleF rf = data.unrotatedRect;
 			PointF[] corners = new PointF[]
 			{
 				new PointF(rf.Left, rf.Top), new PointF(rf.Right, rf.Top),
 				new PointF(rf.Right, rf.Bottom), new PointF(rf.Left, rf.Bottom)
 			};
-			data.m.TransformPoints(corners);
+			data.transform.TransformPoints(corners);
 
 			float left = corners[0].X, right = corners[0].X, top = corners[0].Y, bottom = corners[0].Y;
 			for (int i = 1; i < corners.Length; i++)
@@ -137,8 +137,8 @@ namespace C1.Win.C1ChartBase
 			/// <param name="textRect">The unrotated text rectangle.</param>
 			internal baseAnnoTextRectData(bool leftAligned, PointF anchor, RectangleF textRect)
 			{
-				rf = textRect;
-				m = new Matrix();
+				unrotatedRect = textRect;
+				transform = new Matrix();
 			}
 
 			/// <summary>
@@ -146,10 +146,10 @@ namespace C1.Win.C1ChartBase
 			/// </summary>
 			public void Dispose()
 			{
-				if (m != null)
+				if (transform != null)
 				{
-					m.Dispose();
-					m = null;
+					transform.Dispose();
+					transform = null;
 				}
 			}
 
@@ -161,12 +161,12 @@ namespace C1.Win.C1ChartBase
 			/// <summary>
 			/// The transformation the label is drawn with.
 			/// </summary>
-			internal Matrix m;
+			internal Matrix transform;
 
 			/// <summary>
 			/// The unrotated text rectangle.
 			/// </summary>
-			internal RectangleF rf;
+			internal RectangleF unrotatedRect;
 		}
 	}
 }

@@ -49,7 +49,7 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		internal void SetColor(Color color)
 		{
-			m_owner.utilStyle().d["BorderColor"] = color;
+			m_owner.utilStyle().Attributes["BorderColor"] = color;
 		}
 
 		/// <summary>

@@ -56,7 +56,7 @@ namespace C1.Win.C1ChartBase
 		/// Whether the legend is at a fixed place: it is then drawn over the chart area and takes
 		/// no room from it.
 		/// </summary>
-		internal bool d()
+		internal bool IsFixedLocation()
 		{
 			return LocationDefault.X >= 0 && LocationDefault.Y >= 0;
 		}
@@ -65,7 +65,7 @@ namespace C1.Win.C1ChartBase
 		{
 			if (m_orientation != LegendOrientationKind.Auto)
 				return m_orientation == LegendOrientationKind.Horizontal;
-			if (d() && m_sizeDefault.Width > 0 && m_sizeDefault.Height > 0)
+			if (IsFixedLocation() && m_sizeDefault.Width > 0 && m_sizeDefault.Height > 0)
 				return m_sizeDefault.Width > m_sizeDefault.Height;
 			return m_compass == CompassEnum.North || m_compass == CompassEnum.South;
 		}

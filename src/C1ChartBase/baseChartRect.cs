@@ -299,7 +299,7 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Sets the chart or part that holds this one.
 		/// </summary>
-		internal void a(iChartRect owner)
+		internal void SetOwnerRect(iChartRect owner)
 		{
 			m_owner = owner;
 		}
@@ -537,12 +537,12 @@ namespace C1.Win.C1ChartBase
 
 		#region conversions
 
-		internal PointF c(Point p)
+		internal PointF ToPointF(Point p)
 		{
 			return new PointF(p.X, p.Y);
 		}
 
-		internal RectangleF d(Rectangle r)
+		internal RectangleF ToRectangleF(Rectangle r)
 		{
 			return new RectangleF(r.X, r.Y, r.Width, r.Height);
 		}
@@ -550,7 +550,7 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Half of a length, rounded down.
 		/// </summary>
-		internal int i(int length)
+		internal int Half(int length)
 		{
 			return length / 2;
 		}
@@ -558,7 +558,7 @@ namespace C1.Win.C1ChartBase
 		/// <summary>
 		/// Half of a thickness, in whole pixels, rounded down.
 		/// </summary>
-		internal int i(float length)
+		internal int Half(float length)
 		{
 			return (int)(length / 2);
 		}

@@ -81,7 +81,7 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		internal void SetValue(string name, object value)
 		{
-			Hashtable d = m_style.d;
+			Hashtable d = m_style.Attributes;
 			if (d.ContainsKey(name) && object.Equals(d[name], value))
 				return;
 			d[name] = value;
@@ -93,7 +93,7 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		private bool IsSet(string name)
 		{
-			return m_style.d.ContainsKey(name);
+			return m_style.Attributes.ContainsKey(name);
 		}
 
 		/// <summary>
@@ -101,9 +101,9 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		private void ResetValue(string name)
 		{
-			if (!m_style.d.ContainsKey(name))
+			if (!m_style.Attributes.ContainsKey(name))
 				return;
-			m_style.d.Remove(name);
+			m_style.Attributes.Remove(name);
 			OnStyleChanged(name);
 		}
 
@@ -127,7 +127,7 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		internal bool ShouldSerialize()
 		{
-			return m_style.d.Count > 0;
+			return m_style.Attributes.Count > 0;
 		}
 
 		/// <summary>
@@ -135,7 +135,7 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		internal void Reset()
 		{
-			m_style.d.Clear();
+			m_style.Attributes.Clear();
 			OnStyleChanged(null);
 		}
 
@@ -144,7 +144,7 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		internal void CopyFrom(Style source)
 		{
-			m_style.d.Clear();
+			m_style.Attributes.Clear();
 			MergeFrom(source);
 		}
 
@@ -153,8 +153,8 @@ namespace C1.Win.C1ChartBase
 		/// </summary>
 		internal void MergeFrom(Style source)
 		{
-			foreach (DictionaryEntry e in source.d)
-				m_style.d[e.Key] = e.Value;
+			foreach (DictionaryEntry e in source.Attributes)
+				m_style.Attributes[e.Key] = e.Value;
 			OnStyleChanged(null);
 		}
 		#endregion

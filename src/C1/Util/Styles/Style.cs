@@ -52,7 +52,7 @@ namespace C1.Util.Styles
 		/// The attributes set on this style itself, by name. Writing here sets a value without
 		/// notifying anyone.
 		/// </summary>
-		internal Hashtable d
+		internal Hashtable Attributes
 		{
 			get { return m_attributes; }
 		}
