@@ -61,7 +61,7 @@ namespace C1.Win.C1Chart
         private Color m_backColor = Color.Empty;
         private Color m_foreColor = Color.Empty;
         private HatchStyle m_patternStyle = HatchStyle.BackwardDiagonal;
-        private CandleBox m_extents = CandleBox.a();
+        private CandleBox m_extents = CandleBox.CreateEmpty();
 
         #endregion Member Variables
 
@@ -744,7 +744,7 @@ namespace C1.Win.C1Chart
         {
             get
             {
-                return m_coordData.a();
+                return m_coordData.VertexCount();
             }
         }
 
@@ -964,7 +964,7 @@ namespace C1.Win.C1Chart
         {
             if (this.source == PolygonSourceEnum.Chart)
             {
-                return this.PointData.e();
+                return this.PointData.ToDataPoints();
             }
             else if (this.source == PolygonSourceEnum.DataSeries)
             {
@@ -1030,8 +1030,8 @@ namespace C1.Win.C1Chart
             ChartCoordData cd = (ChartCoordData)obj.CoordData;
             if (cd != null)
             {
-                ArrayDataX = cd.amp;
-                ArrayDataY = cd.amq;
+                ArrayDataX = cd.xValues;
+                ArrayDataY = cd.yValues;
                 this.StoreCoordTypes(cd);
             }
         }
@@ -1045,8 +1045,8 @@ namespace C1.Win.C1Chart
             ChartCoordData cd = (ChartCoordData)obj.CoordData;
             if (cd != null)
             {
-                cd.amp = ArrayDataX;
-                cd.amq = ArrayDataY;
+                cd.xValues = ArrayDataX;
+                cd.yValues = ArrayDataY;
                 this.ApplyCoordTypes(cd);
             }
         }
@@ -1081,15 +1081,15 @@ namespace C1.Win.C1Chart
                 for (int i = 0; i < ss.Length; i++)
                 {
                     // Extra stored type names beyond the type array length are ignored.
-                    if (i < cd.amr.Length)
-                        cd.amr[i] = this.SystemTypeFromString(ss[i]);
+                    if (i < cd.elementTypes.Length)
+                        cd.elementTypes[i] = this.SystemTypeFromString(ss[i]);
                 }
             }
         }
 
         private void StoreCoordTypes(ChartCoordData cd)
         {
-            System.Type[] atypes = cd.amr;
+            System.Type[] atypes = cd.elementTypes;
             // Exactly two types are stored, X then Y, separated by ';'.
             strTypes = SystemTypeString(atypes[0]) + ";" + SystemTypeString(atypes[1]);
         }

@@ -30,7 +30,7 @@ namespace C1.Win.C1Chart
 		/// Sets the label a change redraws; with null (a data label filled in while drawing)
 		/// changes redraw nothing.
 		/// </summary>
-		internal void a(ChartLabel p0)
+		internal void SetLabel(ChartLabel p0)
 		{
 			m_label = p0;
 		}

@@ -87,7 +87,7 @@ namespace C1.Win.C1Chart
 		/// The value converted to the given type: DateTime as a date, object and double as a
 		/// double, any other type by Convert.ChangeType from the double.
 		/// </summary>
-		internal object a(Type type)
+		internal object ToType(Type type)
 		{
 			if (type == typeof(DateTime))
 			{

@@ -19,7 +19,7 @@ namespace C1.Win.C1Chart
 	public class C1DataMemberFieldEditor: System.Drawing.Design.UITypeEditor
 	{
 		private IWindowsFormsEditorService edSvc;
-		private ListBox lis;
+		private ListBox listBox;
 		private IServiceProvider _provider;
 
 		/// <summary>
@@ -35,9 +35,9 @@ namespace C1.Win.C1Chart
 
 				if (edSvc != null)
 				{
-					this.lis = new ListBox();
-					this.lis.BorderStyle = BorderStyle.None;
-					this.lis.MouseDown+=new MouseEventHandler(lis_MouseDown);
+					this.listBox = new ListBox();
+					this.listBox.BorderStyle = BorderStyle.None;
+					this.listBox.MouseDown+=new MouseEventHandler(lis_MouseDown);
 
 					Control control = null;
 
@@ -65,18 +65,18 @@ namespace C1.Win.C1Chart
 						string[] list = GetFieldNames(control);
 
 						if (list != null) 
-							this.lis.Items.AddRange(list);
+							this.listBox.Items.AddRange(list);
 
 						if (value != null)
 						{
 							// IndexOf gives -1 when the current value is not in the list, which
 							// leaves nothing selected.
-							this.lis.SelectedIndex = this.lis.Items.IndexOf(value);
+							this.listBox.SelectedIndex = this.listBox.Items.IndexOf(value);
 						}
 
-						edSvc.DropDownControl(this.lis);
+						edSvc.DropDownControl(this.listBox);
 						// Clicking away without choosing keeps the incoming value.
-						return this.lis.SelectedItem != null ? this.lis.SelectedItem : value;
+						return this.listBox.SelectedItem != null ? this.listBox.SelectedItem : value;
 					}
 				}
 			}

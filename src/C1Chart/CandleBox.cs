@@ -32,7 +32,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// A box with all four values zero.
 		/// </summary>
-		internal static CandleBox a()
+		internal static CandleBox CreateEmpty()
 		{
 			return new CandleBox(0, 0, 0, 0);
 		}

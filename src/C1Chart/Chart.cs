@@ -614,14 +614,14 @@ namespace C1.Win.C1Chart
 		public static System.Windows.Forms.DialogResult RunChartWizard(C1Chart chart)
 		{
 			ChartWizard wizard = new ChartWizard();
-			System.Windows.Forms.DialogResult result = wizard.b(chart);
+			System.Windows.Forms.DialogResult result = wizard.ShowWizard(chart);
 			return result;
 		}
 
 		public static System.Windows.Forms.DialogResult RunChartWizardForm(C1Chart chart)
 		{
 			ChartWizard wizard = new ChartWizard();
-			System.Windows.Forms.DialogResult result = wizard.a(chart);
+			System.Windows.Forms.DialogResult result = wizard.ShowPropertiesDialog(chart);
 			return result;
 		}
 		

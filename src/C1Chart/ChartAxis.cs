@@ -310,13 +310,13 @@ namespace C1.Win.C1Chart
 			if (source.majorGrid != null)
 			{
 				this.majorGrid = source.majorGrid;
-				this.majorGrid.a((iNotifyChanges)this);
+				this.majorGrid.SetOwner((iNotifyChanges)this);
 			}
 
 			if (source.minorGrid != null)
 			{
 				this.minorGrid = source.minorGrid;
-				this.minorGrid.a((iNotifyChanges)this);
+				this.minorGrid.SetOwner((iNotifyChanges)this);
 			}
 
 			this.symbolFont = source.symbolFont;
@@ -1378,12 +1378,12 @@ namespace C1.Win.C1Chart
 						if (logScale && this.IsCartesian())
 						{
 							if (groupIndex == 0)
-								data.a(ref maxX, ref minX, ref maxY, ref minY, this.GetAxesArea().AxisX().GetLogScale(), this.GetAxesArea().AxisY().GetLogScale());
+								data.GetExtremes(ref maxX, ref minX, ref maxY, ref minY, this.GetAxesArea().AxisX().GetLogScale(), this.GetAxesArea().AxisY().GetLogScale());
 							else
-								data.a(ref maxX, ref minX, ref maxY, ref minY, this.GetAxesArea().AxisX().GetLogScale(), this.GetAxesArea().AxisY2().GetLogScale());
+								data.GetExtremes(ref maxX, ref minX, ref maxY, ref minY, this.GetAxesArea().AxisX().GetLogScale(), this.GetAxesArea().AxisY2().GetLogScale());
 						}
 						else
-							data.a(ref maxX, ref minX, ref maxY, ref minY);
+							data.GetExtremes(ref maxX, ref minX, ref maxY, ref minY);
 
 						if (group.ChartType == Chart2DTypeEnum.Gantt)
 						{
@@ -1840,7 +1840,7 @@ namespace C1.Win.C1Chart
 
 			C1ChartDataConverter converter = new C1ChartDataConverter(this.minimum);
 
-			return converter.a(targetType);
+			return converter.ToType(targetType);
 		}
 
 		public object GetMaximumAs(Type targetType)
@@ -1850,7 +1850,7 @@ namespace C1.Win.C1Chart
 
 			C1ChartDataConverter converter = new C1ChartDataConverter(this.maximum);
 
-			return converter.a(targetType);
+			return converter.ToType(targetType);
 		}
 
 		private Type GetDataType()
@@ -2107,7 +2107,7 @@ namespace C1.Win.C1Chart
 
 		public void SetMajorGrid(ChartGridStyle grid)
 		{
-			grid.a((iNotifyChanges)this);
+			grid.SetOwner((iNotifyChanges)this);
 			this.majorGrid = grid;
 			this.NotifyChanges();
 		}
@@ -2119,7 +2119,7 @@ namespace C1.Win.C1Chart
 
 		public void SetMinorGrid(ChartGridStyle grid)
 		{
-			grid.a((iNotifyChanges)this);
+			grid.SetOwner((iNotifyChanges)this);
 			this.minorGrid = grid;
 			this.NotifyChanges();
 		}
@@ -4463,7 +4463,7 @@ namespace C1.Win.C1Chart
 				DataPoint point = new DataPoint(center);
 				point.X = point.X + dx;
 				point.Y = point.Y - dy;
-				points[i] = point.h();
+				points[i] = point.ToPoint();
 			}
 
 			return points;

@@ -40,15 +40,15 @@ namespace C1.Win.C1Chart
 			if (type == ChartCoordData.ChartCoordType.PointData)
 			{
 				PointF[] points = (PointF[])values;
-				data.amp = new double[points.Length];
-				data.amq = new double[points.Length];
+				data.xValues = new double[points.Length];
+				data.yValues = new double[points.Length];
 				for (int i = 0; i < points.Length; i++)
 				{
-					data.amp[i] = points[i].X;
-					data.amq[i] = points[i].Y;
+					data.xValues[i] = points[i].X;
+					data.yValues[i] = points[i].Y;
 				}
-				data.amr[0] = typeof(float);
-				data.amr[1] = typeof(float);
+				data.elementTypes[0] = typeof(float);
+				data.elementTypes[1] = typeof(float);
 			}
 			else
 			{
@@ -57,13 +57,13 @@ namespace C1.Win.C1Chart
 				int index = type == ChartCoordData.ChartCoordType.DataX ? 0 : 1;
 				if (index == 0)
 				{
-					data.amp = (double[])doubles.Clone();
+					data.xValues = (double[])doubles.Clone();
 				}
 				else
 				{
-					data.amq = (double[])doubles.Clone();
+					data.yValues = (double[])doubles.Clone();
 				}
-				data.amr[index] = array.GetType().GetElementType();
+				data.elementTypes[index] = array.GetType().GetElementType();
 			}
 			data.Changed();
 		}
@@ -76,21 +76,21 @@ namespace C1.Win.C1Chart
 			ChartCoordData data = Data;
 			if (type == ChartCoordData.ChartCoordType.PointData)
 			{
-				int count = data.a();
+				int count = data.VertexCount();
 				PointF[] points = new PointF[count];
 				for (int i = 0; i < count; i++)
 				{
-					points[i] = new PointF((float)data.amp[i], (float)data.amq[i]);
+					points[i] = new PointF((float)data.xValues[i], (float)data.yValues[i]);
 				}
 				return points;
 			}
 			int index = type == ChartCoordData.ChartCoordType.DataX ? 0 : 1;
-			double[] values = index == 0 ? data.amp : data.amq;
-			Type elementType = data.amr[index];
+			double[] values = index == 0 ? data.xValues : data.yValues;
+			Type elementType = data.elementTypes[index];
 			Array result = Array.CreateInstance(elementType, values.Length);
 			for (int i = 0; i < values.Length; i++)
 			{
-				result.SetValue(new C1ChartDataConverter(values[i]).a(elementType), i);
+				result.SetValue(new C1ChartDataConverter(values[i]).ToType(elementType), i);
 			}
 			return result;
 		}
@@ -98,14 +98,14 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The polygon vertices as points.
 		/// </summary>
-		internal DataPoint[] e()
+		internal DataPoint[] ToDataPoints()
 		{
 			ChartCoordData data = Data;
-			int count = data.a();
+			int count = data.VertexCount();
 			DataPoint[] points = new DataPoint[count];
 			for (int i = 0; i < count; i++)
 			{
-				points[i] = new DataPoint(data.amp[i], data.amq[i]);
+				points[i] = new DataPoint(data.xValues[i], data.yValues[i]);
 			}
 			return points;
 		}

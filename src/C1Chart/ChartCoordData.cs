@@ -19,17 +19,17 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The X values of the vertices.
 		/// </summary>
-		internal double[] amp = new double[0];
+		internal double[] xValues = new double[0];
 
 		/// <summary>
 		/// The Y values of the vertices.
 		/// </summary>
-		internal double[] amq = new double[0];
+		internal double[] yValues = new double[0];
 
 		/// <summary>
 		/// The element types the X values (index 0) and Y values (index 1) were given in.
 		/// </summary>
-		internal Type[] amr = new Type[] { typeof(double), typeof(double) };
+		internal Type[] elementTypes = new Type[] { typeof(double), typeof(double) };
 
 		private ChartCoordHolder holder;
 
@@ -41,9 +41,9 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The number of vertices: the shorter of the X and Y values.
 		/// </summary>
-		internal int a()
+		internal int VertexCount()
 		{
-			return Math.Min(amp.Length, amq.Length);
+			return Math.Min(xValues.Length, yValues.Length);
 		}
 
 		/// <summary>

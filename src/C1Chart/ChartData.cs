@@ -177,7 +177,7 @@ namespace C1.Win.C1Chart
 		/// value. Holes are skipped; with logX or logY values that are not positive are skipped
 		/// on that axis. On a stacked group the Y extremes are those of the running sums.
 		/// </summary>
-		internal void a(ref double maxX, ref double minX, ref double maxY, ref double minY, bool logX = false, bool logY = false)
+		internal void GetExtremes(ref double maxX, ref double minX, ref double maxY, ref double minY, bool logX = false, bool logY = false)
 		{
 			maxX = minX = maxY = minY = double.NaN;
 			bool stacked = group._isStacked;

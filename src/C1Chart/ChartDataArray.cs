@@ -108,7 +108,7 @@ namespace C1.Win.C1Chart
 				}
 				else
 				{
-					result.SetValue(new C1ChartDataConverter(GetDouble(i)).a(type), i);
+					result.SetValue(new C1ChartDataConverter(GetDouble(i)).ToType(type), i);
 				}
 			}
 			return result;
@@ -139,7 +139,7 @@ namespace C1.Win.C1Chart
 				Type type = data.GetType().GetElementType();
 				if (type != typeof(object) && value != null && value.GetType() != type)
 				{
-					value = new C1ChartDataConverter(value).a(type);
+					value = new C1ChartDataConverter(value).ToType(type);
 				}
 				data.SetValue(value, index);
 				Changed();
@@ -297,14 +297,14 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Drops the values kept as doubles, so they are read again from the data.
 		/// </summary>
-		internal void g()
+		internal void ClearDoubleCache()
 		{
 			doubles = null;
 		}
 
 		private void Changed()
 		{
-			g();
+			ClearDoubleCache();
 			owner.InvalidateCache();
 			owner.NotifyChanges();
 		}

@@ -46,7 +46,7 @@ namespace C1.Win.C1Chart
 				{
 					ChartDataSeries series = new ChartDataSeries();
 					data.SeriesList.Add(series);
-					written.c(series);
+					written.ApplyTo(series);
 				}
 			}
 			if (Settings != null)

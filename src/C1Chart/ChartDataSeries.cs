@@ -90,7 +90,7 @@ namespace C1.Win.C1Chart
             {
                 C1Chart chart = _group._chart;
                 DataLabelValue._label._chart = chart;
-                DataLabelValue._label.AttachMethodData.a((ChartLabel)null);
+                DataLabelValue._label.AttachMethodData.SetLabel((ChartLabel)null);
                 C1.Win.C1ChartBase.baseChartStyle style;
                 if (DataLabelValue.StyleName.Length > 0)
                 {
@@ -487,12 +487,12 @@ namespace C1.Win.C1Chart
 
         private void ResetArrays()
         {
-            XDataArray.g();
-            YDataArray.g();
-            Y1DataArray.g();
-            Y2DataArray.g();
-            Y3DataArray.g();
-            PointDataArray.g();
+            XDataArray.ClearDoubleCache();
+            YDataArray.ClearDoubleCache();
+            Y1DataArray.ClearDoubleCache();
+            Y2DataArray.ClearDoubleCache();
+            Y3DataArray.ClearDoubleCache();
+            PointDataArray.ClearDoubleCache();
         }
 
         internal ChartData _parent
@@ -589,7 +589,7 @@ namespace C1.Win.C1Chart
                     // lookup by label run from handlers sees the new name.
                     if (Data != null)
                     {
-                        Data.SeriesList.f();
+                        Data.SeriesList.ResetSeriesNumbering();
                     }
                     NotifyChanges();
                 }
@@ -1064,7 +1064,7 @@ namespace C1.Win.C1Chart
                 stream.Close();
                 if (seriesSerializer != null)
                 {
-                    seriesSerializer.c(this);
+                    seriesSerializer.ApplyTo(this);
                 }
             }
         }

@@ -103,7 +103,7 @@ namespace C1.Win.C1Chart
 		/// Makes the next new series name be worked out again from the labels, after a label
 		/// changed.
 		/// </summary>
-		internal void f()
+		internal void ResetSeriesNumbering()
 		{
 			ChartGroups groups = owner._group._groups;
 			if (groups != null)

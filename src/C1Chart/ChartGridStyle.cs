@@ -151,7 +151,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Sets the axis told about changes.
 		/// </summary>
-		internal void a(iNotifyChanges owner)
+		internal void SetOwner(iNotifyChanges owner)
 		{
 			this.owner = owner;
 		}

@@ -57,7 +57,7 @@ namespace C1.Win.C1Chart
 		internal ChartLabel()
 		{
 			m_attachData = new AttachMethodData();
-			m_attachData.a(this);
+			m_attachData.SetLabel(this);
 		}
 
 		#region properties
@@ -89,7 +89,7 @@ namespace C1.Win.C1Chart
 				if (value == null)
 					value = new AttachMethodData();
 				m_attachData = value;
-				m_attachData.a(this);
+				m_attachData.SetLabel(this);
 				NotifyChanges();
 			}
 		}

@@ -52,7 +52,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The older properties dialog: a property grid of the chart.
 		/// </summary>
-		internal DialogResult a(C1Chart chart)
+		internal DialogResult ShowPropertiesDialog(C1Chart chart)
 		{
 			return Run(chart, false);
 		}
@@ -60,7 +60,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The older wizard: the chart types beside the property grid of the chart.
 		/// </summary>
-		internal DialogResult b(C1Chart chart)
+		internal DialogResult ShowWizard(C1Chart chart)
 		{
 			return Run(chart, true);
 		}

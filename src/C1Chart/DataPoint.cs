@@ -34,7 +34,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// A point with both coordinates NaN, which stands for "no point yet".
 		/// </summary>
-		internal static DataPoint d()
+		internal static DataPoint CreateUndefined()
 		{
 			return new DataPoint(double.NaN, double.NaN);
 		}
@@ -42,7 +42,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// True when the other point has the same coordinates.
 		/// </summary>
-		internal bool d(DataPoint other)
+		internal bool SameAs(DataPoint other)
 		{
 			return other != null && X == other.X && Y == other.Y;
 		}
@@ -50,7 +50,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The point as a PointF.
 		/// </summary>
-		internal PointF f()
+		internal PointF ToPointF()
 		{
 			return new PointF((float)X, (float)Y);
 		}
@@ -58,7 +58,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The point as a Point, each coordinate rounded to the nearest integer.
 		/// </summary>
-		internal Point h()
+		internal Point ToPoint()
 		{
 			return new Point((int)Math.Round(X), (int)Math.Round(Y));
 		}
@@ -71,7 +71,7 @@ namespace C1.Win.C1Chart
 			PointF[] result = new PointF[points.Length];
 			for (int i = 0; i < points.Length; i++)
 			{
-				result[i] = points[i].f();
+				result[i] = points[i].ToPointF();
 			}
 			return result;
 		}

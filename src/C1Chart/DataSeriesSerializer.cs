@@ -51,7 +51,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Applies the settings and the data to the series.
 		/// </summary>
-		internal void c(ChartDataSeries series)
+		internal void ApplyTo(ChartDataSeries series)
 		{
 			if (Settings != null)
 				v.Read(Settings, series);

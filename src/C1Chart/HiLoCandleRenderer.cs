@@ -14,11 +14,11 @@ namespace C1.Win.C1Chart
 	{
 		private class ChartPainter
 		{
-			private System.Drawing.Graphics c;
+			private System.Drawing.Graphics graphics;
 			internal CoordinateMapper transform;
 			public ChartPainter(Graphics gr, CoordinateMapper mapper)
 			{
-				this.c = gr;
+				this.graphics = gr;
 				this.transform = mapper;
 			}
 			public void DrawLine(Pen pen, double x1, double y1, double x2, double y2)
@@ -32,7 +32,7 @@ namespace C1.Win.C1Chart
 				{
 					this.transform.TransformPoints(pts);
 				}
-				this.c.DrawLine(pen, (float)pts[0].X, (float)pts[0].Y, (float)pts[1].X, (float)pts[1].Y);
+				this.graphics.DrawLine(pen, (float)pts[0].X, (float)pts[0].Y, (float)pts[1].X, (float)pts[1].Y);
 			}
 			/// <summary>
 			/// Only boxes with positive width and height are filled or outlined; zero-size boxes
@@ -46,11 +46,11 @@ namespace C1.Win.C1Chart
 				{
 					if (brush != null)
 					{
-						this.c.FillRectangle(brush, rf.X, rf.Y, rf.Width, rf.Height);
+						this.graphics.FillRectangle(brush, rf.X, rf.Y, rf.Width, rf.Height);
 					}
 					if (pen != null)
 					{
-						this.c.DrawRectangle(pen, rf.X, rf.Y, rf.Width, rf.Height);
+						this.graphics.DrawRectangle(pen, rf.X, rf.Y, rf.Width, rf.Height);
 					}
 				}
 			}

@@ -215,7 +215,7 @@ namespace C1.Win.C1Chart
 		{
 			if (!b(g(seriesIndex, pointIndex)))
 				return g();
-			return h(seriesIndex, pointIndex).h();
+			return h(seriesIndex, pointIndex).ToPoint();
 		}
 
 		/// <summary>
@@ -284,7 +284,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		internal DataPoint e()
 		{
-			return DataPoint.d();
+			return DataPoint.CreateUndefined();
 		}
 
 		/// <summary>

@@ -201,7 +201,7 @@ namespace C1.Win.C1Chart
 
 		public override Point b(int sIndex, int pIndex)
 		{
-			return this.GetSliceCenter(sIndex, pIndex, false).h();
+			return this.GetSliceCenter(sIndex, pIndex, false).ToPoint();
 		}
 
 		public override DataPoint d(int sIndex, int pIndex)

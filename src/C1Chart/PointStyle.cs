@@ -12,14 +12,14 @@ namespace C1.Win.C1Chart
 	/// </summary>
 	public class PointStyleSelectEventArgs : EventArgs
 	{
-		private int sei;
-		private int pti;
+		private int seriesIdx;
+		private int pointIdx;
 		private bool selected = false;
 
 		internal PointStyleSelectEventArgs(int seriesIndex, int pointIndex)
 		{
-			sei = seriesIndex;
-			pti = pointIndex;
+			seriesIdx = seriesIndex;
+			pointIdx = pointIndex;
 		}
 
 		/// <summary>
@@ -27,14 +27,14 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		public int SeriesIndex
 		{
-			get { return sei; }
+			get { return seriesIdx; }
 		}
 		/// <summary>
 		/// Gets the data point index.
 		/// </summary>
 		public int PointIndex
 		{
-			get { return pti; }
+			get { return pointIdx; }
 		}
 		/// <summary>
 		/// Gets or sets whether the passed series/point match with the point style, meaningful when Selection set to Custom.

@@ -175,7 +175,7 @@ namespace C1.Win.C1Chart
 									y1 += angleAxis.GetCenterPoint().Y;
 									x2 += angleAxis.GetCenterPoint().X;
 									y2 += angleAxis.GetCenterPoint().Y;
-									path.AddLine(new DataPoint(x1, y1).f(), new DataPoint(x2, y2).f());
+									path.AddLine(new DataPoint(x1, y1).ToPointF(), new DataPoint(x2, y2).ToPointF());
 									// With an inner radius the square shrinks by (outer - inner)
 									// on each side and the inner arc is traced backwards, which
 									// closes the ring.
@@ -688,7 +688,7 @@ namespace C1.Win.C1Chart
 									{
 										// A category with no value for this series becomes a NaN
 										// point and is dropped below.
-										values[k] = DataPoint.d();
+										values[k] = DataPoint.CreateUndefined();
 									}
 									else
 									{
@@ -738,8 +738,8 @@ namespace C1.Win.C1Chart
 								ChartElementList segments = new ChartElementList(data.Hole, points, series.Display == SeriesDisplayEnum.ExcludeHoles, hasPointStyles);
 								bool firstOutOfRange = false;
 								bool lastOutOfRange = false;
-								DataPoint firstPoint = DataPoint.d();
-								DataPoint lastPoint = DataPoint.d();
+								DataPoint firstPoint = DataPoint.CreateUndefined();
+								DataPoint lastPoint = DataPoint.CreateUndefined();
 								int segmentIndex = 0;
 								if (!handled)
 								{
@@ -924,7 +924,7 @@ namespace C1.Win.C1Chart
 								// The closing segment joins the last point back to the first. It
 								// is skipped when the two points are equal, and it is drawn
 								// straight only for line fits.
-								if (!filled && !double.IsNaN(firstPoint.X) && !firstPoint.d(lastPoint))
+								if (!filled && !double.IsNaN(firstPoint.X) && !firstPoint.SameAs(lastPoint))
 								{
 									PointF firstScreen = mapper.GetPoint(firstPoint);
 									PointF lastScreen = mapper.GetPoint(lastPoint);

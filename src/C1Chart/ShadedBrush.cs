@@ -28,9 +28,9 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Releases the shaded brushes made by <see cref="a(float)"/>.
+		/// Releases the shaded brushes made by <see cref="GetShaded(float)"/>.
 		/// </summary>
-		internal void a()
+		internal void DisposeShades()
 		{
 			foreach (Brush brush in made)
 				brush.Dispose();
@@ -42,7 +42,7 @@ namespace C1.Win.C1Chart
 		/// limited to 0..255). Solid, hatch and linear gradient brushes are shaded; any other brush
 		/// is returned as it is.
 		/// </summary>
-		internal Brush a(float k)
+		internal Brush GetShaded(float k)
 		{
 			Brush result = null;
 			if (source is SolidBrush)
@@ -72,7 +72,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The brush itself, unshaded.
 		/// </summary>
-		internal Brush b()
+		internal Brush GetUnshaded()
 		{
 			return source;
 		}

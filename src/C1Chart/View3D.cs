@@ -487,7 +487,7 @@ namespace C1.Win.C1Chart
 					g.DrawPolygon(pen, pts);
 				rets[0] = new Face(pts);
 			}
-			bw.a();
+			bw.DisposeShades();
 			return rets;
 
 		}
@@ -736,7 +736,7 @@ namespace C1.Win.C1Chart
 					if (!saved.Equals(brush))
 						saved.Dispose();
 				}
-				bw.a();
+				bw.DisposeShades();
 			}
 			if (pen != null)
 				g.DrawPath(pen, cavity);
@@ -1250,7 +1250,7 @@ namespace C1.Win.C1Chart
 						if (!saved.Equals(brush))
 							saved.Dispose();
 					}
-					bw.a();
+					bw.DisposeShades();
 				}
 				if (pen != null)
 				{
@@ -1390,17 +1390,17 @@ namespace C1.Win.C1Chart
 		internal Brush ShadeBrush(ShadedBrush bw, FaceKind type)
 		{
 			if (shading == ShadingEnum.None)
-				return bw.b();
+				return bw.GetUnshaded();
 			switch (type)
 			{
 				case FaceKind.SideFace:
 					if (shading == ShadingEnum.ColorDark)
-						return bw.a(1 - minRelativeLuminance);
-					return bw.a(1 + minRelativeLuminance);
+						return bw.GetShaded(1 - minRelativeLuminance);
+					return bw.GetShaded(1 + minRelativeLuminance);
 				case FaceKind.TopFace:
 					if (shading == ShadingEnum.ColorDark)
-						return bw.a(1 - maxRelativeLuminance);
-					return bw.a(1 + maxRelativeLuminance);
+						return bw.GetShaded(1 - maxRelativeLuminance);
+					return bw.GetShaded(1 + maxRelativeLuminance);
 			}
 			// An unknown face kind yields null, and callers then skip the fill.
 			return null;

@@ -16,11 +16,11 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The owning effects object whose painter and chart the editor uses.
 		/// </summary>
-		VisualEffects ve;
+		VisualEffects effects;
 
 		internal VisualEffectsStyleCollection(VisualEffects visualEffects)
 		{
-			ve = visualEffects;
+			effects = visualEffects;
 		}
 
 		internal int Add(VisualEffectsStyle style)
@@ -58,7 +58,7 @@ namespace C1.Win.C1Chart
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public class Editor : c1PreorderedReadOnlyCollectionEditor
 		{
-			VisualEffectsStyleCollection vc = null;
+			VisualEffectsStyleCollection collection = null;
 			/// <summary>
 			/// Saved configuration text used to restore the styles on cancel and, for web charts,
 			/// after the dialog closes.
@@ -76,20 +76,20 @@ namespace C1.Win.C1Chart
 			{
 				if (value is VisualEffectsStyleCollection)
 				{
-					vc = (value	as VisualEffectsStyleCollection);	
-					if (vc != null)
+					collection = (value	as VisualEffectsStyleCollection);	
+					if (collection != null)
 					{
-						if (vc.ve != null)
+						if (collection.effects != null)
 						{
-							ConfigurationBeforeModifing = vc.ve.SaveToString();
-							m_chart = vc.ve.chart;
+							ConfigurationBeforeModifing = collection.effects.SaveToString();
+							m_chart = collection.effects.chart;
 							if (m_chart != null)
 							{
 								// A web chart is redrawn on each painter change, while other
 								// charts have their events suppressed for the whole edit; the
 								// matching undo runs after the dialog.
 								if (m_chart.m_isWeb)
-									vc.ve.Core.Changed += new EventHandler(OnChartChanged);
+									collection.effects.Core.Changed += new EventHandler(OnChartChanged);
 								else
 									m_chart.ChartChangedLockCount++;
 							}
@@ -101,16 +101,16 @@ namespace C1.Win.C1Chart
 				{
 					if (m_chart.m_isWeb)
 					{
-						if (vc != null)
+						if (collection != null)
 						{
-							if (vc.ve != null)
+							if (collection.effects != null)
 							{
 								// For a web chart the saved text is reloaded after the dialog in
 								// every case; OK first replaces it with the accepted state, so
 								// only a cancelled edit is rolled back.
 								if (ConfigurationBeforeModifing != null)
-									vc.ve.LoadFromString(ConfigurationBeforeModifing);
-								vc.ve.Core.Changed -= new EventHandler(OnChartChanged);
+									collection.effects.LoadFromString(ConfigurationBeforeModifing);
+								collection.effects.Core.Changed -= new EventHandler(OnChartChanged);
 							}
 						}
 					}
@@ -130,15 +130,15 @@ namespace C1.Win.C1Chart
 				// Runs the base handler first, then records the accepted state for web charts.
 				base.OnOkButtonClick(sender, e);
 				if (m_chart != null && m_chart.m_isWeb)
-					ConfigurationBeforeModifing = vc.ve.SaveToString();
+					ConfigurationBeforeModifing = collection.effects.SaveToString();
 			}
 			protected override void OnCancelButtonClick(object sender, EventArgs e)
 			{
 				base.OnCancelButtonClick(sender, e);
-				if (vc != null && vc.ve != null)
+				if (collection != null && collection.effects != null)
 				{
 					if (ConfigurationBeforeModifing != null)
-						vc.ve.LoadFromString(ConfigurationBeforeModifing);
+						collection.effects.LoadFromString(ConfigurationBeforeModifing);
 				}
 			}
 		}
