@@ -288,7 +288,7 @@ namespace C1.Win.C1Chart
 				ok = group.DataIndexToCoord(si, pi, ref x, ref y);
 				HighlightTracker cache = group._plotCache as HighlightTracker;
 				if (cache != null)
-					m_autoCompass = CompassOf(cache.e(si, pi));
+					m_autoCompass = CompassOf(cache.GetDataLabelDirection(si, pi));
 			}
 			if (!ok)
 				return false;

@@ -161,12 +161,12 @@ namespace C1.Win.C1Chart
 			return DataCoordToCoordPrecise(x, y);
 		}
 
-		public override Point a(double x, double y)
+		public override Point ValueToPixel(double x, double y)
 		{
 			return Point.Round(DataCoordToCoordPrecise(x, y));
 		}
 
-		public override DataPoint c(int x, int y)
+		public override DataPoint PixelToValue(int x, int y)
 		{
 			DataPoint p = mapper.GetDataPoint(x, y);
 			if (axisX.GetLogScale())
@@ -179,7 +179,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// True when the data value lies within the ranges of both axes.
 		/// </summary>
-		public override bool b(double x, double y)
+		public override bool IsInRange(double x, double y)
 		{
 			return x >= axisX.GetMinimum() && x <= axisX.GetMaximum() && y >= axisY.GetMinimum() && y <= axisY.GetMaximum();
 		}
@@ -188,12 +188,12 @@ namespace C1.Win.C1Chart
 		/// The square a point's bubble or symbol covers, or an empty one when the point is not
 		/// drawn.
 		/// </summary>
-		public override RectangleF a(int seriesIndex, int pointIndex)
+		public override RectangleF IndexToRect(int seriesIndex, int pointIndex)
 		{
-			Point p = b(seriesIndex, pointIndex);
-			if (p == g())
+			Point p = IndexToPixel(seriesIndex, pointIndex);
+			if (p == EmptyPixel())
 				return RectangleF.Empty;
-			int size = d()[seriesIndex].SymbolStyle.Size;
+			int size = GetSeriesList()[seriesIndex].SymbolStyle.Size;
 			if (bubbleExtents != null && bubbleExtents[seriesIndex] != null && pointIndex < bubbleExtents[seriesIndex].Length)
 				size = bubbleExtents[seriesIndex][pointIndex];
 			return new RectangleF(p.X - size / 2f, p.Y - size / 2f, size, size);
@@ -203,7 +203,7 @@ namespace C1.Win.C1Chart
 		/// A 3D shape under the pixel is a hit at distance 0; otherwise the nearest point is found
 		/// (<see cref="FindNearest"/>).
 		/// </summary>
-		public override bool a(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
+		public override bool HitTestPoint(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
 		{
 			if (HitShape(x, y, ref seriesIndex, out pointIndex))
 			{
@@ -219,7 +219,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		internal virtual bool FindNearest(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
 		{
-			return base.a(x, y, focus, ref seriesIndex, out pointIndex, out distance);
+			return base.HitTestPoint(x, y, focus, ref seriesIndex, out pointIndex, out distance);
 		}
 
 		/// <summary>
@@ -231,7 +231,7 @@ namespace C1.Win.C1Chart
 			pointIndex = -1;
 			if (shapes == null)
 				return false;
-			bool anySeries = seriesIndex < 0 || seriesIndex >= d().Count;
+			bool anySeries = seriesIndex < 0 || seriesIndex >= GetSeriesList().Count;
 			foreach (SegmentEntry shape in shapes)
 			{
 				if (shape.PointIndex >= 0 && (anySeries || shape.SeriesIndex == seriesIndex) && shape.Contains(x, y))

@@ -40,7 +40,7 @@ namespace C1.Win.C1Chart
 			distance = -1;
 			if (bounds == null)
 				return false;
-			bool anySeries = seriesIndex < 0 || seriesIndex >= d().Count;
+			bool anySeries = seriesIndex < 0 || seriesIndex >= GetSeriesList().Count;
 			double best = double.MaxValue;
 			foreach (CellLocation bar in bounds)
 			{
@@ -64,18 +64,18 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The centre of the task bar, or the no-point pixel when it was not drawn.
 		/// </summary>
-		public override Point b(int seriesIndex, int pointIndex)
+		public override Point IndexToPixel(int seriesIndex, int pointIndex)
 		{
-			RectangleF r = a(seriesIndex, pointIndex);
+			RectangleF r = IndexToRect(seriesIndex, pointIndex);
 			if (r.IsEmpty)
-				return g();
+				return EmptyPixel();
 			return Point.Round(new PointF(r.Left + r.Width / 2, r.Top + r.Height / 2));
 		}
 
 		/// <summary>
 		/// The rectangle of the task bar, or an empty one when it was not drawn.
 		/// </summary>
-		public override RectangleF a(int seriesIndex, int pointIndex)
+		public override RectangleF IndexToRect(int seriesIndex, int pointIndex)
 		{
 			if (bounds == null)
 				return RectangleF.Empty;

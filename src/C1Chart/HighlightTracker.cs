@@ -12,7 +12,7 @@ namespace C1.Win.C1Chart
 
 	/// <summary>
 	/// The plot cache of a group whose data are drawn as points: it finds the point or line
-	/// nearest a pixel, keeps the stacked values as drawn (aak) and the drawn segments (Points).
+	/// nearest a pixel, keeps the stacked values as drawn (TrackedPoints) and the drawn segments (Points).
 	/// The conversions between data and pixels are given by the derived caches (cartesian,
 	/// polar, pie) through the virtual members.
 	/// </summary>
@@ -31,32 +31,32 @@ namespace C1.Win.C1Chart
 
 		internal override bool CoordToDataIndex(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
 		{
-			return a(x, y, focus, ref seriesIndex, out pointIndex, out distance);
+			return HitTestPoint(x, y, focus, ref seriesIndex, out pointIndex, out distance);
 		}
 
 		internal override bool CoordToCustomElementIndex(int x, int y, ref int seriesIndex, out int distance)
 		{
-			return a(x, y, ref seriesIndex, out distance);
+			return HitTestLine(x, y, ref seriesIndex, out distance);
 		}
 
 		internal override DataPoint CoordToDataCoord(int x, int y)
 		{
-			return c(x, y);
+			return PixelToValue(x, y);
 		}
 
 		internal override Point DataCoordToCoord(double x, double y)
 		{
-			return a(x, y);
+			return ValueToPixel(x, y);
 		}
 
 		internal override Point DataIndextoCoord(int seriesIndex, int pointIndex)
 		{
-			return b(seriesIndex, pointIndex);
+			return IndexToPixel(seriesIndex, pointIndex);
 		}
 
 		internal override RectangleF DataIndextoRect(int seriesIndex, int pointIndex)
 		{
-			return a(seriesIndex, pointIndex);
+			return IndexToRect(seriesIndex, pointIndex);
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The unit vector pointing from (x0, y0) to (x1, y1), or (0, 0) when they coincide.
 		/// </summary>
-		internal static DataPoint a(double x0, double y0, double x1, double y1)
+		internal static DataPoint UnitVector(double x0, double y0, double x1, double y1)
 		{
 			double dx = x1 - x0;
 			double dy = y1 - y0;
@@ -84,15 +84,15 @@ namespace C1.Win.C1Chart
 		/// The pixel of a data value; this base cache maps nothing and gives the no-point pixel
 		/// g().
 		/// </summary>
-		public virtual Point a(double x, double y)
+		public virtual Point ValueToPixel(double x, double y)
 		{
-			return g();
+			return EmptyPixel();
 		}
 
 		/// <summary>
 		/// The rectangle a point is drawn in; empty in this base cache.
 		/// </summary>
-		public virtual RectangleF a(int seriesIndex, int pointIndex)
+		public virtual RectangleF IndexToRect(int seriesIndex, int pointIndex)
 		{
 			return RectangleF.Empty;
 		}
@@ -101,7 +101,7 @@ namespace C1.Win.C1Chart
 		/// Finds the drawn point nearest the pixel: along the X axis, along the Y axis or in both
 		/// directions (focus). Holes are skipped. The distance is in pixels.
 		/// </summary>
-		public virtual bool a(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
+		public virtual bool HitTestPoint(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
 		{
 			pointIndex = -1;
 			distance = -1;
@@ -111,10 +111,10 @@ namespace C1.Win.C1Chart
 			SeriesRange(seriesIndex, out first, out last);
 			for (int i = first; i < last; i++)
 			{
-				DataPoint[] data = d()[i].GetPoints();
+				DataPoint[] data = GetSeriesList()[i].GetPoints();
 				for (int k = 0; k < data.Length; k++)
 				{
-					if (!b(data[k]))
+					if (!IsPlottable(data[k]))
 						continue;
 					DataPoint p = ToDrawnPixel(i, data[k]);
 					double dx = p.X - x;
@@ -144,7 +144,7 @@ namespace C1.Win.C1Chart
 		/// Finds the series whose line (the segments between its drawn points) passes nearest the
 		/// pixel; distance gets the distance in pixels.
 		/// </summary>
-		public virtual bool a(int x, int y, ref int seriesIndex, out int distance)
+		public virtual bool HitTestLine(int x, int y, ref int seriesIndex, out int distance)
 		{
 			distance = -1;
 			double best = double.MaxValue;
@@ -153,14 +153,14 @@ namespace C1.Win.C1Chart
 			SeriesRange(seriesIndex, out first, out last);
 			for (int i = first; i < last; i++)
 			{
-				DataPoint[] data = d()[i].GetPoints();
+				DataPoint[] data = GetSeriesList()[i].GetPoints();
 				for (int k = 0; k < data.Length - 1; k++)
 				{
-					if (!b(data[k]) || !b(data[k + 1]))
+					if (!IsPlottable(data[k]) || !IsPlottable(data[k + 1]))
 						continue;
 					DataPoint p1 = ToDrawnPixel(i, data[k]);
 					DataPoint p2 = ToDrawnPixel(i, data[k + 1]);
-					double dist = a(p1.X, p1.Y, p2.X, p2.Y, x, y);
+					double dist = DistanceToSegment(p1.X, p1.Y, p2.X, p2.Y, x, y);
 					if (dist < best)
 					{
 						best = dist;
@@ -178,7 +178,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The distance from the point (px, py) to the segment (x1, y1)-(x2, y2).
 		/// </summary>
-		internal double a(double x1, double y1, double x2, double y2, double px, double py)
+		internal double DistanceToSegment(double x1, double y1, double x2, double y2, double px, double py)
 		{
 			return ChartMath.DistanceToSegment(x1, y1, x2, y2, px, py);
 		}
@@ -186,7 +186,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The stacked values as drawn, by series and X value.
 		/// </summary>
-		internal fp aak
+		internal fp TrackedPoints
 		{
 			get { return trackedPoints; }
 		}
@@ -194,7 +194,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The chart group drawn.
 		/// </summary>
-		internal ChartGroup aal
+		internal ChartGroup Group
 		{
 			get { return group; }
 		}
@@ -202,7 +202,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The plot area drawn in.
 		/// </summary>
-		internal PlotRect aam
+		internal PlotRect PlotArea
 		{
 			get { return plotArea; }
 		}
@@ -211,17 +211,17 @@ namespace C1.Win.C1Chart
 		/// The pixel where the point of the series is drawn, or the no-point pixel g() for a hole
 		/// or a value outside the plot.
 		/// </summary>
-		public virtual Point b(int seriesIndex, int pointIndex)
+		public virtual Point IndexToPixel(int seriesIndex, int pointIndex)
 		{
-			if (!b(g(seriesIndex, pointIndex)))
-				return g();
-			return h(seriesIndex, pointIndex).ToPoint();
+			if (!IsPlottable(IndexToValue(seriesIndex, pointIndex)))
+				return EmptyPixel();
+			return IndexToDrawnPixel(seriesIndex, pointIndex).ToPoint();
 		}
 
 		/// <summary>
 		/// True when the data value lies in the plotted range; this base cache has no range.
 		/// </summary>
-		public virtual bool b(double x, double y)
+		public virtual bool IsInRange(double x, double y)
 		{
 			return true;
 		}
@@ -229,26 +229,26 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// True when the data point is no hole and lies in the plotted range.
 		/// </summary>
-		internal bool b(DataPoint p)
+		internal bool IsPlottable(DataPoint p)
 		{
-			ChartData data = f();
-			return !data.IsHole(p.X) && !data.IsHole(p.Y) && b(p.X, p.Y);
+			ChartData data = GetChartData();
+			return !data.IsHole(p.X) && !data.IsHole(p.Y) && IsInRange(p.X, p.Y);
 		}
 
 		/// <summary>
 		/// The data value at a pixel; this base cache maps nothing and gives the no-point value
 		/// e().
 		/// </summary>
-		public virtual DataPoint c(int x, int y)
+		public virtual DataPoint PixelToValue(int x, int y)
 		{
-			return e();
+			return EmptyValue();
 		}
 
 		/// <summary>
-		/// True when points are looked up at their stacked values as drawn (aak), which is so
+		/// True when points are looked up at their stacked values as drawn (TrackedPoints), which is so
 		/// when any were recorded.
 		/// </summary>
-		protected virtual bool c()
+		protected virtual bool UsesDrawnValues()
 		{
 			return trackedPoints.Count > 0;
 		}
@@ -257,15 +257,15 @@ namespace C1.Win.C1Chart
 		/// The direction in which a label of the point moves away from it (a unit vector); none
 		/// (the no-point value) in this base cache.
 		/// </summary>
-		public virtual DataPoint d(int seriesIndex, int pointIndex)
+		public virtual DataPoint GetLabelDirection(int seriesIndex, int pointIndex)
 		{
-			return e();
+			return EmptyValue();
 		}
 
 		/// <summary>
 		/// The series of the group.
 		/// </summary>
-		internal ChartDataSeriesCollection d()
+		internal ChartDataSeriesCollection GetSeriesList()
 		{
 			return group.ChartData.SeriesList;
 		}
@@ -274,15 +274,15 @@ namespace C1.Win.C1Chart
 		/// The direction in which a data label of the point moves away from it; the same as
 		/// d(int, int) unless a cache sets it apart.
 		/// </summary>
-		public virtual DataPoint e(int seriesIndex, int pointIndex)
+		public virtual DataPoint GetDataLabelDirection(int seriesIndex, int pointIndex)
 		{
-			return d(seriesIndex, pointIndex);
+			return GetLabelDirection(seriesIndex, pointIndex);
 		}
 
 		/// <summary>
 		/// A new no-point value: both coordinates NaN.
 		/// </summary>
-		internal DataPoint e()
+		internal DataPoint EmptyValue()
 		{
 			return DataPoint.CreateUndefined();
 		}
@@ -290,7 +290,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The value rounded down to a whole number.
 		/// </summary>
-		internal int e(double value)
+		internal int FloorToInt(double value)
 		{
 			return (int)Math.Floor(value);
 		}
@@ -298,7 +298,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The data of the group.
 		/// </summary>
-		internal ChartData f()
+		internal ChartData GetChartData()
 		{
 			return group.ChartData;
 		}
@@ -306,7 +306,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The no-point pixel (-1, -1).
 		/// </summary>
-		internal Point g()
+		internal Point EmptyPixel()
 		{
 			return new Point(-1, -1);
 		}
@@ -315,13 +315,13 @@ namespace C1.Win.C1Chart
 		/// A copy of the data value of the point of the series, or the no-point value when there
 		/// is no such point.
 		/// </summary>
-		internal DataPoint g(int seriesIndex, int pointIndex)
+		internal DataPoint IndexToValue(int seriesIndex, int pointIndex)
 		{
-			if (seriesIndex < 0 || seriesIndex >= d().Count)
-				return e();
-			DataPoint[] data = d()[seriesIndex].GetPoints();
+			if (seriesIndex < 0 || seriesIndex >= GetSeriesList().Count)
+				return EmptyValue();
+			DataPoint[] data = GetSeriesList()[seriesIndex].GetPoints();
 			if (pointIndex < 0 || pointIndex >= data.Length)
-				return e();
+				return EmptyValue();
 			return new DataPoint(data[pointIndex].X, data[pointIndex].Y);
 		}
 
@@ -329,9 +329,9 @@ namespace C1.Win.C1Chart
 		/// The pixel of the point of the series as drawn: at its stacked value when stacking
 		/// moved it.
 		/// </summary>
-		internal DataPoint h(int seriesIndex, int pointIndex)
+		internal DataPoint IndexToDrawnPixel(int seriesIndex, int pointIndex)
 		{
-			return ToDrawnPixel(seriesIndex, g(seriesIndex, pointIndex));
+			return ToDrawnPixel(seriesIndex, IndexToValue(seriesIndex, pointIndex));
 		}
 
 		/// <summary>
@@ -341,7 +341,7 @@ namespace C1.Win.C1Chart
 		private DataPoint ToDrawnPixel(int seriesIndex, DataPoint value)
 		{
 			DataPoint p = new DataPoint(value.X, value.Y);
-			if (c())
+			if (UsesDrawnValues())
 			{
 				for (int i = 0; i < trackedPoints.Count; i++)
 				{
@@ -353,14 +353,14 @@ namespace C1.Win.C1Chart
 					}
 				}
 			}
-			Point pixel = a(p.X, p.Y);
+			Point pixel = ValueToPixel(p.X, p.Y);
 			return new DataPoint(pixel.X, pixel.Y);
 		}
 
 		/// <summary>
 		/// The whole part of the quotient.
 		/// </summary>
-		internal int i(int dividend, int divisor)
+		internal int IntDivide(int dividend, int divisor)
 		{
 			return dividend / divisor;
 		}
@@ -380,7 +380,7 @@ namespace C1.Win.C1Chart
 		internal void SeriesRange(int seriesIndex, out int first, out int last)
 		{
 			first = 0;
-			last = d().Count;
+			last = GetSeriesList().Count;
 			if (seriesIndex >= 0 && seriesIndex < last)
 			{
 				first = seriesIndex;

@@ -40,7 +40,7 @@ namespace C1.Win.C1Chart
 			distance = -1;
 			if (valueIndex == null)
 				return false;
-			bool anySeries = seriesIndex < 0 || seriesIndex >= d().Count;
+			bool anySeries = seriesIndex < 0 || seriesIndex >= GetSeriesList().Count;
 			double best = double.MaxValue;
 			for (int i = 0; i < valueIndex.GroupCount; i++)
 			{
@@ -67,7 +67,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The bounds of the bar, or an empty rectangle when it was not drawn.
 		/// </summary>
-		public override RectangleF a(int seriesIndex, int pointIndex)
+		public override RectangleF IndexToRect(int seriesIndex, int pointIndex)
 		{
 			SeriesValueIndex.ValuePoint bar = FindBar(seriesIndex, pointIndex);
 			return bar == null ? RectangleF.Empty : bar.Bounds;
@@ -76,11 +76,11 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The middle of the bar's value end, or the no-point pixel when it was not drawn.
 		/// </summary>
-		public override Point b(int seriesIndex, int pointIndex)
+		public override Point IndexToPixel(int seriesIndex, int pointIndex)
 		{
 			SeriesValueIndex.ValuePoint bar = FindBar(seriesIndex, pointIndex);
 			if (bar == null || bar.Bounds.IsEmpty)
-				return g();
+				return EmptyPixel();
 			RectangleF r = bar.Bounds;
 			PointF end = DataCoordToCoordPrecise(0, bar.Amount);
 			if (IsTransposed)

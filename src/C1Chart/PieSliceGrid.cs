@@ -85,7 +85,7 @@ namespace C1.Win.C1Chart
 			if (index < 0 || index >= seriesCount * pointCount)
 				throw new ArgumentException(ControlLocalizer.GetString("Invalid index specified"));
 
-			int pIndex = this.i(index, seriesCount);
+			int pIndex = this.IntDivide(index, seriesCount);
 			// This is the remainder after taking away whole points. With seriesCount = 3 and index
 			// 7, pIndex is 2 and sIndex is 7 - 6 = 1.
 			sIndex = index - (pIndex * seriesCount);
@@ -98,7 +98,7 @@ namespace C1.Win.C1Chart
 			this.radius = factor;
 			// Pie.InnerRadius is read as a percentage of the radius. For example, a radius of 100
 			// and an InnerRadius of 25 give an inner radius of 25 pixels.
-			this.innerRadius = this.radius * 0.01 * this.aal.Pie.InnerRadius;
+			this.innerRadius = this.radius * 0.01 * this.Group.Pie.InnerRadius;
 		}
 
 		#region method: SetRadii
@@ -112,7 +112,7 @@ namespace C1.Win.C1Chart
 
 			// The explode limits are the same percentage of each semi-axis. For example, x = 80, y
 			// = 40 and InnerRadius 50 give 40 and 20.
-			double factor = 0.01 * this.aal.Pie.InnerRadius;
+			double factor = 0.01 * this.Group.Pie.InnerRadius;
 			this.explodeX = x * factor;
 			this.explodeY = y * factor;
 		}
@@ -199,12 +199,12 @@ namespace C1.Win.C1Chart
 		}
 		#endregion
 
-		public override Point b(int sIndex, int pIndex)
+		public override Point IndexToPixel(int sIndex, int pIndex)
 		{
 			return this.GetSliceCenter(sIndex, pIndex, false).ToPoint();
 		}
 
-		public override DataPoint d(int sIndex, int pIndex)
+		public override DataPoint GetLabelDirection(int sIndex, int pIndex)
 		{
 			try
 			{
@@ -212,16 +212,16 @@ namespace C1.Win.C1Chart
 			}
 			catch { }
 
-			return this.e();
+			return this.EmptyValue();
 		}
 
-		public override DataPoint e(int sIndex, int pIndex)
+		public override DataPoint GetDataLabelDirection(int sIndex, int pIndex)
 		{
-			return this.d(sIndex, pIndex);
+			return this.GetLabelDirection(sIndex, pIndex);
 		}
 
 		#region method: HitTest
-		public override bool a(int x, int y, CoordinateFocusEnum focus, ref int si, out int di, out int ts)
+		public override bool HitTestPoint(int x, int y, CoordinateFocusEnum focus, ref int si, out int di, out int ts)
 		{
 			si = -1;
 			di = -1;
@@ -257,13 +257,13 @@ namespace C1.Win.C1Chart
 			double cw = this.bounds.Width / columnCount;
 			double ch = this.bounds.Height / rowCount;
 
-			int xIndex = e((xd - this.bounds.X) / cw);
+			int xIndex = FloorToInt((xd - this.bounds.X) / cw);
 			if (xIndex < 0)
 				xIndex = 0;
 			if (xIndex >= columnCount)
 				xIndex = columnCount - 1;
 
-			int yIndex = e((yd - this.bounds.Y) / ch);
+			int yIndex = FloorToInt((yd - this.bounds.Y) / ch);
 			if (yIndex < 0)
 				yIndex = 0;
 			if (yIndex >= rowCount)
@@ -311,7 +311,7 @@ namespace C1.Win.C1Chart
 				}//end explode
 
 				RectangleF r = this.sliceRects[i];
-				if (!this.f().IsHole(r.X) && !this.f().IsHole(r.Y))
+				if (!this.GetChartData().IsHole(r.X) && !this.GetChartData().IsHole(r.Y))
 				{
 					double x = xd - r.X;
 					double y = yd - r.Y;
@@ -363,14 +363,14 @@ namespace C1.Win.C1Chart
 						double endLineX = r.X + radius * Math.Cos(end1);
 						double endLineY = r.Y + (-1) * radius * Math.Sin(end1);
 
-						double tempDist = base.a(r.X, r.Y, startLineX, startLineY, xd, yd);
+						double tempDist = base.DistanceToSegment(r.X, r.Y, startLineX, startLineY, xd, yd);
 						if (tempDist < dist)
 						{
 							dist = tempDist;
 							start = i;
 						}
 
-						tempDist = base.a(r.X, r.Y, endLineX, endLineY, xd, yd);
+						tempDist = base.DistanceToSegment(r.X, r.Y, endLineX, endLineY, xd, yd);
 						if (tempDist < dist)
 						{
 							dist = tempDist;
@@ -397,14 +397,14 @@ namespace C1.Win.C1Chart
 		#endregion
 
 		#region method: GetSliceRect
-		public override RectangleF a(int sIndex, int pIndex)
+		public override RectangleF IndexToRect(int sIndex, int pIndex)
 		{
 			RectangleF r = (RectangleF)Rectangle.Empty;
 
 			int i = GetIndex(sIndex, pIndex);
 			RectangleF p = this.sliceRects[i];
 
-			if (!this.f().IsHole(p.X) && !this.f().IsHole(p.Y))
+			if (!this.GetChartData().IsHole(p.X) && !this.GetChartData().IsHole(p.Y))
 			{
 				r.X = p.X;
 				r.Y = p.Y;
@@ -489,7 +489,7 @@ namespace C1.Win.C1Chart
 
 			double distance = double.MaxValue;
 			double ir2 = innerPie * innerPie;
-			if (!f().IsHole(sliceRect.X) && !f().IsHole(sliceRect.Y))
+			if (!GetChartData().IsHole(sliceRect.X) && !GetChartData().IsHole(sliceRect.Y))
 			{
 				double dx = px - sliceRect.X;
 				double dy = py - sliceRect.Y;
@@ -522,11 +522,11 @@ namespace C1.Win.C1Chart
 					double endLineX = sliceRect.X + innerPie * Math.Cos(endAngle);
 					double endLineY = sliceRect.Y + (-1) * innerPie * Math.Sin(endAngle);
 
-					double tempDist = base.a(sliceRect.X, sliceRect.Y, startLineX, startLineY, px, py);
+					double tempDist = base.DistanceToSegment(sliceRect.X, sliceRect.Y, startLineX, startLineY, px, py);
 					if (tempDist < distance)
 						distance = tempDist;
 
-					tempDist = base.a(sliceRect.X, sliceRect.Y, endLineX, endLineY, px, py);
+					tempDist = base.DistanceToSegment(sliceRect.X, sliceRect.Y, endLineX, endLineY, px, py);
 					if (tempDist < distance)
 						distance = tempDist;
 				}
@@ -552,7 +552,7 @@ namespace C1.Win.C1Chart
 				r2 = radiusY * 1.1;
 			}
 
-			if (!f().IsHole(sliceRect.X) && !f().IsHole(sliceRect.Y))
+			if (!GetChartData().IsHole(sliceRect.X) && !GetChartData().IsHole(sliceRect.Y))
 			{
 				double dx = px - sliceRect.X;
 				double dy = py - sliceRect.Y;
@@ -618,13 +618,13 @@ namespace C1.Win.C1Chart
 					double endLineX = sliceRect.X + r1 * Math.Cos(end);
 					double endLineY = sliceRect.Y + r2 * Math.Sin(end);
 
-					double tempDist = base.a(sliceRect.X, sliceRect.Y, startLineX, startLineY, px, py);
+					double tempDist = base.DistanceToSegment(sliceRect.X, sliceRect.Y, startLineX, startLineY, px, py);
 					if (tempDist < distance)
 					{
 						distance = tempDist;
 					}
 
-					tempDist = base.a(sliceRect.X, sliceRect.Y, endLineX, endLineY, px, py);
+					tempDist = base.DistanceToSegment(sliceRect.X, sliceRect.Y, endLineX, endLineY, px, py);
 					if (tempDist < distance)
 					{
 						distance = tempDist;
@@ -641,7 +641,7 @@ namespace C1.Win.C1Chart
 			double distance = double.MaxValue;
 						
 			RectangleF sliceRect = sliceRects[s];
-			if (!f().IsHole(sliceRect.X) && !f().IsHole(sliceRect.Y))
+			if (!GetChartData().IsHole(sliceRect.X) && !GetChartData().IsHole(sliceRect.Y))
 			{
 				double dx = px - sliceRect.X;
 				double dy = py - sliceRect.Y;
@@ -702,13 +702,13 @@ namespace C1.Win.C1Chart
 					double endLineX = sliceRect.X + radiusX * Math.Cos(end);
 					double endLineY = sliceRect.Y + radiusY * Math.Sin(end);
 
-					double tempDist = base.a(sliceRect.X, sliceRect.Y, startLineX, startLineY, px, py);
+					double tempDist = base.DistanceToSegment(sliceRect.X, sliceRect.Y, startLineX, startLineY, px, py);
 					if (tempDist < distance)
 					{
 						distance = tempDist;
 					}
 
-					tempDist = base.a(sliceRect.X, sliceRect.Y, endLineX, endLineY, px, py);
+					tempDist = base.DistanceToSegment(sliceRect.X, sliceRect.Y, endLineX, endLineY, px, py);
 					if (tempDist < distance)
 					{
 						distance = tempDist;

@@ -23,7 +23,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Finds the point whose line from low (Y1) to high (Y) passes nearest the pixel.
 		/// </summary>
-		public override bool a(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
+		public override bool HitTestPoint(int x, int y, CoordinateFocusEnum focus, ref int seriesIndex, out int pointIndex, out int distance)
 		{
 			pointIndex = -1;
 			distance = -1;
@@ -32,17 +32,17 @@ namespace C1.Win.C1Chart
 			SeriesRange(seriesIndex, out first, out last);
 			for (int i = first; i < last; i++)
 			{
-				ChartDataSeries series = d()[i];
+				ChartDataSeries series = GetSeriesList()[i];
 				for (int j = 0, count = series.Calculator.GetCount(); j < count; j++)
 				{
 					double[] values = series.Calculator.GetValues(j);
-					if (series.IsHole(values[0]) || series.IsHole(values[1]) || series.IsHole(values[2]) || !b(values[0], values[1]) || !b(values[0], values[2]))
+					if (series.IsHole(values[0]) || series.IsHole(values[1]) || series.IsHole(values[2]) || !IsInRange(values[0], values[1]) || !IsInRange(values[0], values[2]))
 						continue;
 					PointF high = DataCoordToCoordPrecise(values[0], values[1]);
 					PointF low = DataCoordToCoordPrecise(values[0], values[2]);
 					double dist;
 					if (focus == CoordinateFocusEnum.XandYCoord)
-						dist = a(high.X, high.Y, low.X, low.Y, x, y);
+						dist = DistanceToSegment(high.X, high.Y, low.X, low.Y, x, y);
 					else
 						dist = Distance(RectangleF.FromLTRB(Math.Min(high.X, low.X), Math.Min(high.Y, low.Y), Math.Max(high.X, low.X), Math.Max(high.Y, low.Y)), x, y, focus);
 					if (dist < best)

@@ -57,17 +57,17 @@ namespace C1.Win.C1Chart
 
 		internal ChartAxis GetPrimarySettings()
 		{
-			return aam.GetContainer().AxisX();
+			return PlotArea.GetContainer().AxisX();
 		}
 
 		internal ChartAxis GetSecondarySettings()
 		{
-			return aam.GetContainer().AxisY();
+			return PlotArea.GetContainer().AxisY();
 		}
 
-		public override Point a(double xd, double yd)
+		public override Point ValueToPixel(double xd, double yd)
 		{
-			Point p = this.g();
+			Point p = this.EmptyPixel();
 			
 			double a = this.polarAxis.DisplayToRadians(xd + angleOffset);
 			
@@ -85,7 +85,7 @@ namespace C1.Win.C1Chart
 			return p;
 		}
 
-		public override DataPoint c(int x, int y)
+		public override DataPoint PixelToValue(int x, int y)
 		{
 			double dx = x - center.X;
 			double dy = y - center.Y;
@@ -141,11 +141,11 @@ namespace C1.Win.C1Chart
 		public virtual DataPoint SnapToPoint(int sIndex, int pIndex, DataPoint xy)
 		{
 			int i = 0;
-			int n = aak.Count;
+			int n = TrackedPoints.Count;
 
 			while (i < n)
 			{
-				fp tc = aak.a(i);
+				fp tc = TrackedPoints.a(i);
 				if (tc.awk == sIndex && tc.b == xy.X)
 				{
 					xy.Y = tc.c;
@@ -158,60 +158,60 @@ namespace C1.Win.C1Chart
 			// If no tracked value matches the series and x value, an empty point is returned in
 			// place of the one given.
 			if (i == n)
-				return this.e();
+				return this.EmptyValue();
 
 			return xy;
 		}
 
-		public override Point b(int sIndex, int pIndex)
+		public override Point IndexToPixel(int sIndex, int pIndex)
 		{
-			DataPoint p = this.g(sIndex, pIndex);
-			if (!this.b(p))
-				return this.g();
+			DataPoint p = this.IndexToValue(sIndex, pIndex);
+			if (!this.IsPlottable(p))
+				return this.EmptyPixel();
 
-			if (this.c())
+			if (this.UsesDrawnValues())
 				p = this.SnapToPoint(sIndex, pIndex, p);
 			else if ((p.Y < minY) || (p.Y > maxY))
-				return this.g();
+				return this.EmptyPixel();
 
-			return this.a(p.X, p.Y);
+			return this.ValueToPixel(p.X, p.Y);
 		}
 
-		public override DataPoint d(int sIndex, int pIndex)
+		public override DataPoint GetLabelDirection(int sIndex, int pIndex)
 		{
-			DataPoint p1 = this.h(sIndex, pIndex);
+			DataPoint p1 = this.IndexToDrawnPixel(sIndex, pIndex);
 			DataPoint c = this.center;
-			return HighlightTracker.a(c.X, c.Y, p1.X, p1.Y);
+			return HighlightTracker.UnitVector(c.X, c.Y, p1.X, p1.Y);
 		}
 
-		public override DataPoint e(int sIndex, int pIndex)
+		public override DataPoint GetDataLabelDirection(int sIndex, int pIndex)
 		{
-			return this.d(sIndex, pIndex);
+			return this.GetLabelDirection(sIndex, pIndex);
 		}
 
 		#region method: GetFocusDistance
 		private double GetFocusDistance(int s, int d, CoordinateFocusEnum xy, int i, int j)
 		{
 			double fv = double.MaxValue;
-			DataPoint pt = this.e();
-			DataPoint ptTest = this.e();
+			DataPoint pt = this.EmptyValue();
+			DataPoint ptTest = this.EmptyValue();
 
 			switch (xy)
 			{
 				case CoordinateFocusEnum.XCoord:
-					pt = this.c(s, d);
-					ptTest = this.g(i, j);
+					pt = this.PixelToValue(s, d);
+					ptTest = this.IndexToValue(i, j);
 					fv = Math.Abs(ptTest.X - pt.X);
 					break;
 				case CoordinateFocusEnum.YCoord:
-					pt = this.c(s, d);
-					ptTest = this.g(i, j);
-					if (this.c())
+					pt = this.PixelToValue(s, d);
+					ptTest = this.IndexToValue(i, j);
+					if (this.UsesDrawnValues())
 						ptTest = this.SnapToPoint(i, j, ptTest);
 					fv = Math.Abs(ptTest.Y - pt.Y);
 					break;
 				case CoordinateFocusEnum.XandYCoord:
-					ptTest = this.h(i, j);
+					ptTest = this.IndexToDrawnPixel(i, j);
 					// For X and Y focus, the distance is the Euclidean pixel distance from the
 					// mouse to the point's screen location.
 					pt.X = ptTest.X - s;
@@ -223,7 +223,7 @@ namespace C1.Win.C1Chart
 			return fv;
 		}
 
-		public override bool a(int x, int y, CoordinateFocusEnum focus, ref int si, out int di, out int ts)
+		public override bool HitTestPoint(int x, int y, CoordinateFocusEnum focus, ref int si, out int di, out int ts)
 		{
 			bool res = false;
 
@@ -233,7 +233,7 @@ namespace C1.Win.C1Chart
 			double diff = double.MaxValue;
 			double curr = 0;
 
-			int j = this.d().Count;
+			int j = this.GetSeriesList().Count;
 			int i = 0;
 
 			// A valid si limits the search to that one series. Otherwise all series are searched,
@@ -246,7 +246,7 @@ namespace C1.Win.C1Chart
 			
 			while (i < j)
 			{
-				ChartDataSeries ds = this.d()[i];
+				ChartDataSeries ds = this.GetSeriesList()[i];
 				//for each data point
 				DataPoint[] p = ds.GetPoints();
 				int lj = p.Length;
@@ -277,7 +277,7 @@ namespace C1.Win.C1Chart
 		#endregion
 
 		#region method: HitTestLine
-		public override bool a(int x, int y, ref int si, out int di)
+		public override bool HitTestLine(int x, int y, ref int si, out int di)
 		{
 			bool res = false;
 
@@ -286,7 +286,7 @@ namespace C1.Win.C1Chart
 			double diff = double.MaxValue;
 			double curr = 0;
 
-			int j = this.d().Count;
+			int j = this.GetSeriesList().Count;
 			int i = 0;
 
 			if (si >= 0 && si < j)
@@ -297,7 +297,7 @@ namespace C1.Win.C1Chart
 
 			while (i < j)
 			{
-				ChartDataSeries ds = this.d()[i];
+				ChartDataSeries ds = this.GetSeriesList()[i];
 				//for each data point
 				DataPoint[] p = ds.GetPoints();
 
@@ -312,8 +312,8 @@ namespace C1.Win.C1Chart
 					if (ds.IsHole(p1.X) || ds.IsHole(p1.Y) || ds.IsHole(p2.X) || ds.IsHole(p2.Y))
 						continue;
 
-					p1 = this.h(i, k);
-					p2 = this.h(i, k + 1);
+					p1 = this.IndexToDrawnPixel(i, k);
+					p2 = this.IndexToDrawnPixel(i, k + 1);
 					curr = C1.Win.C1ChartBase.ChartMath.DistanceToSegment(p1.X, p1.Y, p2.X, p2.Y, x, y);
 
 					if (curr < diff)
@@ -336,7 +336,7 @@ namespace C1.Win.C1Chart
 		}
 		#endregion
 
-		public override bool b(double xd, double yd)
+		public override bool IsInRange(double xd, double yd)
 		{
 			return xd >= minX && xd <= maxX && yd >= minY && yd <= maxY;
 		}
@@ -359,14 +359,14 @@ namespace C1.Win.C1Chart
 			this.categoryMap = map;
 		}
 
-		protected override bool c()
+		protected override bool UsesDrawnValues()
 		{
             return this.categoryMap != null;
         }
 
-		public override Point a(double xd, double yd)
+		public override Point ValueToPixel(double xd, double yd)
 		{
-			Point p = this.g();
+			Point p = this.EmptyPixel();
 			int ac = this.categoryValues.Length;
 
 			int i = 0;
@@ -401,7 +401,7 @@ namespace C1.Win.C1Chart
 			return p;
 		}
 
-		public override DataPoint c(int x, int y)
+		public override DataPoint PixelToValue(int x, int y)
 		{
 			double dx = x - center.X;
 			double dy = y - center.Y;
@@ -432,7 +432,7 @@ namespace C1.Win.C1Chart
 
 			double dd = c / j;
 			
-			y = e(a / dd);
+			y = FloorToInt(a / dd);
 			
 			// The angle is rounded to the nearest category. For the last category, the wrap back
 			// to 0 is also compared, so that index 0 can be chosen.
@@ -464,35 +464,35 @@ namespace C1.Win.C1Chart
 			SeriesValueIndex.ValueGroup cp = categoryMap.FindGroupByValue(xy.X);
 			
 			if (cp == null)
-				return this.e();
+				return this.EmptyValue();
 
 			SeriesValueIndex.ValuePoint p = cp.FindEntry(sIndex);
             
-			if (p == null || p.Amount < minY || p.Amount > maxY || f().IsHole(p.Amount))
-				return this.e();
+			if (p == null || p.Amount < minY || p.Amount > maxY || GetChartData().IsHole(p.Amount))
+				return this.EmptyValue();
 
 			xy.Y = p.Amount;
 			return xy;
 		}
 
-		public override Point b(int sIndex, int pIndex)
+		public override Point IndexToPixel(int sIndex, int pIndex)
 		{
 			if (categoryMap == null)
-				return base.b(sIndex, pIndex);
+				return base.IndexToPixel(sIndex, pIndex);
 			
-			DataPoint p = this.g(sIndex, pIndex);
-			if (!this.b(p))
-				return this.g();
+			DataPoint p = this.IndexToValue(sIndex, pIndex);
+			if (!this.IsPlottable(p))
+				return this.EmptyPixel();
 			
-			if (this.c())
+			if (this.UsesDrawnValues())
 				p = this.SnapToPoint(sIndex, pIndex, p);
 
 			// Unlike the base class, the range check runs after snapping, so it tests the snapped
 			// value.
 			if ((p.Y < minY) || (p.Y > maxY))
-				return this.g();
+				return this.EmptyPixel();
 
-			return this.a(p.X, p.Y);
+			return this.ValueToPixel(p.X, p.Y);
 		}
 
 		public virtual int getAreaArrayCount(int iser)
