@@ -102,7 +102,7 @@ internal class HistogramCalculator
 	/// <summary>
 	/// The lowest height of the bars, which stand on zero.
 	/// </summary>
-	internal double c()
+	internal double GetMinY()
 	{
 		return 0;
 	}
@@ -110,7 +110,7 @@ internal class HistogramCalculator
 	/// <summary>
 	/// The highest height of the bars.
 	/// </summary>
-	internal double d()
+	internal double GetMaxY()
 	{
 		double max = 0;
 		foreach (double v in counts)
@@ -121,7 +121,7 @@ internal class HistogramCalculator
 	/// <summary>
 	/// The upper edge of the last interval.
 	/// </summary>
-	internal double e()
+	internal double GetMaxX()
 	{
 		return (bounds.Length > 0) ? bounds[bounds.Length - 1] : 0;
 	}
@@ -129,7 +129,7 @@ internal class HistogramCalculator
 	/// <summary>
 	/// The lower edge of the first interval.
 	/// </summary>
-	internal double g()
+	internal double GetMinX()
 	{
 		return (bounds.Length > 0) ? bounds[0] : 0;
 	}

@@ -15,20 +15,20 @@ using C1.Win.C1ChartBase;
 internal class e
 {
 	/// <summary>Smallest X value.</summary>
-	internal double a = double.MaxValue;
+	internal double MinX = double.MaxValue;
 
 	/// <summary>Largest X value.</summary>
-	internal double b = double.MinValue;
+	internal double MaxX = double.MinValue;
 
 	/// <summary>Smallest Y value of the first group.</summary>
-	internal double c = double.MaxValue;
+	internal double MinY = double.MaxValue;
 
 	/// <summary>Largest Y value of the first group.</summary>
-	internal double d = double.MinValue;
+	internal double MaxY = double.MinValue;
 
 	/// <summary>Largest Y value of the second group (Y2 axis).</summary>
-	internal double f = double.MinValue;
+	internal double MaxY2 = double.MinValue;
 
 	/// <summary>Smallest Y value of the second group (Y2 axis).</summary>
-	internal double wg = double.MaxValue;
+	internal double MinY2 = double.MaxValue;
 }

@@ -8,22 +8,22 @@ using C1.Win.C1Chart;
 using C1.Win.C1ChartBase;
 
 /// <summary>
-/// The points a plot cache tracks for hit tests (HighlightTracker.aak): the stacked values
+/// The points a plot cache tracks for hit tests (HighlightTracker.TrackedPoints): the stacked values
 /// drawn for each series. The list and its items are of this one type; an item holds the
-/// series index (awk), the X value (b) and the drawn Y value (c).
+/// series index (SeriesIndex), the X value (X) and the drawn Y value (Y).
 /// </summary>
 internal class fp
 {
 	private ArrayList items;
 
 	/// <summary>The series index of an item.</summary>
-	internal int awk;
+	internal int SeriesIndex;
 
 	/// <summary>The X value of an item.</summary>
-	internal double b;
+	internal double X;
 
 	/// <summary>The Y value of an item, as drawn.</summary>
-	internal double c;
+	internal double Y;
 
 	/// <summary>
 	/// Adds an item for a point of a series.
@@ -33,16 +33,16 @@ internal class fp
 		if (items == null)
 			items = new ArrayList();
 		fp item = new fp();
-		item.awk = seriesIndex;
-		item.b = x;
-		item.c = y;
+		item.SeriesIndex = seriesIndex;
+		item.X = x;
+		item.Y = y;
 		items.Add(item);
 	}
 
 	/// <summary>
 	/// The item at the given position.
 	/// </summary>
-	internal fp a(int index)
+	internal fp PointAt(int index)
 	{
 		return (fp)items[index];
 	}

@@ -32,7 +32,7 @@ internal class s
 	/// <summary>
 	/// Draws the chart into a new bitmap of the size.
 	/// </summary>
-	internal Image a(s.ImageCallback draw)
+	internal Image GetBitmap(s.ImageCallback draw)
 	{
 		Bitmap bitmap = new Bitmap(size.Width, size.Height);
 		using (Graphics g = Graphics.FromImage(bitmap))
@@ -46,12 +46,12 @@ internal class s
 	/// Draws the chart into an image of the format: a Metafile for Emf and Wmf, otherwise an
 	/// image decoded from the bitmap encoded in the format.
 	/// </summary>
-	internal Image a(s.ImageCallback draw, ImageFormat format)
+	internal Image GetImage(s.ImageCallback draw, ImageFormat format)
 	{
 		if (IsMetafile(format))
 			return Record(null, draw);
 		MemoryStream stream = new MemoryStream();
-		a(stream, format, draw);
+		SaveImage(stream, format, draw);
 		stream.Position = 0;
 		// The stream stays open: the decoded image reads from it for its lifetime.
 		return Image.FromStream(stream);
@@ -60,7 +60,7 @@ internal class s
 	/// <summary>
 	/// Sets the kind of enhanced metafile recorded for Emf and Wmf.
 	/// </summary>
-	internal void a(EmfType type)
+	internal void SetEmfType(EmfType type)
 	{
 		emfType = type;
 	}
@@ -68,14 +68,14 @@ internal class s
 	/// <summary>
 	/// Writes the chart's image in the format to the stream.
 	/// </summary>
-	internal void a(Stream stream, ImageFormat format, s.ImageCallback draw)
+	internal void SaveImage(Stream stream, ImageFormat format, s.ImageCallback draw)
 	{
 		if (IsMetafile(format))
 		{
 			Record(stream, draw).Dispose();
 			return;
 		}
-		using (Image bitmap = a(draw))
+		using (Image bitmap = GetBitmap(draw))
 		{
 			bitmap.Save(stream, format);
 		}
@@ -84,22 +84,22 @@ internal class s
 	/// <summary>
 	/// Writes the chart's image in the format to the file, replacing it.
 	/// </summary>
-	internal void a(string fileName, ImageFormat format, s.ImageCallback draw)
+	internal void SaveImage(string fileName, ImageFormat format, s.ImageCallback draw)
 	{
 		using (FileStream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
 		{
-			a(stream, format, draw);
+			SaveImage(stream, format, draw);
 		}
 	}
 
 	/// <summary>
 	/// Gives the bytes of the chart's image in the format.
 	/// </summary>
-	internal void a(ref byte[] bytes, ImageFormat format, s.ImageCallback draw)
+	internal void SaveImageToBytes(ref byte[] bytes, ImageFormat format, s.ImageCallback draw)
 	{
 		using (MemoryStream stream = new MemoryStream())
 		{
-			a(stream, format, draw);
+			SaveImage(stream, format, draw);
 			bytes = stream.ToArray();
 		}
 	}

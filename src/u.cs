@@ -24,7 +24,7 @@ internal class u
 	/// <summary>
 	/// The outline.
 	/// </summary>
-	internal PointF[] b()
+	internal PointF[] GetOutline()
 	{
 		return outline;
 	}
@@ -32,7 +32,7 @@ internal class u
 	/// <summary>
 	/// The series (X) and point (Y) index.
 	/// </summary>
-	internal Point d()
+	internal Point GetDataIndex()
 	{
 		return new Point(seriesIndex, pointIndex);
 	}

@@ -52,7 +52,7 @@ internal class v
 	/// being initialized. Throws XmlException when the text is not XML and ArgumentException
 	/// when it is not a chart's XML, in both cases before the chart is touched.
 	/// </summary>
-	internal void d(string text)
+	internal void LoadFromString(string text)
 	{
 		XmlDocument doc = new XmlDocument();
 		doc.LoadXml(text);
@@ -67,7 +67,7 @@ internal class v
 	/// <summary>
 	/// The chart's settings and data as indented XML.
 	/// </summary>
-	internal string r()
+	internal string SaveToString()
 	{
 		XmlDocument doc = new XmlDocument();
 		XmlElement root = doc.CreateElement(RootName);
@@ -93,7 +93,7 @@ internal class v
 	/// <summary>
 	/// Applies the XML kept while the chart was being initialized.
 	/// </summary>
-	internal void s()
+	internal void ApplyDeferred()
 	{
 		if (pending != null)
 		{

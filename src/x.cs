@@ -16,7 +16,7 @@ internal class x : System.Collections.ArrayList
 	/// <summary>
 	/// The polygon at the given position.
 	/// </summary>
-	internal u a(int index)
+	internal u OutlineAt(int index)
 	{
 		return (u)this[index];
 	}
@@ -26,7 +26,7 @@ internal class x : System.Collections.ArrayList
 	/// outline. Returns true with its series (u.d().X) and point (u.d().Y) when that distance is
 	/// below maxDistance.
 	/// </summary>
-	internal bool a(double px, double py, double maxDistance, out int seriesIndex, out int pointIndex, out double distance)
+	internal bool FindNearest(double px, double py, double maxDistance, out int seriesIndex, out int pointIndex, out double distance)
 	{
 		seriesIndex = -1;
 		pointIndex = -1;
@@ -34,7 +34,7 @@ internal class x : System.Collections.ArrayList
 		bool found = false;
 		for (int i = 0; i < Count; i++)
 		{
-			PointF[] points = a(i).b();
+			PointF[] points = OutlineAt(i).GetOutline();
 			if (points == null || points.Length < 2)
 				continue;
 			double d = double.MaxValue;
@@ -54,7 +54,7 @@ internal class x : System.Collections.ArrayList
 			if (d < distance)
 			{
 				distance = d;
-				Point index = a(i).d();
+				Point index = OutlineAt(i).GetDataIndex();
 				seriesIndex = index.X;
 				pointIndex = index.Y;
 				found = true;

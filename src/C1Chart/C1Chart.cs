@@ -1484,7 +1484,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		public override void LoadChartFromString(string str)
 		{
-			PropertyBagSerializer.d(str);
+			PropertyBagSerializer.LoadFromString(str);
 		}
 
 		/// <summary>
@@ -1502,7 +1502,7 @@ namespace C1.Win.C1Chart
 		/// </summary>
 		public override string SaveChartToString()
 		{
-			return PropertyBagSerializer.r();
+			return PropertyBagSerializer.SaveToString();
 		}
 
 		/// <summary>

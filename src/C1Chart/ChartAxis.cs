@@ -772,7 +772,7 @@ namespace C1.Win.C1Chart
 							if (range < timeUnit)
 								majorUnit = timeUnit;
 							else
-								majorUnit = C1ChartBase.o.a(range, (C1ChartBase.AnnotationFormatEnum)this.GetAnnotationFormat(), format);
+								majorUnit = C1ChartBase.o.GetDateStep(range, (C1ChartBase.AnnotationFormatEnum)this.GetAnnotationFormat(), format);
 						}
 						else
 						{
@@ -870,12 +870,12 @@ namespace C1.Win.C1Chart
 				{
 					if (format.Length == 0)
 					{
-						format = C1ChartBase.o.a(this.maximum, this.minimum);
+						format = C1ChartBase.o.GetDateFormat(this.maximum, this.minimum);
 						this.annotation.DefaultAnnoFormatString = format;
 					}
 				}
 
-				timeUnit = C1ChartBase.o.a(0, (C1ChartBase.AnnotationFormatEnum)this.GetAnnotationFormat(), format);
+				timeUnit = C1ChartBase.o.GetDateStep(0, (C1ChartBase.AnnotationFormatEnum)this.GetAnnotationFormat(), format);
 			}
 
 			// exponent and decimals start from the magnitude of the raw range and steer the
@@ -895,7 +895,7 @@ namespace C1.Win.C1Chart
 				{
 					// A rounded time value that falls below the maximum is pushed up by one time
 					// unit, so the axis always ends at or beyond the data.
-					var rounded = C1ChartBase.o.a(this.maximum, timeUnit, true);
+					var rounded = C1ChartBase.o.RoundDate(this.maximum, timeUnit, true);
 
 					if (rounded < this.maximum)
 						this.maximum = rounded + timeUnit;
@@ -923,7 +923,7 @@ namespace C1.Win.C1Chart
 				}
 				else if (timeFormat)
 				{
-					var rounded = C1ChartBase.o.a(this.minimum, timeUnit, false);
+					var rounded = C1ChartBase.o.RoundDate(this.minimum, timeUnit, false);
 
 					if (rounded > this.minimum)
 						this.minimum = rounded - timeUnit;
@@ -1414,14 +1414,14 @@ namespace C1.Win.C1Chart
 								minX = 0.01 * maxX;
 						}
 
-						extremes.b = this.UpdateExtreme(group, extremes.b, maxX, true);
-						extremes.a = this.UpdateExtreme(group, extremes.a, minX, false);
+						extremes.MaxX = this.UpdateExtreme(group, extremes.MaxX, maxX, true);
+						extremes.MinX = this.UpdateExtreme(group, extremes.MinX, minX, false);
 
 						// Crossed X extremes fall back to 0..1.
-						if (extremes.a > extremes.b)
+						if (extremes.MinX > extremes.MaxX)
 						{
-							extremes.a = 0;
-							extremes.b = 1.0;
+							extremes.MinX = 0;
+							extremes.MaxX = 1.0;
 						}
 
 						// Only the last group passed for each index is kept, so the first group
@@ -1432,26 +1432,26 @@ namespace C1.Win.C1Chart
 							// floor on a log axis.
 							if (group._is100PcStacked)
 							{
-								extremes.d = (1);
-								extremes.c = this.isLogScale ? 0.01 : 0;
+								extremes.MaxY = (1);
+								extremes.MinY = this.isLogScale ? 0.01 : 0;
 							}
 							else
 							{
-								extremes.d = (maxY);
-								extremes.c = (minY);
+								extremes.MaxY = (maxY);
+								extremes.MinY = (minY);
 							}
 						}
 						else
 						{
 							if (group._is100PcStacked)
 							{
-								extremes.f = (1);
-								extremes.wg = this.isLogScale ? 0.01 : 0;
+								extremes.MaxY2 = (1);
+								extremes.MinY2 = this.isLogScale ? 0.01 : 0;
 							}
 							else
 							{
-								extremes.f = (maxY);
-								extremes.wg = (minY);
+								extremes.MaxY2 = (maxY);
+								extremes.MinY2 = (minY);
 							}
 						}
 					}
@@ -1464,21 +1464,21 @@ namespace C1.Win.C1Chart
 			{
 				case AxisIdEnum.X:
 					if (isMaximum)
-						value = extremes.b;
+						value = extremes.MaxX;
 					else
-						value = extremes.a;
+						value = extremes.MinX;
 					break;
 				case AxisIdEnum.Y:
 					if (isMaximum)
-						value = extremes.d;
+						value = extremes.MaxY;
 					else
-						value = extremes.c;
+						value = extremes.MinY;
 					break;
 				case AxisIdEnum.Y2:
 					if (isMaximum)
-						value = extremes.f;
+						value = extremes.MaxY2;
 					else
-						value = extremes.wg;
+						value = extremes.MinY2;
 					break;
 			}
 

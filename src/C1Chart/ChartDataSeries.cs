@@ -394,7 +394,7 @@ namespace C1.Win.C1Chart
                     {
                         case IntervalMethodEnum.Automatic:
                             double intervalStart, intervalWidth;
-                            histogram.a(out intervalStart, out intervalWidth);
+                            histogram.GetAutomaticIntervals(out intervalStart, out intervalWidth);
                             HistogramIntervals = new global::HistogramCalculator(Calculator.Array_Y, intervalStart, intervalWidth, histogram.IntervalNumber, normalization);
                             break;
                         case IntervalMethodEnum.SemiAutomatic:
@@ -422,7 +422,7 @@ namespace C1.Win.C1Chart
             set
             {
                 HistogramValue = value;
-                HistogramValue.acz = this;
+                HistogramValue.Series = this;
                 NotifyChanges();
             }
         }
@@ -742,7 +742,7 @@ namespace C1.Win.C1Chart
             {
                 if (_isHistogram)
                 {
-                    return HistogramIntervals.e();
+                    return HistogramIntervals.GetMaxX();
                 }
                 return ComputeMax(Calculator.Array_X, XDataArray.Hole);
             }
@@ -757,7 +757,7 @@ namespace C1.Win.C1Chart
             {
                 if (_isHistogram)
                 {
-                    return HistogramIntervals.g();
+                    return HistogramIntervals.GetMinX();
                 }
                 return ComputeMin(Calculator.Array_X, XDataArray.Hole);
             }
@@ -775,7 +775,7 @@ namespace C1.Win.C1Chart
             {
                 if (_isHistogram)
                 {
-                    return HistogramIntervals.d();
+                    return HistogramIntervals.GetMaxY();
                 }
                 double max = ComputeMax(Calculator.Array_Y, YDataArray.Hole);
                 // Without a parent ChartData only the main Y array is taken into account.
@@ -820,7 +820,7 @@ namespace C1.Win.C1Chart
             {
                 if (_isHistogram)
                 {
-                    return HistogramIntervals.c();
+                    return HistogramIntervals.GetMinY();
                 }
                 double min = ComputeMin(Calculator.Array_Y, YDataArray.Hole);
                 if (Data != null)

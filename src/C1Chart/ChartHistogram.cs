@@ -27,7 +27,7 @@ namespace C1.Win.C1Chart
 		/// value of the series (holes left out). Without values, or when all values are equal,
 		/// the width is 1.
 		/// </summary>
-		internal void a(out double start, out double width)
+		internal void GetAutomaticIntervals(out double start, out double width)
 		{
 			double min = double.MaxValue, max = double.MinValue;
 			double[] values = (series == null) ? null : (double[])series.Y.CopyDataOut(typeof(double));
@@ -53,7 +53,7 @@ namespace C1.Win.C1Chart
 				width = 1;
 		}
 
-		internal ChartDataSeries acz
+		internal ChartDataSeries Series
 		{
 			get { return series; }
 			set { series = value; }

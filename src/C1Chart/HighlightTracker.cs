@@ -345,10 +345,10 @@ namespace C1.Win.C1Chart
 			{
 				for (int i = 0; i < trackedPoints.Count; i++)
 				{
-					fp tracked = trackedPoints.a(i);
-					if (tracked.awk == seriesIndex && tracked.b == p.X)
+					fp tracked = trackedPoints.PointAt(i);
+					if (tracked.SeriesIndex == seriesIndex && tracked.X == p.X)
 					{
-						p.Y = tracked.c;
+						p.Y = tracked.Y;
 						break;
 					}
 				}

@@ -386,7 +386,7 @@ namespace C1.Win.C1Chart
 			double tdist;
 			// Exploded 3D polygons for this pie can replace the result, but only when the point is
 			// not already a direct hit.
-			if (this.polys != null && dist != 0 && polys.Length > pIndex && polys[pIndex] != null && polys[pIndex].a(xd, yd, dist, out si, out di, out tdist))
+			if (this.polys != null && dist != 0 && polys.Length > pIndex && polys[pIndex] != null && polys[pIndex].FindNearest(xd, yd, dist, out si, out di, out tdist))
 			{
 				start = GetIndex(si, di);
 				dist = tdist;
@@ -763,7 +763,7 @@ namespace C1.Win.C1Chart
 			// An index out of range returns Point.Empty rather than throwing.
 			if (polyList != null && i >= 0 && i < polyList.Count) 
 			{
-				return polyList.a(i).d();
+				return polyList.OutlineAt(i).GetDataIndex();
 			}
 
 			return Point.Empty;
@@ -773,7 +773,7 @@ namespace C1.Win.C1Chart
 		{
 			if (polyList != null && i >= 0 && i < polyList.Count)
 			{
-				return polyList.a(i).b();
+				return polyList.OutlineAt(i).GetOutline();
 			}
 			return null;
 		}

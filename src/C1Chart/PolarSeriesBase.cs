@@ -145,10 +145,10 @@ namespace C1.Win.C1Chart
 
 			while (i < n)
 			{
-				fp tc = TrackedPoints.a(i);
-				if (tc.awk == sIndex && tc.b == xy.X)
+				fp tc = TrackedPoints.PointAt(i);
+				if (tc.SeriesIndex == sIndex && tc.X == xy.X)
 				{
-					xy.Y = tc.c;
+					xy.Y = tc.Y;
 					break;
 				}
 

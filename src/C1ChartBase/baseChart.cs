@@ -262,7 +262,7 @@ namespace C1.Win.C1ChartBase
 			// Initializing cleared. Until then ChartChanged stays suppressed.
 			if (PropertyBagSerializer!=null)
 			{
-				PropertyBagSerializer.s();
+				PropertyBagSerializer.ApplyDeferred();
 			}
 			// A UseAntiAlias value set during initialization is applied to both the text and
 			// graphics settings here, when EndInit runs.
@@ -340,12 +340,12 @@ namespace C1.Win.C1ChartBase
 		{
 			get{
 				if (PropertyBagSerializer!=null)
-				{return PropertyBagSerializer.r();}                        
+				{return PropertyBagSerializer.SaveToString();}                        
 				return "";
 			}
 			set{
 				if (PropertyBagSerializer!=null)
-				{PropertyBagSerializer.d(value);}
+				{PropertyBagSerializer.LoadFromString(value);}
 			}
 		}
 
@@ -818,7 +818,7 @@ namespace C1.Win.C1ChartBase
 			// Create image
 			//
 			s h = new s (this, sizeRequested);
-			Image img = h.a (createDrawDelegate ());
+			Image img = h.GetBitmap (createDrawDelegate ());
 
 			// Rendering at a size other than the control's leaves the parts laid out for that
 			// size. The control is repainted so the next paint lays them out again for the real
@@ -864,7 +864,7 @@ namespace C1.Win.C1ChartBase
 			// Create image
 			//
 			s h = new s (this, sizeRequested);
-			Image img = h.a (createDrawDelegate (), ifmt);
+			Image img = h.GetImage (createDrawDelegate (), ifmt);
 
 			if (!sizeRequested.Equals (Size))
 			{
@@ -896,9 +896,9 @@ namespace C1.Win.C1ChartBase
 		internal Metafile RenderMetafile(Size imagesize, EmfType emftype)
 		{
 			s h = new s (this, imagesize);
-			h.a (emftype);
+			h.SetEmfType (emftype);
 
-			Image img = h.a (createDrawDelegate (), ImageFormat.Emf);
+			Image img = h.GetImage (createDrawDelegate (), ImageFormat.Emf);
 
 			// repaint this chart as the rendering has changed its size
 			Invalidate ();
@@ -932,7 +932,7 @@ namespace C1.Win.C1ChartBase
 				imagesize = Size;
 
 			s img = new s (this, imagesize);
-			img.a (stream, imagef, createDrawDelegate ());
+			img.SaveImage (stream, imagef, createDrawDelegate ());
 
 			Invalidate ();
 		}
@@ -965,7 +965,7 @@ namespace C1.Win.C1ChartBase
 				imagesize = Size;
 
 			s h = new s (this, imagesize);
-			h.a (fileName, imagef, createDrawDelegate ());
+			h.SaveImage (fileName, imagef, createDrawDelegate ());
 
 			Invalidate ();
 		}
@@ -991,7 +991,7 @@ namespace C1.Win.C1ChartBase
 				imagesize = Size;
 
 			s h = new s (this, imagesize);
-			h.a (ref rgbImage, imagef, createDrawDelegate ());
+			h.SaveImageToBytes (ref rgbImage, imagef, createDrawDelegate ());
 
 			Invalidate ();
 		}

@@ -30,7 +30,7 @@ namespace C1.Win.C1ChartBase
 		/// Picks a date format that suits the range between two dates: years for a range of two
 		/// years or more, down to seconds for a range under two hours.
 		/// </summary>
-		internal static string a(double max, double min)
+		internal static string GetDateFormat(double max, double min)
 		{
 			double range = Math.Abs(max - min);
 			if (range >= 2 * Year)
@@ -49,7 +49,7 @@ namespace C1.Win.C1ChartBase
 		/// the format string can show; an interval of 0 gives the finest unit of the format (for
 		/// example one day for "dd/MM/yy"). The annotation format is DateManual, the date format.
 		/// </summary>
-		internal static double a(double interval, AnnotationFormatEnum format, string formatString)
+		internal static double GetDateStep(double interval, AnnotationFormatEnum format, string formatString)
 		{
 			double unit = formatUnit(formatString);
 			if (interval < unit)
@@ -105,7 +105,7 @@ namespace C1.Win.C1ChartBase
 		/// Rounds a date to a whole number of units, up when asked and down otherwise. Units of a
 		/// month or more follow the calendar (first day of a month or of a year).
 		/// </summary>
-		internal static double a(double value, double unit, bool up)
+		internal static double RoundDate(double value, double unit, bool up)
 		{
 			if (unit <= 0)
 				return value;
