@@ -772,7 +772,7 @@ namespace C1.Win.C1Chart
 							if (range < timeUnit)
 								majorUnit = timeUnit;
 							else
-								majorUnit = C1ChartBase.o.GetDateStep(range, (C1ChartBase.AnnotationFormatEnum)this.GetAnnotationFormat(), format);
+								majorUnit = C1ChartBase.DateAxisMath.GetDateStep(range, (C1ChartBase.AnnotationFormatEnum)this.GetAnnotationFormat(), format);
 						}
 						else
 						{
@@ -870,12 +870,12 @@ namespace C1.Win.C1Chart
 				{
 					if (format.Length == 0)
 					{
-						format = C1ChartBase.o.GetDateFormat(this.maximum, this.minimum);
+						format = C1ChartBase.DateAxisMath.GetDateFormat(this.maximum, this.minimum);
 						this.annotation.DefaultAnnoFormatString = format;
 					}
 				}
 
-				timeUnit = C1ChartBase.o.GetDateStep(0, (C1ChartBase.AnnotationFormatEnum)this.GetAnnotationFormat(), format);
+				timeUnit = C1ChartBase.DateAxisMath.GetDateStep(0, (C1ChartBase.AnnotationFormatEnum)this.GetAnnotationFormat(), format);
 			}
 
 			// exponent and decimals start from the magnitude of the raw range and steer the
@@ -895,7 +895,7 @@ namespace C1.Win.C1Chart
 				{
 					// A rounded time value that falls below the maximum is pushed up by one time
 					// unit, so the axis always ends at or beyond the data.
-					var rounded = C1ChartBase.o.RoundDate(this.maximum, timeUnit, true);
+					var rounded = C1ChartBase.DateAxisMath.RoundDate(this.maximum, timeUnit, true);
 
 					if (rounded < this.maximum)
 						this.maximum = rounded + timeUnit;
@@ -923,7 +923,7 @@ namespace C1.Win.C1Chart
 				}
 				else if (timeFormat)
 				{
-					var rounded = C1ChartBase.o.RoundDate(this.minimum, timeUnit, false);
+					var rounded = C1ChartBase.DateAxisMath.RoundDate(this.minimum, timeUnit, false);
 
 					if (rounded > this.minimum)
 						this.minimum = rounded - timeUnit;
@@ -1342,11 +1342,11 @@ namespace C1.Win.C1Chart
 			double value = double.NaN;
 
 			ChartGroup group;
-			e extremes = this.GetAxesArea().layout;
+			AxisDataExtremes extremes = this.GetAxesArea().layout;
 
 			if (extremes == null)
 			{
-				extremes = new e();
+				extremes = new AxisDataExtremes();
 				this.GetAxesArea().layout = extremes;
 
 				int count = this.GetChartGroups().Count;

@@ -27,7 +27,7 @@ namespace C1.Win.C1Chart
 
 		internal ChartDataSerializer(ChartData data)
 		{
-			Settings = v.Write(new XmlDocument(), "ChartData", data, data.SeriesList);
+			Settings = ChartXmlSerializer.Write(new XmlDocument(), "ChartData", data, data.SeriesList);
 			Series = new DataSeriesSerializer[data.SeriesList.Count];
 			for (int i = 0; i < Series.Length; i++)
 				Series[i] = new DataSeriesSerializer(data.SeriesList[i]);
@@ -50,7 +50,7 @@ namespace C1.Win.C1Chart
 				}
 			}
 			if (Settings != null)
-				v.Read(Settings, data);
+				ChartXmlSerializer.Read(Settings, data);
 		}
 	}
 }

@@ -37,8 +37,8 @@ namespace C1.Win.C1Chart
 		internal DataSeriesSerializer(ChartDataSeries series)
 		{
 			XmlDocument doc = new XmlDocument();
-			Settings = v.Write(doc, "Series", series, null);
-			XmlElement histogram = v.Write(doc, "Histogram", series.Histogram, null);
+			Settings = ChartXmlSerializer.Write(doc, "Series", series, null);
+			XmlElement histogram = ChartXmlSerializer.Write(doc, "Histogram", series.Histogram, null);
 			if (histogram.HasAttributes || histogram.HasChildNodes)
 				Histogram = histogram;
 			X = Values(series.X);
@@ -54,9 +54,9 @@ namespace C1.Win.C1Chart
 		internal void ApplyTo(ChartDataSeries series)
 		{
 			if (Settings != null)
-				v.Read(Settings, series);
+				ChartXmlSerializer.Read(Settings, series);
 			if (Histogram != null)
-				v.Read(Histogram, series.Histogram);
+				ChartXmlSerializer.Read(Histogram, series.Histogram);
 			SetValues(series.X, X);
 			SetValues(series.Y, Y);
 			SetValues(series.Y1, Y1);

@@ -20,7 +20,7 @@ namespace C1.Win.C1Chart
 	{
 		private PlotRect plotArea;
 		private ChartGroup group;
-		private fp trackedPoints = new fp();
+		private TrackedPoint trackedPoints = new TrackedPoint();
 		private ArrayList points;
 
 		internal HighlightTracker(PlotRect plotArea, ChartGroup group)
@@ -186,7 +186,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// The stacked values as drawn, by series and X value.
 		/// </summary>
-		internal fp TrackedPoints
+		internal TrackedPoint TrackedPoints
 		{
 			get { return trackedPoints; }
 		}
@@ -345,7 +345,7 @@ namespace C1.Win.C1Chart
 			{
 				for (int i = 0; i < trackedPoints.Count; i++)
 				{
-					fp tracked = trackedPoints.PointAt(i);
+					TrackedPoint tracked = trackedPoints.PointAt(i);
 					if (tracked.SeriesIndex == seriesIndex && tracked.X == p.X)
 					{
 						p.Y = tracked.Y;

@@ -33,11 +33,11 @@ namespace C1.Win.C1Chart
 		/// slice that was never set.
 		/// </summary>
 		private RectangleF[] sliceRects;
-		private x[] polys;
+		private PointOutlineList[] polys;
 		internal Point[] pointLocations;
 
 		internal int labelOffset;
-		private x polyList;
+		private PointOutlineList polyList;
 
 		/// <summary>
 		/// This is the circular radius in pixels. It also serves as the factor that SetInnerRadius
@@ -723,12 +723,12 @@ namespace C1.Win.C1Chart
         #region Explode Pie Slices in 3D
 
         //This method is used for exploding pie slices in 3D space
-        internal void SetPolys(int sIndex, x polySet)
+        internal void SetPolys(int sIndex, PointOutlineList polySet)
 		{
 			// The polys array is created on first use, with one entry per pie. An sIndex at or
 			// beyond pointCount is silently ignored.
 			if (this.polys == null)
-				this.polys = new x[pointCount];
+				this.polys = new PointOutlineList[pointCount];
 
 			if (sIndex < pointCount)
 				this.polys[sIndex] = polySet;
@@ -742,14 +742,14 @@ namespace C1.Win.C1Chart
 				// The flat list is rebuilt on every call. get3DPolyDataIndex and get3DPoly index
 				// into the result of the most recent count.
 				if (polyList == null)
-					polyList = new x();
+					polyList = new PointOutlineList();
 				else
 					polyList.Clear();
 				
 				for (int i = 0 ; i < polys.Length; i++)
 				{
 					if (polys[i] != null)
-						polyList.AddRange(polys[i].ToArray(typeof(u)));
+						polyList.AddRange(polys[i].ToArray(typeof(PointOutline)));
 				}
 
 				return polyList.Count;

@@ -26,7 +26,7 @@ namespace C1.Win.C1Chart
 		/// <summary>
 		/// Data extremes of the groups, worked out once per layout by the axes.
 		/// </summary>
-		internal e layout;
+		internal AxisDataExtremes layout;
 
 		/// <summary>
 		/// Creates the area of the chart with its plot rectangle and three axes; their styles

@@ -145,7 +145,7 @@ namespace C1.Win.C1Chart
 
 			while (i < n)
 			{
-				fp tc = TrackedPoints.PointAt(i);
+				TrackedPoint tc = TrackedPoints.PointAt(i);
 				if (tc.SeriesIndex == sIndex && tc.X == xy.X)
 				{
 					xy.Y = tc.Y;

@@ -11,7 +11,7 @@ namespace C1.Win.C1Chart
 	/// part of the inner rim, each going down by the pie's depth. Sorted by how far in front the
 	/// slice lies.
 	/// </summary>
-	internal class SliceShadow : u, IComparable
+	internal class SliceShadow : PointOutline, IComparable
 	{
 		private Brush fill;
 		private Pen border;

@@ -124,7 +124,7 @@ namespace C1.Win.C1ChartBase
 					// Months differ in length, so each value is the next calendar unit after
 					// half a unit past the one before; a unit too small for the dates ends it.
 					double previous = double.MinValue;
-					for (double value = o.RoundDate(min, unit, true); value > previous && value <= max + tolerance; value = o.RoundDate(value + unit / 2, unit, true))
+					for (double value = DateAxisMath.RoundDate(min, unit, true); value > previous && value <= max + tolerance; value = DateAxisMath.RoundDate(value + unit / 2, unit, true))
 					{
 						values.Add(value);
 						previous = value;

@@ -25,7 +25,7 @@ namespace C1.Win.C1ChartBase
 		internal baseChartLegend			LegendPart;
 		protected internal baseChartArea		m_chartarea;
 		internal PlotCache	Printer;
-		internal v		PropertyBagSerializer;
+		internal ChartXmlSerializer		PropertyBagSerializer;
 		internal bool	Initializing=false;
 		internal bool	Initialized=false;
 		internal bool	AntiAliasRequested=false;
@@ -186,7 +186,7 @@ namespace C1.Win.C1ChartBase
 			SetStyle(ControlStyles.SupportsTransparentBackColor, true);
 
 			Printer = new PlotCache (this, new PlotCache.PaintCallback (Draw));
-			PropertyBagSerializer = new v (this);
+			PropertyBagSerializer = new ChartXmlSerializer (this);
 
 			initStyles ();
 
@@ -799,9 +799,9 @@ namespace C1.Win.C1ChartBase
 		}
 		//
 		// creates delegate
-		private s.ImageCallback createDrawDelegate ()
+		private ChartImageRenderer.ImageCallback createDrawDelegate ()
 		{
-			return new s.ImageCallback (this.draw);
+			return new ChartImageRenderer.ImageCallback (this.draw);
 		}
 
 		/// <summary>
@@ -817,7 +817,7 @@ namespace C1.Win.C1ChartBase
 			//
 			// Create image
 			//
-			s h = new s (this, sizeRequested);
+			ChartImageRenderer h = new ChartImageRenderer (this, sizeRequested);
 			Image img = h.GetBitmap (createDrawDelegate ());
 
 			// Rendering at a size other than the control's leaves the parts laid out for that
@@ -863,7 +863,7 @@ namespace C1.Win.C1ChartBase
 			//
 			// Create image
 			//
-			s h = new s (this, sizeRequested);
+			ChartImageRenderer h = new ChartImageRenderer (this, sizeRequested);
 			Image img = h.GetImage (createDrawDelegate (), ifmt);
 
 			if (!sizeRequested.Equals (Size))
@@ -895,7 +895,7 @@ namespace C1.Win.C1ChartBase
 		/// <returns>Image of the control.</returns>
 		internal Metafile RenderMetafile(Size imagesize, EmfType emftype)
 		{
-			s h = new s (this, imagesize);
+			ChartImageRenderer h = new ChartImageRenderer (this, imagesize);
 			h.SetEmfType (emftype);
 
 			Image img = h.GetImage (createDrawDelegate (), ImageFormat.Emf);
@@ -931,7 +931,7 @@ namespace C1.Win.C1ChartBase
 			if (sz.Equals (imagesize))
 				imagesize = Size;
 
-			s img = new s (this, imagesize);
+			ChartImageRenderer img = new ChartImageRenderer (this, imagesize);
 			img.SaveImage (stream, imagef, createDrawDelegate ());
 
 			Invalidate ();
@@ -964,7 +964,7 @@ namespace C1.Win.C1ChartBase
 			if (sz.Equals (imagesize))
 				imagesize = Size;
 
-			s h = new s (this, imagesize);
+			ChartImageRenderer h = new ChartImageRenderer (this, imagesize);
 			h.SaveImage (fileName, imagef, createDrawDelegate ());
 
 			Invalidate ();
@@ -990,7 +990,7 @@ namespace C1.Win.C1ChartBase
 			if (sz.Equals (imagesize))
 				imagesize = Size;
 
-			s h = new s (this, imagesize);
+			ChartImageRenderer h = new ChartImageRenderer (this, imagesize);
 			h.SaveImageToBytes (ref rgbImage, imagef, createDrawDelegate ());
 
 			Invalidate ();

@@ -12,7 +12,7 @@ using C1.Win.C1ChartBase;
 /// drawn for each series. The list and its items are of this one type; an item holds the
 /// series index (SeriesIndex), the X value (X) and the drawn Y value (Y).
 /// </summary>
-internal class fp
+internal class TrackedPoint
 {
 	private ArrayList items;
 
@@ -32,7 +32,7 @@ internal class fp
 	{
 		if (items == null)
 			items = new ArrayList();
-		fp item = new fp();
+		TrackedPoint item = new TrackedPoint();
 		item.SeriesIndex = seriesIndex;
 		item.X = x;
 		item.Y = y;
@@ -42,9 +42,9 @@ internal class fp
 	/// <summary>
 	/// The item at the given position.
 	/// </summary>
-	internal fp PointAt(int index)
+	internal TrackedPoint PointAt(int index)
 	{
-		return (fp)items[index];
+		return (TrackedPoint)items[index];
 	}
 
 	/// <summary>

@@ -5,7 +5,7 @@ using System.Drawing;
 /// A drawn outline of a chart element with the series and point it belongs to (the sides of a
 /// 3D pie slice, SliceShadow), kept in a list (x) for hit tests.
 /// </summary>
-internal class u
+internal class PointOutline
 {
 	private int seriesIndex;
 	private int pointIndex;
@@ -15,7 +15,7 @@ internal class u
 	/// </summary>
 	protected PointF[] outline;
 
-	internal u(int seriesIndex, int pointIndex)
+	internal PointOutline(int seriesIndex, int pointIndex)
 	{
 		this.seriesIndex = seriesIndex;
 		this.pointIndex = pointIndex;

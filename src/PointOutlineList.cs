@@ -11,14 +11,14 @@ using C1.Win.C1ChartBase;
 /// The polygons (u items) drawn for the slices of one 3D pie, kept by PieSliceGrid to hit test
 /// the sides of exploded slices.
 /// </summary>
-internal class x : System.Collections.ArrayList
+internal class PointOutlineList : System.Collections.ArrayList
 {
 	/// <summary>
 	/// The polygon at the given position.
 	/// </summary>
-	internal u OutlineAt(int index)
+	internal PointOutline OutlineAt(int index)
 	{
-		return (u)this[index];
+		return (PointOutline)this[index];
 	}
 
 	/// <summary>

@@ -32,7 +32,7 @@ using C1.Win.C1ChartBase;
 /// by XmlSerializer (ChartDataSerializer). Images, links to other objects and values of other
 /// types are not saved.
 /// </remarks>
-internal class v
+internal class ChartXmlSerializer
 {
 	/// <summary>
 	/// The name of the root element of a chart's XML.
@@ -42,7 +42,7 @@ internal class v
 	private baseChart chart;
 	private XmlDocument pending;
 
-	internal v(baseChart chart)
+	internal ChartXmlSerializer(baseChart chart)
 	{
 		this.chart = chart;
 	}
@@ -405,7 +405,7 @@ internal class v
 	{
 		ArrayList members = new ArrayList();
 		Hashtable names = new Hashtable();
-		for (Type t = type; t != null && t.Assembly == typeof(v).Assembly; t = t.BaseType)
+		for (Type t = type; t != null && t.Assembly == typeof(ChartXmlSerializer).Assembly; t = t.BaseType)
 		{
 			foreach (PropertyInfo p in t.GetProperties(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 			{
@@ -461,7 +461,7 @@ internal class v
 	/// </summary>
 	private static bool IsPart(PropertyInfo p, object value)
 	{
-		if (value.GetType().Assembly != typeof(v).Assembly || value is Component)
+		if (value.GetType().Assembly != typeof(ChartXmlSerializer).Assembly || value is Component)
 			return false;
 		BrowsableAttribute browsable = (BrowsableAttribute)Attribute.GetCustomAttribute(p, typeof(BrowsableAttribute));
 		return browsable == null || browsable.Browsable;

@@ -5,7 +5,7 @@ namespace C1.Win.C1ChartBase
 	/// <summary>
 	/// Rounding helpers of date and time axes. Values are OLE automation dates, in days.
 	/// </summary>
-	internal class o
+	internal class DateAxisMath
 	{
 		private const double Second = 1.0 / 86400;
 		private const double Minute = 1.0 / 1440;

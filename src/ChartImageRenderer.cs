@@ -9,13 +9,13 @@ using C1.Win.C1ChartBase;
 /// Emf and Wmf (recorded as an enhanced metafile, the only kind GDI+ records), drawn by the
 /// chart's draw callback into the rectangle (0, 0, size).
 /// </summary>
-internal class s
+internal class ChartImageRenderer
 {
 	private baseChart chart;
 	private Size size;
 	private EmfType emfType = EmfType.EmfPlusDual;
 
-	internal s(baseChart chart, Size size)
+	internal ChartImageRenderer(baseChart chart, Size size)
 	{
 		this.chart = chart;
 		this.size = size;
@@ -32,7 +32,7 @@ internal class s
 	/// <summary>
 	/// Draws the chart into a new bitmap of the size.
 	/// </summary>
-	internal Image GetBitmap(s.ImageCallback draw)
+	internal Image GetBitmap(ChartImageRenderer.ImageCallback draw)
 	{
 		Bitmap bitmap = new Bitmap(size.Width, size.Height);
 		using (Graphics g = Graphics.FromImage(bitmap))
@@ -46,7 +46,7 @@ internal class s
 	/// Draws the chart into an image of the format: a Metafile for Emf and Wmf, otherwise an
 	/// image decoded from the bitmap encoded in the format.
 	/// </summary>
-	internal Image GetImage(s.ImageCallback draw, ImageFormat format)
+	internal Image GetImage(ChartImageRenderer.ImageCallback draw, ImageFormat format)
 	{
 		if (IsMetafile(format))
 			return Record(null, draw);
@@ -68,7 +68,7 @@ internal class s
 	/// <summary>
 	/// Writes the chart's image in the format to the stream.
 	/// </summary>
-	internal void SaveImage(Stream stream, ImageFormat format, s.ImageCallback draw)
+	internal void SaveImage(Stream stream, ImageFormat format, ChartImageRenderer.ImageCallback draw)
 	{
 		if (IsMetafile(format))
 		{
@@ -84,7 +84,7 @@ internal class s
 	/// <summary>
 	/// Writes the chart's image in the format to the file, replacing it.
 	/// </summary>
-	internal void SaveImage(string fileName, ImageFormat format, s.ImageCallback draw)
+	internal void SaveImage(string fileName, ImageFormat format, ChartImageRenderer.ImageCallback draw)
 	{
 		using (FileStream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
 		{
@@ -95,7 +95,7 @@ internal class s
 	/// <summary>
 	/// Gives the bytes of the chart's image in the format.
 	/// </summary>
-	internal void SaveImageToBytes(ref byte[] bytes, ImageFormat format, s.ImageCallback draw)
+	internal void SaveImageToBytes(ref byte[] bytes, ImageFormat format, ChartImageRenderer.ImageCallback draw)
 	{
 		using (MemoryStream stream = new MemoryStream())
 		{
@@ -113,7 +113,7 @@ internal class s
 	/// Records the chart into a metafile in pixel units, in memory or into the stream, against
 	/// the screen resolution of the chart.
 	/// </summary>
-	private Metafile Record(Stream stream, s.ImageCallback draw)
+	private Metafile Record(Stream stream, ChartImageRenderer.ImageCallback draw)
 	{
 		Metafile metafile;
 		using (Graphics reference = chart.CreateGraphics())

@@ -12,7 +12,7 @@ using C1.Win.C1ChartBase;
 /// (ChartAxis.GetDataExtreme keeps it in PlotAxesArea.layout). A maximum starts at
 /// double.MinValue and a minimum at double.MaxValue, the marks of an axis without data.
 /// </summary>
-internal class e
+internal class AxisDataExtremes
 {
 	/// <summary>Smallest X value.</summary>
 	internal double MinX = double.MaxValue;
