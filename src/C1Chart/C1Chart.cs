@@ -962,7 +962,7 @@ namespace C1.Win.C1Chart
 						// Interaction is hidden when the first check is true, or when the owning
 						// control's type is not exactly C1Chart. Type equality is exact, so a
 						// class derived from C1Chart also has the property hidden.
-						if(area._area.GetOwnerChart().runtime.a() || !area._area.GetOwnerChart().GetType().Equals(typeof(C1Chart)))
+						if(area._area.GetOwnerChart().runtime.IsWeb() || !area._area.GetOwnerChart().GetType().Equals(typeof(C1Chart)))
 						{
 							// A new collection is built instead of removing entries, because the
 							// collection returned by TypeDescriptor.GetProperties is read-only.
@@ -1534,7 +1534,7 @@ namespace C1.Win.C1Chart
 				this.chart = chart;
 			}
 
-			internal bool a()
+			internal bool IsWeb()
 			{
 				return chart.m_isWeb;
 			}

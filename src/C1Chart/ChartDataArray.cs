@@ -32,7 +32,7 @@ namespace C1.Win.C1Chart
 
 		private bool IsPointData
 		{
-			get { return kind == SeriesCalculator.DataArrayKind.f; }
+			get { return kind == SeriesCalculator.DataArrayKind.PointData; }
 		}
 
 		/// <summary>
@@ -260,15 +260,15 @@ namespace C1.Win.C1Chart
 			{
 				switch (kind)
 				{
-					case SeriesCalculator.DataArrayKind.a:
+					case SeriesCalculator.DataArrayKind.X:
 						return "X";
 					case SeriesCalculator.DataArrayKind.Y:
 						return "Y";
-					case SeriesCalculator.DataArrayKind.c:
+					case SeriesCalculator.DataArrayKind.Y1:
 						return "Y1";
-					case SeriesCalculator.DataArrayKind.d:
+					case SeriesCalculator.DataArrayKind.Y2:
 						return "Y2";
-					case SeriesCalculator.DataArrayKind.e:
+					case SeriesCalculator.DataArrayKind.Y3:
 						return "Y3";
 					default:
 						return "PointData";

@@ -69,12 +69,12 @@ namespace C1.Win.C1Chart
             Calculator = new SeriesCalculator(this);
             LineStyleValue = new ChartLineStyle(this);
             SymbolStyleValue = new ChartSymbolStyle(this);
-            PointDataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.f);
-            XDataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.a);
+            PointDataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.PointData);
+            XDataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.X);
             YDataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.Y);
-            Y1DataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.c);
-            Y2DataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.d);
-            Y3DataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.e);
+            Y1DataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.Y1);
+            Y2DataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.Y2);
+            Y3DataArray = new ChartDataArray(this, SeriesCalculator.DataArrayKind.Y3);
             FillStyleValue = new FillStyle(this);
             HistogramValue = new ChartHistogram(this);
         }

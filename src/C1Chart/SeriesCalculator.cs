@@ -355,17 +355,17 @@ namespace C1.Win.C1Chart
 		internal enum DataArrayKind
 		{
 			/// <summary>The X values.</summary>
-			a = 0,
+			X = 0,
 			/// <summary>The Y values.</summary>
 			Y = 1,
 			/// <summary>The Y1 values.</summary>
-			c = 2,
+			Y1 = 2,
 			/// <summary>The Y2 values.</summary>
-			d = 3,
+			Y2 = 3,
 			/// <summary>The Y3 values.</summary>
-			e = 4,
+			Y3 = 4,
 			/// <summary>The points (PointData).</summary>
-			f = 5
+			PointData = 5
 		}
 	}
 }
