@@ -392,7 +392,7 @@ namespace C1.Win.C1Chart
 									}
 									// Shift the face into its depth row by the view's per-row
 									// offsets.
-									_bounds.Offset((float)(ir * PlotArea.view3D.DeltaXG), (float)(ir * PlotArea.view3D.DeltaYG));
+									_bounds.Offset(ir * PlotArea.view3D.DeltaXG, ir * PlotArea.view3D.DeltaYG);
 									
 									SegmentEntry[] vs = null;
 									// create series:

@@ -1053,13 +1053,13 @@ namespace C1.Win.C1Chart
 		public override System.ComponentModel.Design.DesignerActionItemCollection GetSortedActionItems()
 		{
 			System.ComponentModel.Design.DesignerActionItemCollection items = new System.ComponentModel.Design.DesignerActionItemCollection();
-			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionPropertyItem((string)"ChartType", C1.Util.Localization.ControlLocalizer.GetString("ChartType"), (string)"ChartType"));
-			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionMethodItem((System.ComponentModel.Design.DesignerActionList)this, (string)"DesignerWizard", C1.Util.Localization.ControlLocalizer.GetString("Wizard..."), (string)"Designer"));
-			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionMethodItem((System.ComponentModel.Design.DesignerActionList)this, (string)"DesignerProperties", C1.Util.Localization.ControlLocalizer.GetString("Properties..."), (string)"Designer"));
-			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionPropertyItem((string)"EnableUI", C1.Util.Localization.ControlLocalizer.GetString("Enable Smart Designer"), (string)"Designer"));
-			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionMethodItem((System.ComponentModel.Design.DesignerActionList)this, (string)"SmartPainter", C1.Util.Localization.ControlLocalizer.GetString("Visual Effects") + "...", (string)"Designer"));
+			items.Add(new System.ComponentModel.Design.DesignerActionPropertyItem("ChartType", C1.Util.Localization.ControlLocalizer.GetString("ChartType"), "ChartType"));
+			items.Add(new System.ComponentModel.Design.DesignerActionMethodItem(this, "DesignerWizard", C1.Util.Localization.ControlLocalizer.GetString("Wizard..."), "Designer"));
+			items.Add(new System.ComponentModel.Design.DesignerActionMethodItem(this, "DesignerProperties", C1.Util.Localization.ControlLocalizer.GetString("Properties..."), "Designer"));
+			items.Add(new System.ComponentModel.Design.DesignerActionPropertyItem("EnableUI", C1.Util.Localization.ControlLocalizer.GetString("Enable Smart Designer"), "Designer"));
+			items.Add(new System.ComponentModel.Design.DesignerActionMethodItem(this, "SmartPainter", C1.Util.Localization.ControlLocalizer.GetString("Visual Effects") + "...", "Designer"));
 			string product = ((System.Reflection.AssemblyProductAttribute)System.Attribute.GetCustomAttribute(System.Reflection.Assembly.GetAssembly(typeof(ProviderInfo)), typeof(System.Reflection.AssemblyProductAttribute))).Product;
-			items.Add((System.ComponentModel.Design.DesignerActionItem)new System.ComponentModel.Design.DesignerActionMethodItem((System.ComponentModel.Design.DesignerActionList)this, (string)"About", string.Format(C1.Util.Localization.ControlLocalizer.GetString("About {0}..."), (object)product), (string)"About"));
+			items.Add(new System.ComponentModel.Design.DesignerActionMethodItem(this, "About", string.Format(C1.Util.Localization.ControlLocalizer.GetString("About {0}..."), product), "About"));
 			return items;
 		}
 

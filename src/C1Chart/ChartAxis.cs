@@ -747,7 +747,7 @@ namespace C1.Win.C1Chart
 						if (double.IsInfinity(fit))
 							count = 0;
 						else
-							count = (int)ChartMath.RoundToPixel(fit);
+							count = ChartMath.RoundToPixel(fit);
 					}
 					else
 					{
@@ -756,7 +756,7 @@ namespace C1.Win.C1Chart
 						if (double.IsInfinity(fit))
 							count = 0;
 						else
-							count = (int)ChartMath.RoundToPixel(fit);
+							count = ChartMath.RoundToPixel(fit);
 					}
 
 					fit = range;
@@ -2510,7 +2510,7 @@ namespace C1.Win.C1Chart
 
 			if (this.autoCompass)
 			{
-				var id = (AxisIdEnum)(this.axisId);
+				var id = this.axisId;
 
 				if (id == AxisIdEnum.X)
 				{

@@ -1552,7 +1552,7 @@ namespace C1.Win.C1Chart
 
 			protected override void OnUpButtonClick(object sender, EventArgs e)
 			{
-				ChartGroup chartGroup = (ChartGroup) GetCurrentObject();
+				ChartGroup chartGroup = GetCurrentObject();
 				if(chartGroup != null)
 				{
 					int order = chartGroup.DrawingOrder;
@@ -1565,7 +1565,7 @@ namespace C1.Win.C1Chart
 
 			protected override void OnDownButtonClick(object sender, EventArgs e)
 			{
-				ChartGroup chartGroup = (ChartGroup) GetCurrentObject();
+				ChartGroup chartGroup = GetCurrentObject();
 				if(chartGroup != null)
 				{
 					int order = chartGroup.DrawingOrder;
@@ -1583,7 +1583,7 @@ namespace C1.Win.C1Chart
 				{
 					ChartGroupsCollection chartGroups = (ChartGroupsCollection)value;
 					m_chart = chartGroups.groups._chart;
-					ImageArray = Designer.ChartDesignHelper.GetChartImages((C1Chart)m_chart);
+					ImageArray = Designer.ChartDesignHelper.GetChartImages(m_chart);
 				}
 				object value1 = base.EditValue (context, provider, value);
 				try
@@ -1611,7 +1611,7 @@ namespace C1.Win.C1Chart
 				base.OnCancelButtonClick(sender, e);
 				// Cancel puts back the chart images captured when editing began.
 				if(ImageArray!=null&&m_chart!=null)
-					Designer.ChartDesignHelper.SetChartImages((C1Chart)m_chart, ImageArray);
+					Designer.ChartDesignHelper.SetChartImages(m_chart, ImageArray);
 			}
 			#endregion
 		}

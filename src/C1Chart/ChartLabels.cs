@@ -443,7 +443,7 @@ namespace C1.Win.C1Chart
                     m_chart = labels._chart;
                     // The chart's images are saved when editing starts so that Cancel can restore
                     // them.
-                    m_OriginalImages = Designer.ChartDesignHelper.GetChartImages((C1Chart)m_chart);
+                    m_OriginalImages = Designer.ChartDesignHelper.GetChartImages(m_chart);
                 }
 
                 return base.EditValue (context, provider, value);
@@ -465,7 +465,7 @@ namespace C1.Win.C1Chart
                 // restore images
                 if (m_OriginalImages != null && m_chart != null)
                 {
-                    Designer.ChartDesignHelper.SetChartImages((C1Chart)m_chart, m_OriginalImages);
+                    Designer.ChartDesignHelper.SetChartImages(m_chart, m_OriginalImages);
                 }
             }
 

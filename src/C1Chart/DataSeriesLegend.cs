@@ -257,7 +257,7 @@ namespace C1.Win.C1Chart
 					{
 						ps.BorderColor = ss.OutlineColor;
 						if (ss.Size > 0)
-							ps.BorderWidth = (int)(ss.OutlineWidth * size / ss.Size);
+							ps.BorderWidth = ss.OutlineWidth * size / ss.Size;
 						else
 							ps.BorderWidth = 1;
 					}
@@ -508,7 +508,7 @@ namespace C1.Win.C1Chart
 			else if (serieConfObj is PointStyle)
 			{
 				PointStyle pointStyle = (PointStyle)serieConfObj;
-				DrawOtherImage(g, r, (ChartGroup)pointStyle.PointStyles.ChartData._group, pointStyle.LineStyle, pointStyle.SymbolStyle);
+				DrawOtherImage(g, r, pointStyle.PointStyles.ChartData._group, pointStyle.LineStyle, pointStyle.SymbolStyle);
 			}
 
         }
@@ -551,7 +551,7 @@ namespace C1.Win.C1Chart
 					{
 						ps.BorderColor = symbolStyle.OutlineColor;
 						if (symbolStyle.Size > 0)
-							ps.BorderWidth = (int)(symbolStyle.OutlineWidth * size / symbolStyle.Size);
+							ps.BorderWidth = symbolStyle.OutlineWidth * size / symbolStyle.Size;
 						else
 							ps.BorderWidth = 1;
 					}

@@ -84,7 +84,7 @@ namespace C1.Win.C1Chart
 
 		private static int Channel(float value)
 		{
-			return (int)Math.Max(0, Math.Min(255, (int)value));
+			return Math.Max(0, Math.Min(255, (int)value));
 		}
 	}
 }

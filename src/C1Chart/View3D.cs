@@ -166,7 +166,7 @@ namespace C1.Win.C1Chart
 			// deltaY is negative for a positive elevation because GDI+ y grows downward, so the
 			// back of the box is drawn above the front.
 			deltaY = (float)( - len * beta);	
-			float dy = (float)Math.Abs(deltaY);
+			float dy = Math.Abs(deltaY);
 			// If the vertical offset would take more than three quarters of the plot height, both
 			// offsets are scaled by the same factor. This keeps the direction of the depth vector
 			// and only shortens it.

@@ -148,8 +148,8 @@ namespace C1.Win.C1ChartBase
 
 				IntPtr hdc = graphics.GetHdc();
 
-				this.formatRange.Hdc = (IntPtr)hdc;
-				this.formatRange.HdcTarget = (IntPtr)hdc;
+				this.formatRange.Hdc = hdc;
+				this.formatRange.HdcTarget = hdc;
 				// wParam 0 measures without drawing; the returned Bottom holds the height used.
 				SendMessage(this.Editor.Handle, EmSetTargetDevice, 0, ref this.formatRange);
 
@@ -175,8 +175,8 @@ namespace C1.Win.C1ChartBase
 
 			IntPtr hdc = g.GetHdc();
 
-			this.formatRange.Hdc = (IntPtr)hdc;
-			this.formatRange.HdcTarget = (IntPtr)hdc;
+			this.formatRange.Hdc = hdc;
+			this.formatRange.HdcTarget = hdc;
 			// wParam 1 draws the text into the given area of the target device.
 			SendMessage(this.Editor.Handle, EmSetTargetDevice, 1, ref this.formatRange);
 
@@ -222,8 +222,8 @@ namespace C1.Win.C1ChartBase
 
 				IntPtr imageHdc = imageGraphics.GetHdc();
 
-				this.formatRange.Hdc = (IntPtr)imageHdc;
-				this.formatRange.HdcTarget = (IntPtr)imageHdc;
+				this.formatRange.Hdc = imageHdc;
+				this.formatRange.HdcTarget = imageHdc;
 				SendMessage(this.Editor.Handle, EmSetTargetDevice, 1, ref this.formatRange);
 
 				imageGraphics.ReleaseHdc(imageHdc);

@@ -68,7 +68,7 @@ namespace C1.Win.C1ChartBase
 			{
 				// Cloned so that later changes or disposal of the caller's matrix do not affect
 				// this renderer.
-				this.transform = (Matrix)transform.Clone();
+				this.transform = transform.Clone();
 			}
 		}
 
@@ -242,7 +242,7 @@ namespace C1.Win.C1ChartBase
 				}
 				else 
 				{
-					transform = (Matrix)value.Clone();
+					transform = value.Clone();
 				}
 				// Cleared so the outline is rebuilt even though the points themselves are not
 				// transformed.

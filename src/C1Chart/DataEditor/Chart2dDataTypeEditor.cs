@@ -92,7 +92,7 @@ namespace C1.Win.C1Chart.DataEditor
 		// updates a ChartDataArray passed in 'value' with data in the data editor
 		internal static void SaveArrayData ( object value, Chart2dDataEditor dbe )
 		{
-			ExtraShapeList[] edt_col_data = (ExtraShapeList[])dbe.editorColumnData;
+			ExtraShapeList[] edt_col_data = dbe.editorColumnData;
 			ChartDataArray cda = (ChartDataArray)value;
 			if ( cda.Kind.Equals( SeriesCalculator.DataArrayKind.Y ) )
 			{
@@ -165,7 +165,7 @@ namespace C1.Win.C1Chart.DataEditor
 		// updates a ChartDataSeries passed in 'value' with data in the data editor
 		internal static void SaveSeriesData ( object value, Chart2dDataEditor dbe )
 		{
-			ExtraShapeList[] dea = (ExtraShapeList[])dbe.editorColumnData;
+			ExtraShapeList[] dea = dbe.editorColumnData;
 			ChartDataSeries cds = (ChartDataSeries)value;
 			// The column count decides how many of Y1..Y3 are written back. For example, Bubble
 			// and HiLo give 3 columns, so Y1 is saved and Y2 and Y3 are left untouched.

@@ -321,7 +321,7 @@ namespace C1.Win.C1Chart.Designer {
                 if ((int)(series.SymbolStyle.Shape) != 0)
                 {
                     C1.Win.C1ChartBase.SymbolRenderer drawer = new C1.Win.C1ChartBase.SymbolRenderer((C1.Win.C1ChartBase.SymbolShapeEnum)series.
-            SymbolStyle.Shape, series.SymbolStyle.Color, (int)series.SymbolStyle.Size);
+            SymbolStyle.Shape, series.SymbolStyle.Color, series.SymbolStyle.Size);
                     // An empty outline colour keeps the renderer's default border.
                     if (!series.SymbolStyle.OutlineColor.IsEmpty)
                     {

@@ -344,7 +344,7 @@ namespace C1.Util.Styles.Borders
 				{
 					value = 1;
 				}
-				int thickness = (int) value;
+				int thickness = value;
 				m_Pen.Width = value;
 				m_Insets = new Margins(thickness, thickness, thickness, thickness);
 			}
