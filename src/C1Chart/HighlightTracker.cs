@@ -82,7 +82,7 @@ namespace C1.Win.C1Chart
 
 		/// <summary>
 		/// The pixel of a data value; this base cache maps nothing and gives the no-point pixel
-		/// g().
+		/// EmptyPixel().
 		/// </summary>
 		public virtual Point ValueToPixel(double x, double y)
 		{
@@ -208,7 +208,7 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// The pixel where the point of the series is drawn, or the no-point pixel g() for a hole
+		/// The pixel where the point of the series is drawn, or the no-point pixel EmptyPixel() for a hole
 		/// or a value outside the plot.
 		/// </summary>
 		public virtual Point IndexToPixel(int seriesIndex, int pointIndex)
@@ -237,7 +237,7 @@ namespace C1.Win.C1Chart
 
 		/// <summary>
 		/// The data value at a pixel; this base cache maps nothing and gives the no-point value
-		/// e().
+		/// EmptyValue().
 		/// </summary>
 		public virtual DataPoint PixelToValue(int x, int y)
 		{
@@ -272,7 +272,7 @@ namespace C1.Win.C1Chart
 
 		/// <summary>
 		/// The direction in which a data label of the point moves away from it; the same as
-		/// d(int, int) unless a cache sets it apart.
+		/// GetLabelDirection(int, int) unless a cache sets it apart.
 		/// </summary>
 		public virtual DataPoint GetDataLabelDirection(int seriesIndex, int pointIndex)
 		{

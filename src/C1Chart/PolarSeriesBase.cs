@@ -94,7 +94,7 @@ namespace C1.Win.C1Chart
 			if (d != 0)
 			{
 				dx = dx / d;
-				// Dividing dy by yDirection undoes the flip applied in a(). A point exactly at the
+				// Dividing dy by yDirection undoes the flip applied in ValueToPixel(). A point exactly at the
 				// center maps to angle 0.
 				dy = dy / (d * yDirection);
 			}
