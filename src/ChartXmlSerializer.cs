@@ -14,9 +14,9 @@ using C1.Win.C1Chart;
 using C1.Win.C1ChartBase;
 
 /// <summary>
-/// The property-bag serializer of a chart (baseChart.PropertyBagSerializer): SaveToString() gives the
-/// chart's settings and data as XML, LoadFromString(text) takes such XML and applies it, or keeps it until
-/// ApplyDeferred() applies it at EndInit while the chart is being initialized.
+/// The property-bag serializer of a chart (baseChart.PropertyBagSerializer): SaveToString() gives
+/// the chart's settings and data as XML, LoadFromString(text) takes such XML and applies it, or
+/// keeps it until ApplyDeferred() applies it at EndInit while the chart is being initialized.
 /// </summary>
 /// <remarks>
 /// The XML holds the chart's parts (its members marked DesignerSerializationVisibility.Content)

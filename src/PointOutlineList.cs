@@ -22,9 +22,9 @@ internal class PointOutlineList : System.Collections.ArrayList
 	}
 
 	/// <summary>
-	/// Finds the polygon nearest the pixel (px, py): 0 inside it, else the distance to its
-	/// outline. Returns true with its series (GetDataIndex().X) and point (GetDataIndex().Y) when that distance is
-	/// below maxDistance.
+	/// Finds the polygon nearest the pixel (px, py): 0 inside it, else the distance to its outline.
+	/// Returns true with its series (GetDataIndex().X) and point (GetDataIndex().Y) when that
+	/// distance is below maxDistance.
 	/// </summary>
 	internal bool FindNearest(double px, double py, double maxDistance, out int seriesIndex, out int pointIndex, out double distance)
 	{

@@ -8,8 +8,8 @@ using C1.Win.C1Chart;
 using C1.Win.C1ChartBase;
 
 /// <summary>
-/// The points a plot cache tracks for hit tests (HighlightTracker.TrackedPoints): the stacked values
-/// drawn for each series. The list and its items are of this one type; an item holds the
+/// The points a plot cache tracks for hit tests (HighlightTracker.TrackedPoints): the stacked
+/// values drawn for each series. The list and its items are of this one type; an item holds the
 /// series index (SeriesIndex), the X value (X) and the drawn Y value (Y).
 /// </summary>
 internal class TrackedPoint

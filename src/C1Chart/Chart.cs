@@ -113,9 +113,9 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Writes this preset onto the first chart group and every series in it, between chart.BeginUpdate()
-		/// and chart.EndUpdate(). Symbol, line and offset choices that are already present are kept where
-		/// the preset allows.
+		/// Writes this preset onto the first chart group and every series in it, between
+		/// chart.BeginUpdate() and chart.EndUpdate(). Symbol, line and offset choices that are
+		/// already present are kept where the preset allows.
 		/// </summary>
 		public void ApplyTo(C1Chart chart)
 		{

@@ -614,8 +614,8 @@ namespace C1.Win.C1Chart
 
 		/// <summary>
 		/// Picks the major and minor tick units from how many labels of the measured width fit on
-		/// the axis; timeFormat marks time formatting, format is its format string and timeUnit the smallest time
-		/// unit.
+		/// the axis; timeFormat marks time formatting, format is its format string and timeUnit the
+		/// smallest time unit.
 		/// </summary>
 		private void ComputeUnits(Graphics g, bool timeFormat, string format, double timeUnit)
 		{
@@ -3113,8 +3113,8 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Tick rectangle for major (isMajor) or minor ticks next to tickArea; forLabels asks only for the outer
-		/// part used to place labels, so Inside ticks then count as zero length.
+		/// Tick rectangle for major (isMajor) or minor ticks next to tickArea; forLabels asks only
+		/// for the outer part used to place labels, so Inside ticks then count as zero length.
 		/// </summary>
 		virtual protected Rectangle GetTickRect(bool isMajor, bool forLabels, Rectangle tickArea)
 		{

@@ -542,9 +542,9 @@ namespace C1.Win.C1Chart
         }
 
         /// <summary>
-        /// A level on the chart is raised by BeginUpdate() before the handler runs and lowered afterward. An
-        /// exception thrown by the handler skips the decrement. The caller must check HasDraw
-        /// first, because the handler is invoked without a null check.
+        /// A level on the chart is raised by BeginUpdate() before the handler runs and lowered
+        /// afterward. An exception thrown by the handler skips the decrement. The caller must check
+        /// HasDraw first, because the handler is invoked without a null check.
         /// </summary>
         internal bool RaiseDraw(DrawSeriesEventArgs e)
         {

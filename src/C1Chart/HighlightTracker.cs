@@ -11,10 +11,10 @@ namespace C1.Win.C1Chart
 	using C1.Util.VisualEffects;
 
 	/// <summary>
-	/// The plot cache of a group whose data are drawn as points: it finds the point or line
-	/// nearest a pixel, keeps the stacked values as drawn (TrackedPoints) and the drawn segments (Points).
-	/// The conversions between data and pixels are given by the derived caches (cartesian,
-	/// polar, pie) through the virtual members.
+	/// The plot cache of a group whose data are drawn as points: it finds the point or line nearest
+	/// a pixel, keeps the stacked values as drawn (TrackedPoints) and the drawn segments (Points).
+	/// The conversions between data and pixels are given by the derived caches (cartesian, polar,
+	/// pie) through the virtual members.
 	/// </summary>
 	internal class HighlightTracker : C1.Win.C1Chart.PlotCache
 	{
@@ -208,8 +208,8 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// The pixel where the point of the series is drawn, or the no-point pixel EmptyPixel() for a hole
-		/// or a value outside the plot.
+		/// The pixel where the point of the series is drawn, or the no-point pixel EmptyPixel() for
+		/// a hole or a value outside the plot.
 		/// </summary>
 		public virtual Point IndexToPixel(int seriesIndex, int pointIndex)
 		{

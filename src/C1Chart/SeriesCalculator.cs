@@ -302,8 +302,8 @@ namespace C1.Win.C1Chart
 		}
 
 		/// <summary>
-		/// Checks the X and Y values against the given hole values; true when one is a hole. MustReturnPoints
-		/// tells whether the points are then handed back for drawing.
+		/// Checks the X and Y values against the given hole values; true when one is a hole.
+		/// MustReturnPoints tells whether the points are then handed back for drawing.
 		/// </summary>
 		internal bool CheckHoles(double xHole, double yHole)
 		{

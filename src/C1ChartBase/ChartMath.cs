@@ -181,8 +181,8 @@ namespace C1.Win.C1ChartBase
 		}
 
 		/// <summary>
-		/// Reads numbers written by <see cref="JoinValues(double[], char)"/>; an empty string gives an empty
-		/// array.
+		/// Reads numbers written by <see cref="JoinValues(double[], char)"/>; an empty string gives
+		/// an empty array.
 		/// </summary>
 		internal static double[] SplitValues(string text, char delimiter)
 		{

@@ -1237,8 +1237,9 @@ namespace C1.Win.C1ChartBase
 		{
 			// Layout order matters. The header and footer are positioned first and each shrinks
 			// ContainingRect. An outside legend then takes its space, and the chart area gets what
-			// remains. A legend for which IsFixedLocation() is true is drawn after the area, over it, without
-			// shrinking the rectangle. The border and shadow are drawn last so they sit on top.
+			// remains. A legend for which IsFixedLocation() is true is drawn after the area, over
+			// it, without shrinking the rectangle. The border and shadow are drawn last so they sit
+			// on top.
 			m_ctrlStyle.DrawNoBorder (g, r, null, m_backgroundImage);
 			
 			Rectangle ContainingRect = m_ctrlStyle.GetInnermostRect (r);
