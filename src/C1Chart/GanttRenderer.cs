@@ -93,7 +93,7 @@ namespace C1.Win.C1Chart
 			ChartData data = ChartGroup.ChartData;
 			ChartAxis xAxis = GetAxes().AxisX();
 			ChartAxis yAxis;
-			// With SeriesFirst the bars go on the primary Y axis; otherwise they use Y2.
+			// The first group's bars go on the primary Y axis; the second group's use Y2.
 			if (ChartGroup.DrawingOrder == 0)
 				yAxis = GetAxes().AxisY();
 			else

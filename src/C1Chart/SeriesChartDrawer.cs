@@ -132,7 +132,7 @@ namespace C1.Win.C1Chart
 			bool swapped = false;
 			if (IsTransposed)
 			{
-				swapped = IsValueAxisReversed;
+				swapped = closeTheBottom;
 				closeTheBottom = closeTheLeft;
 				closeTheLeft = swapped;
 				swapped = true;

@@ -487,10 +487,10 @@ namespace C1.Win.C1Chart
 							}
 
 							double xval = xmin;
-							// The Y bounds start from the primary Y axis and widen to cover the
+							// The Y bounds start from the series' own Y axis and widen to cover the
 							// curve's values before the clip decision.
-							double coordMinY = g._chart._chartarea.AxisY().GetMinimum();
-							double coordMaxY = g._chart._chartarea.AxisY().GetMaximum();
+							double coordMinY = AxisY.GetMinimum();
+							double coordMaxY = AxisY.GetMaximum();
 							for (int i=0; i<np; i++)
 							{
 								if (i != 0)
@@ -504,7 +504,7 @@ namespace C1.Win.C1Chart
 							}
 
 							clipByRect = TrendGeometry.CohenSutherlandLineClip(xmin, coordMinY, xmax, coordMaxY, 
-								g._chart._chartarea.AxisX(), g._chart._chartarea.AxisY());
+								g._chart._chartarea.AxisX(), AxisY);
 							return P;
 						}
 						else
@@ -1300,6 +1300,8 @@ namespace C1.Win.C1Chart
 		}
 		internal bool CalcRegress(bool forceRecalculation)
 		{
+			if (_ds == null)
+				return false;
 			double[] x = (double[])_ds.X.CopyDataOut(typeof(double));
 			double[] y = (double[])CDA.CopyDataOut(typeof(double));
 			if (x == null || y == null || x.Length == 0 || y.Length == 0)

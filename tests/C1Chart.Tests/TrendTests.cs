@@ -63,6 +63,44 @@ namespace C1Chart.Tests
 
 			using (Bitmap bmp = ControlTests.Draw(chart))
 				Assert.True(TypeChart.ColourNear(chart, bmp, 5, trend.GetY(5), TrendColor, 2));
+
+			// A trend line on no series has nothing to fit.
+			trend.SeriesIndex = -1;
+			Assert.Null(trend.GetCoefficients());
+			Assert.Null(trend.RegressionStatistics);
+			Assert.True(double.IsNaN(trend.GetY(4)));
+		}
+
+		[Fact]
+		public void TrendLineOfAY2GroupIsClippedToItsAxis()
+		{
+			C1Chart chart = new C1Chart();
+			chart.Size = new Size(400, 300);
+			ChartGroup group = chart.ChartGroups[1];
+			group.ChartType = Chart2DTypeEnum.XYPlot;
+			ChartDataSeries series = group.ChartData.SeriesList.AddNewSeries();
+			series.X.CopyDataIn(new double[] { 0, 5, 10 });
+			series.Y.CopyDataIn(new double[] { 0, 25, 100 });
+			series.SymbolStyle.Shape = SymbolShapeEnum.None;
+			chart.ChartArea.AxisY.Min = -1000;
+			chart.ChartArea.AxisY.Max = 1000;
+			chart.ChartArea.AxisY2.Visible = true;
+			chart.ChartArea.AxisY2.Max = 50;
+			TrendLine trend = new TrendLine();
+			trend.RegressionOptions.NumTerms = 3;
+			trend.LineStyle.Color = TrendColor;
+			trend.LineStyle.Thickness = 3;
+			group.ChartData.TrendsList.Add(trend);
+
+			// The curve passes the Y2 maximum at x 7.1 and must stop at the plot's top.
+			using (Bitmap bmp = ControlTests.Draw(chart))
+			{
+				int px = 0, top = 0;
+				Assert.True(group.DataCoordToCoord(0, 50, ref px, ref top));
+				for (int x = 0; x < bmp.Width; x++)
+					for (int y = 0; y < top; y++)
+						Assert.NotEqual(TrendColor.ToArgb(), bmp.GetPixel(x, y).ToArgb());
+			}
 		}
 
 		public static TheoryData<TrendLineTypeEnum, int, double[], double, double> Kinds()
