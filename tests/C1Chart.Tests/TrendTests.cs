@@ -10,13 +10,14 @@ namespace C1Chart.Tests
 		private static readonly Color TrendColor = Color.FromArgb(255, 0, 200);
 
 		/// <summary>
-		/// A 400x300 XY chart whose series 0 holds the points given, drawn without symbols in grey.
+		/// A 400x300 chart whose group (0 unless given) is an XY plot with one series of the
+		/// points given, drawn without symbols in grey.
 		/// </summary>
-		private static C1Chart MakeChart(double[] x, double[] y)
+		private static C1Chart MakeChart(double[] x, double[] y, int groupIndex = 0)
 		{
 			C1Chart chart = new C1Chart();
 			chart.Size = new Size(400, 300);
-			ChartGroup group = chart.ChartGroups[0];
+			ChartGroup group = chart.ChartGroups[groupIndex];
 			group.ChartType = Chart2DTypeEnum.XYPlot;
 			ChartDataSeries series = group.ChartData.SeriesList.AddNewSeries();
 			series.X.CopyDataIn(x);
@@ -26,13 +27,13 @@ namespace C1Chart.Tests
 			return chart;
 		}
 
-		private static TrendLine AddTrend(C1Chart chart, TrendLineTypeEnum type)
+		private static TrendLine AddTrend(C1Chart chart, TrendLineTypeEnum type, int groupIndex = 0)
 		{
 			TrendLine trend = new TrendLine();
 			trend.TrendLineType = type;
 			trend.LineStyle.Color = TrendColor;
 			trend.LineStyle.Thickness = 3;
-			chart.ChartGroups[0].ChartData.TrendsList.Add(trend);
+			chart.ChartGroups[groupIndex].ChartData.TrendsList.Add(trend);
 			return trend;
 		}
 
@@ -74,29 +75,18 @@ namespace C1Chart.Tests
 		[Fact]
 		public void TrendLineOfAY2GroupIsClippedToItsAxis()
 		{
-			C1Chart chart = new C1Chart();
-			chart.Size = new Size(400, 300);
-			ChartGroup group = chart.ChartGroups[1];
-			group.ChartType = Chart2DTypeEnum.XYPlot;
-			ChartDataSeries series = group.ChartData.SeriesList.AddNewSeries();
-			series.X.CopyDataIn(new double[] { 0, 5, 10 });
-			series.Y.CopyDataIn(new double[] { 0, 25, 100 });
-			series.SymbolStyle.Shape = SymbolShapeEnum.None;
+			C1Chart chart = MakeChart(new double[] { 0, 5, 10 }, new double[] { 0, 25, 100 }, 1);
 			chart.ChartArea.AxisY.Min = -1000;
 			chart.ChartArea.AxisY.Max = 1000;
 			chart.ChartArea.AxisY2.Visible = true;
 			chart.ChartArea.AxisY2.Max = 50;
-			TrendLine trend = new TrendLine();
-			trend.RegressionOptions.NumTerms = 3;
-			trend.LineStyle.Color = TrendColor;
-			trend.LineStyle.Thickness = 3;
-			group.ChartData.TrendsList.Add(trend);
+			AddTrend(chart, TrendLineTypeEnum.Polynom, 1).RegressionOptions.NumTerms = 3;
 
 			// The curve passes the Y2 maximum at x 7.1 and must stop at the plot's top.
 			using (Bitmap bmp = ControlTests.Draw(chart))
 			{
 				int px = 0, top = 0;
-				Assert.True(group.DataCoordToCoord(0, 50, ref px, ref top));
+				Assert.True(chart.ChartGroups[1].DataCoordToCoord(0, 50, ref px, ref top));
 				for (int x = 0; x < bmp.Width; x++)
 					for (int y = 0; y < top; y++)
 						Assert.NotEqual(TrendColor.ToArgb(), bmp.GetPixel(x, y).ToArgb());
